@@ -1,0 +1,6 @@
+/// <summary>
+/// Placeholder holding no constants yet.
+/// </summary>
+public class Const_LittleGameList
+{
+}

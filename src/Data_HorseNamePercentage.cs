@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Plain table loader with no lookups of its own.
+/// </summary>
+public class Data_HorseNamePercentage : TLoader<rHorseNamePercentage>
+{
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+using GameStruct;
+
+/// <summary>
+/// Plain table loader with no lookups of its own.
+/// </summary>
+public class Data_LuckEffect : TLoader<rLuckEffect>
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Plain table loader with no lookups of its own.
+/// </summary>
+public class Data_Mahjong : TLoader<rMahjongScoringData>
+{
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+using GameStruct;
+
+/// <summary>
+/// Plain table loader with no lookups of its own.
+/// </summary>
+public class Data_Scratch : TLoader<rScratch>
+{
+
+}

@@ -1,0 +1,43 @@
+using System;
+using LanmeLor.Memory;
+
+public class TNetMsg : IDisposable
+{
+	public bool IsUsed;	 
+	 
+	public byte MainNo;  
+	
+	public byte SubNo; 
+	
+	public byte SerialNo; 
+	
+	public ByteArrayBuffer Msg;
+	
+	public TNetMsg()
+	{
+		IsUsed = false;
+		MainNo = 0;
+		SubNo = 0;
+		SerialNo = 0;
+		Msg = new ByteArrayBuffer();
+	}
+	
+	
+	public void Dispose ()
+	{
+       if(Msg != null)
+       {
+          Msg.Clear();
+          Msg = null;
+       }
+    }
+
+    public void Clear()
+    {
+        IsUsed = false;
+        MainNo = 0;
+        SubNo = 0;
+        SerialNo = 0;
+        Msg.Clear();
+    }
+}

@@ -1,0 +1,10 @@
+public enum eFriend
+{
+    /// <summary>
+    /// NONE = 0 is the default value.
+    /// </summary>
+    NONE,
+    FRIEND,
+    CONFIRM,
+    INVITE
+}

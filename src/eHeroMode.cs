@@ -1,0 +1,17 @@
+public enum eHeroMode
+{
+    /// <summary>
+    /// MODEA is 1 and SUPERBONUS is 9; UNLIMIT is fixed at 99.
+    /// </summary>
+    NONE = 0,
+    MODEA,
+    MODEB,
+    HEAVEN,
+    PORTENT,
+    ANY7,
+    HERO,
+    CRAZYBONUS,
+    BIGBONUS,
+    SUPERBONUS,
+    UNLIMIT = 99
+}

@@ -1,0 +1,8 @@
+public enum eHundredTable
+{
+    /// <summary>
+    /// CowCowTable is 1.
+    /// </summary>
+    None,
+    CowCowTable
+}

@@ -1,0 +1,15 @@
+public enum eJokerPrize
+{
+    /// <summary>
+    /// Elephant is 1 and BIGBONUS is 7.
+    /// </summary>
+    NONE = 0,
+    Elephant,
+    GRAPE,
+    JOKER,
+    CHERRY,
+    BELL,
+    REGUBONUS,
+    BIGBONUS,
+    UNLIMIT = 99
+}

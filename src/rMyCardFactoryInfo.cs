@@ -1,0 +1,7 @@
+using System.Xml.Serialization;
+using System.Xml.XPath;
+//************************************
+public class rMyCardFactoryInfo
+{
+	public rMyCardFactoryDetail[] Table;         
+}
