@@ -8,24 +8,6 @@ using Spine.Unity;
 using System;
 using static Const_DTFight;
 
-#region 結構體参数
-/// <summary>
-/// Per-round win data from the server. SelfWinMoney has one entry for each of the 3 areas.
-/// </summary>
-public class rDTFPlayerWinData
-{
-    public int[] SelfWinMoney;
-    public Dictionary<byte,int[]> PrizeMoney;
-    public byte TotalCount;
-    public void Clear()
-    {
-        SelfWinMoney = new int[3]{ 0, 0, 0 };
-        PrizeMoney = new Dictionary<byte, int[]>();
-        TotalCount = 0;
-    }
-}
-#endregion
-
 public class ODTFight : OBaseTableGame
 {
     private Const_DTFight.eDTFActionKind mActionKind;

@@ -4,22 +4,6 @@ using System.Collections.Generic;
 using LanmeLor.Memory;
 using UnityEngine;
 
-public struct rJokerRand
-{
-	public eJokerPrize	Prize;
-	public eJokerPic Pic;
-	public byte Rate;
-	public byte Line;
-	public int Order;
-}
-
-public struct rJokerBarPic
-{
-	public eJokerPic	Pic1;
-	public eJokerPic	Pic2;
-	public eJokerPic Pic3;
-}
-
 public class rJokerStopdown
 {
 	public int	BarID;

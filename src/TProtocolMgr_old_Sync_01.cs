@@ -1,6 +1,5 @@
 public partial class TProtocolMgr
 {
-	private UnityEngine.MonoBehaviour mMono;
 	/// <summary>
 	/// Sends message 254/1 with only the int kind in its body.
 	/// </summary>

@@ -1,6 +1,5 @@
 using LanmeLor;
 using LanmeLor.Memory;
-using GameInfo;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
