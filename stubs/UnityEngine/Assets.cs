@@ -292,6 +292,7 @@ namespace UnityEngine
             else if (type == typeof(Material)) obj = new Material();
             else if (type == typeof(Sprite)) obj = Sprite.Create(new Texture2D(), new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
             else if (type == typeof(TextAsset)) obj = new TextAsset();
+            else if (type == typeof(AudioClip)) obj = new AudioClip { length = 1f, samples = 44100 };
             else if (type.IsAbstract) return null;
             else
             {

@@ -87,15 +87,15 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material[] m_Materials;
+        bool m_Own;
         public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
         public bool isVisible => enabled && gameObject.activeInHierarchy;
-        public bool receiveShadows { get; set; }
-        public Bounds bounds => new Bounds { center = transform.position, size = Vector3.zero };
+        public Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
         // A renderer of a placeholder stands in for one whose materials are not known: it has a few blank ones.
-        Material[] Mats
+        Material[] Shared
         {
             get
             {
@@ -107,10 +107,31 @@ namespace UnityEngine
                 return m_Materials;
             }
         }
-        public Material sharedMaterial { get => Mats.Length > 0 ? Mats[0] : null; set { if (Mats.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; } }
-        public Material material { get => sharedMaterial; set => sharedMaterial = value; }
-        public Material[] sharedMaterials { get => (Material[])Mats.Clone(); set => m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); }
-        public Material[] materials { get => sharedMaterials; set => sharedMaterials = value; }
+        // As in Unity, material/materials give this renderer its own copies on first use; shared* do not.
+        Material[] Own
+        {
+            get
+            {
+                var mats = Shared;
+                if (!m_Own)
+                {
+                    for (int i = 0; i < mats.Length; i++) if (mats[i] != null) mats[i] = new Material(mats[i]) { name = mats[i].name + " (Instance)" };
+                    m_Own = true;
+                }
+                return mats;
+            }
+        }
+        public Material sharedMaterial { get => Shared.Length > 0 ? Shared[0] : null; set { SetFirst(value); m_Own = false; } }
+        public Material material { get => Own.Length > 0 ? Own[0] : null; set { SetFirst(value); m_Own = true; } }
+        public Material[] sharedMaterials { get => (Material[])Shared.Clone(); set { m_Materials = Copy(value); m_Own = false; } }
+        public Material[] materials { get => (Material[])Own.Clone(); set { m_Materials = Copy(value); m_Own = true; } }
+
+        void SetFirst(Material m)
+        {
+            if (Shared.Length == 0) m_Materials = new Material[1];
+            m_Materials[0] = m;
+        }
+        static Material[] Copy(Material[] value) => value == null ? new Material[0] : (Material[])value.Clone();
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh { get; set; } }
@@ -315,36 +336,28 @@ namespace UnityEngine
     }
     public class RuntimeAnimatorController : Object { }
 
-    // Keeps its play state; the particles themselves are not simulated.
+    // Keeps its play state and settings; the particles themselves are not simulated.
     public class ParticleSystem : Component
     {
         bool m_Playing, m_Paused;
         float m_Started;
-        public struct MainModule
-        {
-            internal ParticleSystem m_System;
-            public float duration { get => m_System.m_Duration; set => m_System.m_Duration = value; }
-            public bool loop { get => m_System.m_Loop; set => m_System.m_Loop = value; }
-            public bool playOnAwake { get => m_System.m_PlayOnAwake; set => m_System.m_PlayOnAwake = value; }
-            public float simulationSpeed { get => m_System.m_SimulationSpeed; set => m_System.m_SimulationSpeed = value; }
-        }
-        internal float m_Duration = 5f, m_SimulationSpeed = 1f;
-        internal bool m_Loop = true, m_PlayOnAwake = true;
-        public MainModule main => new MainModule { m_System = this };
-        public float duration => m_Duration;
-        public bool loop { get => m_Loop; set => m_Loop = value; }
-        public bool playOnAwake { get => m_PlayOnAwake; set => m_PlayOnAwake = value; }
+        public float duration { get; set; } = 5f;
+        public bool loop { get; set; } = true;
+        public bool playOnAwake { get; set; } = true;
+        public float startSize { get; set; } = 1f;
+        public Color startColor { get; set; } = Color.white;
+        public float emissionRate { get; set; } = 10f;
         public float time => m_Playing ? Time.time - m_Started : 0f;
         public int particleCount => 0;
         public bool isPlaying
         {
             get
             {
-                if (m_Playing && !m_Loop && Time.time - m_Started >= m_Duration) m_Playing = false;
+                if (m_Playing && !loop && Time.time - m_Started >= duration) m_Playing = false;
                 return m_Playing && !m_Paused;
             }
         }
-        public bool isStopped => !m_Playing;
+        public bool isStopped => !isPlaying && !m_Paused;
         public bool isPaused => m_Paused;
         public bool IsAlive() => IsAlive(true);
         public bool IsAlive(bool withChildren) => isPlaying;
@@ -358,9 +371,6 @@ namespace UnityEngine
         public void Pause(bool withChildren) { foreach (var p in Systems(withChildren)) if (p.m_Playing) p.m_Paused = true; }
         public void Clear() { }
         public void Clear(bool withChildren) { }
-        public void Simulate(float t) { }
-        public void Simulate(float t, bool withChildren) { }
-        public void Simulate(float t, bool withChildren, bool restart) { }
     }
 
     public class Collider : Component

@@ -158,7 +158,7 @@ namespace UnityEngine
         }
         public Texture2D textureNonReadable => texture;
         public void LoadImageIntoTexture(Texture2D tex) { if (isDone) tex.LoadImage(bytes); }
-        public AudioClip GetAudioClip() => new AudioClip { name = Path.GetFileNameWithoutExtension(url) };
+        public AudioClip GetAudioClip() => (AudioClip)Placeholders.Make(typeof(AudioClip), Path.GetFileNameWithoutExtension(url));
         public AudioClip GetAudioClip(bool threeD) => GetAudioClip();
         public AudioClip GetAudioClip(bool threeD, bool stream) => GetAudioClip();
         public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) => GetAudioClip();
