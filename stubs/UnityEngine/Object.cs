@@ -208,17 +208,26 @@ namespace UnityEngine
         static object Remap(object value, Dictionary<Object, Object> map) =>
             value is Object o && map.TryGetValue(o, out var copy) ? copy : value;
 
-        // Copies what Unity would serialize; false when the value is not serializable (the copy keeps its own).
+        // Whether Unity serializes a field of this type: plain values, strings, engine objects, [Serializable]
+        // classes, and arrays / lists of those.
+        static bool Serializable(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsValueType || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsArray) return t.GetArrayRank() == 1 && !t.GetElementType().IsArray && Serializable(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
+            return t != typeof(object) && !t.IsAbstract && !t.IsInterface && !typeof(Delegate).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false);
+        }
+
+        // Copies what Unity would serialize; false when the field is not serialized (the copy keeps its own value).
         static bool CopyValue(object value, Type declared, Dictionary<Object, Object> map, int depth, out object result)
         {
             result = null;
-            if (typeof(Delegate).IsAssignableFrom(declared)) return false;
-            if (value == null) return !declared.IsValueType;
+            if (!Serializable(declared) || depth > 10) return false;
+            if (value == null) return true;
             if (value is Object o) { result = Remap(o, map); return true; }
             var type = value.GetType();
-            if (type.IsPrimitive || type.IsEnum || value is string || type.IsValueType) { result = value; return true; }
-            if (depth > 10) return false;
-            if (value is Array array && array.Rank == 1)
+            if (type.IsValueType || value is string) { result = value; return true; }
+            if (value is Array array)
             {
                 var elem = type.GetElementType();
                 var copy = Array.CreateInstance(elem, array.Length);
@@ -226,26 +235,22 @@ namespace UnityEngine
                     if (CopyValue(array.GetValue(i), elem, map, depth + 1, out var v)) copy.SetValue(v, i);
                 result = copy; return true;
             }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            if (value is IList list && type.IsGenericType)
             {
                 var elem = type.GetGenericArguments()[0];
                 var copy = (IList)Activator.CreateInstance(type);
-                foreach (var item in (IList)value)
+                foreach (var item in list)
                     copy.Add(CopyValue(item, elem, map, depth + 1, out var v) ? v : null);
                 result = copy; return true;
             }
-            if (type.IsDefined(typeof(SerializableAttribute), false) && !type.IsAbstract)
-            {
-                object copy;
-                try { copy = Activator.CreateInstance(type, true); }
-                catch (MissingMethodException) { copy = RuntimeHelpers.GetUninitializedObject(type); }
-                for (var t = type; t != null && t != typeof(object); t = t.BaseType)
-                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (Serialized(f) && CopyValue(f.GetValue(value), f.FieldType, map, depth + 1, out var v))
-                            f.SetValue(copy, v);
-                result = copy; return true;
-            }
-            return false;
+            object made;
+            try { made = Activator.CreateInstance(type, true); }
+            catch (MissingMethodException) { made = RuntimeHelpers.GetUninitializedObject(type); }
+            for (var t = type; t != null && t != typeof(object); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (Serialized(f) && CopyValue(f.GetValue(value), f.FieldType, map, depth + 1, out var v))
+                        f.SetValue(made, v);
+            result = made; return true;
         }
     }
 

@@ -30,13 +30,14 @@ namespace UnityEngine
             Task.Run(async () =>
             {
                 try { await job.Run(method, url, body, headers, timeoutSeconds); }
-                catch (Exception e) { job.NetworkError = true; job.Error = e is OperationCanceledException ? "Request timeout" : "Cannot connect to destination host"; job.Data ??= new byte[0]; }
+                catch (Exception e) { job.NetworkError = true; job.Error = job.m_Aborted ? "Request aborted" : e is OperationCanceledException ? "Request timeout" : "Cannot connect to destination host"; job.Data ??= new byte[0]; }
                 try { onDone?.Invoke(job); } catch (Exception e) { Debug.LogException(e); }
                 job.m_Done = true;
             });
             return job;
         }
-        internal void Abort() => m_Cancel.Cancel();
+        volatile bool m_Aborted;
+        internal void Abort() { m_Aborted = true; m_Cancel.Cancel(); }
 
         async Task Run(string method, string url, byte[] body, Dictionary<string, string> headers, int timeoutSeconds)
         {
@@ -305,7 +306,8 @@ namespace UnityEngine.Networking
         [Obsolete] public AsyncOperation Send() => SendWebRequest();
         public void Abort() => m_Job?.Abort();
 
-        public bool isDone => m_Job != null && m_Job.Done;
+        // Done once the response is in the download handler (the operation is set done last).
+        public bool isDone => m_Operation != null && m_Operation.isDone;
         public bool isNetworkError => isDone && m_Job.NetworkError;
         public bool isHttpError => isDone && !m_Job.NetworkError && m_Job.Code >= 400;
         public Result result => !isDone ? Result.InProgress : m_Job.NetworkError ? Result.ConnectionError : m_Job.Code >= 400 ? Result.ProtocolError : Result.Success;
