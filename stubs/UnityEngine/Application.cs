@@ -12,8 +12,6 @@ namespace UnityEngine
     // Every call writes one line to standard output (line breaks inside a message become " | ").
     public static class Debug
     {
-        public static bool isDebugBuild => true;
-
         static void Write(LogType type, object message)
         {
             string text = message == null ? "Null" : message.ToString();
@@ -26,7 +24,6 @@ namespace UnityEngine
                 _ => "",
             };
             Console.Out.WriteLine(prefix + text.Replace("\r\n", "\n").Replace("\n", " | "));
-            Application.RaiseLog(text, type);
         }
 
         public static void Log(object message) => Write(LogType.Log, message);
@@ -40,26 +37,13 @@ namespace UnityEngine
         public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
         public static void LogException(Exception exception) => Write(LogType.Exception, exception);
         public static void LogException(Exception exception, Object context) => Write(LogType.Exception, exception);
-        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void Break() { }
     }
 
     public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-    public enum SystemLanguage { ChineseTraditional = 41, English = 10, Unknown = 43 }
 
     public static class Application
     {
         static string s_Streaming, s_Persistent;
-
-        public delegate void LogCallback(string condition, string stackTrace, LogType type);
-        public static event LogCallback logMessageReceived;
-        internal static void RaiseLog(string text, LogType type) => logMessageReceived?.Invoke(text, "", type);
 
         // StreamingAssets/ of the checkout: the folder beside Game.sln, found by walking up from the program.
         public static string streamingAssetsPath
@@ -85,11 +69,6 @@ namespace UnityEngine
                 return s_Persistent = Path.GetFullPath(path).Replace('\\', '/');
             }
         }
-        public static string temporaryCachePath
-        {
-            get { var p = Path.Combine(Path.GetTempPath(), "GameCache"); Directory.CreateDirectory(p); return p.Replace('\\', '/'); }
-        }
-        public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\').Replace('\\', '/');
 
         public static RuntimePlatform platform =>
             RuntimeInformation.IsOSPlatform(OSPlatform.Windows) ? RuntimePlatform.WindowsPlayer :
@@ -97,11 +76,9 @@ namespace UnityEngine
         public static bool isPlaying => true;
         public static bool isEditor => false;
         public static bool isMobilePlatform => false;
-        public static bool isFocused => true;
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; } = true;
         public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static SystemLanguage systemLanguage => SystemLanguage.ChineseTraditional;
 
         public static void OpenURL(string url) => Console.Out.WriteLine("OpenURL: " + url);
         public static void Quit()

@@ -88,8 +88,8 @@ namespace UnityEngine
         internal static string LocalPath(string path)
         {
             if (path == null) return null;
-            if (path.StartsWith("file://", StringComparison.OrdinalIgnoreCase)) path = Uri.UnescapeDataString(path.Substring(7));
-            return path;
+            if (!path.StartsWith("file://", StringComparison.OrdinalIgnoreCase)) return path;
+            return Uri.TryCreate(path, UriKind.Absolute, out var uri) ? uri.LocalPath : Uri.UnescapeDataString(path.Substring(7));
         }
 
         // Unity finds an asset by its file name without extension, or by its path in the project.

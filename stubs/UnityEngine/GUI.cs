@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: immediate-mode GUI (GUI, GUILayout, GUIStyle, GUIContent, GUISkin). Nothing is drawn:
+// Stand-in for the Unity engine: immediate-mode GUI (GUI, GUILayout, GUIStyle, GUIContent). Nothing is drawn:
 // a button answers true when the host asked to press a button of that caption, a text field returns typed text.
 using System;
 using System.Collections.Generic;
@@ -8,13 +8,8 @@ namespace UnityEngine
     public class GUIContent
     {
         public string text;
-        public Texture image;
-        public string tooltip;
         public GUIContent() { text = ""; }
         public GUIContent(string text) { this.text = text; }
-        public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
-        public GUIContent(Texture image) { this.image = image; text = ""; }
-        public static GUIContent none => new GUIContent("");
     }
 
     public sealed class GUIStyleState
@@ -42,8 +37,6 @@ namespace UnityEngine
             alignment = other.alignment; wordWrap = other.wordWrap; richText = other.richText;
             normal = new GUIStyleState { textColor = other.normal.textColor, background = other.normal.background };
         }
-        public static implicit operator GUIStyle(string str) => new GUIStyle { name = str };
-        public static GUIStyle none => new GUIStyle();
 
         // Size of one line of text: a wide (CJK) character is one em, any other half an em; 13 px when no size is set.
         public Vector2 CalcSize(GUIContent content)
@@ -53,13 +46,6 @@ namespace UnityEngine
             foreach (char c in content?.text ?? "") width += c >= 0x2E80 ? em : em * 0.5f;
             return new Vector2(width, em * 1.2f);
         }
-        public float CalcHeight(GUIContent content, float width) => CalcSize(content).y;
-    }
-
-    public sealed class GUISkin : Object
-    {
-        public Font font;
-        public GUIStyle box = new GUIStyle(), button = new GUIStyle(), label = new GUIStyle(), textField = new GUIStyle(), toggle = new GUIStyle(), window = new GUIStyle();
     }
 
     public sealed class GUILayoutOption
@@ -126,28 +112,13 @@ namespace UnityEngine
         }
 
         public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
-        public static Color color { get; set; } = Color.white;
-        public static Color backgroundColor { get; set; } = Color.white;
-        public static Color contentColor { get; set; } = Color.white;
-        public static bool enabled { get; set; } = true;
-        public static int depth { get; set; }
-        public static GUISkin skin { get; set; } = new GUISkin();
-        public static bool changed { get; set; }
 
         public static void Label(Rect position, string text) => Draw(text);
         public static void Label(Rect position, string text, GUIStyle style) => Draw(text);
-        public static void Label(Rect position, GUIContent content) => Draw(content?.text);
-        public static void Box(Rect position, string text) => Draw(text);
-        public static void Box(Rect position, string text, GUIStyle style) => Draw(text);
-        public static void DrawTexture(Rect position, Texture image) { }
         public static bool Button(Rect position, string text) => Pressed(text);
         public static bool Button(Rect position, string text, GUIStyle style) => Pressed(text);
-        public static bool Button(Rect position, GUIContent content) => Pressed(content?.text);
-        public static bool Button(Rect position, GUIContent content, GUIStyle style) => Pressed(content?.text);
         public static string TextField(Rect position, string text) => Typed(text, -1);
         public static string TextField(Rect position, string text, int maxLength) => Typed(text, maxLength);
-        public static string TextField(Rect position, string text, GUIStyle style) => Typed(text, -1);
-        public static bool Toggle(Rect position, bool value, string text) => Pressed(text) ? !value : value;
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
         {
             Draw(text);
@@ -156,21 +127,17 @@ namespace UnityEngine
         }
         public static void DragWindow() { }
         public static void DragWindow(Rect position) { }
-        public static void FocusWindow(int windowID) { }
     }
 
     public class GUILayout
     {
         public static void Label(string text, params GUILayoutOption[] options) => GUI.Draw(text);
         public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) => GUI.Draw(text);
-        public static void Label(GUIContent content, params GUILayoutOption[] options) => GUI.Draw(content?.text);
         public static void Box(string text, params GUILayoutOption[] options) => GUI.Draw(text);
         public static void Box(string text, GUIStyle style, params GUILayoutOption[] options) => GUI.Draw(text);
         public static bool Button(string text, params GUILayoutOption[] options) => GUI.Pressed(text);
         public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) => GUI.Pressed(text);
-        public static bool Button(GUIContent content, params GUILayoutOption[] options) => GUI.Pressed(content?.text);
         public static string TextField(string text, params GUILayoutOption[] options) => GUI.Typed(text, -1);
-        public static string TextField(string text, int maxLength, params GUILayoutOption[] options) => GUI.Typed(text, maxLength);
         public static bool Toggle(bool value, string text, params GUILayoutOption[] options) => GUI.Pressed(text) ? !value : value;
         public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, params GUILayoutOption[] options) => GUI.Window(id, screenRect, func, text);
         public static void BeginHorizontal(params GUILayoutOption[] options) { }
@@ -179,17 +146,7 @@ namespace UnityEngine
         public static void BeginVertical(params GUILayoutOption[] options) { }
         public static void BeginVertical(GUIStyle style, params GUILayoutOption[] options) { }
         public static void EndVertical() { }
-        public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) => scrollPosition;
-        public static void EndScrollView() { }
         public static void Space(float pixels) { }
-        public static void FlexibleSpace() { }
-        public static GUILayoutOption Width(float width) => new GUILayoutOption("Width", width);
-        public static GUILayoutOption Height(float height) => new GUILayoutOption("Height", height);
         public static GUILayoutOption MaxWidth(float maxWidth) => new GUILayoutOption("MaxWidth", maxWidth);
-        public static GUILayoutOption MinWidth(float minWidth) => new GUILayoutOption("MinWidth", minWidth);
-        public static GUILayoutOption MaxHeight(float maxHeight) => new GUILayoutOption("MaxHeight", maxHeight);
-        public static GUILayoutOption MinHeight(float minHeight) => new GUILayoutOption("MinHeight", minHeight);
-        public static GUILayoutOption ExpandWidth(bool expand) => new GUILayoutOption("ExpandWidth", expand ? 1 : 0);
-        public static GUILayoutOption ExpandHeight(bool expand) => new GUILayoutOption("ExpandHeight", expand ? 1 : 0);
     }
 }
