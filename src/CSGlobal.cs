@@ -1,10 +1,6 @@
-using RO;
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using HallGameScripts.Flower;
-using HallGameScripts.TGLedGame;
-using HallGameScripts.Jueji.Scripts.Model;
 /// <summary>
 /// 景品遊戲 公用標頭檔
 /// </summary>

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using LanmeLor.Memory;
-using LanmeLor.Text;
-using LanmeLor.Tables;
 
 public class TCommunityMgr
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using GameStruct;
 
 public class rDirtyWord
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using GameStruct;
 
 /// <summary>
 /// One attendance day's rewards: up to four item id and count pairs, with Index as the day number.

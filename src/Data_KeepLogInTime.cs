@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameStruct;
 
 /// <summary>
 /// Plain table loader with no lookups of its own.

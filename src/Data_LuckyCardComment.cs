@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using GameStruct;
 
 /// <summary>
 /// Plain table loader with no lookups of its own.

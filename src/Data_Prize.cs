@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using GameStruct;
 
 public class Data_Prize : TLoader<rPrize>
 {

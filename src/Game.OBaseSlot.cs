@@ -4,10 +4,6 @@ using System.Collections;
 using UnityEngine;
 using LanmeLor;
 using LanmeLor.Memory;
-using CGNet.Protocol;
-using LanmeLor.Net;
-using FBCGUnity;
-using FreeJSON;
 
 
 public class TBaseInfo

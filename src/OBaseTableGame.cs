@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using LanmeLor.Core;
 using LanmeLor.Memory;
 
 //遊戯類型

@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 using LanmeLor;
-using LanmeLor.Core;
 using LanmeLor.Memory;
-using LanmeLor.Command;
 
 //*******************************************************************
 // BlackJack

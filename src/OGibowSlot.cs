@@ -4,9 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using LanmeLor;
-using LanmeLor.Net;
 using LanmeLor.Memory;
-using LanmeLor.Component;
 
 /// <summary> 吉寶老虎機 </summary>
 public class OGibowSlot : OBaseSlot

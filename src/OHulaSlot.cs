@@ -1,7 +1,5 @@
 using System.Collections;
 using LanmeLor.Memory;
-using Const;
-using rUI;
 using System;
 using UnityEngine;
 using Object = UnityEngine.Object;

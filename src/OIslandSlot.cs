@@ -1,5 +1,4 @@
 using LanmeLor.Memory;
-using LanmeLor.Tools;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using LanmeLor;
-using LanmeLor.Loader;
 using LanmeLor.Memory;
-using CGGameProtocols;
-using LanmeLor.Sprite;
 
 public class OMahjong : OBaseTableGame
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Network.Packets;
 /// <summary>
 /// One reward row; its name and money labels and the "UI_07" highlight are found by child name in
 /// Awake.

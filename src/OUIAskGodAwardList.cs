@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Network.Packets;
 /// <summary>
 /// Reward-tier list for the mini-game; rows come from data strings and a row is lit when its ID
 /// matches the current streak count or the bonus index.

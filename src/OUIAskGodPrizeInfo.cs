@@ -1,5 +1,4 @@
 using UnityEngine;
-using Network.Packets;
 /// <summary>
 /// One prize-record row showing a date and a prize count.
 /// </summary>

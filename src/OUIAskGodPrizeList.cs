@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Network.Packets;
 using System.Text;
 using System;
 /// <summary>

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using x3game;
-using x3playerdata;
-using x3data;
 
 public class OUIChatWindowsPrivateList : OUIBaseList
 {

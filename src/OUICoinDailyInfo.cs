@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using FirePanda;
 
 /// <summary>
 /// One row of the daily point progress list: a game title, its info text, stage threshold labels

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using FirePanda;
 
 /// <summary>
 /// Builds one OUICoinDailyInfo row per token prize kind once the data flag is raised, then lays the

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using LanmeLor.Log;
-using LanmeLor.Player;
 using LanmeLor.Memory;
-using LanmeLor.Corotinue;
 using System.Collections;
 
 public class OUICowCowTable : OBaseTableGame

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtobufProto;
 
 /// <summary>
 /// Touch drawing pad on a UITexture: two-finger pinch zooms between mMinScaleRate and mMaxScaleRate

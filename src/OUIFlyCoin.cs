@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using ProtobufProto;
 /// <summary>
 /// Places betting chips from a pool onto table areas, flies them between areas and removes them.
 /// Each chip's Parent records which area holds it.

@@ -1,6 +1,5 @@
 using System.Collections;
 using LanmeLor.Memory;
-using FirePanda.Newtonsoft.Json;
 using UnityEngine;
 
 /// <summary>

@@ -1,20 +1,8 @@
 using UnityEngine;
-using Tigers.Trans;
 
 using LanmeLor;
-using LanmeLor.Dot;
-using LanmeLor.Utility;
-using LanmeLor.ConsoleCMD;
 
-using CGDefine;
-using CGDefine.Memory;
-using CGDefine.Network;
-using CGDefine.ConfigTable;
-using CGDefine.NetProtocol;
 
-using Common;
-using Common.Agency.Login.Trans;
-using Common.Agency.Play.Trans;
 
 /// <summary>
 /// Settings panel: binds the four switch buttons and the link button, shows the stored switch

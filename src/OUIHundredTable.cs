@@ -3,7 +3,6 @@ using UnityEngine;
 
 
 using LanmeLor;
-using CGDefine.NetProtocol;
 
 /// <summary>
 /// Multi-player table list: four rooms, each with a grid of V/X result icons and an entry minimum

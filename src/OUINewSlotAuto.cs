@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using P31RestKit;
-using ManageGame;
 
 /// <summary>
 /// 轉輪自動遊戲設定

@@ -1,5 +1,4 @@
 using System.Collections;
-using HedgeHog.Alpha;
 using UnityEngine;
 
 /// <summary>

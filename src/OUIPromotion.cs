@@ -2,7 +2,6 @@ using System.Collections;
 using System;
 using System.IO;
 using System.Text;
-using GameRoomProto;
 using ZXing;
 using UnityEngine;
 using UnityEngine.Networking;

@@ -1,11 +1,8 @@
 using LanmeLor;
 using LanmeLor.Memory;
-using GameFramework.Define;
-using LibCyberBank.CyberBank;
 using Prime31;
 using System.Collections.Generic;
 using UnityEngine;
-using eServerResultWord = GameFramework.eServerResult;
 
 //---------------------------------------------------------------//
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using FirePanda.Newtonsoft.Json;
 using System.Collections.Generic;
 
 public class OUISlotRecordList : OUIBaseList

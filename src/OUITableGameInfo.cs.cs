@@ -1,4 +1,3 @@
-using Framework;
 using LanmeLor;
 using LanmeLor.Memory;
 using UnityEngine;

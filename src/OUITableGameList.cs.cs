@@ -1,4 +1,3 @@
-using Framework;
 using LanmeLor;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,5 @@
 using LanmeLor;
 using LanmeLor.Memory;
-using CommGame;
-using ElneVex.UI.StateManageV2;
-using ElneVex.UIButton;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using P31RestKit;
-using FirePanda.Newtonsoft.Json;
 using System;
 
 public class OUITopBar : MonoBehaviour

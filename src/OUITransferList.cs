@@ -1,5 +1,3 @@
-using CommGame;
-using ElneVex.UI.StateManageV2;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using System.Collections;
 using LanmeLor;
 using UnityEngine;
 using LanmeLor.Memory;
-using LanmeLor.Protocol;
 
 public class OUITreasureMachine : MonoBehaviour {
 

@@ -1,6 +1,5 @@
 using LanmeLor.Memory;
 using Facebook.Unity;
-using FirePanda.Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

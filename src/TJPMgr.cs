@@ -1,5 +1,4 @@
 using UnityEngine;
-using FireworkRocket;
 using UnityEngine.UI;
 //************************************
 public class TJPMgr

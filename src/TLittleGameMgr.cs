@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using LanmeLor.BasicFun;
 using LanmeLor.Memory;
-using LanmeLor.Audio;
 using System.Security.Cryptography;
 public class TLittleGameMgr
 {

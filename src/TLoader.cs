@@ -5,7 +5,6 @@ using System.Text;
 
 using UnityEngine;
 
-using LanmeLor.FileUtil;
 
 
 using LitJson;

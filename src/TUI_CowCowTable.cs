@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using DG.Tweening;
 using LanmeLor.Memory;
 
 public class TUI_CowCowTable : TUI_Base

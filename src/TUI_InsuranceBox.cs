@@ -1,6 +1,5 @@
 using System.Collections;
 using System;
-using LanmeLor.UI;
 using System.Collections.Generic;
 using UnityEngine;
 using LanmeLor.Memory;

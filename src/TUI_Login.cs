@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using LanmeLor.Memory;
 using Facebook.Unity;
-using FirePanda.Newtonsoft.Json;
 using UnityEngine;
 
 public class TUI_Login : TUI_Base

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 using LanmeLor;
-using LanmeLor.Toolkit;
 using LanmeLor.Memory;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using ClientConst;
 
 /// <summary>
 /// Screen for the hero slot table: loads the slot panel and machine item, wires counters and

@@ -1,4 +1,3 @@
-using ClientConst;
 using System.Text;
 using System.Collections;
 

@@ -1,6 +1,5 @@
 using LanmeLor;
 using LanmeLor.Memory;
-using GameDefine;
 using System.Collections;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System.Collections;
 using LanmeLor;
-using GameDefine;
 using UnityEngine;
 
 /// <summary>

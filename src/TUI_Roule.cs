@@ -1,10 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
-using LanmeLor.Net;
 using LanmeLor.Memory;
 using UnityEngine;
-using P31RestKit;
-using FirePanda.Wing;
 
 /// <summary>
 /// Screen that shows a prize wheel and the reward it landed on. It can close only before server

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using LanmeLor;
 using LanmeLor.Memory;
 using UnityEngine;
-using P31RestKit;
 
 /// <summary>
 /// Slot screen. It loads the info panel, item bar, machine model and exit button in that order,

@@ -4,8 +4,6 @@ using System.Text;
 using System.Collections;
 using System.Collections.Generic;
 using LanmeLor.Memory;
-using LanmeLor.Models.SQL;
-using LanmeLor.Models.Net;
 using Prime31;
 
 public class TUI_Shop : TUI_Base

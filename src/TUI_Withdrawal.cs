@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using LanmeLor.Memory;
-using LanmeLor.Net;
-using LanmeLor.Pool;
 
 /// <summary>
 /// class TUI_Withdrawal

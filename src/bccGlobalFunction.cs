@@ -1,13 +1,6 @@
 using System;
 using UnityEngine;
-using RO;
-using CGLib;
-using LanmeLor.Net;
-using LanmeLor.Node;
 using LanmeLor.Memory;
-using FirePanda.Newtonsoft.Json;
-using HallGameScripts;
-using HallGameScripts.BRServerManager;
 
 /* ============================================================
  * 百家牌九 公用標頭檔
