@@ -13,8 +13,6 @@ namespace Facebook.Unity
         private const string NO_SIGN_IN = "No Facebook sign-in service is here";
         private const string NO_PAYMENT = "No Facebook payment service is here; nothing was paid";
 
-        public static bool IsInitialized { get; private set; }
-
         // Nobody can sign in here, so this stays false.
         public static bool IsLoggedIn { get { return false; } }
 
@@ -23,7 +21,6 @@ namespace Facebook.Unity
 
         public static void Init(InitDelegate onInitComplete = null)
         {
-            IsInitialized = true;
             onInitComplete?.Invoke();
         }
 
