@@ -236,7 +236,7 @@ public class TUI_Base
 	/// The path-based overloads log a missing child by path and return null, without registering
 	/// any handler.
 	/// </summary>
-	public GameObject OnUIClick(string vPath, OnUIClickEvent vEvent, object vObject)
+	public GameObject OnUIClick(string vPath, OnUIClickEvent vEvent, object vObject = null)
 	{
 		if (mShell == null)
 		{
@@ -251,7 +251,7 @@ public class TUI_Base
 		return mShell.OnUIClick(this, gameObject, vEvent, vObject);
 	}
 
-	public GameObject OnUIClick(GameObject vTarget, OnUIClickEvent vEvent, object vObject)
+	public GameObject OnUIClick(GameObject vTarget, OnUIClickEvent vEvent, object vObject = null)
 	{
 		if (mShell == null)
 		{
@@ -335,7 +335,7 @@ public class TUI_Base
 		return mShell.OnUIPress(this, gameObject, vEvent1, vEvent2, vEvent3, vValue, vInterval);
 	}
 
-	public GameObject OnUIPress(GameObject vTarget, OnUIPressShowEvent vEvent1, OnUIPressHideEvent vEvent2, OnUIPressCheckEvent vEvent3, int vValue, long vInterval = 0L)
+	public GameObject OnUIPress(GameObject vTarget, OnUIPressShowEvent vEvent1, OnUIPressHideEvent vEvent2, OnUIPressCheckEvent vEvent3 = null, int vValue = 0, long vInterval = 0L)
 	{
 		if (mShell == null)
 		{
