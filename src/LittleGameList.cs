@@ -106,7 +106,7 @@ public class OUILittleGameInfo : OUIBaseInfo
     {
         base.Awake();
 
-        List = (TUI_LittleGameList)KFrameworkGlobal.getInstance().GameInfo.UIMgr.GetUI(eUI.LittleGameList);
+        mUI = (TUI_LittleGameList)KFrameworkGlobal.getInstance().GameInfo.UIMgr.GetUI(eUI.LittleGameList);
 
         mTex = transform.Find("Backgound").GetComponent<UITexture>();
         mStart = transform.Find("Start").GetComponent<UISprite>();
@@ -118,7 +118,7 @@ public class OUILittleGameInfo : OUIBaseInfo
         mLbl_DownLoadvalue = transform.Find("DownloadBar/Label").GetComponent<UILabel>();
         mDownloadBar.gameObject.SetActive(false);
 
-        List.OnUIClick(gameObject, Button_Enter);
+        mUI.OnUIClick(gameObject, Button_Enter);
     }
 
     /// <summary>
@@ -185,7 +185,7 @@ public class OUILittleGameInfo : OUIBaseInfo
 
     private TUI_LittleGameList GetUI()
     {
-        return (TUI_LittleGameList)List;
+        return (TUI_LittleGameList)mUI;
     }
 
     /// <summary>
@@ -310,7 +310,7 @@ public class OUILittleGameList : OUIBaseList
     {
         base.Awake();
 
-        List = (TUI_LittleGameList)KFrameworkGlobal.getInstance().GameInfo.UIMgr.GetUI(eUI.LittleGameList);
+        mUI = (TUI_LittleGameList)KFrameworkGlobal.getInstance().GameInfo.UIMgr.GetUI(eUI.LittleGameList);
         Panel.clipping = UIDrawCall.Clipping.SoftClip;
         Bounds = new Vector4(  0, 0,840, 500);
         Direction = OUIBaseList.eDirection.Vertical;

@@ -49,7 +49,7 @@ public class OUIActivityList : OUIBaseList
         base.Awake();
 
         // 設定 UI 物件
-        aga = GameInfo.UIMgr.GetUI(eUI.Activity);
+        mUI = GameInfo.UIMgr.GetUI(eUI.Activity);
 
         Bounds = new Vector4(0.0f, 0.0f, 300.0f, 480.0f);
         Direction = eDirection.Vertical;
@@ -157,7 +157,7 @@ public class OUIActivityList : OUIBaseList
         /// <returns></returns>
     private TUI_Activity GetUI()
     {
-        return (TUI_Activity)aga;
+        return (TUI_Activity)mUI;
     }
 
     /// <summary>

@@ -9,7 +9,7 @@ public class OUIBetChipInfo : OUIBaseInfo
     #region 屬性
     public TUI_Base UI
     {
-        get { return mTUI_Base; }
+        get { return this.mUI; }
         set { SetUI(value); }
     }
     public int ChipKind
@@ -65,8 +65,8 @@ public class OUIBetChipInfo : OUIBaseInfo
 
     private void SetUI(TUI_Base vTUI_Base)
     {
-        mTUI_Base = vTUI_Base;
-        mTUI_Base.OnUIClick(gameObject, Button_Click);
+        this.mUI = vTUI_Base;
+        this.mUI.OnUIClick(gameObject, Button_Click);
     }
 
     private void SetChipKind(int vChipKind)
@@ -132,7 +132,7 @@ public class OUIBetChipInfo : OUIBaseInfo
         {
             case eGameKind.Bull:
                 {
-                    TUI_BlackJack mUI = (TUI_BlackJack)mTUI_Base;
+                    TUI_BlackJack mUI = (TUI_BlackJack)this.mUI;
 
                     if (mUI.BJ != null)
                     {
@@ -144,7 +144,7 @@ public class OUIBetChipInfo : OUIBaseInfo
                 }
             case eGameKind.Baccarat:
                 {
-                    TUI_Baccarat mUI = (TUI_Baccarat)mTUI_Base;
+                    TUI_Baccarat mUI = (TUI_Baccarat)this.mUI;
 
                     if (mUI.BCT != null)
                     {
@@ -156,7 +156,7 @@ public class OUIBetChipInfo : OUIBaseInfo
                 }
             case eGameKind.Dice:
                 {
-                    TUI_SicBo mUI = (TUI_SicBo)mTUI_Base;
+                    TUI_SicBo mUI = (TUI_SicBo)this.mUI;
 
                     if (mUI.SB != null)
                     {
@@ -168,7 +168,7 @@ public class OUIBetChipInfo : OUIBaseInfo
                 }
             case eGameKind.VideoPoker:
                 {
-                    TUI_NiuNiu mUI = (TUI_NiuNiu)mTUI_Base;
+                    TUI_NiuNiu mUI = (TUI_NiuNiu)this.mUI;
 
                     if (mUI.NiuNiuBase != null)
                     {
@@ -179,7 +179,7 @@ public class OUIBetChipInfo : OUIBaseInfo
                 }
             case eGameKind.LuckySix:
                 {
-                    TUI_RedDog mUI = (TUI_RedDog)mTUI_Base;
+                    TUI_RedDog mUI = (TUI_RedDog)this.mUI;
 
                     if (mUI.RedDog != null)
                     {
@@ -191,7 +191,7 @@ public class OUIBetChipInfo : OUIBaseInfo
                 }
             case eGameKind.VegasDots:
                 {
-                    TUI_PushDots mUI = (TUI_PushDots)mTUI_Base;
+                    TUI_PushDots mUI = (TUI_PushDots)this.mUI;
 
                     if (mUI.PushDots != null)
                     {
@@ -203,7 +203,7 @@ public class OUIBetChipInfo : OUIBaseInfo
                 }
             case eGameKind.HorseRace:
                 {
-                    TUI_HorseRace mUI = (TUI_HorseRace)mTUI_Base;
+                    TUI_HorseRace mUI = (TUI_HorseRace)this.mUI;
 
                     if (mUI.HorseRace != null)
                     {
@@ -225,7 +225,7 @@ public class OUIBetChipInfo : OUIBaseInfo
         {
             case eGameKind.Bull:
                 {
-                    TUI_BlackJack mUI = (TUI_BlackJack)mTUI_Base;
+                    TUI_BlackJack mUI = (TUI_BlackJack)this.mUI;
 
                     if (mUI.BJ != null)
                     {
@@ -236,7 +236,7 @@ public class OUIBetChipInfo : OUIBaseInfo
                 }
             case eGameKind.VideoPoker:
                 {
-                    TUI_NiuNiu mUI = (TUI_NiuNiu)mTUI_Base;
+                    TUI_NiuNiu mUI = (TUI_NiuNiu)this.mUI;
 
                     if (mUI.NiuNiuBase != null)
                     {
@@ -247,7 +247,7 @@ public class OUIBetChipInfo : OUIBaseInfo
                 }
             case eGameKind.LuckySix:
                 {
-                    TUI_RedDog mUI = (TUI_RedDog)mTUI_Base;
+                    TUI_RedDog mUI = (TUI_RedDog)this.mUI;
 
                     if (mUI.RedDog != null)
                     {

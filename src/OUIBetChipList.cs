@@ -10,7 +10,7 @@ public class OUIBetChipList : OUIBaseList
     #region 屬性
     public TUI_Base UI
     {
-        get { return mTUI_Base; }
+        get { return this.mUI; }
         set { SetUI(value); }
     }
     public int GameKind
@@ -61,10 +61,10 @@ public class OUIBetChipList : OUIBaseList
 
     private void SetUI(TUI_Base vTUI_Base)
     {
-        mTUI_Base = vTUI_Base;
+        this.mUI = vTUI_Base;
     }
     /// <summary>
-    /// UI must be set first, because each view that Add creates takes mTUI_Base. Entries of zero or
+    /// UI must be set first, because each view that Add creates takes this.mUI. Entries of zero or
     /// less are skipped, and the table order is kept (no sort).
     /// </summary>
     private void SetGameKind(int vGameKind)
@@ -196,7 +196,7 @@ public class OUIBetChipList : OUIBaseList
             // List and UI are set before GameKind, which needs List.
             OUIBetChipInfo m = mlbItem.AddComponent<OUIBetChipInfo>();
             m.List = this;
-            m.UI = mTUI_Base;
+            m.UI = this.mUI;
             m.ChipKind = vInfo.ChipKind;
             m.GameKind = GameKind;
             m.IsSelect = vInfo.IsSelect;

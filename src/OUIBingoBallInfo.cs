@@ -32,7 +32,7 @@ public class OUIBingoBallInfo:OUIBaseInfo
     {
         base.Awake();
 
-        afz = GameInfo.UIMgr.GetUI(eUI.Bingo);
+        mUI = GameInfo.UIMgr.GetUI(eUI.Bingo);
 
         mBall_Obj = transform.Find("02").gameObject;
 

@@ -17,7 +17,7 @@ public class OUIBingoBallList:OUIBaseList
             mInfo=new List<object>();
 
 
-        aga = GameInfo.UIMgr.GetUI(eUI.Bingo);
+        mUI = GameInfo.UIMgr.GetUI(eUI.Bingo);
 
 
         // Nine 76-wide slots take 684, which fits inside the 700-wide bounds. This is why

@@ -74,7 +74,7 @@ public class OUIChatWindowsCommonInfo : OUIBaseInfo
         base.Awake();
 
         // The chat window UI must already exist in the UI manager. UI casts it to TUI_ChatWindows.
-        mTUI_Base = GameInfo.UIMgr.GetUI(eUI.ChatWindows);
+        mUI = GameInfo.UIMgr.GetUI(eUI.ChatWindows);
         mChat = transform.Find("Chat").gameObject;
         mName = transform.Find("Chat/name").GetComponent<UILabel>();
         mBulletin = transform.Find("Chat/text").GetComponent<UILabel>();
@@ -89,13 +89,13 @@ public class OUIChatWindowsCommonInfo : OUIBaseInfo
         mContent.color = KWColor.black;
         mSymbol = transform.Find("Chat/sprite").GetComponent<UISprite>();
 
-        mTUI_Base.OnUIClick(mPanel_Name, Button_Look);
-        mTUI_Base.OnUIClick(mPanel_Head, Button_Look);
+        mUI.OnUIClick(mPanel_Name, Button_Look);
+        mUI.OnUIClick(mPanel_Head, Button_Look);
     }
 
     public void SetOnClick()
     {
-        mTUI_Base.OnUIClick(mPanel_Head, Button_Look);
+        mUI.OnUIClick(mPanel_Head, Button_Look);
     }
 
     void OnEnable()
@@ -104,7 +104,7 @@ public class OUIChatWindowsCommonInfo : OUIBaseInfo
 
     private TUI_ChatWindows GetUI()
     {
-        return (TUI_ChatWindows)mTUI_Base;
+        return (TUI_ChatWindows)mUI;
     }
 
     private void SetPlayerID(int vPlayerID)

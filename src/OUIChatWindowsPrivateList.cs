@@ -171,7 +171,7 @@ public class OUIChatWindowsPrivateList : OUIBaseList
             mInfo = new List<object>();
         }
 
-        aga = GameInfo.UIMgr.GetUI(eUI.ChatWindows);
+        mUI = GameInfo.UIMgr.GetUI(eUI.ChatWindows);
         mPanel_Window = UI.FindChild("Panel_ChatWindows/Container/Panel_Private/ChatWindow");
         mPanel_ScrollBar = UI.FindChild("Panel_ChatWindows/Container/Panel_Private/PrivateScrollBar");
         mPanel = UI.FindChild("Panel_ChatWindows");
@@ -197,7 +197,7 @@ public class OUIChatWindowsPrivateList : OUIBaseList
 
     private TUI_ChatWindows GetUI()
     {
-        return (TUI_ChatWindows)aga;
+        return (TUI_ChatWindows)mUI;
     }
 
     /// <summary>

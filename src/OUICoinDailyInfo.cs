@@ -223,7 +223,7 @@ public class OUICoinDailyInfo : OUIBaseInfo
 
 	private TUI_Shop GetUI()
 	{
-		return (TUI_Shop)ui;
+		return (TUI_Shop)mUI;
 	}
 	#endregion
 }

@@ -41,7 +41,7 @@ public class OUICoinDailyList : OUIBaseList
 	protected override void Awake()
 	{
 		base.Awake();
-		ui = GameInfo.UIMgr.GetUI(eUI.Shop);
+		mUI = GameInfo.UIMgr.GetUI(eUI.Shop);
 
 		Bounds = new Vector4(0, 0, 750, 345);
 		Direction = eDirection.Vertical;
@@ -72,7 +72,7 @@ public class OUICoinDailyList : OUIBaseList
 		GetData();
 		mCreateID = 0;
 
-		mTable = ui.FindChild("Panel_Shop/Container_DailyProgress/Panel_DailyProgress/Panel_Item_Daily_Table/Table").GetComponent<UITable>();
+		mTable = mUI.FindChild("Panel_Shop/Container_DailyProgress/Panel_DailyProgress/Panel_Item_Daily_Table/Table").GetComponent<UITable>();
 		for (int i = 0; i < mKind; i++)
 		{
 			GameObject mItemGO = GameObject.Instantiate(Item);
@@ -96,7 +96,7 @@ public class OUICoinDailyList : OUIBaseList
 		// Scrolling is only turned on when there are at least two rows.
 		if (mCreateID >= 2)
 		{
-			ui.FindChild("Panel_Shop/Container_DailyProgress/Panel_DailyProgress/Panel_Item_Daily_Table").GetComponent<UIScrollView>().enabled = true;
+			mUI.FindChild("Panel_Shop/Container_DailyProgress/Panel_DailyProgress/Panel_Item_Daily_Table").GetComponent<UIScrollView>().enabled = true;
 		}
 
 		// The flag is cleared so a later SetData waits again for fresh data.
@@ -105,7 +105,7 @@ public class OUICoinDailyList : OUIBaseList
 
 	private TUI_Shop GetUI()
 	{
-		return (TUI_Shop)ui;
+		return (TUI_Shop)mUI;
 	}
 
 	private void GetData()

@@ -122,7 +122,7 @@ public class OUIFreePrizeInfo : OUIBaseInfo
 	protected override void Awake()
 	{
 		base.Awake();
-        ui = GameInfo.UIMgr.GetUI(eUI.Shop);
+        mUI = GameInfo.UIMgr.GetUI(eUI.Shop);
 
 		mIcon = transform.Find("Icon/Texture").GetComponent<UITexture>();
 		mLoading = transform.Find("Icon/Loading").gameObject.AddComponent<OUILoading>();
@@ -176,9 +176,9 @@ public class OUIFreePrizeInfo : OUIBaseInfo
 
 		GameObject mBarter = transform.Find("Button_Barter").gameObject;
         // Both the button and the whole card open the exchange.
-        ui.OnUIClick(mBarter, Button_Barter, null);
+        mUI.OnUIClick(mBarter, Button_Barter, null);
         GameObject mInfo = transform.gameObject;
-        ui.OnUIClick(mInfo, Button_Barter, null);
+        mUI.OnUIClick(mInfo, Button_Barter, null);
     }
 	private void OnEnable()
 	{
@@ -209,7 +209,7 @@ public class OUIFreePrizeInfo : OUIBaseInfo
 	#region Function
 	private TUI_Shop GetUI()
 	{
-		return (TUI_Shop)ui;
+		return (TUI_Shop)mUI;
 	}
 
 	private void SetSerialID(int vSerialID)
@@ -260,7 +260,7 @@ public class OUIFreePrizeInfo : OUIBaseInfo
 		mMask.SetActive(false);
 		mBarterTimeUp.SetActive(false);
 		mButton_Barter.SetActive(true);
-        ui.OnUIClick(gameObject, Button_Barter, null);
+        mUI.OnUIClick(gameObject, Button_Barter, null);
 		mTotalNum.gameObject.SetActive(false);
 		if (mRemainLabelObj != null)
 		{
@@ -276,7 +276,7 @@ public class OUIFreePrizeInfo : OUIBaseInfo
 				mBarterOver.SetActive(true);
 				mMask.SetActive(true);
 				mButton_Barter.SetActive(false);
-                ui.OnUIClick(gameObject, null, null);
+                mUI.OnUIClick(gameObject, null, null);
             }
 			else
 			{
@@ -308,7 +308,7 @@ public class OUIFreePrizeInfo : OUIBaseInfo
 				mBarterTimeUp.SetActive(true);
 				mMask.SetActive(true);
 				mButton_Barter.SetActive(false);
-                ui.OnUIClick(gameObject, null, null);
+                mUI.OnUIClick(gameObject, null, null);
                 if (mRemainNumObj != null)
                 {
 					mRemainNumObj.SetActive(false);

@@ -27,14 +27,14 @@ public class OUIFreePrizeItemExplainInfo : OUIBaseInfo
 	protected override void Awake()
 	{
 		base.Awake();
-		ui = GameInfo.UIMgr.GetUI(eUI.Shop);
+		mUI = GameInfo.UIMgr.GetUI(eUI.Shop);
 		mMsgLabel = transform.Find("Msg").GetComponent<UILabel>();
 	}
 	#endregion
 	#region Function
 	private TUI_Shop GetUI()
 	{
-		return (TUI_Shop)ui;
+		return (TUI_Shop)mUI;
 	}
 
 	private void SetMsg(string vMsg)

@@ -36,7 +36,7 @@ public class OUIFreePrizeItemExplainList : OUIBaseList
     protected override void Awake()
     {
         base.Awake();
-        ui = GameInfo.UIMgr.GetUI(eUI.Shop);
+        mUI = GameInfo.UIMgr.GetUI(eUI.Shop);
 
         Bounds = new Vector4(0, 0, 450, 250);
         Direction = eDirection.Vertical;
@@ -161,7 +161,7 @@ public class OUIFreePrizeItemExplainList : OUIBaseList
 
 	private TUI_Shop GetUI()
 	{
-		return (TUI_Shop)ui;
+		return (TUI_Shop)mUI;
 	}
 
     public void Add(rExplain vInfo, bool vIsSort = true)

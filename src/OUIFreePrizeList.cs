@@ -37,7 +37,7 @@ public class OUIFreePrizeList : OUIBaseList
 	protected override void Awake()
 	{
 		base.Awake();
-		ui = GameInfo.UIMgr.GetUI(eUI.Shop);
+		mUI = GameInfo.UIMgr.GetUI(eUI.Shop);
 
 		Bounds = new Vector4(0, 0, 750, 380);
 		Direction = eDirection.Horizontal;
@@ -75,7 +75,7 @@ public class OUIFreePrizeList : OUIBaseList
 	#region Function
 	private TUI_Shop GetUI()
 	{
-		return (TUI_Shop)ui;
+		return (TUI_Shop)mUI;
 	}
 
 	private void SetKind(int vKind)

@@ -28,7 +28,7 @@ public class OUIFreePrizeQnAInfo : OUIBaseInfo
 	protected override void Awake()
 	{
 		base.Awake();
-		ui = GameInfo.UIMgr.GetUI(eUI.Shop);
+		mUI = GameInfo.UIMgr.GetUI(eUI.Shop);
 
 		mMsgLabel = transform.Find("Msg").GetComponent<UILabel>();
     }
@@ -36,7 +36,7 @@ public class OUIFreePrizeQnAInfo : OUIBaseInfo
 	#region Function
 	private TUI_Shop GetUI()
 	{
-		return (TUI_Shop)ui;
+		return (TUI_Shop)mUI;
 	}
 
 	private void SetMsg(string vMsg)

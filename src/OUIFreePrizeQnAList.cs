@@ -46,7 +46,7 @@ public class OUIFreePrizeQnAList : OUIBaseList
 	protected override void Awake()
 	{
 		base.Awake();
-		aga = GameInfo.UIMgr.GetUI(eUI.Shop);
+		mUI = GameInfo.UIMgr.GetUI(eUI.Shop);
 		Bounds = new Vector4(-10f, 0f, 600f, 320f);
 		Direction = eDirection.Vertical;
 		ItemCount = 8;
@@ -177,7 +177,7 @@ public class OUIFreePrizeQnAList : OUIBaseList
 
 	private TUI_Shop GetUI()
 	{
-		return (TUI_Shop)(object)aga;
+		return (TUI_Shop)(object)mUI;
 	}
 
 	private void SetPage(int vPage)

@@ -123,7 +123,7 @@ public class OUIFriendInfo : OUIBaseInfo
 	protected override void Awake()
 	{
 		base.Awake();
-		afz = GameInfo.UIMgr.GetUI(eUI.Community);
+		mUI = GameInfo.UIMgr.GetUI(eUI.Community);
 		mIcon = base.transform.Find("Icon/Texture").GetComponent<UITexture>();
 		mUIName = base.transform.Find("Name").GetComponent<UILabel>();
 		mUILv = base.transform.Find("LV").GetComponent<UILabel>();
@@ -134,13 +134,13 @@ public class OUIFriendInfo : OUIBaseInfo
 		mButton_Invite = base.transform.Find("Button_Invite").gameObject;
 		mButton_Refuse = base.transform.Find("Button_Refuse").gameObject;
 		mButton_Confirm = base.transform.Find("Button_Confirm").gameObject;
-		afz.OnUIClick(mButton_Del, Button_Del);
-		afz.OnUIClick(mButton_Gift, Button_Gift);
-		afz.OnUIClick(mButton_Get, Button_Get);
-		afz.OnUIClick(mButton_Invite, Button_Invite);
-		afz.OnUIClick(mButton_Refuse, Button_Refuse);
-		afz.OnUIClick(mButton_Confirm, Button_Confirm);
-		afz.OnUIClick(mIcon.gameObject, Button_Look);
+		mUI.OnUIClick(mButton_Del, Button_Del);
+		mUI.OnUIClick(mButton_Gift, Button_Gift);
+		mUI.OnUIClick(mButton_Get, Button_Get);
+		mUI.OnUIClick(mButton_Invite, Button_Invite);
+		mUI.OnUIClick(mButton_Refuse, Button_Refuse);
+		mUI.OnUIClick(mButton_Confirm, Button_Confirm);
+		mUI.OnUIClick(mIcon.gameObject, Button_Look);
 	}
 
 	private void OnEnable()

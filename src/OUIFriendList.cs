@@ -30,16 +30,16 @@ public class OUIFriendList : OUIBaseList
 	protected override void Awake()
 	{
 		base.Awake();
-		aga = GameInfo.UIMgr.GetUI(eUI.Community);
+		mUI = GameInfo.UIMgr.GetUI(eUI.Community);
 		Bounds = new Vector4(0f, 20f, 720f, 325f);
 		Direction = eDirection.Vertical;
 		ItemCount = 3;
 		ItemHeight = 106f;
 		ItemWidth = 710f;
 		FixY = 120f;
-		mText = aga.FindChild("Panel_Community/Container_Invites/Search/Input").GetComponent<UIInput>();
+		mText = mUI.FindChild("Panel_Community/Container_Invites/Search/Input").GetComponent<UIInput>();
 		mText.value = "";
-		mLabel = aga.FindChild("Panel_Community/Container_Invites/Search/Input/Label").GetComponent<UILabel>();
+		mLabel = mUI.FindChild("Panel_Community/Container_Invites/Search/Input/Label").GetComponent<UILabel>();
 		mLabel.supportEncoding = true;
 	}
 
@@ -65,7 +65,7 @@ public class OUIFriendList : OUIBaseList
 
 	private TUI_Community GetUI()
 	{
-		return (TUI_Community)(object)aga;
+		return (TUI_Community)(object)mUI;
 	}
 
 	private void SetKind(eFriend vKind)

@@ -131,7 +131,7 @@ public class OUIGameInfo : OUIBaseInfo
     {
         base.Awake();
 
-        afz = GameInfo.UIMgr.GetUI(eUI.Game);
+        mUI = GameInfo.UIMgr.GetUI(eUI.Game);
         mTopList = transform.Find("Top").gameObject;
         mBotList = transform.Find("Bot").gameObject;
 
@@ -398,7 +398,7 @@ public class OUIGameInfo : OUIBaseInfo
             switch (mGameType)
             {
                 case 3:
-                    afz.OnUIClick(this.gameObject, new OnUIClickEvent(Button_OpenCoin), mGameType);
+                    mUI.OnUIClick(this.gameObject, new OnUIClickEvent(Button_OpenCoin), mGameType);
                     break;
                 case 110:
                 case 111:
@@ -415,7 +415,7 @@ public class OUIGameInfo : OUIBaseInfo
                 case 122:
                 case 123:
                 case 124:
-                    afz.OnUIClick(this.gameObject, new OnUIClickEvent(Btn_OpenSlotList), mGameType);
+                    mUI.OnUIClick(this.gameObject, new OnUIClickEvent(Btn_OpenSlotList), mGameType);
                     break;
                 case 10:
                 case 12:
@@ -425,29 +425,29 @@ public class OUIGameInfo : OUIBaseInfo
                 case 19:
                 case 20:
                 case 23:
-                    afz.OnUIClick(this.gameObject, new OnUIClickEvent(Button_OpenTableGame), mGameType);
+                    mUI.OnUIClick(this.gameObject, new OnUIClickEvent(Button_OpenTableGame), mGameType);
                     break;
                 case 14:
-                    afz.OnUIClick(this.gameObject, new OnUIClickEvent(Button_OpenScratch), mGameType);
+                    mUI.OnUIClick(this.gameObject, new OnUIClickEvent(Button_OpenScratch), mGameType);
                     break;
                 case 16:
-                    afz.OnUIClick(this.gameObject, new OnUIClickEvent(Button_OpenBingo), mGameType);
+                    mUI.OnUIClick(this.gameObject, new OnUIClickEvent(Button_OpenBingo), mGameType);
                     break;
                 case 18:
-                    afz.OnUIClick(this.gameObject, new OnUIClickEvent(Button_OpenMahjong), mGameType);
+                    mUI.OnUIClick(this.gameObject, new OnUIClickEvent(Button_OpenMahjong), mGameType);
                     break;
                 case 201:
-                    afz.OnUIClick(this.gameObject, new OnUIClickEvent(Button_OpenLittleGame), mGameType);
+                    mUI.OnUIClick(this.gameObject, new OnUIClickEvent(Button_OpenLittleGame), mGameType);
                     break;
                 case 999:
-                    afz.OnUIClick(this.gameObject, new OnUIClickEvent(Button_OpenVideo), mGameType);
+                    mUI.OnUIClick(this.gameObject, new OnUIClickEvent(Button_OpenVideo), mGameType);
                     mIcon_Background.gameObject.SetActive(true);
                     mIcon_Foreground.gameObject.SetActive(true);
                     break;
 
                 // An unknown type gets a handler that does nothing, and its icon is hidden.
                 default:
-                    afz.OnUIClick(this.gameObject, new OnUIClickEvent(Button_Nothing), 0);
+                    mUI.OnUIClick(this.gameObject, new OnUIClickEvent(Button_Nothing), 0);
                     mIcon_Background.gameObject.SetActive(false);
                     mIcon_Foreground.gameObject.SetActive(false);
                     break;

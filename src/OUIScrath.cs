@@ -339,44 +339,44 @@ public class OUIScrath : OUIBaseList
 
     protected override void Awake()
     {
-        this.ui = GameInfo.UIMgr.GetUI(eUI.Scratch);
+        this.mUI = GameInfo.UIMgr.GetUI(eUI.Scratch);
 
-        mTypeObj = this.ui.FindChild("Panel_Scratch/ItemContainer/Game");
-        mTypeOnj2 = this.ui.FindChild("Panel_Scratch/ItemContainer/Game2");
-        mTypeObj3 = this.ui.FindChild("Panel_Scratch/ItemContainer/Game3");
-        mTypeObj4 = this.ui.FindChild("Panel_Scratch/ItemContainer/Game4");
-        mPanel_BG = this.ui.FindChild("Panel_Scratch/InfoContainer/Panel_Background");
-        mPanel_NumList = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber");
-        mPanel_Bonus = this.ui.FindChild("Panel_Scratch/InfoContainer/BonusMoney");
-        mParentItem = this.ui.FindChild("Panel_Scratch/GameObject");
-        mMoneyIcon = this.ui.FindChild("Panel_Scratch/InfoContainer/Icon").GetComponent<UISprite>();
+        mTypeObj = this.mUI.FindChild("Panel_Scratch/ItemContainer/Game");
+        mTypeOnj2 = this.mUI.FindChild("Panel_Scratch/ItemContainer/Game2");
+        mTypeObj3 = this.mUI.FindChild("Panel_Scratch/ItemContainer/Game3");
+        mTypeObj4 = this.mUI.FindChild("Panel_Scratch/ItemContainer/Game4");
+        mPanel_BG = this.mUI.FindChild("Panel_Scratch/InfoContainer/Panel_Background");
+        mPanel_NumList = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber");
+        mPanel_Bonus = this.mUI.FindChild("Panel_Scratch/InfoContainer/BonusMoney");
+        mParentItem = this.mUI.FindChild("Panel_Scratch/GameObject");
+        mMoneyIcon = this.mUI.FindChild("Panel_Scratch/InfoContainer/Icon").GetComponent<UISprite>();
         mMoneyIcon.gameObject.AddComponent<UICursor>();
 
         mScratchList = new rScratchList();
 
-        mAutoModeIcon = this.ui.FindChild("Panel_Scratch/InfoContainer/AutoModeIcon");
+        mAutoModeIcon = this.mUI.FindChild("Panel_Scratch/InfoContainer/AutoModeIcon");
         mAutoModeIcon.SetActive(false);
 
-        mAudio_BLottery = GameInfo.AudioMgr.Add(this.ui.FindChild("Panel_Scratch/InfoContainer/Audio/Audio_BLottery"), eAudio.Sound);
-        mAudio_Lose = GameInfo.AudioMgr.Add(this.ui.FindChild("Panel_Scratch/InfoContainer/Audio/Audio_Lose"), eAudio.Sound);
-        mAudio_SLottery = GameInfo.AudioMgr.Add(this.ui.FindChild("Panel_Scratch/InfoContainer/Audio/Audio_SLottery"), eAudio.Sound);
-        mAudio_Scratch = GameInfo.AudioMgr.Add(this.ui.FindChild("Panel_Scratch/InfoContainer/Audio/Audio_Scratch"), eAudio.Sound);
+        mAudio_BLottery = GameInfo.AudioMgr.Add(this.mUI.FindChild("Panel_Scratch/InfoContainer/Audio/Audio_BLottery"), eAudio.Sound);
+        mAudio_Lose = GameInfo.AudioMgr.Add(this.mUI.FindChild("Panel_Scratch/InfoContainer/Audio/Audio_Lose"), eAudio.Sound);
+        mAudio_SLottery = GameInfo.AudioMgr.Add(this.mUI.FindChild("Panel_Scratch/InfoContainer/Audio/Audio_SLottery"), eAudio.Sound);
+        mAudio_Scratch = GameInfo.AudioMgr.Add(this.mUI.FindChild("Panel_Scratch/InfoContainer/Audio/Audio_Scratch"), eAudio.Sound);
 
-        mHead = this.ui.FindChild("Panel_Scratch/InfoContainer/Head").GetComponent<UIWidget>();
+        mHead = this.mUI.FindChild("Panel_Scratch/InfoContainer/Head").GetComponent<UIWidget>();
         mHead.SetAnchor(transform.parent.parent.parent.parent.parent);
         mHead.topAnchor.absolute = -5;
         mHead.bottomAnchor.absolute = -120;
         mHead.rightAnchor.absolute = 72;
         mHead.leftAnchor.absolute = 67;
 
-        mMoney = this.ui.FindChild("Panel_Scratch/InfoContainer/Money").GetComponent<UIWidget>();
+        mMoney = this.mUI.FindChild("Panel_Scratch/InfoContainer/Money").GetComponent<UIWidget>();
         mMoney.SetAnchor(transform.parent.parent.parent.parent.parent);
         mMoney.leftAnchor.absolute = 211;
         mMoney.rightAnchor.absolute = 314;
         mMoney.topAnchor.absolute = 0;
         mMoney.bottomAnchor.absolute = -58;
 
-        mEixt = this.ui.FindChild("Panel_Scratch/ButtonContainer/EixtButton").GetComponent<UIWidget>();
+        mEixt = this.mUI.FindChild("Panel_Scratch/ButtonContainer/EixtButton").GetComponent<UIWidget>();
         mEixt.SetAnchor(transform.parent.parent.parent.parent.parent);
         mEixt.leftAnchor.absolute = -171;
         mEixt.rightAnchor.absolute = 26;
@@ -959,7 +959,7 @@ public class OUIScrath : OUIBaseList
 
     private TUI_Scratch GetUI()
     {
-        return (TUI_Scratch)this.ui;
+        return (TUI_Scratch)this.mUI;
     }
 
     #region 刮刮樂判斷中獎
@@ -1262,7 +1262,7 @@ public class OUIScrath : OUIBaseList
             Vector3 vOrigScl = mEffect.transform.localScale;
             // Setting parent keeps the world transform, so the bundle's own local position,
             // rotation and scale are reapplied to keep its authored placement.
-            mEffect.transform.parent = this.ui.Shell.Transform;
+            mEffect.transform.parent = this.mUI.Shell.Transform;
             mEffect.transform.localPosition = vOrigPos;
             mEffect.transform.localEulerAngles = vOrigRot;
             mEffect.transform.localScale = vOrigScl;
@@ -1677,14 +1677,14 @@ public class OUIScrath : OUIBaseList
                     itemObj.transform.localPosition = Const_Scratch.CardObjPos[mCardType][i];
                 }
 
-                UILabel numberLbl = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + i.ToString() + "/Number").GetComponent<UILabel>();
+                UILabel numberLbl = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + i.ToString() + "/Number").GetComponent<UILabel>();
                 numberLbl.text = playOne.Info[i].myNum.ToString();
                 mScratchList.TypeOneList.NumberList.Add(numberLbl);
-                GameObject redOObj = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + i.ToString() + "/Number/RedO");
+                GameObject redOObj = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + i.ToString() + "/Number/RedO");
                 redOObj.SetActive(false);
                 mScratchList.TypeOneList.RedOList.Add(redOObj);
                 string lotteryMoney = playOne.Info[i].lotteryMoney.ToString();
-                UILabel moneyLbl = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + i.ToString() + "/Money").GetComponent<UILabel>();
+                UILabel moneyLbl = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + i.ToString() + "/Money").GetComponent<UILabel>();
                 moneyLbl.text = "$" + lotteryMoney;
                 mScratchList.TypeOneList.MoneyList.Add(moneyLbl);
 
@@ -1703,10 +1703,10 @@ public class OUIScrath : OUIBaseList
             // The shared-number item takes the index after the last player item, so its label and
             // marker sit at the end of the lists.
             myNumberObj.name = tempIndex.ToString();
-            UILabel myNumberLbl = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + tempIndex.ToString() + "/Number").GetComponent<UILabel>();
+            UILabel myNumberLbl = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + tempIndex.ToString() + "/Number").GetComponent<UILabel>();
             myNumberLbl.text = mOtherNum.ToString();
             mScratchList.TypeOneList.NumberList.Add(myNumberLbl);
-            GameObject myNumberRedObj = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + tempIndex.ToString() + "/Number/RedO");
+            GameObject myNumberRedObj = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + tempIndex.ToString() + "/Number/RedO");
             myNumberRedObj.SetActive(false);
             mScratchList.TypeOneList.RedOList.Add(myNumberRedObj);
             myNumberObj.transform.localPosition = new Vector3(0f, 25f, 0f);
@@ -1749,16 +1749,16 @@ public class OUIScrath : OUIBaseList
                 itemObj.name = i.ToString();
                 itemObj.transform.localPosition = Const_Scratch.CardObjPos[mCardType][vIndex];
 
-                GameObject redOObj = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayTwo/" + i.ToString() + "/Number/RedO");
+                GameObject redOObj = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayTwo/" + i.ToString() + "/Number/RedO");
                 redOObj.transform.localPosition = new Vector3(0f, -25f, 0f);
                 redOObj.GetComponent<UISprite>().height = 40;
                 redOObj.GetComponent<UISprite>().width = 40;
                 redOObj.SetActive(false);
 
-                UILabel moneyLbl = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayTwo/" + i.ToString() + "/Money").GetComponent<UILabel>();
+                UILabel moneyLbl = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayTwo/" + i.ToString() + "/Money").GetComponent<UILabel>();
                 moneyLbl.text = playTwo[i].money.ToString();
 
-                UILabel numberLbl = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayTwo/" + i.ToString() + "/Number").GetComponent<UILabel>();
+                UILabel numberLbl = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayTwo/" + i.ToString() + "/Number").GetComponent<UILabel>();
                 numberLbl.text = "";
                 mScratchList.TypeOneList.RedOList.Add(redOObj);
                 mScratchList.TypeOneList.MoneyList.Add(moneyLbl);
@@ -1808,18 +1808,18 @@ public class OUIScrath : OUIBaseList
                     itemObj.transform.localPosition = Const_Scratch.CardObjPos[mCardType][vIndex];
                 }
 
-                UILabel numberALbl = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayThree/" + i.ToString() + "/NumberA").GetComponent<UILabel>();
+                UILabel numberALbl = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayThree/" + i.ToString() + "/NumberA").GetComponent<UILabel>();
                 numberALbl.text = playThree.Info[i].NumberA.ToString();
                 mScratchList.TypeTwoList.NumberAList.Add(numberALbl);
-                GameObject redOObj = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayThree/" + i.ToString() + "/NumberA/RedO");
+                GameObject redOObj = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayThree/" + i.ToString() + "/NumberA/RedO");
                 redOObj.SetActive(false);
                 mScratchList.TypeTwoList.NumberARedOList.Add(redOObj);
 
-                UILabel numberBLbl = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayThree/" + i.ToString() + "/NumberB").GetComponent<UILabel>();
+                UILabel numberBLbl = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayThree/" + i.ToString() + "/NumberB").GetComponent<UILabel>();
                 numberBLbl.text = playThree.Info[i].NumberB.ToString();
                 mScratchList.TypeTwoList.NumberBList.Add(numberBLbl);
 
-                UILabel moneyLbl = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayThree/" + i.ToString() + "/Money").GetComponent<UILabel>();
+                UILabel moneyLbl = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayThree/" + i.ToString() + "/Money").GetComponent<UILabel>();
                 moneyLbl.text = playThree.Info[i].Money.ToString();
                 mScratchList.TypeTwoList.MoneyList.Add(moneyLbl);
 
@@ -1875,15 +1875,15 @@ public class OUIScrath : OUIBaseList
                     }
                 }
 
-                UILabel moneyLbl = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Money").GetComponent<UILabel>();
+                UILabel moneyLbl = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Money").GetComponent<UILabel>();
                 moneyLbl.gameObject.SetActive(false);
 
-                this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Number/RedO").GetComponent<UISprite>().height = 60;
-                this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Number/RedO").GetComponent<UISprite>().width = 60;
-                GameObject redOObj = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Number/RedO");
+                this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Number/RedO").GetComponent<UISprite>().height = 60;
+                this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Number/RedO").GetComponent<UISprite>().width = 60;
+                GameObject redOObj = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Number/RedO");
                 redOObj.SetActive(false);
 
-                UILabel numberLbl = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Number").GetComponent<UILabel>();
+                UILabel numberLbl = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Number").GetComponent<UILabel>();
                 numberLbl.text = playFour.Info[i].ToString();
                 mScratchList.TypeOneList.RedOList.Add(redOObj);
                 mScratchList.TypeOneList.NumberList.Add(numberLbl);
@@ -1901,7 +1901,7 @@ public class OUIScrath : OUIBaseList
                 {
                     float tempRandomX = Const_Scratch.CardObjPos[mCardType][vIndex].x + UnityEngine.Random.Range(-15, 15);
                     float tempRandomY = Const_Scratch.CardObjPos[mCardType][vIndex].y + UnityEngine.Random.Range(-15, 15);
-                    this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString()).transform.localPosition = new Vector3(tempRandomX, tempRandomY, 0f);
+                    this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString()).transform.localPosition = new Vector3(tempRandomX, tempRandomY, 0f);
                     if (vIndex != 0)
                     {
                         vIndex++;
@@ -1944,12 +1944,12 @@ public class OUIScrath : OUIBaseList
                     itemObj.transform.localPosition = Const_Scratch.CardObjPos[mCardType][vIndex];
                 }
 
-                UITexture tempTex = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFourTex/" + i.ToString() + "/Tex").GetComponent<UITexture>();
+                UITexture tempTex = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFourTex/" + i.ToString() + "/Tex").GetComponent<UITexture>();
                 // Image lists are indexed by value - 1, while ChristmasMoney is indexed by the raw
                 // value.
                 tempTex.mainTexture = UI.TempTexList[playFour.Info[i] - 1];
 
-                UILabel tempMoney = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFourTex/" + i.ToString() + "/Money").GetComponent<UILabel>();
+                UILabel tempMoney = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFourTex/" + i.ToString() + "/Money").GetComponent<UILabel>();
                 tempMoney.text = Const_Scratch.ChristmasMoney[(int)playFour.Info[i]].ToString();
 
                 GameObject tempRedO = UI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFourTex/" + i.ToString() + "/Money/RedO");
@@ -2019,14 +2019,14 @@ public class OUIScrath : OUIBaseList
                     tempIndex++;
                 }
 
-                UILabel numberlbl = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFive/" + i.ToString() + "/Number").GetComponent<UILabel>();
+                UILabel numberlbl = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFive/" + i.ToString() + "/Number").GetComponent<UILabel>();
                 numberlbl.text = tempNumStr;
-                GameObject redOObj = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFive/" + i.ToString() + "/Number/RedO");
+                GameObject redOObj = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFive/" + i.ToString() + "/Number/RedO");
                 redOObj.GetComponent<UISprite>().height = 40;
                 redOObj.GetComponent<UISprite>().width = 40;
                 redOObj.SetActive(false);
 
-                UILabel moneyLbl = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFive/" + i.ToString() + "/Money").GetComponent<UILabel>();
+                UILabel moneyLbl = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFive/" + i.ToString() + "/Money").GetComponent<UILabel>();
                 moneyLbl.text = tempMoneyStr;
                 mScratchList.TypeOneList.MoneyList.Add(moneyLbl);
 
@@ -2091,20 +2091,20 @@ public class OUIScrath : OUIBaseList
                     itemObj.transform.localPosition = Const_Scratch.CardObjPos[mCardType][vIndex];
                 }
 
-                UITexture tempTex = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFiveTex/" + i.ToString() + "/Tex").GetComponent<UITexture>();
+                UITexture tempTex = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFiveTex/" + i.ToString() + "/Tex").GetComponent<UITexture>();
                 UILabel tempMoney;
                 // Slot 0 shows the first lucky number with no money. Slots from 1 show the player
                 // numbers.
                 if (i == 0)
                 {
                     tempTex.mainTexture = UI.TempTexList[playFive.LuckyNum[0] - 1];
-                    tempMoney = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFiveTex/" + i.ToString() + "/Money").GetComponent<UILabel>();
+                    tempMoney = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFiveTex/" + i.ToString() + "/Money").GetComponent<UILabel>();
                     tempMoney.text = "";
                 }
                 else
                 {
                     tempTex.mainTexture = UI.TempTexList[playFive.Info[i - 1].PlayerNum - 1];
-                    tempMoney = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFiveTex/" + i.ToString() + "/Money").GetComponent<UILabel>();
+                    tempMoney = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFiveTex/" + i.ToString() + "/Money").GetComponent<UILabel>();
                     tempMoney.text = playFive.Info[i - 1].Money.ToString();
                 }
                 GameObject tempRedO = UI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFiveTex/" + i.ToString() + "/Money/RedO");
@@ -2155,7 +2155,7 @@ public class OUIScrath : OUIBaseList
 
             for (int i = 0; i < playSix.Kind.Count; i++)
             {
-                UITexture tempTex = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlaySix/0/TexContainer/Tex" + i.ToString()).GetComponent<UITexture>();
+                UITexture tempTex = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlaySix/0/TexContainer/Tex" + i.ToString()).GetComponent<UITexture>();
                 tempTex.mainTexture = UI.TempTexList[playSix.Kind[i] - 1];
                 mScratchList.TypeThreeList.GemKind.Add(tempTex);
 
@@ -2163,7 +2163,7 @@ public class OUIScrath : OUIBaseList
                 // entries than GemKind.
                 if (i < (int)Const_Scratch.RedOSelect.Number8)
                 {
-                    GameObject tempLink = this.ui.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlaySix/0/LinkContainer/Line" + i.ToString());
+                    GameObject tempLink = this.mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlaySix/0/LinkContainer/Line" + i.ToString());
                     mScratchList.TypeThreeList.Line.Add(tempLink);
                     tempLink.SetActive(false);
                 }
@@ -2189,12 +2189,12 @@ public class OUIScrath : OUIBaseList
     {
         int acc = 0;
         int itemPosOffsetY = 40;
-        UILabel tempTitle = this.ui.FindChild("Panel_Scratch/InfoContainer/Panel_Comment/CommentBase/CardName").GetComponent<UILabel>();
-        UILabel tempCount = this.ui.FindChild("Panel_Scratch/InfoContainer/Panel_Comment/CommentBase/LastCount").GetComponent<UILabel>();
+        UILabel tempTitle = this.mUI.FindChild("Panel_Scratch/InfoContainer/Panel_Comment/CommentBase/CardName").GetComponent<UILabel>();
+        UILabel tempCount = this.mUI.FindChild("Panel_Scratch/InfoContainer/Panel_Comment/CommentBase/LastCount").GetComponent<UILabel>();
         tempTitle.gameObject.transform.localPosition = new Vector3(150, 210, 0);
         tempCount.gameObject.transform.localPosition = new Vector3(150, 170, 0);
-        GameObject tempGameObj = this.ui.FindChild("Panel_Scratch/ItemContainer/Item_Comment");
-        GameObject tempParent = this.ui.FindChild("Panel_Scratch/InfoContainer/Panel_Comment/CommentBase");
+        GameObject tempGameObj = this.mUI.FindChild("Panel_Scratch/ItemContainer/Item_Comment");
+        GameObject tempParent = this.mUI.FindChild("Panel_Scratch/InfoContainer/Panel_Comment/CommentBase");
         rLuckyCardComment tempInfo;
         tempInfo = new rLuckyCardComment();
 

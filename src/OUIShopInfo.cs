@@ -127,7 +127,7 @@ public class OUIShopInfo : OUIBaseInfo
     protected override void Awake()
     {
         base.Awake();
-        afz = GameInfo.UIMgr.GetUI(eUI.Shop);
+        mUI = GameInfo.UIMgr.GetUI(eUI.Shop);
 
         // Icon, labels and sprites are looked up by fixed child paths, so the item prefab must
         // contain every one of these children.
@@ -147,7 +147,7 @@ public class OUIShopInfo : OUIBaseInfo
         mLabel_Memo = transform.Find("Icon/Label_Memo").GetComponent<UILabel>();
 
         // Clicking anywhere on this item starts a purchase.
-        afz.OnUIClick(gameObject, Button_Purchase);
+        mUI.OnUIClick(gameObject, Button_Purchase);
     }
 
     public void Update()
@@ -230,7 +230,7 @@ public class OUIShopInfo : OUIBaseInfo
     //---------------------------------------------
     private TUI_Shop GetUI()
     {
-        return ((TUI_Shop)afz);
+        return ((TUI_Shop)mUI);
     }
 
     /// <summary>

@@ -31,7 +31,7 @@ public class OUIShopList : OUIBaseList
     protected override void Awake()
     {
         base.Awake();
-        aga = GameInfo.UIMgr.GetUI(eUI.Shop);
+        mUI = GameInfo.UIMgr.GetUI(eUI.Shop);
 
 
         //初始化拖曳範圍
@@ -79,7 +79,7 @@ public class OUIShopList : OUIBaseList
     //---------------------------------------------
     private TUI_Shop GetUI()
     {
-        return ((TUI_Shop)aga);
+        return ((TUI_Shop)mUI);
     }
 
     /// <summary>

@@ -17,7 +17,7 @@ public class OUISlotRecordList : OUIBaseList
         base.Awake();
 
         //UI設定
-        ui = GameInfo.UIMgr.GetUI(eUI.SlotRecord);
+        mUI = GameInfo.UIMgr.GetUI(eUI.SlotRecord);
 
         Bounds = new Vector4(0f, -70f, 758f, 450f);
         Direction = eDirection.Vertical;
@@ -113,7 +113,7 @@ public class OUISlotRecordList : OUIBaseList
 
     TUI_SlotRecord GetUI()
     {
-        return (TUI_SlotRecord)ui;
+        return (TUI_SlotRecord)mUI;
     }
     /// <summary>
     /// 添加大獎紀錄進去資料
