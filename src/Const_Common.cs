@@ -6,6 +6,7 @@ using UnityEngine;
 #region -- 網路通道 --
 public static class Const_Common
 {
+    public class eGameKind : global::eGameKind { }
     // URL 網址
     #region -- HTTP FORMAT --
     public const string HTTP_HEADER = "http://";

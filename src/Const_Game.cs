@@ -9,6 +9,7 @@ using UnityEngine;
 /// </summary>
 public static class Const_Game
 {
+    public class eGameKind : global::eGameKind { }
     public const int KEY = 0;
 
     //GameId

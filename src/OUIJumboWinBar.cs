@@ -229,7 +229,7 @@ public class OUIJumboWinBar : MonoBehaviour
 
     private void Awake()
     {
-        mUI = (TUI_JumboWinSlot)KFrameworkGlobal.getInstance().GameInfo.UIMgr.GetUI(eUI.JumboWinSlot);
+        mUI = (TUI_JumboWinSlot)GameInfo.UIMgr.GetUI(eUI.JumboWinSlot);
     }
 
     private void SetSlot(OJumboWinSlot vSlot)

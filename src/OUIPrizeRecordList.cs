@@ -93,7 +93,7 @@ public class OUIPrizeRecordList : OUIBaseList
     {
         switch (mGameType)
         {
-            case bGame.Bingo:
+            case eGameKind.Bingo:
                 mMoneyTitle.text = Const_Common.GetDataString(40058);
                 break;
             default:
@@ -110,8 +110,8 @@ public class OUIPrizeRecordList : OUIBaseList
     {
         switch (mGameType)
         {
-            case bGame.Scratch: return Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + "Games/Scratch/Save/";
-            case bGame.Bingo: return Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + "Games/Bingo/Save/";
+            case eGameKind.Scratch: return Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + "Games/Scratch/Save/";
+            case eGameKind.Bingo: return Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + "Games/Bingo/Save/";
         }
 
         return string.Empty;
@@ -154,7 +154,7 @@ public class OUIPrizeRecordList : OUIBaseList
         const ushort COUNT_MAX = 50;
         ushort tempCount = 0;
 
-        if (mGameType == bGame.Scratch || mGameType == bGame.Bingo)
+        if (mGameType == eGameKind.Scratch || mGameType == eGameKind.Bingo)
         {
             string path = GetLoadPath();
 
