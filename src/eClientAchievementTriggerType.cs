@@ -1,0 +1,7 @@
+/// <summary>
+/// Triggers handed to TAchievementMgr.CheckReachAchievement; nothing fixes them, numbered from 0.
+/// </summary>
+public enum eClientAchievementTriggerType
+{
+    UseCards = 0,
+}
