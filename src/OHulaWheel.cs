@@ -1,5 +1,5 @@
 using UnityEngine;
-using Const_Hula;
+using static Const_Hula;
 
 public class OHulaWheel : MonoBehaviour
 {
