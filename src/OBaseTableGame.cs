@@ -8,6 +8,7 @@ using LanmeLor.Memory;
 public abstract class OBaseTableGame : MonoBehaviour {
     #region == Field ==
     protected TUI_Base mGameUI;
+    protected TUI_Base afy { get { return mGameUI; } set { mGameUI = value; } }
     private int mGameKind;
     private byte mMineSeatIdx;
     private bool mIsIntoFinish;
