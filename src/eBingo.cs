@@ -1,0 +1,7 @@
+/// <summary>
+/// Bingo entry on group 30, answered by Rcv_030_001.
+/// </summary>
+public enum eBingo
+{
+	EnterRoom = 1,
+}
