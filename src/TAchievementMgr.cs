@@ -1,3 +1,4 @@
+using LanmeLor.Memory;
 using UnityEngine;
 
 /// <summary>
