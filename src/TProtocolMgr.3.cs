@@ -2,11 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using UnityEngine;
-using LanmeLor.Collections;
-using LanmeLor.Debuging;
 using LanmeLor.Memory;
-using LanmeLor.Net;
-using LanmeLor.Protocol;
 
 public partial class TProtocolMgr
 {

@@ -147,7 +147,8 @@ namespace LanmeLor.Memory
         }
 
         /// <summary>
-        /// Public fields in declaration order, base class first; see ReadObject.
+        /// The counterpart of ReadObject: an array goes without its count (the reader holds one of
+        /// that length), a null array as count 0; the writer of a variable array writes its count.
         /// </summary>
         public void WriteObject<T>(T vValue)
         {
