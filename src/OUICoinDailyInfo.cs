@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using FirePanda;
 
 /// <summary>
 /// One row of the daily point progress list: a game title, its info text, stage threshold labels
@@ -223,7 +222,7 @@ public class OUICoinDailyInfo : OUIBaseInfo
 
 	private TUI_Shop GetUI()
 	{
-		return (TUI_Shop)ui;
+		return (TUI_Shop)mUI;
 	}
 	#endregion
 }
