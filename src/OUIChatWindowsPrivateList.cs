@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using x3game;
-using x3playerdata;
-using x3data;
 
 public class OUIChatWindowsPrivateList : OUIBaseList
 {
@@ -171,7 +168,7 @@ public class OUIChatWindowsPrivateList : OUIBaseList
             mInfo = new List<object>();
         }
 
-        aga = GameInfo.UIMgr.GetUI(eUI.ChatWindows);
+        mUI = GameInfo.UIMgr.GetUI(eUI.ChatWindows);
         mPanel_Window = UI.FindChild("Panel_ChatWindows/Container/Panel_Private/ChatWindow");
         mPanel_ScrollBar = UI.FindChild("Panel_ChatWindows/Container/Panel_Private/PrivateScrollBar");
         mPanel = UI.FindChild("Panel_ChatWindows");
@@ -197,7 +194,7 @@ public class OUIChatWindowsPrivateList : OUIBaseList
 
     private TUI_ChatWindows GetUI()
     {
-        return (TUI_ChatWindows)aga;
+        return (TUI_ChatWindows)mUI;
     }
 
     /// <summary>
