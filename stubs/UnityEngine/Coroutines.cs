@@ -56,12 +56,9 @@ namespace UnityEngine
     {
         volatile bool m_Done;
         Action<AsyncOperation> m_Completed;
-        bool m_CompletedFired;
 
         public bool isDone => m_Done;
         public virtual float progress => m_Done ? 1f : 0f;
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
         public event Action<AsyncOperation> completed
         {
             add { m_Completed += value; if (m_Done) PlayerLoop.Post(FireCompleted); }
@@ -79,7 +76,6 @@ namespace UnityEngine
             var handlers = m_Completed;
             m_Completed = null;
             if (handlers == null) return;
-            m_CompletedFired = true;
             try { handlers(this); } catch (Exception e) { Debug.LogException(e); }
         }
     }

@@ -140,12 +140,9 @@ namespace UnityEngine
         public bool isDone => m_Job.Done;
         public override bool keepWaiting => !isDone;
         public float progress => isDone ? 1f : 0f;
-        public float uploadProgress => isDone ? 1f : 0f;
-        public int bytesDownloaded => isDone ? m_Job.Data?.Length ?? 0 : 0;
         public string error => isDone ? m_Job.Error : null;
         public byte[] bytes => isDone ? m_Job.Data ?? new byte[0] : new byte[0];
         public string text => isDone ? TextAsset.DecodeText(bytes) : "";
-        public Dictionary<string, string> responseHeaders => isDone ? m_Job.Headers : new Dictionary<string, string>();
         public AssetBundle assetBundle => m_Bundle ??= isDone && m_Job.Error == null ? AssetBundle.LoadFromMemory(bytes) : null;
         public Texture2D texture
         {
@@ -157,14 +154,7 @@ namespace UnityEngine
                 return m_Texture;
             }
         }
-        public Texture2D textureNonReadable => texture;
-        public void LoadImageIntoTexture(Texture2D tex) { if (isDone) tex.LoadImage(bytes); }
-        public AudioClip GetAudioClip() => (AudioClip)Placeholders.Make(typeof(AudioClip), Path.GetFileNameWithoutExtension(url));
-        public AudioClip GetAudioClip(bool threeD) => GetAudioClip();
-        public AudioClip GetAudioClip(bool threeD, bool stream) => GetAudioClip();
-        public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) => GetAudioClip();
-        public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url);
-        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) => new WWW(url);
+        public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) => (AudioClip)Placeholders.Make(typeof(AudioClip), Path.GetFileNameWithoutExtension(url));
         public void Dispose() { if (!isDone) m_Job.Abort(); }
 
         public static string EscapeURL(string s) => EscapeURL(s, Encoding.UTF8);
@@ -181,8 +171,6 @@ namespace UnityEngine
             }
             return sb.ToString();
         }
-        public static string UnEscapeURL(string s) => s == null ? null : Uri.UnescapeDataString(s.Replace('+', ' '));
-        public static string UnEscapeURL(string s, Encoding e) => UnEscapeURL(s);
     }
 }
 
@@ -215,14 +203,6 @@ namespace UnityEngine.Networking
         public AssetBundle assetBundle => m_Bundle ??= m_Data != null ? AssetBundle.LoadFromMemory(m_Data) : null;
         public static AssetBundle GetContent(UnityWebRequest www) => (www.downloadHandler as DownloadHandlerAssetBundle)?.assetBundle;
     }
-    public sealed class DownloadHandlerTexture : DownloadHandler
-    {
-        Texture2D m_Texture;
-        public DownloadHandlerTexture() { }
-        public DownloadHandlerTexture(bool readable) { }
-        public Texture2D texture { get { if (m_Texture == null && m_Data != null) { m_Texture = new Texture2D(2, 2); m_Texture.LoadImage(m_Data); } return m_Texture; } }
-        public static Texture2D GetContent(UnityWebRequest www) => (www.downloadHandler as DownloadHandlerTexture)?.texture;
-    }
 
     public class UploadHandler : IDisposable
     {
@@ -239,7 +219,7 @@ namespace UnityEngine.Networking
     public class UnityWebRequest : IDisposable
     {
         public enum Result { InProgress = 0, Success = 1, ConnectionError = 2, ProtocolError = 3, DataProcessingError = 4 }
-        public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST", kHttpVerbPUT = "PUT", kHttpVerbHEAD = "HEAD", kHttpVerbDELETE = "DELETE";
+        public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST";
 
         readonly Dictionary<string, string> m_Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         HttpJob m_Job;
@@ -256,13 +236,8 @@ namespace UnityEngine.Networking
         public string url { get; set; }
         public string method { get; set; } = kHttpVerbGET;
         public int timeout { get; set; }
-        public int redirectLimit { get; set; } = 32;
-        public bool chunkedTransfer { get; set; }
-        public bool useHttpContinue { get; set; } = true;
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
-        public bool disposeDownloadHandlerOnDispose { get; set; } = true;
-        public bool disposeUploadHandlerOnDispose { get; set; } = true;
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
         public static UnityWebRequest Post(string uri, WWWForm formData)
@@ -271,22 +246,8 @@ namespace UnityEngine.Networking
             if (formData != null) foreach (var h in formData.headers) r.SetRequestHeader(h.Key, h.Value);
             return r;
         }
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            var r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(WWW.EscapeURL(postData) ?? "")));
-            r.SetRequestHeader("Content-Type", "application/x-www-form-urlencoded");
-            return r;
-        }
-        public static UnityWebRequest Post(string uri, Dictionary<string, string> formFields)
-        {
-            var form = new WWWForm();
-            foreach (var f in formFields) form.AddField(f.Key, f.Value);
-            return Post(uri, form);
-        }
-        public static UnityWebRequest Head(string uri) => new UnityWebRequest(uri, kHttpVerbHEAD);
 
         public void SetRequestHeader(string name, string value) => m_Headers[name] = value;
-        public string GetRequestHeader(string name) => m_Headers.TryGetValue(name, out var v) ? v : null;
         public string GetResponseHeader(string name) => isDone && m_Job.Headers.TryGetValue(name, out var v) ? v : null;
         public Dictionary<string, string> GetResponseHeaders() => isDone ? m_Job.Headers : null;
 
@@ -314,8 +275,6 @@ namespace UnityEngine.Networking
         public string error => isDone ? m_Job.Error : null;
         public long responseCode => isDone ? m_Job.Code : 0;
         public float downloadProgress => isDone ? 1f : 0f;
-        public float uploadProgress => isDone ? 1f : 0f;
-        public ulong downloadedBytes => isDone ? (ulong)(m_Job.Data?.Length ?? 0) : 0;
 
         public void Dispose() { if (!isDone) Abort(); }
     }
