@@ -59,6 +59,23 @@ public static class Const_Game
     public const int GAME_MOWCOW = 123;          //哞哞牧场
     public const int GAME_ISLAND = 124;          //龙珠复刻
     public const int GAME_JUMBOWIN = 125;        //至尊龍
+    // The select screen's names of the slot ids.
+    public const int HERO_SLOTGAME = GAME_HERO;
+    public const int GIBOW_SLOTGAME = GAME_GIBOW;
+    public const int FRUIT_SLOTGAME = GAME_FRUIT;
+    public const int OCEAN_SLOTGAME = GAME_OCEAN;
+    public const int TSGIRLS_SLOTGAME = GAME_TSGS;
+    public const int FLOWER_SLOTGAME = GAME_FLOWER;
+    public const int TREASURE_SLOTGAME = GAME_TRRESURE;
+    public const int MYTH_SLOTGAME = GAME_MYTH;
+    public const int SOUTH_SLOTGAME = GAME_SOUTH;
+    public const int SANGO_SLOTGAME = GAME_SANGO;
+    public const int JOKER_SLOTGAME = GAME_JOKER;
+    public const int HULA_SLOTGAME = GAME_HULA;
+    public const int SKYSON_SLOTGAME = GAME_SKYSON;
+    public const int MOWCOW_SLOTGAME = GAME_MOWCOW;
+    public const int ISLAND_SLOTGAME = GAME_ISLAND;
+    public const int JUMBO_SLOTGAME = GAME_JUMBOWIN;
 
     public const int GAME_LITTLEGAMELIST = 201;  //小游戏幸運天平
     public const int GAME_ASKGOD = 202;          //请问河神
