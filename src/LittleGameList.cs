@@ -106,7 +106,7 @@ public class OUILittleGameInfo : OUIBaseInfo
     {
         base.Awake();
 
-        List = (TUI_LittleGameList)GameInfo.UIMgr.GetUI(eUI.LittleGameList);
+        List = (TUI_LittleGameList)KFrameworkGlobal.getInstance().GameInfo.UIMgr.GetUI(eUI.LittleGameList);
 
         mTex = transform.Find("Backgound").GetComponent<UITexture>();
         mStart = transform.Find("Start").GetComponent<UISprite>();
@@ -129,7 +129,7 @@ public class OUILittleGameInfo : OUIBaseInfo
     {
         mTex.mainTexture = vTex;
         mTexTrue.mainTexture = vTex;
-        if(GameInfo.GameMgr.CheckGame(GetGameIndex()))
+        if(KFrameworkGlobal.getInstance().GameInfo.GameMgr.CheckGame(GetGameIndex()))
         {
             mTex.enabled = false;
             mTexTrue.fillAmount = 1.0f;
@@ -163,24 +163,24 @@ public class OUILittleGameInfo : OUIBaseInfo
 
         if(CheckGame() == false)
         {
-            GameInfo.LittleGameMgr.EVT_Download_Game(GetGameIndex());
+            KFrameworkGlobal.getInstance().GameInfo.LittleGameMgr.EVT_Download_Game(GetGameIndex());
             return;
         }
         if(Start == false)
         {
-            GameInfo.BubbleMsgMgr.AddMsg(Const_Common.GetDataString(Const_Common.TableGameErrMsg1[9]), "[FFFF00]");
+            KFrameworkGlobal.getInstance().GameInfo.BubbleMsgMgr.AddMsg(Const_Common.GetDataString(Const_Common.TableGameErrMsg1[9]), "[FFFF00]");
             return;
         }
 
         // The chosen game is recorded in the manager before the request is sent, so that the reply
         // can use it.
-        GameInfo.LittleGameMgr.BuyMoney = mBuyMoney;
-        GameInfo.LittleGameMgr.GameKind = GetConstGameIndex();
-        GameInfo.LittleGameMgr.TableID = mGameIndex;
+        KFrameworkGlobal.getInstance().GameInfo.LittleGameMgr.BuyMoney = mBuyMoney;
+        KFrameworkGlobal.getInstance().GameInfo.LittleGameMgr.GameKind = GetConstGameIndex();
+        KFrameworkGlobal.getInstance().GameInfo.LittleGameMgr.TableID = mGameIndex;
 
 		LanmeLor.Memory.ByteArrayBuffer packet = new LanmeLor.Memory.ByteArrayBuffer();
         packet.WriteByte(mGameIndex);
-        GameInfo.NetMgr.SendMessage(41, 1, packet);
+        KFrameworkGlobal.getInstance().GameInfo.NetMgr.SendMessage(41, 1, packet);
     }
 
     private TUI_LittleGameList GetUI()
@@ -255,7 +255,7 @@ public class OUILittleGameInfo : OUIBaseInfo
 
     private bool CheckGame()
     {
-        if(GameInfo.GameMgr.CheckGame(GetGameIndex()) == false)
+        if(KFrameworkGlobal.getInstance().GameInfo.GameMgr.CheckGame(GetGameIndex()) == false)
         {
             return false;
         }
@@ -310,7 +310,7 @@ public class OUILittleGameList : OUIBaseList
     {
         base.Awake();
 
-        List = (TUI_LittleGameList)GameInfo.UIMgr.GetUI(eUI.LittleGameList);
+        List = (TUI_LittleGameList)KFrameworkGlobal.getInstance().GameInfo.UIMgr.GetUI(eUI.LittleGameList);
         Panel.clipping = UIDrawCall.Clipping.SoftClip;
         Bounds = new Vector4(  0, 0,840, 500);
         Direction = OUIBaseList.eDirection.Vertical;

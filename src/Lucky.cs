@@ -85,13 +85,13 @@ public class OUILuckyInfo : OUIBaseInfo
     {
         base.Awake();
 
-        UI_System = GameInfo.UIMgr.GetUI(eUI.UserInfo);
+        mUI = GameInfo.UIMgr.GetUI(eUI.UserInfo);
         this.mBackground1 = this.transform.Find("Background1").GetComponent<UISprite>();
         this.mBackground2 = this.transform.Find("Background2").GetComponent<UISprite>();
         this.mIcon = this.transform.Find("Icon").GetComponent<UITexture>();
         this.mValue = this.transform.Find("Value").GetComponent<UILabel>();
 
-        UI_System.OnUIClick(gameObject, new OnUIClickEvent(this.Button_Select));
+        mUI.OnUIClick(gameObject, new OnUIClickEvent(this.Button_Select));
     }
 
     void OnEnable()
@@ -104,7 +104,7 @@ public class OUILuckyInfo : OUIBaseInfo
     #endregion
 
     #region 对象方法
-    TUI_UserInfo GetUI() { return (TUI_UserInfo)UI_System; }
+    TUI_UserInfo GetUI() { return (TUI_UserInfo)mUI; }
 
     /// <summary>
     /// 选中 不选中
@@ -257,7 +257,7 @@ public class OUILuckyList : OUIBaseList
     {
         base.Awake();
 
-        UI_System = GameInfo.UIMgr.GetUI(eUI.UserInfo);
+        mUI = GameInfo.UIMgr.GetUI(eUI.UserInfo);
         this.Bounds = new Vector4(0, -20, 210, 315);
         Direction = eDirection.Vertical;
         ItemCount = 5;
@@ -346,7 +346,7 @@ public class OUILuckyList : OUIBaseList
     #endregion
 
     #region 对象方法
-    TUI_UserInfo GetUI() { return (TUI_UserInfo)UI_System; }
+    TUI_UserInfo GetUI() { return (TUI_UserInfo)mUI; }
 
     bool CheckLevel(rLuckEffect vData)
     {

@@ -181,7 +181,7 @@ public class OSicBo : OBaseTableGame
     }
     private TUI_SicBo GetUI()
     {
-        return (TUI_SicBo)mUI;
+        return (TUI_SicBo)mGameUI;
     }
     #endregion
     #region 遊戲
@@ -331,7 +331,7 @@ public class OSicBo : OBaseTableGame
         transform.localPosition = new Vector3(0, 0, -10);
         transform.localEulerAngles = new Vector3(0, 0, 0);
         transform.localScale = new Vector3(1, 1, 1);
-        mUI = GameInfo.UIMgr.GetUI(eUI.SicBo);
+        mGameUI = GameInfo.UIMgr.GetUI(eUI.SicBo);
         mStage = Const_SicBo.SBStage.SBActKind_None;
         Aud_Music = GameInfo.AudioMgr.Add(UI.FindChild("Panel_SicBo/InfoContainer/Audios/Aud_Music"), eAudio.Music);
         Aud_SingleBet = GameInfo.AudioMgr.Add(UI.FindChild("Panel_SicBo/InfoContainer/Audios/Aud_SingleBet"), eAudio.Sound);

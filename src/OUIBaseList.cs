@@ -9,11 +9,6 @@ using System;
 public class OUIBaseList : MonoBehaviour
 {
 	protected TUI_Base mUI;
-	// Names that some lists use for mUI.
-	protected TUI_Base aga { get { return mUI; } set { mUI = value; } }
-	protected TUI_Base ui { get { return mUI; } set { mUI = value; } }
-	protected TUI_Base mTUI_Base { get { return mUI; } set { mUI = value; } }
-	protected TUI_Base UI_System { get { return mUI; } set { mUI = value; } }
 	protected UIScrollView mScrollView;
 	protected OUIWrapContent mWrapContent;
 	protected UIPanel mPanel;

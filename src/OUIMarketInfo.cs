@@ -51,19 +51,19 @@ public class OUIMarketInfo : OUIBaseInfo
     {
         base.Awake();
 
-        UI_System = GameInfo.UIMgr.GetUI(eUI.Shop);
+        mUI = GameInfo.UIMgr.GetUI(eUI.Shop);
         this.mBackground1 = this.transform.Find("Background1").GetComponent<UISprite>();
         this.mBackground2 = this.transform.Find("Background2").GetComponent<UISprite>();
         this.mValue = this.transform.Find("Name").GetComponent<UILabel>();
 
         // Button_Select casts List to OUIMarketList, so List must be set to one before the first
         // click.
-        UI_System.OnUIClick(gameObject, new OnUIClickEvent(this.Button_Select));
+        mUI.OnUIClick(gameObject, new OnUIClickEvent(this.Button_Select));
     }
     #endregion
 
     #region 对象方法
-    TUI_Shop GetUI() { return (TUI_Shop)UI_System; }
+    TUI_Shop GetUI() { return (TUI_Shop)mUI; }
 
     /// <summary>
     /// 选中 不选中

@@ -39,7 +39,7 @@ public class OUIMarketList : OUIBaseList
     {
         base.Awake();
 
-        UI_System = GameInfo.UIMgr.GetUI(eUI.Shop);
+        mUI = GameInfo.UIMgr.GetUI(eUI.Shop);
         this.Bounds = new Vector4(0, 0, 185, 400);
         Direction = eDirection.Vertical;
         ItemCount = 8;
@@ -68,7 +68,7 @@ public class OUIMarketList : OUIBaseList
     #endregion
 
     #region 对象方法
-    TUI_Shop GetUI() { return (TUI_Shop)UI_System; }
+    TUI_Shop GetUI() { return (TUI_Shop)mUI; }
 
     /// <summary>
     /// Changes category. The selection is cleared before the rows are rebuilt, so no old index is
