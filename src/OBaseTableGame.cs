@@ -1,13 +1,14 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using LanmeLor.Core;
 using LanmeLor.Memory;
 
 //遊戯類型
 public abstract class OBaseTableGame : MonoBehaviour {
     #region == Field ==
     protected TUI_Base mGameUI;
+    protected TUI_Base mUI { get { return mGameUI; } set { mGameUI = value; } } // OSicBo's name for mGameUI
+    protected TUI_Base afy { get { return mGameUI; } set { mGameUI = value; } }
     private int mGameKind;
     private byte mMineSeatIdx;
     private bool mIsIntoFinish;

@@ -1,31 +1,30 @@
 /// <summary>
-/// Buy box of the scratch cards (eUI.BuyMsg): the card's text, the confirm, cancel and record buttons
-/// and their titles.
+/// Scratch card buy box (eUI.BuyMsg): Text is a game-string key; three buttons with their titles.
 /// </summary>
 public struct rUI_BuyMsg
 {
-    public string Title;
-    public string Text;
-    public int Value;
-    public OnUIClickEvent BTN_Confirm;
-    public OnUIClickEvent BTN_Cancel;
-    public OnUIClickEvent BTN_Record;
-    public string ConfirmTitle;
-    public string CancelTitle;
-    public string RecordTitle;
-    public bool ExitBtn;
+    public string Title;                // 標題
+    public string Text;                 // 內容
+    public int Value;                   // 按鈕參數
+    public OnUIClickEvent BTN_Confirm;  // 確定
+    public OnUIClickEvent BTN_Cancel;   // 取消
+    public OnUIClickEvent BTN_Record;   // 紀錄
+    public string ConfirmTitle;         // 確定按鈕文字
+    public string CancelTitle;          // 取消按鈕文字
+    public string RecordTitle;          // 紀錄按鈕文字
+    public bool ExitBtn;                // 顯示關閉按鈕
 
-    public rUI_BuyMsg(string vTitle, string vText, int vValue, OnUIClickEvent vBTN_Confirm, OnUIClickEvent vBTN_Cancel, OnUIClickEvent vBTN_Record, string vConfirmTitle, string vCancelTitle, string vRecordTitle, bool vExitBtn = false)
+    public rUI_BuyMsg(string vTitle, string vText, int vValue, OnUIClickEvent vBTN_Confirm, OnUIClickEvent vBTN_Cancel, OnUIClickEvent vBTN_Record, string vConfirmTitle, string vCancelTitle, string vRecordTitle, bool vExitBtn)
     {
-        this.Title = vTitle;
-        this.Text = vText;
-        this.Value = vValue;
-        this.BTN_Confirm = vBTN_Confirm;
-        this.BTN_Cancel = vBTN_Cancel;
-        this.BTN_Record = vBTN_Record;
-        this.ConfirmTitle = vConfirmTitle;
-        this.CancelTitle = vCancelTitle;
-        this.RecordTitle = vRecordTitle;
-        this.ExitBtn = vExitBtn;
+        Title = vTitle;
+        Text = vText;
+        Value = vValue;
+        BTN_Confirm = vBTN_Confirm;
+        BTN_Cancel = vBTN_Cancel;
+        BTN_Record = vBTN_Record;
+        ConfirmTitle = vConfirmTitle;
+        CancelTitle = vCancelTitle;
+        RecordTitle = vRecordTitle;
+        ExitBtn = vExitBtn;
     }
 }

@@ -1,20 +1,20 @@
 /// <summary>
-/// Box of an achievement's prize (eUI.GetAchPrize): the achievement, its progress and its prizes.
+/// Achievement prize box (eUI.GetAchPrize): progress NowValue of TotalValue and the prizes.
 /// </summary>
 public struct rUI_GetAchPrize
 {
-    public ushort AchID;
-    public uint NowValue;
-    public uint TotalValue;
-    public rAchievement_Prize[] Prize;
-    public bool IsEffect;
+    public ushort AchID;                // 成就ID
+    public uint NowValue;               // 目前值
+    public uint TotalValue;             // 目標值
+    public rAchievement_Prize[] Prize;  // 獎品
+    public bool IsEffect;               // 播放特效
 
     public rUI_GetAchPrize(ushort vAchID, uint vNowValue, uint vTotalValue, rAchievement_Prize[] vPrize, bool vIsEffect)
     {
-        this.AchID = vAchID;
-        this.NowValue = vNowValue;
-        this.TotalValue = vTotalValue;
-        this.Prize = vPrize;
-        this.IsEffect = vIsEffect;
+        AchID = vAchID;
+        NowValue = vNowValue;
+        TotalValue = vTotalValue;
+        Prize = vPrize;
+        IsEffect = vIsEffect;
     }
 }

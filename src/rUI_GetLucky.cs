@@ -1,12 +1,12 @@
 /// <summary>
-/// Box of a lucky prize (eUI.GetLuck).
+/// Lucky prize box (eUI.GetLuck); the first prize's model is shown.
 /// </summary>
 public struct rUI_GetLucky
 {
-    public rAchievement_Prize[] Prize;
+    public rAchievement_Prize[] Prize;  // 獎品
 
     public rUI_GetLucky(rAchievement_Prize[] vPrize)
     {
-        this.Prize = vPrize;
+        Prize = vPrize;
     }
 }

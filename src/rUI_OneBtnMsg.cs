@@ -1,25 +1,25 @@
 /// <summary>
-/// Message box with one button (eUI.OneBtnMsg). Without a handler the button closes the box; with a close
-/// time the box runs CloseEvent when the count-down ends.
+/// One-button message (eUI.OneBtnMsg); a null confirm closes the box. IsShowClose shows the back
+/// button. With fCloseTime above 0 the box counts down and then calls CloseEvent (or closes).
 /// </summary>
 public struct rUI_OneBtnMsg
 {
-    public string Title;
-    public string Text;
-    public string ButtnText;
-    public OnUIClickEvent BTN_Confirm;
-    public bool IsShowClose;
-    public float fCloseTime;
-    public OnUIClickEvent CloseEvent;
+    public string Title;                // 標題
+    public string Text;                 // 內容
+    public string ButtnText;            // 按鈕文字
+    public OnUIClickEvent BTN_Confirm;  // 確定
+    public bool IsShowClose;            // 顯示關閉按鈕
+    public float fCloseTime;            // 自動關閉秒數
+    public OnUIClickEvent CloseEvent;   // 自動關閉回呼
 
-    public rUI_OneBtnMsg(string vTitle, string vText, string vButtnText, OnUIClickEvent vBTN_Confirm = null, bool vIsShowClose = false, float vfCloseTime = 0f, OnUIClickEvent vCloseEvent = null)
+    public rUI_OneBtnMsg(string vTitle, string vText, string vButtnText, OnUIClickEvent vBTN_Confirm = null, bool vIsShowClose = true, float vfCloseTime = 0f, OnUIClickEvent vCloseEvent = null)
     {
-        this.Title = vTitle;
-        this.Text = vText;
-        this.ButtnText = vButtnText;
-        this.BTN_Confirm = vBTN_Confirm;
-        this.IsShowClose = vIsShowClose;
-        this.fCloseTime = vfCloseTime;
-        this.CloseEvent = vCloseEvent;
+        Title = vTitle;
+        Text = vText;
+        ButtnText = vButtnText;
+        BTN_Confirm = vBTN_Confirm;
+        IsShowClose = vIsShowClose;
+        fCloseTime = vfCloseTime;
+        CloseEvent = vCloseEvent;
     }
 }

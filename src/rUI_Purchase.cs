@@ -1,18 +1,18 @@
 /// <summary>
-/// Box that asks before a purchase (eUI.Purchase).
+/// Ask to confirm a purchase (eUI.Purchase).
 /// </summary>
 public struct rUI_Purchase
 {
-    public string Title;
-    public string Text;
-    public OnUIClickEvent BTN_Confirm;
-    public OnUIClickEvent BTN_Cancel;
+    public string Title;                // 標題
+    public string Text;                 // 內容
+    public OnUIClickEvent BTN_Confirm;  // 確定
+    public OnUIClickEvent BTN_Cancel;   // 取消
 
     public rUI_Purchase(string vTitle, string vText, OnUIClickEvent vBTN_Confirm, OnUIClickEvent vBTN_Cancel)
     {
-        this.Title = vTitle;
-        this.Text = vText;
-        this.BTN_Confirm = vBTN_Confirm;
-        this.BTN_Cancel = vBTN_Cancel;
+        Title = vTitle;
+        Text = vText;
+        BTN_Confirm = vBTN_Confirm;
+        BTN_Cancel = vBTN_Cancel;
     }
 }

@@ -1,21 +1,20 @@
 /// <summary>
-/// Settings box of a slot (eUI.SlotSetting): its text, the introduce, info and close buttons, and the
-/// red dot of the info button.
+/// Slot settings box (eUI.SlotSetting): the machine's text, its buttons and the red dot.
 /// </summary>
 public struct rUI_SlotSetting
 {
-    public string Text;
-    public OnUIClickEvent BTN_SlotIntroduce;
-    public OnUIClickEvent BTN_Info;
-    public OnUIClickEvent BTN_Close;
-    public bool RedPoint;
+    public string Text;                 // 內容
+    public OnUIClickEvent BTN_Info;     // 資訊
+    public OnUIClickEvent BTN_SlotIntroduce; // 介紹
+    public OnUIClickEvent BTN_Close;    // 關閉
+    public bool RedPoint;               // 紅點
 
-    public rUI_SlotSetting(string vText, OnUIClickEvent vBTN_SlotIntroduce, OnUIClickEvent vBTN_Info, OnUIClickEvent vBTN_Close, bool vRedPoint)
+    public rUI_SlotSetting(string vText, OnUIClickEvent vBTN_Info, OnUIClickEvent vBTN_SlotIntroduce, OnUIClickEvent vBTN_Close, bool vRedPoint)
     {
-        this.Text = vText;
-        this.BTN_SlotIntroduce = vBTN_SlotIntroduce;
-        this.BTN_Info = vBTN_Info;
-        this.BTN_Close = vBTN_Close;
-        this.RedPoint = vRedPoint;
+        Text = vText;
+        BTN_Info = vBTN_Info;
+        BTN_SlotIntroduce = vBTN_SlotIntroduce;
+        BTN_Close = vBTN_Close;
+        RedPoint = vRedPoint;
     }
 }

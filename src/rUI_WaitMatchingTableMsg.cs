@@ -1,23 +1,23 @@
 /// <summary>
-/// Box shown while the server looks for a table (eUI.WaitMatchingTableMsg): the seconds to wait, the
-/// text and its animated dots, the match button, and whether leaving is offered.
+/// Waiting for a table (eUI.WaitMatchingTable): Text gets one AnimText per second left; when
+/// WaitSecond runs out BTN_Match is called. ExitWaitMatch shows a back button wired to BTN_Exit.
 /// </summary>
 public struct rUI_WaitMatchingTableMsg
 {
-    public int WaitSecond;
-    public string Text;
-    public string AnimText;
-    public OnUIClickEvent BTN_Match;
-    public bool ExitWaitMatch;
-    public OnUIClickEvent BTN_Exit;
+    public int WaitSecond;              // 等待秒數
+    public string Text;                 // 內容
+    public string AnimText;             // 動畫文字
+    public OnUIClickEvent BTN_Match;    // 配桌
+    public bool ExitWaitMatch;          // 可離開
+    public OnUIClickEvent BTN_Exit;     // 離開
 
     public rUI_WaitMatchingTableMsg(int vWaitSecond, string vText, string vAnimText, OnUIClickEvent vBTN_Match, bool vExitWaitMatch = false, OnUIClickEvent vBTN_Exit = null)
     {
-        this.WaitSecond = vWaitSecond;
-        this.Text = vText;
-        this.AnimText = vAnimText;
-        this.BTN_Match = vBTN_Match;
-        this.ExitWaitMatch = vExitWaitMatch;
-        this.BTN_Exit = vBTN_Exit;
+        WaitSecond = vWaitSecond;
+        Text = vText;
+        AnimText = vAnimText;
+        BTN_Match = vBTN_Match;
+        ExitWaitMatch = vExitWaitMatch;
+        BTN_Exit = vBTN_Exit;
     }
 }

@@ -1,22 +1,22 @@
 /// <summary>
-/// Box of another player (eUI.Watch): who, and the watch, talk, add-friend and transfer buttons.
+/// Player actions box (eUI.Watch): watch, talk and add get PlayerID, transfer gets Name.
 /// </summary>
 public struct rUI_Watch
 {
-    public int PlayerID;
-    public string Name;
-    public OnUIClickEvent BTN_Watch;
-    public OnUIClickEvent BTN_Talk;
-    public OnUIClickEvent BTN_Add;
-    public OnUIClickEvent BTN_Transfer;
+    public int PlayerID;                // 玩家ID
+    public string Name;                 // 名稱
+    public OnUIClickEvent BTN_Watch;    // 觀看
+    public OnUIClickEvent BTN_Talk;     // 密語
+    public OnUIClickEvent BTN_Add;      // 加好友
+    public OnUIClickEvent BTN_Transfer; // 轉帳
 
     public rUI_Watch(int vPlayerID, string vName, OnUIClickEvent vBTN_Watch, OnUIClickEvent vBTN_Talk, OnUIClickEvent vBTN_Add, OnUIClickEvent vBTN_Transfer)
     {
-        this.PlayerID = vPlayerID;
-        this.Name = vName;
-        this.BTN_Watch = vBTN_Watch;
-        this.BTN_Talk = vBTN_Talk;
-        this.BTN_Add = vBTN_Add;
-        this.BTN_Transfer = vBTN_Transfer;
+        PlayerID = vPlayerID;
+        Name = vName;
+        BTN_Watch = vBTN_Watch;
+        BTN_Talk = vBTN_Talk;
+        BTN_Add = vBTN_Add;
+        BTN_Transfer = vBTN_Transfer;
     }
 }
