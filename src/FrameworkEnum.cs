@@ -8,4 +8,10 @@ public static class FrameworkEnum
     public const byte GAME_SERVER_KIND_SLOT = 1;
     public const byte GAME_SERVER_KIND_TABLE = 2;
     public const byte GAME_SERVER_KIND_COWKIN = 3;
+
+    /// <summary>
+    /// Key appended to the web requests' hash source; the same placeholder OUITopBar uses for the gift
+    /// page.
+    /// </summary>
+    public const string API_KEY = "YOUR_GIFT_HASH_SALT";
 }
