@@ -8,4 +8,7 @@ public enum eSecondPlayingArmy
 	RED_DOG = (int)eGameKind.RedDog,
 	SUPER_TRIBLE_POKER = 100,
 	CHARACTER_GAME = 101,
+	ANTE,
+	WM_ANTE,
+	DOUBLE_HOLDEM,
 }

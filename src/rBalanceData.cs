@@ -7,13 +7,14 @@ using UnityEngine;
 public class rBalanceData
 {
 	/// <summary>
-	/// Score, rate and bet of one payout row.
+	/// Score, rate, bet and won amount of one payout row.
 	/// </summary>
 	public class rWinLabel
 	{
 		public UILabel Score;
 		public UILabel Rate;
 		public UILabel BetMoney;
+		public OUINum GetMoney;
 	}
 
 	public GameObject BonusCard;

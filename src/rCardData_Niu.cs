@@ -1,5 +1,6 @@
 /// <summary>
-/// One niu niu hand: the five card values, the bet, the win and the winning streak.
+/// One niu niu hand: the five card values, the bet, the win, the winning streak and
+/// whether the doubled bet was applied.
 /// </summary>
 public class rCardData_Niu
 {
@@ -7,6 +8,10 @@ public class rCardData_Niu
     public int BetMoney;
     public int WinMoney;
     public byte WinCount;
+    /// <summary>
+    /// 1 once the seat's doubled bet has been applied this round.
+    /// </summary>
+    public byte IsHaveDouble;
 
     public rCardData_Niu()
     {
@@ -22,5 +27,6 @@ public class rCardData_Niu
         BetMoney = 0;
         WinMoney = 0;
         WinCount = 0;
+        IsHaveDouble = 0;
     }
 }
