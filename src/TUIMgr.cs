@@ -556,7 +556,7 @@ public class TUIMgr
     /// Keeps screens whose Rank is at or below vRank and closes the rest. vUI is then opened with
     /// false if it is missing. With the default None, OpenUI returns at once.
     /// </summary>
-    public void ResetALL(int vRank, eUI vUI = eUI.None)
+    public void ResetALL(int vRank = 0, eUI vUI = eUI.None)
     {
         foreach (KeyValuePair<string, TUI_Base> rEnum in mUIMap)
         {

@@ -129,6 +129,8 @@ public enum eUI
     Register,
     Help,
     CustomerService,
+    MsgBox_CV_CHV,
+    MsgBox_TC,
 }
 
 /// <summary>
