@@ -10,7 +10,7 @@ public partial class TProtocolMgr
 	public void Rcv_024_005(ByteArrayBuffer vMsg)
 	{
 		byte b = vMsg.ReadByte();
-		TUI_FlowerSlot tui_FlowerSlot = (TUI_FlowerSlot)GameInfo.UIMgr.GetUI(eUI.FlowerSlot, 0, eUI.None);
+		TUI_FlowerSlot tui_FlowerSlot = (TUI_FlowerSlot)GameInfo.UIMgr.GetUI(eUI.FlowerSlot);
 		if (tui_FlowerSlot == null)
 		{
 			return;
@@ -27,11 +27,11 @@ public partial class TProtocolMgr
 			// to the server. Any other non-zero code is only logged.
 			if (b == 9)
 			{
-				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString(60011), null), eUI.None);
+				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString(60011), null));
 			}
 			else if (b == 8)
 			{
-				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString(60009), null), eUI.None);
+				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString(60009), null));
 				tui_FlowerSlot.Slot.DoSetStopAuto();
 				tui_FlowerSlot.Slot.Status = eFlowerStatus.BET;
 			}
@@ -49,7 +49,7 @@ public partial class TProtocolMgr
 	public void Rcv_024_006(ByteArrayBuffer vMsg)
 	{
 		byte b = vMsg.ReadByte();
-		TUI_FlowerSlot tui_FlowerSlot = (TUI_FlowerSlot)GameInfo.UIMgr.GetUI(eUI.FlowerSlot, 0, eUI.None);
+		TUI_FlowerSlot tui_FlowerSlot = (TUI_FlowerSlot)GameInfo.UIMgr.GetUI(eUI.FlowerSlot);
 		if (tui_FlowerSlot == null)
 		{
 			return;
@@ -66,13 +66,13 @@ public partial class TProtocolMgr
 		}
 		if (b == 1)
 		{
-			GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString(60012), null), eUI.None);
+			GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString(60012), null));
 		}
 	}
 
 	public void Rcv_024_007(ByteArrayBuffer vMsg)
 	{
-		TUI_FlowerSlot tui_FlowerSlot = (TUI_FlowerSlot)GameInfo.UIMgr.GetUI(eUI.FlowerSlot, 0, eUI.None);
+		TUI_FlowerSlot tui_FlowerSlot = (TUI_FlowerSlot)GameInfo.UIMgr.GetUI(eUI.FlowerSlot);
 		if (tui_FlowerSlot == null)
 		{
 			return;
@@ -86,7 +86,7 @@ public partial class TProtocolMgr
 
 	private void Rcv_024_008(ByteArrayBuffer vMsg)
 	{
-		TUI_FlowerSlot tui_FlowerSlot = (TUI_FlowerSlot)GameInfo.UIMgr.GetUI(eUI.FlowerSlot, 0, eUI.None);
+		TUI_FlowerSlot tui_FlowerSlot = (TUI_FlowerSlot)GameInfo.UIMgr.GetUI(eUI.FlowerSlot);
 		if (tui_FlowerSlot == null)
 		{
 			return;
@@ -101,7 +101,7 @@ public partial class TProtocolMgr
 	public void Rcv_024_009(ByteArrayBuffer vMsg)
 	{
 		byte b = vMsg.ReadByte();
-		TUI_FlowerSlot tui_FlowerSlot = (TUI_FlowerSlot)GameInfo.UIMgr.GetUI(eUI.FlowerSlot, 0, eUI.None);
+		TUI_FlowerSlot tui_FlowerSlot = (TUI_FlowerSlot)GameInfo.UIMgr.GetUI(eUI.FlowerSlot);
 		if (tui_FlowerSlot == null)
 		{
 			return;
@@ -126,7 +126,7 @@ public partial class TProtocolMgr
 		{
 			return;
 		}
-		TUI_FlowerSlot tui_FlowerSlot = (TUI_FlowerSlot)GameInfo.UIMgr.GetUI(eUI.FlowerSlot, 0, eUI.None);
+		TUI_FlowerSlot tui_FlowerSlot = (TUI_FlowerSlot)GameInfo.UIMgr.GetUI(eUI.FlowerSlot);
 		if (tui_FlowerSlot == null)
 		{
 			return;
@@ -141,7 +141,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_024_017(ByteArrayBuffer vMsg)
 	{
-		TUI_FlowerSlot tui_FlowerSlot = (TUI_FlowerSlot)GameInfo.UIMgr.GetUI(eUI.FlowerSlot, 0, eUI.None);
+		TUI_FlowerSlot tui_FlowerSlot = (TUI_FlowerSlot)GameInfo.UIMgr.GetUI(eUI.FlowerSlot);
 		if (tui_FlowerSlot == null)
 		{
 			return;
@@ -155,7 +155,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_025_001(ByteArrayBuffer vMsg)
 	{
-		GameInfo.UIMgr.OpenUI<ByteArrayBuffer>(eUI.ScratchSelect, vMsg, eUI.None);
+		GameInfo.UIMgr.OpenUI<ByteArrayBuffer>(eUI.ScratchSelect, vMsg);
 	}
 
 	/// <summary>
@@ -167,7 +167,7 @@ public partial class TProtocolMgr
 		byte b = vMsg.ReadByte();
 		if (b == 0)
 		{
-			TUI_ScratchSelect tui_ScratchSelect = (TUI_ScratchSelect)GameInfo.UIMgr.GetUI(eUI.ScratchSelect, 0, eUI.None);
+			TUI_ScratchSelect tui_ScratchSelect = (TUI_ScratchSelect)GameInfo.UIMgr.GetUI(eUI.ScratchSelect);
 			if (tui_ScratchSelect != null)
 			{
 				// The sale info comes from the selection screen, and the rest of the reply is
@@ -178,13 +178,13 @@ public partial class TProtocolMgr
 				// is closed afterward, and LastGame is set to 14 for the scratch game.
 				GameInfo.UIMgr.ResetALL(0, eUI.None);
 				GameInfo.GameMgr.LastGame = 14;
-				GameInfo.UIMgr.OpenUI<rLuckyCardSaleInfoType>(eUI.Scratch, rData, eUI.None);
+				GameInfo.UIMgr.OpenUI<rLuckyCardSaleInfoType>(eUI.Scratch, rData);
 				GameInfo.UIMgr.CloseUI(eUI.HaveBtnMsg);
 				Const_Common.SetTopBarIcon(1);
 			}
 			else
 			{
-				TUI_Scratch tui_Scratch = (TUI_Scratch)GameInfo.UIMgr.GetUI(eUI.Scratch, 0, eUI.None);
+				TUI_Scratch tui_Scratch = (TUI_Scratch)GameInfo.UIMgr.GetUI(eUI.Scratch);
 				if (tui_Scratch != null)
 				{
 					// For a rebuy, the card data is reloaded first and the scratch texture is
@@ -203,14 +203,14 @@ public partial class TProtocolMgr
 		{
 			// Error codes go to whichever screen is open. The selection screen is checked first,
 			// matching the success path.
-			TUI_ScratchSelect tui_ScratchSelect2 = (TUI_ScratchSelect)GameInfo.UIMgr.GetUI(eUI.ScratchSelect, 0, eUI.None);
+			TUI_ScratchSelect tui_ScratchSelect2 = (TUI_ScratchSelect)GameInfo.UIMgr.GetUI(eUI.ScratchSelect);
 			if (tui_ScratchSelect2 != null)
 			{
 				tui_ScratchSelect2.ErrorMsg((int)b);
 			}
 			else
 			{
-				TUI_Scratch tui_Scratch2 = (TUI_Scratch)GameInfo.UIMgr.GetUI(eUI.Scratch, 0, eUI.None);
+				TUI_Scratch tui_Scratch2 = (TUI_Scratch)GameInfo.UIMgr.GetUI(eUI.Scratch);
 				tui_Scratch2.OUIScratch.ErrorMsg((int)b);
 			}
 		}
@@ -225,7 +225,7 @@ public partial class TProtocolMgr
 		byte b = vMsg.ReadByte();
 		if (b == 0)
 		{
-			TUI_Scratch tui_Scratch = (TUI_Scratch)GameInfo.UIMgr.GetUI(eUI.Scratch, 0, eUI.None);
+			TUI_Scratch tui_Scratch = (TUI_Scratch)GameInfo.UIMgr.GetUI(eUI.Scratch);
 			UILabel component = tui_Scratch.FindChild("Panel_Scratch/InfoContainer/Money/MoneyValue").GetComponent<UILabel>();
 			int gMoney = GameInfo.RoleMgr.GMoney;
 			component.text = gMoney.ToString();
@@ -239,7 +239,7 @@ public partial class TProtocolMgr
 	public void Rcv_026_004(ByteArrayBuffer vMsg)
 	{
 		byte b = vMsg.ReadByte();
-		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot, 0, eUI.None);
+		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot);
 		if (tui_TreasureSlot == null)
 		{
 			return;
@@ -259,7 +259,7 @@ public partial class TProtocolMgr
 	public void Rcv_026_005(ByteArrayBuffer vMsg)
 	{
 		byte b = vMsg.ReadByte();
-		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot, 0, eUI.None);
+		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot);
 		if (tui_TreasureSlot == null)
 		{
 			return;
@@ -273,11 +273,11 @@ public partial class TProtocolMgr
 			GameInfo.DebugMsg("Rcv 026 005 Err: " + b);
 			if (b == 9)
 			{
-				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString(60011), null), eUI.None);
+				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString(60011), null));
 			}
 			else if (b == 8)
 			{
-				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString(60009), null), eUI.None);
+				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString(60009), null));
 				tui_TreasureSlot.Slot.DoSetStopAuto();
 				// Unlike the flower slot, this machine sets TreasureStatus back to BET after
 				// stopping auto play.
@@ -301,7 +301,7 @@ public partial class TProtocolMgr
 	public void Rcv_026_006(ByteArrayBuffer vMsg)
 	{
 		byte b = vMsg.ReadByte();
-		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot, 0, eUI.None);
+		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot);
 		if (tui_TreasureSlot == null)
 		{
 			return;
@@ -321,7 +321,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_026_007(ByteArrayBuffer vMsg)
 	{
-		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot, 0, eUI.None);
+		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot);
 		if (tui_TreasureSlot == null)
 		{
 			return;
@@ -336,7 +336,7 @@ public partial class TProtocolMgr
 	public void Rcv_026_009(ByteArrayBuffer vMsg)
 	{
 		byte b = vMsg.ReadByte();
-		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot, 0, eUI.None);
+		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot);
 		if (tui_TreasureSlot == null)
 		{
 			return;
@@ -359,7 +359,7 @@ public partial class TProtocolMgr
 		{
 			return;
 		}
-		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot, 0, eUI.None);
+		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot);
 		if (tui_TreasureSlot == null)
 		{
 			return;
@@ -380,7 +380,7 @@ public partial class TProtocolMgr
 		{
 			return;
 		}
-		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot, 0, eUI.None);
+		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot);
 		if (tui_TreasureSlot == null)
 		{
 			return;
@@ -398,7 +398,7 @@ public partial class TProtocolMgr
 		{
 			return;
 		}
-		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot, 0, eUI.None);
+		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot);
 		if (tui_TreasureSlot == null)
 		{
 			return;
@@ -412,7 +412,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_026_013(ByteArrayBuffer vMsg)
 	{
-		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot, 0, eUI.None);
+		TUI_TreasureSlot tui_TreasureSlot = (TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot);
 		if (tui_TreasureSlot == null)
 		{
 			return;
@@ -435,7 +435,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_027_002(ByteArrayBuffer vMsg)
 	{
-		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot, 0, eUI.None);
+		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot);
 		if (tui_MythSlot == null)
 		{
 			return;
@@ -447,7 +447,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_027_003(ByteArrayBuffer vMsg)
 	{
-		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot, 0, eUI.None);
+		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot);
 		if (tui_MythSlot == null)
 		{
 			return;
@@ -457,7 +457,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_027_004(ByteArrayBuffer vMsg)
 	{
-		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot, 0, eUI.None);
+		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot);
 		if (tui_MythSlot == null)
 		{
 			return;
@@ -474,7 +474,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_027_006(ByteArrayBuffer vMsg)
 	{
-		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot, 0, eUI.None);
+		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot);
 		if (tui_MythSlot == null)
 		{
 			return;
@@ -484,7 +484,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_027_007(ByteArrayBuffer vMsg)
 	{
-		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot, 0, eUI.None);
+		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot);
 		if (tui_MythSlot == null)
 		{
 			return;
@@ -494,7 +494,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_027_008(ByteArrayBuffer vMsg)
 	{
-		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot, 0, eUI.None);
+		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot);
 		if (tui_MythSlot == null)
 		{
 			return;
@@ -513,7 +513,7 @@ public partial class TProtocolMgr
 		{
 			if (result == 1)
 			{
-				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString(60001), null), eUI.None);
+				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString(60001), null));
 				GameInfo.UIMgr.CloseUI(eUI.Select);
 			}
 		}
@@ -554,7 +554,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_027_011(ByteArrayBuffer vMsg)
 	{
-		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot, 0, eUI.None);
+		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot);
 		if (tui_MythSlot == null)
 		{
 			return;
@@ -564,7 +564,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_027_012(ByteArrayBuffer vMsg)
 	{
-		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot, 0, eUI.None);
+		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot);
 		if (tui_MythSlot == null)
 		{
 			return;
@@ -574,7 +574,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_027_013(ByteArrayBuffer vMsg)
 	{
-		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot, 0, eUI.None);
+		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot);
 		if (tui_MythSlot == null)
 		{
 			return;
@@ -584,7 +584,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_027_014(ByteArrayBuffer vMsg)
 	{
-		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot, 0, eUI.None);
+		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot);
 		if (tui_MythSlot == null)
 		{
 			return;
@@ -594,7 +594,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_027_015(ByteArrayBuffer vMsg)
 	{
-		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot, 0, eUI.None);
+		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot);
 		if (tui_MythSlot == null)
 		{
 			return;
@@ -604,7 +604,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_027_016(ByteArrayBuffer vMsg)
 	{
-		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot, 0, eUI.None);
+		TUI_MythSlot tui_MythSlot = (TUI_MythSlot)GameInfo.UIMgr.GetUI(eUI.MythSlot);
 		if (tui_MythSlot == null)
 		{
 			return;
@@ -615,7 +615,7 @@ public partial class TProtocolMgr
 	public void Rcv_028_004(ByteArrayBuffer vMsg)
 	{
 		byte b = vMsg.ReadByte();
-		TUI_SanGoSlot tui_SanGoSlot = (TUI_SanGoSlot)GameInfo.UIMgr.GetUI(eUI.SanGoSlot, 0, eUI.None);
+		TUI_SanGoSlot tui_SanGoSlot = (TUI_SanGoSlot)GameInfo.UIMgr.GetUI(eUI.SanGoSlot);
 		if (tui_SanGoSlot == null)
 		{
 			return;
@@ -633,7 +633,7 @@ public partial class TProtocolMgr
 	public void Rcv_028_005(ByteArrayBuffer vMsg)
 	{
 		byte b = vMsg.ReadByte();
-		TUI_SanGoSlot tui_SanGoSlot = (TUI_SanGoSlot)GameInfo.UIMgr.GetUI(eUI.SanGoSlot, 0, eUI.None);
+		TUI_SanGoSlot tui_SanGoSlot = (TUI_SanGoSlot)GameInfo.UIMgr.GetUI(eUI.SanGoSlot);
 		if (tui_SanGoSlot == null)
 		{
 			return;
@@ -647,11 +647,11 @@ public partial class TProtocolMgr
 			GameInfo.DebugMsg("Rcv 028 005 Err: " + b);
 			if (b == 9)
 			{
-				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString(60011), null), eUI.None);
+				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString(60011), null));
 			}
 			else if (b == 8)
 			{
-				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString(60009), null), eUI.None);
+				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString(60009), null));
 				tui_SanGoSlot.Slot.DoSetStopAuto();
 				// For this machine, code 8 puts the state into IDLE rather than BET after stopping
 				// auto play.
@@ -676,7 +676,7 @@ public partial class TProtocolMgr
 	public void Rcv_028_006(ByteArrayBuffer vMsg)
 	{
 		byte b = vMsg.ReadByte();
-		TUI_SanGoSlot tui_SanGoSlot = (TUI_SanGoSlot)GameInfo.UIMgr.GetUI(eUI.SanGoSlot, 0, eUI.None);
+		TUI_SanGoSlot tui_SanGoSlot = (TUI_SanGoSlot)GameInfo.UIMgr.GetUI(eUI.SanGoSlot);
 		if (tui_SanGoSlot == null)
 		{
 			return;
@@ -698,7 +698,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_028_007(ByteArrayBuffer vMsg)
 	{
-		TUI_SanGoSlot tui_SanGoSlot = (TUI_SanGoSlot)GameInfo.UIMgr.GetUI(eUI.SanGoSlot, 0, eUI.None);
+		TUI_SanGoSlot tui_SanGoSlot = (TUI_SanGoSlot)GameInfo.UIMgr.GetUI(eUI.SanGoSlot);
 		if (tui_SanGoSlot == null)
 		{
 			return;
@@ -713,7 +713,7 @@ public partial class TProtocolMgr
 	public void Rcv_028_009(ByteArrayBuffer vMsg)
 	{
 		byte b = vMsg.ReadByte();
-		TUI_SanGoSlot tui_SanGoSlot = (TUI_SanGoSlot)GameInfo.UIMgr.GetUI(eUI.SanGoSlot, 0, eUI.None);
+		TUI_SanGoSlot tui_SanGoSlot = (TUI_SanGoSlot)GameInfo.UIMgr.GetUI(eUI.SanGoSlot);
 		if (tui_SanGoSlot == null)
 		{
 			return;
@@ -736,7 +736,7 @@ public partial class TProtocolMgr
 		{
 			return;
 		}
-		TUI_SanGoSlot tui_SanGoSlot = (TUI_SanGoSlot)GameInfo.UIMgr.GetUI(eUI.SanGoSlot, 0, eUI.None);
+		TUI_SanGoSlot tui_SanGoSlot = (TUI_SanGoSlot)GameInfo.UIMgr.GetUI(eUI.SanGoSlot);
 		if (tui_SanGoSlot == null)
 		{
 			return;
@@ -751,7 +751,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_028_013(ByteArrayBuffer vMsg)
 	{
-		TUI_SanGoSlot tui_SanGoSlot = (TUI_SanGoSlot)GameInfo.UIMgr.GetUI(eUI.SanGoSlot, 0, eUI.None);
+		TUI_SanGoSlot tui_SanGoSlot = (TUI_SanGoSlot)GameInfo.UIMgr.GetUI(eUI.SanGoSlot);
 		if (tui_SanGoSlot == null)
 		{
 			return;
@@ -785,7 +785,7 @@ public partial class TProtocolMgr
 		{
 			rUI_Bingo rData = new rUI_Bingo(vMsg);
 			GameInfo.UIMgr.ResetALL(0, eUI.None);
-			GameInfo.UIMgr.OpenUI<rUI_Bingo>(eUI.Bingo, rData, eUI.None);
+			GameInfo.UIMgr.OpenUI<rUI_Bingo>(eUI.Bingo, rData);
 			GameInfo.UIMgr.CloseUI(eUI.HaveBtnMsg);
 			GameInfo.GameMgr.LastGame = 16;
 			Const_Common.SetTopBarIcon(1);
@@ -798,27 +798,27 @@ public partial class TProtocolMgr
 			switch (b)
 			{
 			case 3:
-				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60093"), null), eUI.None);
+				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60093"), null));
 				break;
 			case 4:
-				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60125"), null), eUI.None);
+				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60125"), null));
 				break;
 			case 5:
-				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60128"), null), eUI.None);
+				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60128"), null));
 				break;
 			case 6:
 				// Code 6 opens a two-button message whose second button leads to the VIP guide,
 				// instead of a plain notice.
-				GameInfo.UIMgr.OpenUI<rUI_HaveBtnMsg>(eUI.HaveBtnMsg, new rUI_HaveBtnMsg(Const_Common.GetDataString("60118"), Const_Common.GetDataString("60131"), 0, new OnUIClickEvent(Const_Common.Button_Cancel_HaveBtnMsg), new OnUIClickEvent(Const_Common.Button_GuideVIP), Const_Common.GetDataString(40001), Const_Common.GetDataString(60007), false, 0f, null), eUI.None);
+				GameInfo.UIMgr.OpenUI<rUI_HaveBtnMsg>(eUI.HaveBtnMsg, new rUI_HaveBtnMsg(Const_Common.GetDataString("60118"), Const_Common.GetDataString("60131"), 0, new OnUIClickEvent(Const_Common.Button_Cancel_HaveBtnMsg), new OnUIClickEvent(Const_Common.Button_GuideVIP), Const_Common.GetDataString(40001), Const_Common.GetDataString(60007), false, 0f, null));
 				break;
 			case 7:
-				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60117"), null), eUI.None);
+				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60117"), null));
 				break;
 			case 8:
-				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60130"), null), eUI.None);
+				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60130"), null));
 				break;
 			case 9:
-				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60127"), null), eUI.None);
+				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60127"), null));
 				break;
 			}
 		}
@@ -827,7 +827,7 @@ public partial class TProtocolMgr
 	public void Rcv_030_002(ByteArrayBuffer vMsg)
 	{
 		byte b = vMsg.ReadByte();
-		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo, 0, eUI.None);
+		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo);
 		if (tui_Bingo == null)
 		{
 			return;
@@ -846,13 +846,13 @@ public partial class TProtocolMgr
 			{
 				if (b2 == 8)
 				{
-					GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60130"), null), eUI.None);
+					GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60130"), null));
 					return;
 				}
 			}
 			else
 			{
-				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60093"), null), eUI.None);
+				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60093"), null));
 			}
 			return;
 		}
@@ -861,7 +861,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_030_003(ByteArrayBuffer vMsg)
 	{
-		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo, 0, eUI.None);
+		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo);
 		if (tui_Bingo == null)
 		{
 			return;
@@ -875,7 +875,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_030_004(ByteArrayBuffer vMsg)
 	{
-		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo, 0, eUI.None);
+		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo);
 		if (tui_Bingo == null)
 		{
 			return;
@@ -889,7 +889,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_030_005(ByteArrayBuffer vMsg)
 	{
-		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo, 0, eUI.None);
+		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo);
 		if (tui_Bingo == null)
 		{
 			return;
@@ -903,7 +903,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_030_006(ByteArrayBuffer vMsg)
 	{
-		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo, 0, eUI.None);
+		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo);
 		if (tui_Bingo == null)
 		{
 			return;
@@ -918,7 +918,7 @@ public partial class TProtocolMgr
 	public void Rcv_030_007(ByteArrayBuffer vMsg)
 	{
 		byte b = vMsg.ReadByte();
-		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo, 0, eUI.None);
+		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo);
 		if (tui_Bingo == null)
 		{
 			return;
@@ -938,7 +938,7 @@ public partial class TProtocolMgr
 	public void Rcv_030_008(ByteArrayBuffer vMsg)
 	{
 		byte b = vMsg.ReadByte();
-		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo, 0, eUI.None);
+		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo);
 		if (tui_Bingo == null)
 		{
 			return;
@@ -955,7 +955,7 @@ public partial class TProtocolMgr
 	public void Rcv_030_010(ByteArrayBuffer vMsg)
 	{
 		byte b = vMsg.ReadByte();
-		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo, 0, eUI.None);
+		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo);
 		if (tui_Bingo == null)
 		{
 			return;
@@ -973,7 +973,7 @@ public partial class TProtocolMgr
 
 	public void Rcv_030_011(ByteArrayBuffer vMsg)
 	{
-		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo, 0, eUI.None);
+		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo);
 		if (tui_Bingo == null)
 		{
 			return;
@@ -988,7 +988,7 @@ public partial class TProtocolMgr
 	public void Rcv_030_017(ByteArrayBuffer vMsg)
 	{
 		byte b = vMsg.ReadByte();
-		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo, 0, eUI.None);
+		TUI_Bingo tui_Bingo = (TUI_Bingo)GameInfo.UIMgr.GetUI(eUI.Bingo);
 		if (tui_Bingo == null)
 		{
 			return;
@@ -1008,17 +1008,17 @@ public partial class TProtocolMgr
 				{
 					if (b2 == 13)
 					{
-						GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60097"), null), eUI.None);
+						GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60097"), null));
 					}
 				}
 				else
 				{
-					GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60093"), null), eUI.None);
+					GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60093"), null));
 				}
 			}
 			else
 			{
-				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60122"), null), eUI.None);
+				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg("", Const_Common.GetDataString("60122"), null));
 			}
 		}
 		// The coin update reads the rest of the buffer, after the status byte, whether or not the
@@ -1036,7 +1036,7 @@ public partial class TProtocolMgr
 	public void Rcv_032_004(ByteArrayBuffer vMsg)
 	{
 		byte b = vMsg.ReadByte();
-		TUI_SouthSlot tui_SouthSlot = (TUI_SouthSlot)GameInfo.UIMgr.GetUI(eUI.SouthSlot, 0, eUI.None);
+		TUI_SouthSlot tui_SouthSlot = (TUI_SouthSlot)GameInfo.UIMgr.GetUI(eUI.SouthSlot);
 		if (tui_SouthSlot == null)
 		{
 			return;
