@@ -313,7 +313,7 @@ public class OUILittleGameList : OUIBaseList
         mUI = (TUI_LittleGameList)GameInfo.UIMgr.GetUI(eUI.LittleGameList);
         Panel.clipping = UIDrawCall.Clipping.SoftClip;
         Bounds = new Vector4(  0, 0,840, 500);
-        Direction = OUIBaseList.eDirection.Vertical;
+        Direction = eDirection.Vertical;
         ItemCount = 2;
         ItemHeight = 240;
         FixY = 20;
