@@ -80,11 +80,11 @@ public class OUITableGameInfo : OUIBaseInfo
 	public bool IsSelect { get { return mIsSelect; } set { SetIsSelect(value); } }
 	public rTableGameInfo[] InfoAry { get { return mInfoAry; } set { SetInfoAry(value); } }
 
-	public TUI_TableSelect BaseUI { get { return (TUI_TableSelect)mBaseUI; } } 
+	public TUI_TableSelect BaseUI { get { return (TUI_TableSelect)mUI; } } 
 
 	protected override void Awake()
 	{
-		mBaseUI = GameInfo.UIMgr.GetUI(eUI.TableSelect);
+		mUI = GameInfo.UIMgr.GetUI(eUI.TableSelect);
 
 		// Table00 is found here only to make it drag the scroll view. It is never indexed, because
 		// the cells are numbered from Table01.
@@ -254,8 +254,8 @@ public class OUITableGameInfo : OUIBaseInfo
 					mGameTableAry[i].SetActive(true);
 					// Click and double click both open the join confirmation. The cell index is
 					// passed back as the argument.
-					mBaseUI.OnUIClick(mGameTableAry[i], DoShowConfirm, i);
-					mBaseUI.OnUIDoubleClick(mGameTableAry[i], DoShowConfirm, i);
+					mUI.OnUIClick(mGameTableAry[i], DoShowConfirm, i);
+					mUI.OnUIDoubleClick(mGameTableAry[i], DoShowConfirm, i);
 
 					
 					// All seats are reset to empty first, because this item is reused as the list

@@ -26,7 +26,7 @@ public class OUITableGameList : OUIBaseList
 	{
 		base.Awake();
 
-		mBaseUI = GameInfo.UIMgr.GetUI(eUI.TableSelect);
+		mUI = GameInfo.UIMgr.GetUI(eUI.TableSelect);
 
 		// Each item is one full page of 770 by 502, holding four tables.
 		Bounds = new Vector4(0, 30, 770, 540);
