@@ -44,11 +44,17 @@ public class TCoroutine
 
     private IEnumerator Run()
     {
-        while (mIsRunning && mEnumerator.MoveNext())
-            yield return mEnumerator.Current;
-
-        if (mIsRunning)
-            this.Finish(false);
+        try
+        {
+            while (mIsRunning && mEnumerator.MoveNext())
+                yield return mEnumerator.Current;
+        }
+        finally
+        {
+            // Also reached when the enumerator throws (the engine logs it and ends the coroutine).
+            if (mIsRunning)
+                this.Finish(false);
+        }
     }
 
     private void Finish(bool vManual)
