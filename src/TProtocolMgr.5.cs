@@ -532,8 +532,8 @@ public partial class TProtocolMgr
 				if (i < 6)
 				{
 					GameInfo.GameMgr.TemporaryData.mSlotExRate[i].RegId = (int)b;
-					GameInfo.GameMgr.TemporaryData.mSlotExRate[i].ExchengRate = (int)num;
-					GameInfo.GameMgr.TemporaryData.mSlotExRate[i].Level = (int)level;
+					GameInfo.GameMgr.TemporaryData.mSlotExRate[i].ExchengRate = num;
+					GameInfo.GameMgr.TemporaryData.mSlotExRate[i].Level = level;
 				}
 			}
 			// The table request sent next uses the RegId of the first entry, so it must run after
