@@ -1,4 +1,4 @@
-// Replacement for the NGUI widget kit: layout and scrolling (UITable, UIScrollView, SpringPanel, UICenterOnChild, drag helpers, UICursor).
+// Replacement for the NGUI widget kit: layout and scrolling (UITable, UIWrapContent, UIScrollView, SpringPanel, UICenterOnChild, drag helpers, UICursor).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -66,6 +66,108 @@ public class UITable : MonoBehaviour
             pos.x = x - b.min.x;
             pos.y = direction == Direction.Down ? -y - b.max.y : y - b.min.y;
             children[i].localPosition = pos;
+        }
+    }
+}
+
+/// <summary>Keeps a few rows in a scrolling list and moves each row that leaves the view to the other
+/// end, asking onInitializeItem to fill it for its new place (realIndex). Rows are itemSize apart,
+/// across for a horizontal scroll view, downward otherwise. Rows move only within minIndex..maxIndex,
+/// except that equal bounds mean no limit.</summary>
+public class UIWrapContent : MonoBehaviour
+{
+    public delegate void OnInitializeItem(GameObject go, int wrapIndex, int realIndex);
+
+    public int itemSize = 100;
+    public int minIndex;
+    public int maxIndex;
+    public OnInitializeItem onInitializeItem;
+
+    protected UIPanel mPanel;
+    protected bool mHorizontal;
+    protected List<Transform> mChildren = new List<Transform>();
+    private Vector2 mLastOffset;
+
+    protected virtual void Start()
+    {
+        SortAlphabetically();
+    }
+
+    /// <summary>Lays out again whenever the panel has scrolled.</summary>
+    protected virtual void LateUpdate()
+    {
+        if (mPanel == null || mPanel.clipOffset == mLastOffset) return;
+        WrapContent();
+    }
+
+    protected bool CacheScrollView()
+    {
+        mPanel = NGUITools.FindInParents<UIPanel>(gameObject);
+        if (mPanel == null) return false;
+        UIScrollView sv = NGUITools.Peek<UIScrollView>(mPanel.gameObject);
+        mHorizontal = sv != null && sv.movement == UIScrollView.Movement.Horizontal;
+        return true;
+    }
+
+    /// <summary>Puts the rows in name order at their start places and fills each.</summary>
+    public void SortAlphabetically()
+    {
+        if (!CacheScrollView()) return;
+        mChildren.Clear();
+        for (int i = 0; i < transform.childCount; i++) mChildren.Add(transform.GetChild(i));
+        mChildren.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
+        for (int i = 0; i < mChildren.Count; i++)
+        {
+            Transform t = mChildren[i];
+            t.localPosition = mHorizontal ? new Vector3(i * itemSize, 0f, 0f) : new Vector3(0f, -i * itemSize, 0f);
+            UpdateItem(t, i);
+        }
+        WrapContent();
+    }
+
+    private int RealIndex(Vector3 pos)
+    {
+        if (itemSize == 0) return 0;
+        return mHorizontal ? Mathf.RoundToInt(pos.x / itemSize) : Mathf.RoundToInt(-pos.y / itemSize);
+    }
+
+    protected virtual void UpdateItem(Transform item, int index)
+    {
+        if (onInitializeItem != null) onInitializeItem(item.gameObject, index, RealIndex(item.localPosition));
+    }
+
+    /// <summary>Moves rows that are more than half the rows' span from the view's centre to the other end.</summary>
+    public virtual void WrapContent()
+    {
+        if (mPanel == null && !CacheScrollView()) return;
+        mLastOffset = mPanel.clipOffset;
+        if (mChildren.Count == 0 || itemSize == 0) return;
+        float span = itemSize * mChildren.Count;
+        Vector4 clip = mPanel.finalClipRegion;
+        Vector3 center = transform.InverseTransformPoint(mPanel.transform.TransformPoint(new Vector3(clip.x, clip.y, 0f)));
+        bool bounded = minIndex != maxIndex;
+        for (int i = 0; i < mChildren.Count; i++)
+        {
+            Transform t = mChildren[i];
+            if (t == null) continue;
+            Vector3 pos = t.localPosition;
+            bool moved = false;
+            while (true)
+            {
+                float distance = mHorizontal ? pos.x - center.x : pos.y - center.y;
+                float step = distance < -span * 0.5f ? span : distance > span * 0.5f ? -span : 0f;
+                if (step == 0f) break;
+                Vector3 next = pos;
+                if (mHorizontal) next.x += step;
+                else next.y += step;
+                int real = RealIndex(next);
+                if (bounded && (real < minIndex || real > maxIndex)) break;
+                pos = next;
+                moved = true;
+            }
+            if (!moved) continue;
+            t.localPosition = pos;
+            UpdateItem(t, i);
         }
     }
 }

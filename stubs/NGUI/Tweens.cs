@@ -525,6 +525,13 @@ public class UISpriteAnimation : MonoBehaviour
 
     public void Pause() { mActive = false; }
 
+    /// <summary>Back to the first frame, stopped there.</summary>
+    public void ResetToStop()
+    {
+        ResetToBeginning();
+        mActive = false;
+    }
+
     /// <summary>Back to the first frame, playing.</summary>
     public void ResetToBeginning()
     {

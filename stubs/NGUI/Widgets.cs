@@ -36,6 +36,12 @@ public abstract class UIRect : MonoBehaviour
 
     public abstract float alpha { get; set; }
 
+    /// <summary>The nearest rect above this one.</summary>
+    public UIRect parent
+    {
+        get { return transform.parent != null ? NGUITools.FindInParents<UIRect>(transform.parent.gameObject) : null; }
+    }
+
     public bool isAnchored
     {
         get { return leftAnchor.target != null || rightAnchor.target != null || bottomAnchor.target != null || topAnchor.target != null; }
