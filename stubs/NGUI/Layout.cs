@@ -297,8 +297,9 @@ public class UIScrollView : MonoBehaviour
         mPressed = false;
         if (!mDragStarted) return;
         mDragStarted = false;
+        bool springing = restrictWithinPanel && RestrictWithinBounds(false);
         if (onDragFinished != null) onDragFinished();
-        if (!restrictWithinPanel || !RestrictWithinBounds(false)) StoppedMoving();
+        if (!springing) StoppedMoving();
     }
 
     /// <summary>A drag on the content moves it along the allowed axes.</summary>
@@ -445,7 +446,14 @@ public class UICenterOnChild : MonoBehaviour
 
     public GameObject centeredObject { get { return mCenteredObject; } }
 
-    private void Start() { Recenter(); }
+    /// <summary>Centres now, and again whenever a drag of the scroll view ends.</summary>
+    private void Start()
+    {
+        UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
+        UIScrollView sv = panel != null ? NGUITools.Peek<UIScrollView>(panel.gameObject) : null;
+        if (sv != null) sv.onDragFinished += Recenter;
+        Recenter();
+    }
 
     /// <summary>Centres on the active child nearest the view's centre.</summary>
     public void Recenter()
