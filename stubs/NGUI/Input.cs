@@ -20,8 +20,8 @@ public class UIInput : MonoBehaviour
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    private string mValue = "";
-    private string mDefaultText = "";
+    [SerializeField] private string mValue = "";
+    [SerializeField] private string mDefaultText = "";
     private bool mInit;
 
     public string value
@@ -146,7 +146,7 @@ public class UIPopupList : MonoBehaviour
     public float FixY;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    private string mSelectedItem;
+    [SerializeField] private string mSelectedItem;
     private bool mOpen;
 
     public bool isOpen { get { return mOpen; } }
@@ -198,7 +198,7 @@ public class UIProgressBar : MonoBehaviour
     public int numberOfSteps;
     public UIWidget foregroundWidget;
 
-    protected float mValue = 1f;
+    [SerializeField] protected float mValue = 1f;
 
     public float value
     {

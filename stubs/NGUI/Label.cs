@@ -106,10 +106,10 @@ public class UILabel : UIWidget
     public enum Effect { None, Shadow, Outline, Outline8 }
     public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
 
-    private string mText = "";
-    private int mFontSize = 16;
-    private Overflow mOverflow = Overflow.ShrinkContent;
-    private int mMaxLineCount;
+    [SerializeField] private string mText = "";
+    [SerializeField] private int mFontSize = 16;
+    [SerializeField] private Overflow mOverflow = Overflow.ShrinkContent;
+    [SerializeField] private int mMaxLineCount;
 
     public UIFont bitmapFont;
     public Font trueTypeFont;

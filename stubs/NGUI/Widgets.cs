@@ -67,11 +67,11 @@ public class UIWidget : UIRect
 {
     public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
 
-    protected Color mColor = Color.white;
-    protected Pivot mPivot = Pivot.Center;
-    protected int mWidth = 100;
-    protected int mHeight = 100;
-    protected int mDepth;
+    [SerializeField] protected Color mColor = Color.white;
+    [SerializeField] protected Pivot mPivot = Pivot.Center;
+    [SerializeField] protected int mWidth = 100;
+    [SerializeField] protected int mHeight = 100;
+    [SerializeField] protected int mDepth;
 
     public Color color
     {
@@ -163,8 +163,8 @@ public abstract class UIBasicSprite : UIWidget
     public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
     public enum FillDirection { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 
-    protected Type mType = Type.Simple;
-    protected float mFillAmount = 1f;
+    [SerializeField] protected Type mType = Type.Simple;
+    [SerializeField] protected float mFillAmount = 1f;
 
     public virtual Type type
     {
@@ -229,8 +229,8 @@ public class UIFont : MonoBehaviour
 /// <summary>A sprite from an atlas, named by spriteName.</summary>
 public class UISprite : UIBasicSprite
 {
-    private UIAtlas mAtlas;
-    private string mSpriteName = "";
+    [SerializeField] private UIAtlas mAtlas;
+    [SerializeField] private string mSpriteName = "";
 
     public UIAtlas atlas
     {
@@ -265,7 +265,7 @@ public class UISprite : UIBasicSprite
 /// <summary>A widget that shows a whole texture.</summary>
 public class UITexture : UIBasicSprite
 {
-    private Texture mTexture;
+    [SerializeField] private Texture mTexture;
     public Material material;
     public Shader shader;
     public Rect uvRect = new Rect(0f, 0f, 1f, 1f);
@@ -294,9 +294,9 @@ public class UIDrawCall : MonoBehaviour
 /// <summary>A group of widgets with its own alpha, depth and clip rectangle.</summary>
 public class UIPanel : UIRect
 {
-    private float mAlpha = 1f;
-    private Vector4 mClipRange = new Vector4(0f, 0f, 300f, 200f);
-    private Vector2 mClipOffset = Vector2.zero;
+    [SerializeField] private float mAlpha = 1f;
+    [SerializeField] private Vector4 mClipRange = new Vector4(0f, 0f, 300f, 200f);
+    [SerializeField] private Vector2 mClipOffset = Vector2.zero;
 
     public int depth;
     public int sortingOrder;
