@@ -42,7 +42,45 @@ public static class Const_Baccarat
 		HBPrizeKind_Tie,
 		HBPrizeKind_Tie_PlayerPair,
 		HBPrizeKind_Tie_BankerPair,
-		HBPrizeKind_Tie_BothPair
+		HBPrizeKind_Tie_BothPair,
+		// The result board's names for the same twelve results, kept in their banker, player and
+		// tie groups.
+		HBPrizeKind_Banker = HBPrizeKind_BankerWin,
+		HBPrizeKind_BankerDragon = HBPrizeKind_BankerW_PlayerPair,
+		HBPrizeKind_BankerPair = HBPrizeKind_BankerW_BankerPair,
+		HBPrizeKind_PerfectPair = HBPrizeKind_BankerW_BothPair,
+		HBPrizeKind_Player = HBPrizeKind_PlayerWin,
+		HBPrizeKind_PlayerPair = HBPrizeKind_PlayerW_PlayerPair,
+		HBPrizeKind_PlayerDragon = HBPrizeKind_PlayerW_BankerPair,
+		HBPrizeKind_EitherPair = HBPrizeKind_PlayerW_BothPair,
+		HBPrizeKind_TiePlayerPair = HBPrizeKind_Tie_PlayerPair,
+		HBPrizeKind_TieBankerPair = HBPrizeKind_Tie_BankerPair,
+		HBPrizeKind_TiePerfectPair = HBPrizeKind_Tie_BothPair
+	}
+
+	/// <summary>
+	/// Bet areas as 0-based indexes, one below eHBBetKind (the table's area i is bet kind i + 1).
+	/// </summary>
+	public const int BACCARAT_AREAIDX_PLAYER = 0;
+	public const int BACCARAT_AREAIDX_BANKER = 1;
+	public const int BACCARAT_AREAIDX_TIE = 2;
+	public const int BACCARAT_AREAIDX_PLAYERPAIR = 3;
+	public const int BACCARAT_AREAIDX_BANKERPAIR = 4;
+
+	// Result of one area in a round.
+	public const byte BACCARAT_AREARESULT_DRAW = 0;
+	public const byte BACCARAT_AREARESULT_WIN = 1;
+	public const byte BACCARAT_AREARESULT_LOSE = 2;
+
+	// Rows of the coin share of a winning area: other players first, then self (as CoinFlyPos).
+	public const int WIN_OTHERPLAYER = 0;
+	public const int WIN_SELFPLAYER = 1;
+
+	public enum eCARDSTAGE
+	{
+		START_CARD_RECOVER,
+		CARD_MOVE_RECOVER,
+		CARD_NULL
 	}
 
 	/// <summary>

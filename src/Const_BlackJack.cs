@@ -270,14 +270,58 @@ public static class Const_BlackJack
     /// <summary>
     /// BJ 牌型
     /// </summary>
-    public enum BJCardType
+    public static class BJCardType
     {
-        BJCardType_None,
-        BJCardType_TwoValue,    // 2 ~ 21
-        BJCardType_BlackJack,   // Black jack
-        BJCardType_777,         // 7 7 7
-        BJCardType_FiveLevel,   // > 5 三公
-        BJCardType_Burst,       // > 21 爆掉
+        public const byte BJCardType_None = 0;
+        public const byte BJCardType_TwoValue = 1;    // 2 ~ 21
+        public const byte BJCardType_BlackJack = 2;   // Black jack
+        public const byte BJCardType_777 = 3;         // 7 7 7
+        public const byte BJCardType_FiveLevel = 4;   // > 5 三公
+        public const byte BJCardType_Burst = 5;       // > 21 爆掉
+        // The table's names for the same types.
+        public const byte BJCardType_Point = BJCardType_TwoValue;
+        public const byte BJCardType_Three7 = BJCardType_777;
+        public const byte BJCardType_Level5 = BJCardType_FiveLevel;
+        public const byte BJCardType_Bust = BJCardType_Burst;
+    }
+
+    /// <summary>
+    /// Message group of the black jack table (the 18 that TProtocolMgr.Init registers).
+    /// </summary>
+    public enum ProtocolKind
+    {
+        BJProtocolKind_Table = 18,
+    }
+
+    /// <summary>
+    /// Requests of the table, each on the number its reply is registered under in group 18.
+    /// </summary>
+    public enum TableAction
+    {
+        BJSendAction_Bet = 4,
+        BJSendAction_Insure = 5,
+        BJSendAction_Open = 7,
+        BJSendAction_QuitTable = 8,
+        BJSendAction_ClearBet = 15,
+        BJSendAction_ContinueBet = 16,
+        BJSendAction_ChangeCoin = 17,
+    }
+
+    /// <summary>
+    /// Kinds of a player's action in reply 18-12.
+    /// </summary>
+    public enum ABCKind
+    {
+        BJActionKind_Bet,
+        BJActionKind_Insurance,
+        BJActionKind_Player_Open,
+        BJActionKind_Player_Hit,
+        BJActionKind_Player_GiveUp,
+        BJActionKind_Banker_Open,
+        BJActionKind_Banker_Hit,
+        BJActionKind_Split,
+        BJActionKind_Double,
+        BJActionKind_ClearBet,
     }
 
     /// <summary>

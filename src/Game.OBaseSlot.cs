@@ -554,7 +554,7 @@ public abstract class OBaseSlot : MonoBehaviour
         Send_ChangeCoin(LimitMoney);
     }
 
-    public virtual void DoShake(float vTime, float vValue)
+    public virtual void DoShake(float vTime, float vValue = 5f)
     {
         mShake.DoShake(vTime, vValue);
     }

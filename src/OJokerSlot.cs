@@ -19,19 +19,11 @@ public class rJokerStopdown
 	}
 };
 
-public class TJokerSlotAutoStop
+public class TJokerSlotAutoStop : TBaseSlotAutoStop
 {
 	public ushort Bonus;
 	public ushort Cycle;
 	public int Coin;
-	public int BonusTime;
-	public int CycleTime;
-	public int CoinTime;
-	public bool Bonuslimit;
-	public bool Cyclelimit;
-	public bool Coinlimit;
-	public bool Lottory;
-	public bool LottoryGet;
 	public bool SpecialBonus;
 }
 

@@ -10,7 +10,8 @@ public class OJumboWinSlot : OBaseSlot {
         Stop,       // 滾輪停止階段
         Goal,       // 滾輪停止完成階段
         Balance,    // 滾輪結算階段
-        End
+        End,
+        _NULL = none
     }
 
     public enum eGameStauts {

@@ -103,7 +103,7 @@ public class OMythRank : MonoBehaviour
 		component.wrapMode = WrapMode.Once;
 		component.Stop();
 		component.enabled = false;
-		mRankData = new rMythRankData(vAuto: true);
+		mRankData = new rMythRankData(vBool: true);
 		mRankBase = new GameObject[6];
 		mRankObj = new rMythRankObj[6];
 		mRankFrame = base.transform.Find("frame").gameObject;

@@ -56,7 +56,7 @@ public class OOceanSlot : OBaseSlot
     public bool IsInitFinish { get { return mIsInitFinish; } }
     public bool IsOffLine { get { return mIsOffLine; } set { mIsOffLine = value; } }
     public Const_Ocean.SlotStage Stage { get { return mStage; } set { mStage = value; } }
-    public Const_Ocean.SlotStage TempStage { get { return mTempStage; } }
+    public Const_Ocean.SlotStage TempStage { get { return mTempStage; } set { mTempStage = value; } }
     public int PlayerHaveChip { get { return mPlayerHaveChip; } set { mPlayerHaveChip = value; } }
     public int CoinRate { get { return mCoinRate; } set { mCoinRate = value; } }
     public byte BetMultiple { get { return mBetMultiple; } }

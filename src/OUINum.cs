@@ -100,7 +100,7 @@ public class OUINum : MonoBehaviour
 	{
 		Init( string.Empty, eNumKind.ALL, 0, 0, mColor );
 	}
-	public void Init( string vName, eNumKind vKind, int vSpacing, int vValue )
+	public void Init( string vName, eNumKind vKind, int vSpacing = 0, int vValue = 0 )
 	{
 		Init( vName, vKind, vSpacing, vValue, mColor );
 	}

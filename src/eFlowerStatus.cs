@@ -9,5 +9,7 @@ public enum eFlowerStatus
     STOPDOWN1,
     STOPDOWN2,
     STOPDOWN3,
-    BALANCE
+    BALANCE,
+    SHOW = NONE,
+    SELLECT_MAX = NONE
 }

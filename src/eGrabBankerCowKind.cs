@@ -18,5 +18,14 @@ public enum eGrabBankerCowKind
     CowThree,
     CowTwo,
     CowOne,
-    NoCow
+    NoCow,
+    OXRA = CowOne,
+    OXTFO = CowTwo,
+    OXTHREE = CowThree,
+    OXFOUR = CowFour,
+    OXFIVE = CowFive,
+    OXSIX = CowSix,
+    OXSEVEN = CowSeven,
+    OXEIGHT = CowEight,
+    OXNINE = CowNine
 }

@@ -13,5 +13,7 @@ public enum eHeroMode
     CRAZYBONUS,
     BIGBONUS,
     SUPERBONUS,
+    MODE7,
+    MODE8,
     UNLIMIT = 99
 }

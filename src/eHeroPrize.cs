@@ -13,6 +13,7 @@ public enum eHeroPrize
     HERO,
     BONUSGRAY,
     BONUSBELL,
+    PORTENT,
     //通用
     UNLIMIT = 99
 }

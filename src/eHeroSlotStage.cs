@@ -9,5 +9,6 @@ public enum eHeroSlotStage
     StopBar1,
     StopBar2,
     StopBar3,
-    Balance
+    Balance,
+    Normal = None
 }

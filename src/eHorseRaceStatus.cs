@@ -7,6 +7,7 @@ public enum eHorseRaceStatus
     READY,
     BET,
     START,
-    END
+    END,
+    REPLAY
 
 }

@@ -4,5 +4,7 @@ public enum eHundredTable
     /// CowCowTable is 1.
     /// </summary>
     None,
-    CowCowTable
+    CowCowTable,
+    DragonTiger,
+    BaccaratTable
 }

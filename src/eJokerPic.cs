@@ -11,5 +11,6 @@ public enum eJokerPic
     GRAPE,
     BELL,
     CHERRY,
+    EMPTY = NONE,
     UNLIMIT = 99
 }

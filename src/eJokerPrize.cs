@@ -11,5 +11,6 @@ public enum eJokerPrize
     BELL,
     REGUBONUS,
     BIGBONUS,
+    EMPTY = NONE,
     UNLIMIT = 99
 }

@@ -12,5 +12,6 @@ public enum eJokerSound
     BONUSREADY,
     PRIZESOUND,
     BONUSMONEYGET,
-    SUPERGOGO
+    SUPERGOGO,
+    ARTWORD
 }

@@ -9,5 +9,6 @@ public enum eJokerStatus
     STOPDOWN1,
     STOPDOWN2,
     STOPDOWN3,
-    BALANCE
+    BALANCE,
+    _NULL = NONE
 }

@@ -11,5 +11,8 @@ public enum eMahjongStage
     PairCardAgain,
     ShowCard,
     SmallSubtotal,
-    TotalSubtotal
+    TotalSubtotal,
+    Select,
+    PlayerAct,
+    ThrowTop
 }

@@ -9,5 +9,7 @@ public enum eMowCowStatus
     STOPDOWN1,
     STOPDOWN2,
     STOPDOWN3,
-    BALANCE
+    BALANCE,
+    IDLE = NONE,
+    STD = NONE
 }

@@ -9,5 +9,7 @@ public enum eSkySonStatus
     STOPDOWN1,
     STOPDOWN2,
     STOPDOWN3,
-    BALANCE
+    BALANCE,
+    SET = NONE,
+    AWARD = NONE
 }

@@ -9,5 +9,7 @@ public enum eSouthStatus
     STOPDOWN1,
     STOPDOWN2,
     STOPDOWN3,
-    BALANCE
+    BALANCE,
+    IDEL = NONE,
+    STOP = NONE
 }

@@ -15,5 +15,6 @@ public enum eTreasureStatus
     CHANGEMODE,
     BALANCE,
     CHALLENGE,
-    END
+    END,
+    CLOSE = NONE
 }
