@@ -320,7 +320,7 @@ public class OUISymbol : MonoBehaviour
     /// </summary>
     /// <param name="vEvent"> click 的events For PickOne </param>
     /// <param name="vValue"> click的值.</param>
-    public void OnUIClick(OnUIClickEvent vEvent, object vValue)
+    public void OnUIClick(OnUIClickEvent vEvent, object vValue = null)
     {
         if (mUI != null)
         {

@@ -206,12 +206,12 @@ public partial class TProtocolMgr
 			TUI_ScratchSelect tui_ScratchSelect2 = (TUI_ScratchSelect)GameInfo.UIMgr.GetUI(eUI.ScratchSelect);
 			if (tui_ScratchSelect2 != null)
 			{
-				tui_ScratchSelect2.ErrorMsg((int)b);
+				tui_ScratchSelect2.ErrorMsg(b);
 			}
 			else
 			{
 				TUI_Scratch tui_Scratch2 = (TUI_Scratch)GameInfo.UIMgr.GetUI(eUI.Scratch);
-				tui_Scratch2.OUIScratch.ErrorMsg((int)b);
+				tui_Scratch2.OUIScratch.ErrorMsg(b);
 			}
 		}
 	}

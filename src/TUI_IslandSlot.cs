@@ -132,11 +132,10 @@ public class TUI_IslandSlot : TUI_Base
 
         mUIMgr.ShowLoading(mShell, true);
 
-        // zValue must be an rUI_SlotData. Any other type makes every "as" cast here yield null,
-        // and the first member access throws.
-        GameType = (zValue as rUI_SlotData).GameType;
+        // zValue must be an rUI_SlotData. Any other type makes the first cast here throw.
+        GameType = ((rUI_SlotData)zValue).GameType;
 
-        zBundleName = Const_Common.GetGameBundle((zValue as rUI_SlotData).GameType, eBundleKind.None);
+        zBundleName = Const_Common.GetGameBundle(((rUI_SlotData)zValue).GameType, eBundleKind.None);
         yield return GameInfo.CoroutineMgr.StartCoroutine(GameInfo.DataMgr.LoadBundle(zBundleName, "Panel_IslandSlot", vObject, false, true), null);
 
         mPanel_Slot = vObject.Obj as GameObject;
@@ -213,13 +212,13 @@ public class TUI_IslandSlot : TUI_Base
             mItemBar.UI = this;
             mItemBar.NewItemObj = true;
 
-            mItemBar.IsActivity = (zValue as rUI_SlotData).IsActivity;
-            mItemBar.GameRate = (zValue as rUI_SlotData).ExchengRate;
-            mItemBar.GameKind = (zValue as rUI_SlotData).GameType;
+            mItemBar.IsActivity = ((rUI_SlotData)zValue).IsActivity;
+            mItemBar.GameRate = ((rUI_SlotData)zValue).ExchengRate;
+            mItemBar.GameKind = ((rUI_SlotData)zValue).GameType;
             mItemBar.AchKind = 11;
         }
 
-        zBundleName = Const_Common.GetGameBundle((zValue as rUI_SlotData).GameType, eBundleKind.Items);
+        zBundleName = Const_Common.GetGameBundle(((rUI_SlotData)zValue).GameType, eBundleKind.Items);
         yield return GameInfo.CoroutineMgr.StartCoroutine(GameInfo.DataMgr.LoadBundle(zBundleName, "Item_IslandSlot", vObject, false, true), null);
 
         mModel_Slot = vObject.Obj as GameObject;
@@ -231,13 +230,13 @@ public class TUI_IslandSlot : TUI_Base
             AddToBone(mModel_Slot, "", eBone.Common);
 
             mSlot = mModel_Slot.AddComponent<OIslandSlot>();
-            mSlot.IsActivity = (zValue as rUI_SlotData).IsActivity;
-            mSlot.RegID = (zValue as rUI_SlotData).RegID;
-            mSlot.TableID = (zValue as rUI_SlotData).TableID;
-            mSlot.BetRate = (zValue as rUI_SlotData).CoinRate;
-            mSlot.LimitMoney = (zValue as rUI_SlotData).SmallMoney;
-            mSlot.ExchengRate = (zValue as rUI_SlotData).ExchengRate;
-            mSlot.ShopIntroduction = (zValue as rUI_SlotData).Introduction;
+            mSlot.IsActivity = ((rUI_SlotData)zValue).IsActivity;
+            mSlot.RegID = ((rUI_SlotData)zValue).RegID;
+            mSlot.TableID = ((rUI_SlotData)zValue).TableID;
+            mSlot.BetRate = ((rUI_SlotData)zValue).CoinRate;
+            mSlot.LimitMoney = ((rUI_SlotData)zValue).SmallMoney;
+            mSlot.ExchengRate = ((rUI_SlotData)zValue).ExchengRate;
+            mSlot.ShopIntroduction = ((rUI_SlotData)zValue).Introduction;
 
             SetWords();
 
@@ -288,7 +287,7 @@ public class TUI_IslandSlot : TUI_Base
 
         // The game kind is recorded before the history records load and before the enter message
         // is sent.
-        GameInfo.RoleMgr.GameKind = (zValue as rUI_SlotData).GameType;
+        GameInfo.RoleMgr.GameKind = ((rUI_SlotData)zValue).GameType;
         GameInfo.SlotMgr.LoadHistoryRecord();
 
         Send_IntoScene();

@@ -124,9 +124,9 @@ public class TUI_SouthSlot : TUI_Base
             mUIMgr.ShowLoading(mShell, true);
 
             // vValue 轉換型別
-            GameType = (vValue as rUI_SlotData).GameType;
+            GameType = ((rUI_SlotData)(object)vValue).GameType;
             // 機台 rcc
-            zBundle = Const_Common.GetGameBundle((vValue as rUI_SlotData).GameType, eBundleKind.None);
+            zBundle = Const_Common.GetGameBundle(((rUI_SlotData)(object)vValue).GameType, eBundleKind.None);
             // The yield waits for the load to finish, so Obj is ready to read on the next line.
             yield return GameInfo.CoroutineMgr.StartCoroutine(GameInfo.DataMgr.LoadBundle(zBundle, "Panel_SouthSlot", vObject));
             mPanel_Slot = vObject.Obj as GameObject;
@@ -203,14 +203,14 @@ public class TUI_SouthSlot : TUI_Base
                 mItemBar.UI = this;
                 // This selects the newer item bar setup.
                 mItemBar.NewItemObj = true;// 使用新的道具欄設定
-                mItemBar.IsActivity = (vValue as rUI_SlotData).IsActivity;
-                mItemBar.GameRate = (vValue as rUI_SlotData).ExchengRate;
-                mItemBar.GameKind = (vValue as rUI_SlotData).GameType;
+                mItemBar.IsActivity = ((rUI_SlotData)(object)vValue).IsActivity;
+                mItemBar.GameRate = ((rUI_SlotData)(object)vValue).ExchengRate;
+                mItemBar.GameKind = ((rUI_SlotData)(object)vValue).GameType;
                 mItemBar.AchKind = 11;
             }
 
             // Symbol rcc
-            zBundle = Const_Common.GetGameBundle((vValue as rUI_SlotData).GameType, eBundleKind.Items);
+            zBundle = Const_Common.GetGameBundle(((rUI_SlotData)(object)vValue).GameType, eBundleKind.Items);
             yield return GameInfo.CoroutineMgr.StartCoroutine(GameInfo.DataMgr.LoadBundle(zBundle, "Item_SouthSlot", vObject));
             mModel_Slot = vObject.Obj as GameObject;
             if (mModel_Slot != null)
@@ -218,13 +218,13 @@ public class TUI_SouthSlot : TUI_Base
                 // The machine model goes on the Common bone, while the panels go on Orginal.
                 AddToBone(mModel_Slot, "", eBone.Common);
                 mSlot = mModel_Slot.AddComponent<OSouthSlot>();
-                mSlot.IsActivity = (vValue as rUI_SlotData).IsActivity;
-                mSlot.RegID = (vValue as rUI_SlotData).RegID;
-                mSlot.TableID = (vValue as rUI_SlotData).TableID;
-                mSlot.BetRate = (vValue as rUI_SlotData).CoinRate;
-                mSlot.LimitMoney = (vValue as rUI_SlotData).SmallMoney;
-                mSlot.ExchengRate = (vValue as rUI_SlotData).ExchengRate;
-                mSlot.ShopIntroduction = (vValue as rUI_SlotData).Introduction;
+                mSlot.IsActivity = ((rUI_SlotData)(object)vValue).IsActivity;
+                mSlot.RegID = ((rUI_SlotData)(object)vValue).RegID;
+                mSlot.TableID = ((rUI_SlotData)(object)vValue).TableID;
+                mSlot.BetRate = ((rUI_SlotData)(object)vValue).CoinRate;
+                mSlot.LimitMoney = ((rUI_SlotData)(object)vValue).SmallMoney;
+                mSlot.ExchengRate = ((rUI_SlotData)(object)vValue).ExchengRate;
+                mSlot.ShopIntroduction = ((rUI_SlotData)(object)vValue).Introduction;
 
                 SetWords();
                 // Players at VIP level 0 see the trial-machine label. Everyone else sees the
@@ -265,7 +265,7 @@ public class TUI_SouthSlot : TUI_Base
                 yield return new WaitForEndOfFrame();
             }
             mUIMgr.HideLoading(mShell);
-            GameInfo.RoleMgr.GameKind = (vValue as rUI_SlotData).GameType;
+            GameInfo.RoleMgr.GameKind = ((rUI_SlotData)(object)vValue).GameType;
             GameInfo.SlotMgr.LoadHistoryRecord();
             Send_IntoScene();
             //歡迎訊息
