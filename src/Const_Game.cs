@@ -11,6 +11,8 @@ public static class Const_Game
 {
     public class eGameKind : global::eGameKind { }
     public const int KEY = 0;
+    // Sprite name that draws nothing (the niu niu countdown once it runs out).
+    public const string CommBlank = "";
 
     //GameId
     public const int GAME_NONE = 0;            //無
