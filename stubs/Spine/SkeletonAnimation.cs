@@ -38,6 +38,14 @@ namespace Spine.Unity
                 state.SetAnimation(0, _animationName, loop);
         }
 
+        // Sets the skeleton up again; with overwrite the tracks start empty, then the named animation plays anew.
+        public void Initialize(bool overwrite)
+        {
+            if (overwrite)
+                state.ClearTrack(0);
+            Start();
+        }
+
         public virtual void Update()
         {
             Update(Time.deltaTime);
