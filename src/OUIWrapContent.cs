@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// NGUI's wrap content as OUIBaseList uses it. isRepeat marks a list that wraps around without
 /// end: such a list leaves minIndex and maxIndex alike, which UIWrapContent takes as unbounded.
-/// OnMoving is called each time the content is laid out again while the list scrolls.
+/// OnMoving is called each time the rows are laid out again (after a sort and while it scrolls).
 /// </summary>
 public class OUIWrapContent : UIWrapContent
 {
