@@ -1,0 +1,1 @@
+{"Result":0,"ResultString":""}
