@@ -687,7 +687,7 @@ public partial class TProtocolMgr
 					{
 						return ;
 					}
-					if (NewHeroSlot.HeroSlot == default(TC_NewHeroSlot))
+					if (NewHeroSlot.HeroSlot == default(ONewHeroSlot))
 					{
 						return ;
 					}
@@ -699,7 +699,7 @@ public partial class TProtocolMgr
 					{
 						return ;
 					}
-					if (GibowSlot.Slot == default(TC_GibowSlot))
+					if (GibowSlot.Slot == default(OGibowSlot))
 					{
 						return ;
 					}
@@ -711,7 +711,7 @@ public partial class TProtocolMgr
 					{
 						return ;
 					}
-					if (FruitSlot.Slot == default(TC_FruitSlot))
+					if (FruitSlot.Slot == default(OFruitSlot))
 					{
 						return ;
 					}
@@ -723,7 +723,7 @@ public partial class TProtocolMgr
 					{
 						return ;
 					}
-					if (OceanSlot.Slot == default(TC_OceanSlot))
+					if (OceanSlot.Slot == default(OOceanSlot))
 					{
 						return ;
 					}
@@ -735,7 +735,7 @@ public partial class TProtocolMgr
 					{
 						return ;
 					}
-					if (TSGirlsSlot.Slot == default(TC_TSGirlsSlot))
+					if (TSGirlsSlot.Slot == default(OTSGrilsSlot))
 					{
 						return ;
 					}
@@ -747,7 +747,7 @@ public partial class TProtocolMgr
 					{
 						return ;
 					}
-					if (FlowerSlot.Slot == default(TC_FlowerSlot))
+					if (FlowerSlot.Slot == default(OFlowerSlot))
 					{
 						return ;
 					}
@@ -759,7 +759,7 @@ public partial class TProtocolMgr
 					{
 						return ;
 					}
-					if (OScratch.OUIScratch == default(UIScratch))
+					if (OScratch.OUIScratch == default(OUIScrath))
 					{
 						return ;
 					}
@@ -770,7 +770,7 @@ public partial class TProtocolMgr
 					{
 						return ;
 					}
-					if (SouthSlot.Slot == default(TC_SouthSlot))
+					if (SouthSlot.Slot == default(OSouthSlot))
 					{
 						return ;
 					}
@@ -782,7 +782,7 @@ public partial class TProtocolMgr
 					{
 						return ;
 					}
-					if (JokerSlot.Slot == default(TC_JokerSlot))
+					if (JokerSlot.Slot == default(OJokerSlot))
 					{
 						return ;
 					}
@@ -794,7 +794,7 @@ public partial class TProtocolMgr
 					{
 						return ;
 					}
-					if (MowCowSlot.Slot == default(TC_MowCowSLot))
+					if (MowCowSlot.Slot == default(OMowCowSlot))
 					{
 						return ;
 					}
@@ -806,7 +806,7 @@ public partial class TProtocolMgr
 					{
 						return ;
 					}
-					if (IslandSlot.Slot == default(TC_IslandSlot))
+					if (IslandSlot.Slot == default(OIslandSlot))
 					{
 						return ;
 					}
