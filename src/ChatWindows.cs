@@ -16,6 +16,20 @@ public static class Const_Chat
     public const float mScaleX = 1f;
     public const float mScaleY = 1f;
     public const float mPosX = -235f;
+
+    // VIP frames of the chat heads, the VIP levels of Const_Common.VIPNAME (1 copper, 2 silver, 3 gold).
+    public enum VipLevel
+    {
+        Copper = 1,
+        Silver = 2,
+        Gold = 3,
+    }
+
+    // Emoticon sets (SymbolName's index); PK is the first, the default set.
+    public enum SymbolKind
+    {
+        PK = 0,
+    }
     public static string[] SymbolName = new string[]
     {
         "Chat_Symbol",

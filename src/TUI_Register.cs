@@ -232,7 +232,7 @@ public class TUI_Register : TUI_Base
         List<rLoginInfo> zLoginInfoList = new List<rLoginInfo>();
         for (int i = 0; i < zLoginInfoAry.Length; i++)
         {
-            if (zLoginInfoAry[i].LoginType != eLoginType.NULL && zLoginInfoAry[i].LoginType != eLoginType.QUICK)
+            if (zLoginInfoAry[i].LoginType != eLoginType.NONE && zLoginInfoAry[i].LoginType != eLoginType.QUICK)
             {
                 zLoginInfoList.Add(zLoginInfoAry[i]);
             }

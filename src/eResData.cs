@@ -53,6 +53,8 @@ public enum eResData
     /// </summary>
     ASKGOD,
     BASKETBALL,
+    RD_MuteAskGod = ASKGOD,     // the little games' names of the same ids
+    RD_Basketball = BASKETBALL,
     //---------小游戲----------
     SLOTGAMELIST = 254,
     VIDEO = 999
