@@ -81,7 +81,7 @@ public class TCommunityMgr
         xObject.Dispose();
     }
 
-    public IEnumerator Request_Add(int vPlayerID, string vName, EVT_Friend vCallback)
+    public IEnumerator Request_Add(int vPlayerID, string vName, EVT_Friend vCallback = null)
     {
         TResObject xObject = new TResObject();
         string xWebServerIP = GameInfo.GameMgr.GetWebServerIP();

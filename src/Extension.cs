@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Security.Cryptography;
 using System.Text;
@@ -6,7 +7,7 @@ using System.Text;
 /// <summary>
 /// Conversions that the code calls on texts and times: number texts typed into inputs or shown in
 /// labels, hash keys sent to the web server, and OLE automation dates (days since 1899-12-30,
-/// as the server sends them, so 0.5 is 12:00).
+/// as the server sends them, so 0.5 is 12:00); and the reverse lookup of a table's key.
 /// </summary>
 public static class Extension
 {
@@ -50,5 +51,21 @@ public static class Extension
     public static DateTime ToDateTime(this double vOADate)
     {
         return DateTime.FromOADate(vOADate);
+    }
+    /// <summary>
+    /// The key of the first entry that holds the value; false (and the default key) when none does.
+    /// </summary>
+    public static bool TryGetKey<TKey, TValue>(this Dictionary<TKey, TValue> vDict, TValue vValue, out TKey vKey)
+    {
+        foreach (KeyValuePair<TKey, TValue> vPair in vDict)
+        {
+            if (EqualityComparer<TValue>.Default.Equals(vPair.Value, vValue))
+            {
+                vKey = vPair.Key;
+                return true;
+            }
+        }
+        vKey = default(TKey);
+        return false;
     }
 }

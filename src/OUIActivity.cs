@@ -92,7 +92,7 @@ public class OUIActivity : MonoBehaviour
 		mLabel_DetailInfo 		= mDetailInfo.transform.Find("DetailText").GetComponent<UILabel>();
 		mButton_DetailConfirm 	= mDetailInfo.transform.Find("Button_Confirm").GetComponent<UIImageButton>();
 
-		mUI.OnUIClick("Panel_Activity/DetailInfo/Button_Confirm", OnUIClickEvent( Button_ActConfirm ), 0 );
+		mUI.OnUIClick("Panel_Activity/DetailInfo/Button_Confirm", new OnUIClickEvent(Button_ActConfirm), 0 );
 
 		//Button_ActDetail-----------------------------
 		mActMaxNum = 10;
@@ -124,7 +124,7 @@ public class OUIActivity : MonoBehaviour
 
 			// The click argument is 1-based, matching the index checks in Button_SeeActivity.
 			mUI.OnUIClick(@"Panel_Activity/Panel_Content/ActDetail/Button_Act"
-			                            + (i+1).ToString(), OnUIClickEvent( Button_SeeActivity ), i+1 );
+			                            + (i+1).ToString(), new OnUIClickEvent(Button_SeeActivity), i+1 );
 
 			UIEventListener.Get(mButton_ActDetail[i].gameObject).onDrag 	= OnDrag2;
 			UIEventListener.Get(mButton_ActDetail[i].gameObject).onPress 	= OnPress2;
@@ -413,15 +413,15 @@ public class OUIActivity : MonoBehaviour
 		mButton_aWeek1   = mUI.FindChild("Panel_Activity/ChangeWeek/Button_aWeek1").GetComponentsInChildren<UIButton>();
 		mButton_aWeek2   = mUI.FindChild("Panel_Activity/ChangeWeek/Button_aWeek2").GetComponentsInChildren<UIButton>();
 
-		mUI.OnUIClick("Panel_Activity/ChangeWeek/Button_LR/Button_Left",  OnUIClickEvent( Button_LaR ), 0 );
-		mUI.OnUIClick("Panel_Activity/ChangeWeek/Button_LR/Button_Right", OnUIClickEvent( Button_LaR ), 1 );
+		mUI.OnUIClick("Panel_Activity/ChangeWeek/Button_LR/Button_Left",  new OnUIClickEvent(Button_LaR), 0 );
+		mUI.OnUIClick("Panel_Activity/ChangeWeek/Button_LR/Button_Right", new OnUIClickEvent(Button_LaR), 1 );
 	
 		// Day buttons are numbered 1..7, Monday first, in all three weeks.
 		for(int i = 1 ; i <= 7 ; ++i)
 		{
-			mUI.OnUIClick("Panel_Activity/ChangeWeek/Button_aWeek0/Button_Day" + i.ToString(), OnUIClickEvent( Button_SelectDay ), i );
-			mUI.OnUIClick("Panel_Activity/ChangeWeek/Button_aWeek1/Button_Day" + i.ToString(), OnUIClickEvent( Button_SelectDay ), i );
-			mUI.OnUIClick("Panel_Activity/ChangeWeek/Button_aWeek2/Button_Day" + i.ToString(), OnUIClickEvent( Button_SelectDay ), i );
+			mUI.OnUIClick("Panel_Activity/ChangeWeek/Button_aWeek0/Button_Day" + i.ToString(), new OnUIClickEvent(Button_SelectDay), i );
+			mUI.OnUIClick("Panel_Activity/ChangeWeek/Button_aWeek1/Button_Day" + i.ToString(), new OnUIClickEvent(Button_SelectDay), i );
+			mUI.OnUIClick("Panel_Activity/ChangeWeek/Button_aWeek2/Button_Day" + i.ToString(), new OnUIClickEvent(Button_SelectDay), i );
 		}
 
 		//Text

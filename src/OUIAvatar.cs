@@ -52,10 +52,10 @@ public class OUIAvatar : MonoBehaviour {
         mSymbol.UI = mUI;
         mSymbol.GameType = GameInfo.RoleMgr.GameKind;
 
-        mUI.OnUIClick("Panel_Photo/Button_Save", OnUIClickEvent(Button_Save), null);
+        mUI.OnUIClick("Panel_Photo/Button_Save", new OnUIClickEvent(Button_Save), null);
 
-        mUI.OnUIClick("Panel_Photo/ChoiceGender/Button_Female", OnUIClickEvent(Button_ChangeGender), mUI.FindChild("Panel_Photo/ChoiceGender/Button_Female"));
-        mUI.OnUIClick("Panel_Photo/ChoiceGender/Button_Male", OnUIClickEvent(Button_ChangeGender), mUI.FindChild("Panel_Photo/ChoiceGender/Button_Male"));
+        mUI.OnUIClick("Panel_Photo/ChoiceGender/Button_Female", new OnUIClickEvent(Button_ChangeGender), mUI.FindChild("Panel_Photo/ChoiceGender/Button_Female"));
+        mUI.OnUIClick("Panel_Photo/ChoiceGender/Button_Male", new OnUIClickEvent(Button_ChangeGender), mUI.FindChild("Panel_Photo/ChoiceGender/Button_Male"));
 
         mPicID = GameInfo.RoleMgr.mPicID;
         mPlayerID = GameInfo.RoleMgr.PlayerID;
@@ -103,7 +103,7 @@ public class OUIAvatar : MonoBehaviour {
 
             List_Button_Icon.Add(mClone);
 
-            mUI.OnUIClick(List_Button_Icon[List_Button_Icon.Count - 1], OnUIClickEvent(Button_Icon), List_Button_Icon[List_Button_Icon.Count - 1]);
+            mUI.OnUIClick(List_Button_Icon[List_Button_Icon.Count - 1], new OnUIClickEvent(Button_Icon), List_Button_Icon[List_Button_Icon.Count - 1]);
         }
     }
 

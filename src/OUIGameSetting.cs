@@ -30,9 +30,9 @@ public class OUIGameSetting : MonoBehaviour {
         mAudioSlider = mUI.FindChild("Panel_Setting/Panel_GameSetting/Container/AudioControl").GetComponent<UISlider>();
         // Sliders start from the current volumes, so the first Update writes back the same values
         // and nothing changes.
-        mAudioSlider.value = GameInfo.AudioMgr.AudioVolum;
+        mAudioSlider.value = (float)GameInfo.AudioMgr.AudioVolum;
         mMusicSlider = mUI.FindChild("Panel_Setting/Panel_GameSetting/Container/MusicControl").GetComponent<UISlider>();
-        mMusicSlider.value = GameInfo.AudioMgr.MusicVolum;
+        mMusicSlider.value = (float)GameInfo.AudioMgr.MusicVolum;
 
         Init();
     }

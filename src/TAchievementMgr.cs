@@ -115,7 +115,7 @@ public class TAchievementMgr
 		{
 			// The local mark is set before the request goes out, so a second check in the meantime
 			// sees it as done.
-			GameInfo.RoleMgr.Set_OD_EffortMark((int)dataByKey.Effort_Mark, 1);
+			GameInfo.RoleMgr.Set_OD_EffortMark((ushort)dataByKey.Effort_Mark, 1);
 			this.SendGetAchievement(dataByKey.ID);
 		}
 	}
@@ -131,7 +131,7 @@ public class TAchievementMgr
 		{
 			return;
 		}
-		GameInfo.RoleMgr.Set_OD_EffortMark((int)dataByKey.Effort_Mark, 1);
+		GameInfo.RoleMgr.Set_OD_EffortMark((ushort)dataByKey.Effort_Mark, 1);
 		this.SendGetAchievement(dataByKey.ID);
 	}
 

@@ -1255,7 +1255,7 @@ public class THTTPMgr
     /// <param name="vEVT_Update">下載中的Event</param>
     /// <param name="vEVT_Error">遊戲下載錯誤的Event</param>
     public IEnumerator StartDownload_Game(
-        eLang vLang, eResData vKind, EVT_Result vEVT_Finish, EVT_Update vEVT_Update, EVT_Result vEVT_Error)
+        eLang vLang, eResData vKind, EVT_Result vEVT_Finish = null, EVT_Update vEVT_Update = null, EVT_Result vEVT_Error = null)
     {
         var vObject = new TResObject();
 

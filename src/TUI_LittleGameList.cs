@@ -72,13 +72,13 @@ public class TUI_LittleGameList : TUI_Base
 
             mGameList = (FindChild("Panel_LittleGameList/InfoContainer/ItemList")).AddComponent<OUILittleGameList>();
             mGameList.Item = (FindChild("Panel_LittleGameList/ItemContainer/Item"));
-            Bounds lB = mGameList.Bounds;
+            Vector4 lB = mGameList.Bounds;
 
             GameInfo.CoroutineMgr.StartCoroutine(Rcv_TableInfo(lTableInfo), null);
         }        
 
         // Reads mGameList outside the null check above, so a missing panel bundle throws here.
-        Bounds lBounds = mGameList.Bounds;
+        Vector4 lBounds = mGameList.Bounds;
 		SetDepth(mShell);
         // Waits until LoadTex, started from Rcv_TableInfo, sets mLoadTexEnd; if the panel failed
         // to load, Rcv_TableInfo never starts and this loop never ends.

@@ -115,7 +115,7 @@ public struct rChat
     /// <summary>
     /// A chat window starts closed unless vOpen says otherwise.
     /// </summary>
-    public rChat(OUIChat vChat, int vKind, int vPlayerID, string vName, bool vOpen = false)
+    public rChat(OUIChat vChat, int vKind, int vPlayerID = 0, string vName = "", bool vOpen = false)
     {
         Chat = vChat;
         Kind = vKind;
