@@ -53,7 +53,7 @@ public enum eResData
     /// </summary>
     ASKGOD,
     BASKETBALL,
-    RD_MuteAskGod = ASKGOD,     // the little games' names of the same ids
+    RD_MuteAskGod = ASKGOD,
     RD_Basketball = BASKETBALL,
     //---------小游戲----------
     SLOTGAMELIST = 254,
