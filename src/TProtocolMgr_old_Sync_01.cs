@@ -759,7 +759,7 @@ public partial class TProtocolMgr
 					{
 						return ;
 					}
-					if (OScratch.OUIScratch == default(UIScratch))
+					if (OScratch.OUIScratch == default(OUIScrath))
 					{
 						return ;
 					}
