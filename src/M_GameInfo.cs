@@ -251,4 +251,6 @@ public static class GameInfo
   /// </summary>
   public static byte LangKind = 0;           // 語言種類(請參考 TBase_Machine_Const.LangType)
 
+  // Game ids by name, as Const_Game numbers them.
+  public enum GameNameID { GameNameID_18 = Const_Game.GAME_MAHJONG }
 };

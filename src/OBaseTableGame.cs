@@ -635,13 +635,9 @@ public abstract class OBaseTableGame : MonoBehaviour {
             ++NoBetTime;
             byte vNoBetTimes_Msg = 0;
             byte vNoBetTimes_Kick = 0;
-            // Every game currently uses a warning at 3 skipped rounds and removal at 5. The listed
-            // cases only document which tables share that rule.
+            // Every game currently uses a warning at 3 skipped rounds and removal at 5.
             switch (mGameUI.UI)
             {
-                case eUI.Roulette:
-                case eUI.SuperSic:
-                case eUI.BoardGame18:
                 default:
                     vNoBetTimes_Msg = 3;
                     vNoBetTimes_Kick = 5;

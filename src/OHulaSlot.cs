@@ -396,7 +396,7 @@ public class OHulaSlot : OBaseSlot
 
     private void SetPic()
     {
-        if (GameInfo.LangKind == eLang.Idn)
+        if ((eLang)GameInfo.LangKind == eLang.Idn)
         {
             mUI.FindChild("Panel_HulaSlot/InfoContainer/SlotInfo/IDN").gameObject.SetActive(false);
         }

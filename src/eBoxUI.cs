@@ -33,5 +33,6 @@ public enum eBoxUI
     AbandonGame,
     BuyMsg,
     Verification,
-    WaitMatchingTable
+    WaitMatchingTable,
+    OneButtonMessageBox = OneBtnMsg
 }

@@ -8,5 +8,6 @@ public enum eLang
     /// </summary>
     NONE = 0,
     TW,
-    EN
+    EN,
+    Idn
 }

@@ -168,9 +168,11 @@ namespace UnityEngine
             }
             return result.ToArray();
         }
-        public AssetBundleRequest LoadAllAssetsAsync()
+        public AssetBundleRequest LoadAllAssetsAsync() => LoadAllAssetsAsync(typeof(Object));
+        public AssetBundleRequest LoadAllAssetsAsync<T>() => LoadAllAssetsAsync(typeof(T));
+        public AssetBundleRequest LoadAllAssetsAsync(Type type)
         {
-            var request = new AssetBundleRequest { m_Assets = LoadAllAssets() };
+            var request = new AssetBundleRequest { m_Assets = LoadAllAssets(type) };
             request.SetDone();
             return request;
         }
