@@ -1,0 +1,1 @@
+{"Result":{"Result":0},"Gift":[]}
