@@ -173,10 +173,17 @@ namespace UnityEngine
             return found.Count > 0 ? found[0] : FindOrMake(type);
         }
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => Cast<T>(Collect(typeof(T), true, includeInactive));
+        public T[] GetComponentsInChildren<T>(bool includeInactive) => Cast<T>(CollectInChildren(typeof(T), includeInactive));
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { result.Clear(); result.AddRange(GetComponentsInChildren<T>(includeInactive)); }
         public void GetComponentsInChildren<T>(List<T> result) => GetComponentsInChildren(false, result);
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => Collect(type, true, includeInactive).ToArray();
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => CollectInChildren(type, includeInactive).ToArray();
+        // A placeholder that holds none makes one on itself, as GetComponentInChildren does.
+        List<Component> CollectInChildren(Type type, bool includeInactive)
+        {
+            var found = Collect(type, true, includeInactive);
+            if (found.Count == 0 && FindOrMake(type) is Component c) found.Add(c);
+            return found;
+        }
 
         public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
         public Component GetComponentInParent(Type type)

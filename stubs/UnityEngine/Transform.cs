@@ -157,8 +157,8 @@ namespace UnityEngine
         public void SetAsFirstSibling() => SetSiblingIndex(0);
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
-        // Finds a child by "a/b/c" (inactive ones too); under a placeholder a missing child is made.
-        public Transform Find(string n) => FindPath(n, gameObject.m_Placeholder);
+        // Finds a child by "a/b/c" (inactive ones too); under a placeholder (wherever the path starts) a missing child is made.
+        public Transform Find(string n) => FindPath(n, true);
         [Obsolete] public Transform FindChild(string n) => Find(n);
 
         internal Transform FindPath(string path, bool makeMissing)
