@@ -23,13 +23,15 @@ public class PlayerTests
         Assert.True(player.Started, started);
 
         string screen = "";
-        for (int i = 0; i < 30 && !player.QuitRequested; i++)
+        for (int i = 0; i < 20 && !player.QuitRequested; i++)
         {
             Assert.Equal("ok\n", player.Run("wait 1"));
             screen = player.Run("screen UI_Root");
-            if (screen.StartsWith("UI_Root")) break;
+            if (screen.Contains("UI_Root/Item_Root/MainCamera")) break;
         }
+        // UI_Root has opened when the Item_Root of its bundle hangs under it, with the cameras the screens use.
         Assert.StartsWith("UI_Root", screen);
+        Assert.Contains("UI_Root/Item_Root/MainCamera", screen);
         Assert.False(player.QuitRequested);
     }
 }
