@@ -158,7 +158,7 @@ namespace UnityEngine
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
         // Finds a child by "a/b/c" (inactive ones too); under a placeholder a missing child is made.
-        public Transform Find(string n) => FindPath(n, gameObject.m_Placeholder);
+        public Transform Find(string n) => FindPath(n, true);
         [Obsolete] public Transform FindChild(string n) => Find(n);
 
         internal Transform FindPath(string path, bool makeMissing)
