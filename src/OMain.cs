@@ -31,6 +31,13 @@ public class OMain : MonoBehaviour
             GameInfo.GameMgr.Update(Time.deltaTime);
     }
 
+    // The debug overlay draws with IMGUI, which only runs inside OnGUI.
+    void OnGUI()
+    {
+        if (GameInfo.DebugMgr != null)
+            GameInfo.DebugMgr.OnGUI();
+    }
+
     void OnApplicationPause(bool vIsPause)
     {
         if (GameInfo.GameMgr != null)

@@ -242,6 +242,9 @@ public class TGameMgr
         mMono = vMono;
         mLang = vLang;
 
+        // Debug overlay first, so that every manager's messages reach it.
+        mDebugMgr = new TDebugMgr(vMono);
+
         // Network.
         mNetMgr = new TNetMgr(new LanmeLor.SocketTool.LogEvent(GameInfo.DebugMsg));
 
