@@ -38,6 +38,7 @@ namespace GameServer
     ///   head N              PACKAGEHEAD.Version of every packet (TNetMgr's head code)
     ///   compress N          bodies longer than N bytes go compressed (TNetMgr's compress size)
     ///   web FOLDER          the folder served over HTTP, relative to the script
+    ///   include FILE        takes another script's settings and rules (relative to this one); a later 'on' replaces its rule
     ///   on connect          the packets below go out when a client connects
     ///   on MAIN SUB         the packets below answer the client's packet (MAIN, SUB)
     ///   send MAIN SUB       a packet; the lines after it are its body, one ByteArrayBuffer writer each:
@@ -71,6 +72,7 @@ namespace GameServer
             List<ScriptPacket> tRule = null;
             ScriptPacket tPacket = null;
             bool tHasHead = false, tHasCompress = false;
+            HashSet<string> tIncluded = new HashSet<string>();
             string[] tLines = File.ReadAllLines(vPath);
             for (int i = 0; i < tLines.Length; i++)
             {
@@ -99,10 +101,23 @@ namespace GameServer
                         case "web":
                             tScript.WebRoot = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(vPath)), tRest));
                             break;
+                        case "include":
+                            Script tInclude = Load(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(vPath)), tRest));
+                            tScript.HeadCode = tInclude.HeadCode;
+                            tScript.CompressSize = tInclude.CompressSize;
+                            tHasHead = tHasCompress = true;
+                            tScript.WebRoot = tScript.WebRoot ?? tInclude.WebRoot;
+                            foreach (KeyValuePair<string, List<ScriptPacket>> tPair2 in tInclude.Rules)
+                            {
+                                tScript.Rules[tPair2.Key] = tPair2.Value;
+                                tIncluded.Add(tPair2.Key);
+                            }
+                            break;
                         case "on":
                             string tKey = tRest == Connect ? Connect : PairKey(tRest);
-                            if (tScript.Rules.ContainsKey(tKey))
+                            if (tScript.Rules.ContainsKey(tKey) && !tIncluded.Remove(tKey))
                                 throw new FormatException("a second 'on " + tRest + "'");
+                            tScript.Rules.Remove(tKey);
                             tRule = new List<ScriptPacket>();
                             tScript.Rules.Add(tKey, tRule);
                             tPacket = null;
