@@ -17,6 +17,8 @@ public sealed class GameRun : IDisposable
     public readonly Player Player = new Player();
     public readonly ScriptServer Server;
     private readonly StringWriter mLog = new StringWriter();
+    // The ports are fixed by the client, so runs in other processes on this machine wait for this one.
+    private readonly FileStream mPortLock = TakePortLock();
 
     /// <param name="scriptPath">relative to the repository root</param>
     public GameRun(string scriptPath = "stubs/GameServer/example/script.txt")
@@ -68,5 +70,16 @@ public sealed class GameRun : IDisposable
     public void Dispose()
     {
         Server.Dispose();
+        mPortLock.Dispose();
+    }
+
+    private static FileStream TakePortLock()
+    {
+        string path = Path.Combine(Path.GetTempPath(), "GameRun.ports.lock");
+        for (int i = 0; ; i++)
+        {
+            try { return new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None); }
+            catch (IOException) when (i < 600) { System.Threading.Thread.Sleep(500); }
+        }
     }
 }
