@@ -201,7 +201,8 @@ public class UICamera : MonoBehaviour
     /// object has no UIInput or cannot be touched.</summary>
     public static bool Type(GameObject target, string text)
     {
-        UIInput input = NGUITools.Peek<UIInput>(target);
+        // A placeholder field (a prefab's input the code has not asked for yet) gets its UIInput as GetComponent gives it.
+        UIInput input = NGUITools.Peek<UIInput>(target) ?? target.GetComponent<UIInput>();
         if (input == null || !Click(target)) return false;
         input.isSelected = true;
         input.value = input.Validate(text);
