@@ -37,7 +37,7 @@ namespace GameServer
     /// A script file, line by line ('#' starts a comment):
     ///   head N              PACKAGEHEAD.Version of every packet (TNetMgr's head code)
     ///   compress N          bodies longer than N bytes go compressed (TNetMgr's compress size)
-    ///   web FOLDER          the folder served over HTTP, relative to the script
+    ///   web FOLDER          a folder served over HTTP, relative to the script (several: searched in order)
     ///   include FILE        takes another script's settings and rules (relative to this one); a later 'on' replaces its rule
     ///   on connect          the packets below go out when a client connects
     ///   on MAIN SUB         the packets below answer the client's packet (MAIN, SUB)
@@ -50,7 +50,8 @@ namespace GameServer
     {
         public ushort HeadCode;
         public ushort CompressSize;
-        public string WebRoot;
+        public List<string> WebRoots = new List<string>();
+        public string WebRoot => WebRoots.Count > 0 ? WebRoots[0] : null;
         public Dictionary<string, List<ScriptPacket>> Rules = new Dictionary<string, List<ScriptPacket>>();
 
         public const string Connect = "connect";
@@ -99,14 +100,14 @@ namespace GameServer
                             tHasCompress = true;
                             break;
                         case "web":
-                            tScript.WebRoot = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(vPath)), tRest));
+                            tScript.WebRoots.Add(Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(vPath)), tRest)));
                             break;
                         case "include":
                             Script tInclude = Load(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(vPath)), tRest));
                             tScript.HeadCode = tInclude.HeadCode;
                             tScript.CompressSize = tInclude.CompressSize;
                             tHasHead = tHasCompress = true;
-                            tScript.WebRoot = tScript.WebRoot ?? tInclude.WebRoot;
+                            tScript.WebRoots.AddRange(tInclude.WebRoots);
                             foreach (KeyValuePair<string, List<ScriptPacket>> tPair2 in tInclude.Rules)
                             {
                                 tScript.Rules[tPair2.Key] = tPair2.Value;

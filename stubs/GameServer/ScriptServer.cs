@@ -45,7 +45,7 @@ namespace GameServer
         {
             mGame.Start();
             mWeb.Start();
-            Log("game server on 127.0.0.1:" + GamePort + ", web server on 127.0.0.1:" + WebPort + " serving " + mScript.WebRoot);
+            Log("game server on 127.0.0.1:" + GamePort + ", web server on 127.0.0.1:" + WebPort + " serving " + string.Join(", ", mScript.WebRoots));
             Run("game accept", AcceptGame);
             Run("web accept", AcceptWeb);
         }
@@ -170,10 +170,13 @@ namespace GameServer
             HttpListenerRequest tRequest = vContext.Request;
             HttpListenerResponse tResponse = vContext.Response;
             string tPath = Uri.UnescapeDataString(tRequest.Url.AbsolutePath).TrimStart('/');
-            string tFile = mScript.WebRoot == null ? null : Path.GetFullPath(Path.Combine(mScript.WebRoot, tPath));
             byte[] tData = null;
-            if (tFile != null && tFile.StartsWith(mScript.WebRoot + Path.DirectorySeparatorChar, StringComparison.Ordinal) && File.Exists(tFile))
-                tData = File.ReadAllBytes(tFile);
+            foreach (string tRoot in mScript.WebRoots)
+            {
+                string tFile = Path.GetFullPath(Path.Combine(tRoot, tPath));
+                if (tData == null && tFile.StartsWith(tRoot + Path.DirectorySeparatorChar, StringComparison.Ordinal) && File.Exists(tFile))
+                    tData = File.ReadAllBytes(tFile);
+            }
             tResponse.StatusCode = tData == null ? 404 : 200;
             tData = tData ?? Encoding.UTF8.GetBytes("not found: /" + tPath);
             tResponse.ContentLength64 = tData.Length;
