@@ -22,4 +22,49 @@ public class BankTests
             Assert.Contains("[web] GET /CAdmin/Model/M_RechargeData.aspx?Kind=0 -> 200", run.ServerLog);
         }
     }
+
+    [Fact]
+    public void TheInsuranceBoxSetsItsPasswordThenSavesTheTypedAmount()
+    {
+        using (var run = new GameRun("tests/Game.Tests/Shop/shop.txt"))
+        {
+            run.LoginToLobby();
+            run.Do("click " + Bottom + "SteelBox");
+            const string Panel = GameRun.Box + "UI_InsuranceBox/Panel_InsuranceBox/";
+            run.WaitFor(Panel + "SaveBtn", "sprite=SaveBtnA");
+            run.Do("type " + Panel + "Panel_Password/InitPassword/Password0/Input abc123");
+            run.Do("type " + Panel + "Panel_Password/InitPassword/Password1/Input abc123");
+            run.Do("click " + Panel + "Panel_Password/InitPassword/Button_Submit");
+            run.Do("wait 0.5");
+            Assert.DoesNotContain("Panel_Password", run.Player.Run("screen " + GameRun.Box + "UI_InsuranceBox"));
+
+            run.Do("type " + Panel + "Panel_Box/MoneyC/Input 1200");
+            run.Do("click " + Panel + "Panel_Box/SetBtn");
+            string screen = run.WaitFor(Panel + "Panel_Box", "MoneyB/Money  label=\"1200\"");
+            Assert.Contains("MoneyA/Money  label=\"3800\"", screen);
+            Assert.Contains("<- 254-9 serial", run.ServerLog);
+            Assert.Contains("06 61 00 62 00 63 00 31 00 32 00 33 00 b0 04 00 00", run.ServerLog);
+        }
+    }
+
+    [Fact]
+    public void AWithdrawalAsksTheBoxPasswordThenSendsTheAmountToTheBoundCard()
+    {
+        using (var run = new GameRun("tests/Game.Tests/Shop/withdraw.txt"))
+        {
+            run.LoginToLobby();
+            run.Do("click " + Bottom + "Bank");
+            const string Panel = GameRun.Box + "UI_WithDrawal/Panel_Withdrawal/";
+            run.WaitFor(Panel + "BankData/Input", "input=\"6222000011112222\"");
+            run.Do("type " + Panel + "Panel_Password/InputPassword/Password0/Input abc123");
+            run.Do("click " + Panel + "Panel_Password/InputPassword/Button_Submit");
+            run.WaitFor(Panel + "NowMoney/Input", "input=\"1500\"");
+
+            run.Do("type " + Panel + "Withdrawal/Input 500");
+            run.Do("click " + Panel + "Button_Confirm");
+            run.WaitFor(Panel + "NowMoney/Input", "input=\"1000\"");
+            Assert.Contains("<- 254-10 serial", run.ServerLog);
+            Assert.Contains("06 61 00 62 00 63 00 31 00 32 00 33 00 f4 01 00 00", run.ServerLog);
+        }
+    }
 }
