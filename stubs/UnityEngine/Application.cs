@@ -43,7 +43,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        static string s_Streaming, s_Persistent;
+        static string s_Streaming, s_Persistent, s_PersistentFrom;
 
         // StreamingAssets/ of the checkout: the folder beside Game.sln, found by walking up from the program.
         public static string streamingAssetsPath
@@ -62,8 +62,10 @@ namespace UnityEngine
         {
             get
             {
-                if (s_Persistent != null) return s_Persistent;
+                // Read again when the variable changes, so each run of a process (a test's GameRun) gets its own folder.
                 var path = Environment.GetEnvironmentVariable("GAME_PERSISTENT_PATH");
+                if (s_Persistent != null && path == s_PersistentFrom) return s_Persistent;
+                s_PersistentFrom = path;
                 if (string.IsNullOrEmpty(path)) path = Path.Combine(Path.GetTempPath(), "GamePersistentData");
                 Directory.CreateDirectory(path);
                 return s_Persistent = Path.GetFullPath(path).Replace('\\', '/');
