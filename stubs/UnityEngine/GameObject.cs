@@ -278,6 +278,7 @@ namespace UnityEngine
         }
 
         // ---- find ----
+        public static bool FindMakesPlaceholderContent = true;
         public static GameObject Find(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;
@@ -290,6 +291,15 @@ namespace UnityEngine
                 var t = go.transform.FindPath(parts[1], false);
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }
+            // A path found nowhere may still lie in a placeholder prefab's content: made as Transform.Find makes it
+            // (for the game's own lookups; the player's lookups see only what is there).
+            if (parts.Length == 2 && FindMakesPlaceholderContent)
+                foreach (var go in fromRoot ? s_Roots.ToArray() : SceneObjects())
+                {
+                    if (!go.activeInHierarchy || go.name != parts[0] || !go.m_Placeholder) continue;
+                    var t = go.transform.FindPath(parts[1], true);
+                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                }
             return null;
         }
         public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
