@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -15,7 +14,7 @@ public class PromotionTests
             run.LoginToLobby();
             // The short link the client saved on an earlier visit (30 days good): no shortening service is asked.
             const string Link = "http://127.0.0.1:16889/CAdmin/View/V_PromotionCode.aspx?PlayerID=1001";
-            string save = Path.Combine(Environment.GetEnvironmentVariable("GAME_PERSISTENT_PATH"), "Resources", "TW", "Lobby", "Save");
+            string save = Path.Combine(Application.persistentDataPath, "Resources", "TW", "Lobby", "Save");
             Directory.CreateDirectory(save);
             File.WriteAllText(Path.Combine(save, "1001_PromotionUrl.txt"), "{\"IsHaveUrl\":true,\"UrlString\":\"" + Link + "\",\"CreateTime\":45292.0}");
 
