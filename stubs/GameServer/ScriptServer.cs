@@ -37,6 +37,8 @@ namespace GameServer
             GamePort = vGamePort;
             WebPort = vWebPort;
             mGame = new TcpListener(IPAddress.Loopback, vGamePort);
+            // Tests start a server after another on the same port: the last one's closed connections wait there.
+            mGame.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             mWeb = new HttpListener();
             mWeb.Prefixes.Add("http://127.0.0.1:" + vWebPort + "/");
         }
