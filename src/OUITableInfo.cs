@@ -219,8 +219,9 @@ public class OUITableInfo : OUIBaseInfo
         }
         else
         {
+            // The room is the table's own: the select screen keeps no room for these games.
             vMsg.WriteByte((byte)UI.GameType);
-            vMsg.WriteUShort(UI.RegID);
+            vMsg.WriteUShort(mTable.RegID);
             vMsg.WriteUShort(mTable.TableID);
             GameInfo.NetMgr.SendMessage(14, 5, vMsg);
         }
