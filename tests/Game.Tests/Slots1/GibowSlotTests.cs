@@ -1,0 +1,31 @@
+using Xunit;
+
+[Collection("Player")]
+public class GibowSlotTests
+{
+    const string Slot = SlotRun.Main + "UI_GibowSlot/Panel_GibowSlot/";
+
+    // Lobby -> room select -> table 7 -> coin exchange -> one spin (the 3D reels show no text; the
+    // win the server sent is counted into Get) -> leave to the lobby.
+    [Fact]
+    public void EntersATableSpinsOnceShowsTheServersWinAndLeaves()
+    {
+        using (var run = new SlotRun("gibow.txt"))
+        {
+            run.EnterFirstTable("7");
+            run.WaitFor(SlotRun.Box + "UI_WelcomeMsg", "Button_Confirm");
+            run.Click(SlotRun.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
+            run.WaitFor(Slot + "InfoContainer/SlotInfo/Coin/Num", "sprite=9");
+            Assert.Contains("font_b1  label=\"1\"", run.Screen(Slot + "SlotContainer/font_b1"));
+
+            run.Click(Slot + "SlotContainer/Button_01");
+            run.WaitFor(Slot + "InfoContainer/SlotInfo/Get/Num", "sprite=4");
+            Assert.Contains("<- 15-5 serial 9 (1 bytes): 01", run.Log.ToString());
+            Assert.Contains("<- 15-6 ", run.Log.ToString());
+
+            run.Leave("UI_GibowSlot");
+            Assert.Contains("<- 15-4 ", run.Log.ToString());
+            Assert.DoesNotContain("UI_GibowSlot", run.Screen(SlotRun.Main));
+        }
+    }
+}
