@@ -246,6 +246,8 @@ public class UISprite : UIBasicSprite
 
     public UISpriteData GetAtlasSprite()
     {
+        // A sprite of a placeholder prefab has the prefab's atlas: a placeholder gives a blank one.
+        if (mAtlas == null) mAtlas = GetComponent<UIAtlas>();
         return mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null;
     }
 
