@@ -43,6 +43,7 @@ namespace GameServer
             string tStreaming = Path.Combine(vRoot, "StreamingAssets");
             string tDownload = Path.Combine(vRoot, "stubs", "GameServer", "example", "web", "Game", "Android", "Resources");
             List<rResData> tList = new List<rResData>();
+            SortedDictionary<string, List<rResData>> tGames = new SortedDictionary<string, List<rResData>>(StringComparer.Ordinal);
 
             foreach (string tRaw in File.ReadAllLines(Path.Combine(tData, "bundles.txt")))
             {
@@ -50,6 +51,13 @@ namespace GameServer
                 string[] tParts = tLine.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (tParts.Length == 0)
                     continue;
+                // "game VERFILE FILE ...": a game's download, listed in TW/Versions/VERFILE (SetGameDownloadInfo).
+                string tGame = null;
+                if (tParts[0] == "game" && tParts.Length >= 3)
+                {
+                    tGame = tParts[1];
+                    tParts = new[] { "download" }.Concat(tParts.Skip(2)).ToArray();
+                }
                 if (tParts.Length < 2 || (tParts[0] != "streaming" && tParts[0] != "download"))
                     throw new FormatException("bundles.txt: '" + tRaw + "'");
                 SortedDictionary<string, byte[]> tEntries = new SortedDictionary<string, byte[]>(StringComparer.Ordinal);
@@ -61,9 +69,17 @@ namespace GameServer
                 byte[] tZip = Zip(tEntries);
                 string tFile = tParts[1];
                 Write(Path.Combine(tParts[0] == "streaming" ? tStreaming : tDownload, tFile), tZip, vLog);
-                if (tParts[0] == "download")
+                if (tGame != null)
+                {
+                    if (!tGames.ContainsKey(tGame))
+                        tGames[tGame] = new List<rResData>();
+                    tGames[tGame].Add(Entry(tFile, tZip.Length, Md5(tZip)));
+                }
+                else if (tParts[0] == "download")
                     tList.Add(Entry(tFile, tZip.Length, Md5(tZip)));
             }
+            foreach (KeyValuePair<string, List<rResData>> tGameList in tGames)
+                Write(Path.Combine(tDownload, "TW", "Versions", tGameList.Key), Encoding.UTF8.GetBytes(Tools.SerializeObject(tGameList.Value.ToArray())), vLog);
 
             // Update3 is the list's own mark: StartDownLoad_Basic downloads again only when its MD5 changes.
             tList.Add(Entry("Update3", 0, Md5(Encoding.UTF8.GetBytes(string.Concat(tList.Select(r => r.MD5Code))))));
