@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using GameServer;
+using Xunit;
+
+// One run for the tables2 tests: the player from the start, tables2.txt's server on the client's ports, a login.
+public sealed class Tables2Run : IDisposable
+{
+    public const string LoginPanel = "UI_Root/Item_Root/MainCamera/UI_Login/Panel_Login/";
+    public const string GameList = "UI_Root/Item_Root/MainCamera/UI_Game/Panel_Game/Panel_List/Container";
+    public const string Bubble = "UI_Root/Item_Root/BoxCamera/UI_CommonBox/Panel_BubbleUp";
+    public readonly Player Player = new Player();
+    public readonly StringWriter Log = new StringWriter();
+    readonly ScriptServer mServer;
+
+    public Tables2Run()
+    {
+        Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", Path.Combine(Path.GetTempPath(), "Tables2-" + Guid.NewGuid().ToString("N")));
+        Assert.True(Player.Started || Player.Start().Length > 0);
+        string root = DataGenerator.RepoRoot();
+        rHTTPInfo http = Tools.DeserializeObject<rHTTPInfo>(File.ReadAllText(Path.Combine(root, "StreamingAssets", "HTTPR.txt")));
+        int webPort = int.Parse(http.IP.Substring(http.IP.IndexOf(':') + 1));
+        mServer = new ScriptServer(Script.Load(Path.Combine(root, "tests", "Game.Tests", "Tables2", "tables2.txt")), GameInfo.NetMgr.Port, webPort, TextWriter.Synchronized(Log));
+        mServer.Start();
+    }
+
+    public void Login()
+    {
+        WaitFor(LoginPanel + "Container_Diamond/Container/Item_Account/Input/Label", "label=\"");
+        Click(LoginPanel + "Container_Select/Container/Button_Diamond");
+        // An empty login's message box first: the login reads its fields then (as LoginToLobbyTests does).
+        Click(LoginPanel + "Container_Diamond/Container/Button_Login");
+        WaitFor("UI_Root/Item_Root/BoxCamera/UI_Msg", "Please enter your account and password.");
+        Assert.Equal("ok\n", Player.Run("type " + LoginPanel + "Container_Diamond/Container/Item_Account/Input tester"));
+        Assert.Equal("ok\n", Player.Run("type " + LoginPanel + "Container_Diamond/Container/Item_Password/Input secret1"));
+        Click(LoginPanel + "Container_Diamond/Container/Button_Login");
+        WaitFor(GameList, "Icon_Background");
+    }
+
+    public void Click(string path) => Assert.Equal("ok\n", Player.Run("click " + path));
+
+    public string Screen(string path) => Player.Run("screen " + path);
+
+    // Waits up to vSeconds of game time for PATH's screen to show TEXT; returns that screen.
+    public string WaitFor(string path, string text, int vSeconds = 30)
+    {
+        string screen = "";
+        for (int i = 0; i < vSeconds * 4 && !Player.QuitRequested; i++)
+        {
+            screen = Screen(path);
+            if (screen.Contains(text)) return screen;
+            Assert.Equal("ok\n", Player.Run("wait 0.25"));
+        }
+        if (vSeconds > 1) Assert.Fail("no " + text + " under " + path + " after " + vSeconds + " s:\n" + screen + "\n" + Log);
+        return screen;
+    }
+
+    // Waits up to 30 s for the server's log to show TEXT (a request the client made), then half a second more.
+    public void WaitForLog(string text)
+    {
+        for (int i = 0; i < 120 && !Log.ToString().Contains(text); i++)
+            Assert.Equal("ok\n", Player.Run("wait 0.25"));
+        Assert.Contains(text, Log.ToString());
+        Assert.Equal("ok\n", Player.Run("wait 0.5"));
+    }
+
+    public void Dispose() => mServer.Dispose();
+}
