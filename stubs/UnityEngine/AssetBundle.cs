@@ -108,6 +108,7 @@ namespace UnityEngine
             return null;
         }
         static bool IsText(string key) => Array.IndexOf(s_TextExtensions, Path.GetExtension(key).ToLowerInvariant()) >= 0;
+        static bool IsAudio(string key) { var e = Path.GetExtension(key).ToLowerInvariant(); return e == ".ogg" || e == ".wav" || e == ".mp3"; }
         static bool IsImage(string key) { var e = Path.GetExtension(key).ToLowerInvariant(); return e == ".png" || e == ".jpg" || e == ".jpeg"; }
 
         public bool Contains(string name) => FindEntry(name) != null;
@@ -133,6 +134,8 @@ namespace UnityEngine
             }
             else if (type == typeof(TextAsset))
                 result = null;
+            else if (key != null && IsAudio(key) && type.IsAssignableFrom(typeof(AudioClip)))
+                result = Placeholders.Make(typeof(AudioClip), assetName);
             else
                 result = Placeholders.Make(type, assetName);
             if (result != null) m_Loaded[(name, type)] = result;
