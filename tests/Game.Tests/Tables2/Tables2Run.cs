@@ -8,6 +8,9 @@ public sealed class Tables2Run : IDisposable
 {
     public const string LoginPanel = "UI_Root/Item_Root/MainCamera/UI_Login/Panel_Login/";
     public const string GameList = "UI_Root/Item_Root/MainCamera/UI_Game/Panel_Game/Panel_List/Container";
+    public const string Main = "UI_Root/Item_Root/MainCamera/";
+    public const string TopBar = Main + "UI_Common/Panel_TopBar/Container/Container/";
+    public const string Box = "UI_Root/Item_Root/BoxCamera/";
     public const string Bubble = "UI_Root/Item_Root/BoxCamera/UI_CommonBox/Panel_BubbleUp";
     public readonly Player Player = new Player();
     public readonly StringWriter Log = new StringWriter();
