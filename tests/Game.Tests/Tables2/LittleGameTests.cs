@@ -12,21 +12,15 @@ public class LittleGameTests
         using (var run = new Tables2Run())
         {
             run.Login();
-            string tile = Tables2Run.GameList + "/0000";
-            run.Click(tile);                 // the first tap downloads the little games
-            run.WaitForLog("LittleGameList/Mats/mat_game2.unity3d");
-            run.Click(tile);
-            run.WaitFor(List + "0000", "Time  label=\"12/31 18:00\\n▼\\n01/02 20:30\"");
-            run.Click(List + "0000");         // AskGod: downloaded first, then entered
-            run.WaitForLog("AskGod/Audios/aud_background.unity3d");
-            run.Click(List + "0000");
-            run.WaitFor(Tables2Run.Box + "UI_WelcomeMsg", "Button_Confirm");
+            run.Enter(Tables2Run.GameList + "/0000", "LittleGameList/Mats/mat_game2.unity3d",
+                List + "0000", "Time  label=\"12/31 18:00\\n▼\\n01/02 20:30\"");
+            run.Enter(List + "0000", "AskGod/Audios/aud_background.unity3d", Tables2Run.Box + "UI_WelcomeMsg", "Button_Confirm");
             run.Click(Tables2Run.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
             run.WaitFor(AskGod + "PlayerMoney/MoneyValue", "label=\"4900\"");
             // One draw: the buy-in comes off at once, the server's win (prize kind 1) shows after the
             // animation, then the coin the server sent.
             run.Click(AskGod + "UI_02/02/01");
-            Assert.Contains("label=\"4800\"", run.Screen(AskGod + "PlayerMoney/MoneyValue"));
+            run.WaitFor(AskGod + "PlayerMoney/MoneyValue", "label=\"4800\"");
             Assert.Contains("<- 41-3 ", run.Log.ToString());
             string screen = run.WaitFor(AskGod + "PlayerMoney/MoneyValue", "label=\"5200\"");
             Assert.Contains("UI_04/W01", run.Screen(AskGod + "UI_04"));
@@ -36,6 +30,29 @@ public class LittleGameTests
             run.WaitFor(Tables2Run.GameList, "texture=Game_LittleGame");
             Assert.Contains("<- 41-2 ", run.Log.ToString());
             Assert.DoesNotContain("UI_AskGod", run.Screen(Tables2Run.Main));
+        }
+    }
+
+    [Fact]
+    public void BasketballFromTheLittleGameListShootsAndShowsTheServersPrize()
+    {
+        const string Ball = "UI_Root/Item_Root/MainCamera/UI_Basketball/Panel_Basketball/";
+        using (var run = new Tables2Run("basketball.txt"))
+        {
+            run.Login();
+            run.Enter(Tables2Run.GameList + "/0000", "LittleGameList/Mats/mat_game2.unity3d", List + "0000", "Start  sprite=");
+            run.Enter(List + "0000", "Basketball/Audios/aud_background.unity3d", Tables2Run.Box + "UI_WelcomeMsg", "Button_Confirm");
+            run.Click(Tables2Run.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
+            run.WaitFor(Ball + "PlayerMoney/MoneyValue", "label=\"4900\"");
+            run.Click(Ball + "UI_01/Button03");     // one shot: the buy-in off, then the server's win and coin
+            run.WaitFor(Ball + "PlayerMoney/MoneyValue", "label=\"4700\"");
+            run.WaitFor(Ball + "PlayerMoney/MoneyValue", "label=\"5200\"");
+            Assert.Contains("UI_03/W01", run.Screen(Ball + "UI_03"));
+            Assert.Contains("<- 41-4 ", run.Log.ToString());
+
+            run.Click(Tables2Run.TopBar + "GameExit");
+            run.WaitFor(Tables2Run.GameList, "texture=Game_LittleGame");
+            Assert.Contains("<- 41-2 ", run.Log.ToString());
         }
     }
 }

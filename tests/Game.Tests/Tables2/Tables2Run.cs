@@ -11,22 +11,22 @@ public sealed class Tables2Run : IDisposable
     public const string Main = "UI_Root/Item_Root/MainCamera/";
     public const string TopBar = Main + "UI_Common/Panel_TopBar/Container/Container/";
     public const string Box = "UI_Root/Item_Root/BoxCamera/";
-    public const string Bubble = "UI_Root/Item_Root/BoxCamera/UI_CommonBox/Panel_BubbleUp";
     public readonly Player Player = new Player();
     public readonly StringWriter Log = new StringWriter();
     readonly ScriptServer mServer;
 
-    public Tables2Run()
+    public Tables2Run(string vScript = "tables2.txt")
     {
         Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", Path.Combine(Path.GetTempPath(), "Tables2-" + Guid.NewGuid().ToString("N")));
         Assert.True(Player.Started || Player.Start().Length > 0);
         string root = DataGenerator.RepoRoot();
         rHTTPInfo http = Tools.DeserializeObject<rHTTPInfo>(File.ReadAllText(Path.Combine(root, "StreamingAssets", "HTTPR.txt")));
         int webPort = int.Parse(http.IP.Substring(http.IP.IndexOf(':') + 1));
-        mServer = new ScriptServer(Script.Load(Path.Combine(root, "tests", "Game.Tests", "Tables2", "tables2.txt")), GameInfo.NetMgr.Port, webPort, TextWriter.Synchronized(Log));
+        mServer = new ScriptServer(Script.Load(Path.Combine(root, "tests", "Game.Tests", "Tables2", vScript)), GameInfo.NetMgr.Port, webPort, TextWriter.Synchronized(Log));
         mServer.Start();
     }
 
+    // An account logs in through the login screen, as LoginToLobbyTests does, up to the lobby's game list.
     public void Login()
     {
         WaitFor(LoginPanel + "Container_Diamond/Container/Item_Account/Input/Label", "label=\"");
@@ -45,9 +45,11 @@ public sealed class Tables2Run : IDisposable
     public string Screen(string path) => Player.Run("screen " + path);
 
     // Waits up to vSeconds of game time for PATH's screen to show TEXT; returns that screen.
-    public string WaitFor(string path, string text, int vSeconds = 30)
+    public string WaitFor(string path, string text, int vSeconds = 30, string vClickFirst = null)
     {
         string screen = "";
+        if (vClickFirst != null)
+            Click(vClickFirst);
         for (int i = 0; i < vSeconds * 4 && !Player.QuitRequested; i++)
         {
             screen = Screen(path);
@@ -58,13 +60,23 @@ public sealed class Tables2Run : IDisposable
         return screen;
     }
 
-    // Waits up to 30 s for the server's log to show TEXT (a request the client made), then half a second more.
-    public void WaitForLog(string text)
+    // Taps a game's entry until PATH's screen shows TEXT: a game not yet downloaded (in this process's
+    // persistent folder) is downloaded by the first tap, up to vLastFile, and entered by the next.
+    public string Enter(string vEntry, string vLastFile, string path, string text)
     {
-        for (int i = 0; i < 120 && !Log.ToString().Contains(text); i++)
+        Click(vEntry);
+        for (int i = 0; i < 120 && !Player.QuitRequested; i++)
+        {
+            string screen = Screen(path);
+            if (screen.Contains(text)) return screen;
+            if (Log.ToString().Contains(vLastFile + "?"))
+            {
+                Assert.Equal("ok\n", Player.Run("wait 0.5"));
+                return WaitFor(path, text, 30, vEntry);
+            }
             Assert.Equal("ok\n", Player.Run("wait 0.25"));
-        Assert.Contains(text, Log.ToString());
-        Assert.Equal("ok\n", Player.Run("wait 0.5"));
+        }
+        return WaitFor(path, text);
     }
 
     public void Dispose() => mServer.Dispose();
