@@ -17,8 +17,14 @@ public sealed class Tables2Run : IDisposable
 
     public Tables2Run(string vScript = "tables2.txt")
     {
-        Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", Path.Combine(Path.GetTempPath(), "Tables2-" + Guid.NewGuid().ToString("N")));
-        Assert.True(Player.Started || Player.Start().Length > 0);
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_PERSISTENT_PATH")))
+            Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", Path.Combine(Path.GetTempPath(), "Tables2-" + Guid.NewGuid().ToString("N")));
+        // A saved login would log in by itself at the start.
+        string account = UnityEngine.Application.persistentDataPath + "/Resources/TW/Lobby/Datas/Account.txt";
+        if (File.Exists(account))
+            File.Delete(account);
+        string started = Player.Start();
+        Assert.True(Player.Started, started);
         string root = DataGenerator.RepoRoot();
         rHTTPInfo http = Tools.DeserializeObject<rHTTPInfo>(File.ReadAllText(Path.Combine(root, "StreamingAssets", "HTTPR.txt")));
         int webPort = int.Parse(http.IP.Substring(http.IP.IndexOf(':') + 1));
