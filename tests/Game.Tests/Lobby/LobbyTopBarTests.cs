@@ -47,4 +47,59 @@ public class LobbyTopBarTests
             Assert.Contains("PlayerID/PlayerID  label=\"1001\"", tScreen);
         }
     }
+
+    [Fact]
+    public void SettingsSwitchTheMusicOffAndKeepIt()
+    {
+        const string Music = Box + "UI_Setting/Panel_Setting/Panel_GameSetting/Container/Music/Button_Music";
+        using (var run = new LobbyRun())
+        {
+            run.LoginAsGuest();
+            run.Click(TopBar + "Setting");
+            run.WaitFor(Music, "Background  sprite=switch_open");
+            run.Click(Music);
+            Assert.Contains("sprite=switch_close", run.Screen(Music));
+            run.Click(Box + "UI_Setting/Panel_Setting/Button_Back");
+            run.WaitGone(Box + "UI_Setting");
+
+            run.Click(TopBar + "Setting");
+            run.WaitFor(Music, "Background  sprite=switch_close");
+        }
+    }
+
+    [Fact]
+    public void VipLevelShowsTheBadgesAndWhatTheNextLevelCosts()
+    {
+        const string Person = Box + "UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/";
+        const string Page = Box + "UI_VipLevel/Panel_VipLevel/Panel_VipPage";
+        using (var run = new LobbyRun())
+        {
+            run.LoginAsGuest();
+            run.Click(TopBar + "Symbol/Background");
+            run.WaitFor(Person + "Name", "PlayerName  label=\"Tester\"");
+            run.Click(Person + "Button_VipInfo");
+            // VIP level 1: the next level (2) asks for 500 stored points, none stored yet.
+            string tScreen = run.WaitFor(Page, "再充值500元，即可升级");
+            Assert.Contains("Mark_Now  texture=badge1", tScreen);
+            Assert.Contains("Mark_Next  texture=badge2", tScreen);
+            Assert.Contains("Vip_HintBar/Content  label=\"0/500\"", tScreen);
+        }
+    }
+
+    [Fact]
+    public void LogoutFromUserInfoGoesBackToTheLoginScreen()
+    {
+        const string Name = Box + "UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/Name/";
+        using (var run = new LobbyRun())
+        {
+            run.LoginAsGuest();
+            run.Click(TopBar + "Symbol/Background");
+            run.WaitFor(Name, "PlayerName  label=\"Tester\"");
+            run.Click(Name + "Button_Logout");
+            run.WaitForLog("<- 1-19 ");
+            run.WaitGone(LobbyRun.Main + "UI_Common");
+            run.WaitGone(Box + "UI_UserInfo");
+            run.WaitFor(LobbyRun.Login + "Container_China/Container", "Button_Guest_Login");
+        }
+    }
 }
