@@ -278,8 +278,11 @@ namespace UnityEngine
         }
 
         // ---- find ----
-        public static bool FindMakesPlaceholderContent = true;
-        public static GameObject Find(string name)
+        // A path into a placeholder finds its missing children, as Transform.Find does (the prefab holds them).
+        public static GameObject Find(string name) => Find(name, true);
+        // Host hook: the player's lookup, which never makes a missing child.
+        public static GameObject FindExisting(string name) => Find(name, false);
+        static GameObject Find(string name, bool makeMissing)
         {
             if (string.IsNullOrEmpty(name)) return null;
             bool fromRoot = name.StartsWith("/");
@@ -288,18 +291,9 @@ namespace UnityEngine
             {
                 if (!go.activeInHierarchy || go.name != parts[0]) continue;
                 if (parts.Length == 1) return go;
-                var t = go.transform.FindPath(parts[1], false);
+                var t = go.transform.FindPath(parts[1], makeMissing);
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }
-            // A path found nowhere may still lie in a placeholder prefab's content: made as Transform.Find makes it
-            // (for the game's own lookups; the player's lookups see only what is there).
-            if (parts.Length == 2 && FindMakesPlaceholderContent)
-                foreach (var go in fromRoot ? s_Roots.ToArray() : SceneObjects())
-                {
-                    if (!go.activeInHierarchy || go.name != parts[0] || !go.m_Placeholder) continue;
-                    var t = go.transform.FindPath(parts[1], true);
-                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                }
             return null;
         }
         public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
