@@ -43,7 +43,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        static string s_Streaming, s_Persistent;
+        static string s_Streaming;
 
         // StreamingAssets/ of the checkout: the folder beside Game.sln, found by walking up from the program.
         public static string streamingAssetsPath
@@ -57,16 +57,15 @@ namespace UnityEngine
                 return s_Streaming = Path.Combine(root, "StreamingAssets").Replace('\\', '/');
             }
         }
-        // GAME_PERSISTENT_PATH, else a folder in the temp folder.
+        // GAME_PERSISTENT_PATH, else a folder in the temp folder; read anew, so a host can start a fresh run.
         public static string persistentDataPath
         {
             get
             {
-                if (s_Persistent != null) return s_Persistent;
                 var path = Environment.GetEnvironmentVariable("GAME_PERSISTENT_PATH");
                 if (string.IsNullOrEmpty(path)) path = Path.Combine(Path.GetTempPath(), "GamePersistentData");
                 Directory.CreateDirectory(path);
-                return s_Persistent = Path.GetFullPath(path).Replace('\\', '/');
+                return Path.GetFullPath(path).Replace('\\', '/');
             }
         }
 
