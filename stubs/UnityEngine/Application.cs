@@ -43,7 +43,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        static string s_Streaming, s_Persistent, s_PersistentFrom;
+        static string s_Streaming;
 
         // StreamingAssets/ of the checkout: the folder beside Game.sln, found by walking up from the program.
         public static string streamingAssetsPath
@@ -57,18 +57,15 @@ namespace UnityEngine
                 return s_Streaming = Path.Combine(root, "StreamingAssets").Replace('\\', '/');
             }
         }
-        // GAME_PERSISTENT_PATH, else a folder in the temp folder.
+        // GAME_PERSISTENT_PATH, else a folder in the temp folder; read anew, so a host can start a fresh run.
         public static string persistentDataPath
         {
             get
             {
-                // Read again when the variable changes, so each run of a process (a test's GameRun) gets its own folder.
                 var path = Environment.GetEnvironmentVariable("GAME_PERSISTENT_PATH");
-                if (s_Persistent != null && path == s_PersistentFrom) return s_Persistent;
-                s_PersistentFrom = path;
                 if (string.IsNullOrEmpty(path)) path = Path.Combine(Path.GetTempPath(), "GamePersistentData");
                 Directory.CreateDirectory(path);
-                return s_Persistent = Path.GetFullPath(path).Replace('\\', '/');
+                return Path.GetFullPath(path).Replace('\\', '/');
             }
         }
 
