@@ -53,6 +53,9 @@ public class UIInput : MonoBehaviour
         }
     }
 
+    // The prefab's field has its label from the start (code reads input.label right after GetComponent).
+    private void Awake() { Init(); }
+
     private void Init()
     {
         if (mInit) return;
