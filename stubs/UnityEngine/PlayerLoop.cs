@@ -133,6 +133,7 @@ namespace UnityEngine
             Time.Reset();
             Input.Clear();
             GUI.Clear();
+            Application.ResetPersistentPath();
         }
     }
 
