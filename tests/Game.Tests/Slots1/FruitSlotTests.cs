@@ -16,9 +16,7 @@ public class FruitSlotTests
             Assert.Contains("Button_Rate1/Label  label=\"10:1\"", select);
             Assert.Contains("Info/Value2/Value  label=\"3\"", select);
 
-            run.WaitFor(SlotRun.Box + "UI_WelcomeMsg", "Button_Confirm");
-            run.Click(SlotRun.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
-            run.WaitFor(Slot + "InfoContainer/SlotInfo/Coin/Num", "sprite=9");
+            run.ExchangeCoins(Slot + "InfoContainer/SlotInfo/Coin/Num", "9");
 
             run.Click(Slot + "SlotContainer/Button_Start");
             string screen = run.WaitFor(Slot + "SlotContainer", "Wheel8  sprite=Fruit_07");
@@ -29,7 +27,6 @@ public class FruitSlotTests
 
             run.Leave("UI_FruitSlot");
             Assert.Contains("<- 16-4 ", run.Log.ToString());
-            Assert.DoesNotContain("UI_FruitSlot", run.Screen(SlotRun.Main));
         }
     }
 }

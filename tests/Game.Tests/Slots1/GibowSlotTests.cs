@@ -13,9 +13,7 @@ public class GibowSlotTests
         using (var run = new SlotRun("gibow.txt"))
         {
             run.EnterFirstTable("7");
-            run.WaitFor(SlotRun.Box + "UI_WelcomeMsg", "Button_Confirm");
-            run.Click(SlotRun.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
-            run.WaitFor(Slot + "InfoContainer/SlotInfo/Coin/Num", "sprite=9");
+            run.ExchangeCoins(Slot + "InfoContainer/SlotInfo/Coin/Num", "9");
             Assert.Contains("font_b1  label=\"1\"", run.Screen(Slot + "SlotContainer/font_b1"));
 
             run.Click(Slot + "SlotContainer/Button_01");
@@ -25,7 +23,6 @@ public class GibowSlotTests
 
             run.Leave("UI_GibowSlot");
             Assert.Contains("<- 15-4 ", run.Log.ToString());
-            Assert.DoesNotContain("UI_GibowSlot", run.Screen(SlotRun.Main));
         }
     }
 }

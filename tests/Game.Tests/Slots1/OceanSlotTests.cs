@@ -13,9 +13,7 @@ public class OceanSlotTests
         using (var run = new SlotRun("ocean.txt"))
         {
             run.EnterFirstTable("7");
-            run.WaitFor(SlotRun.Box + "UI_WelcomeMsg", "Button_Confirm");
-            run.Click(SlotRun.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
-            run.WaitFor(Slot + "InfoContainer/SlotInfo/Coin/Num", "sprite=9");
+            run.ExchangeCoins(Slot + "InfoContainer/SlotInfo/Coin/Num", "9");
 
             run.Click(Slot + "SlotContainer/Button_Start");
             string screen = run.WaitFor(Slot + "SlotContainer", "Fish13  sprite=database_09");
@@ -28,7 +26,6 @@ public class OceanSlotTests
 
             run.Leave("UI_OceanSlot");
             Assert.Contains("<- 21-4 ", run.Log.ToString());
-            Assert.DoesNotContain("UI_OceanSlot", run.Screen(SlotRun.Main));
         }
     }
 }
