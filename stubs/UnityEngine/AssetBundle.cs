@@ -123,6 +123,9 @@ namespace UnityEngine
             if (m_Loaded.TryGetValue((name, type), out var cached) && cached) return cached;
             var key = FindEntry(name);
             string assetName = key == null ? name : Path.GetFileNameWithoutExtension(key);
+            // An entry asked for as any Object comes back as what it is: a .mat entry is a material.
+            if (type == typeof(Object) && key != null && Path.GetExtension(key).Equals(".mat", StringComparison.OrdinalIgnoreCase))
+                type = typeof(Material);
             Object result;
             if (key != null && IsText(key) && type.IsAssignableFrom(typeof(TextAsset)))
                 result = new TextAsset(assetName, m_Entries[key]);
