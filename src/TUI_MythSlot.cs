@@ -95,9 +95,9 @@ public class TUI_MythSlot : TUI_Base
 
             mUIMgr.ShowLoading(mShell, true);
 
-            GameType = ((rUI_SlotData)zValue).GameType;
+            GameType = (byte)Const_Game.MYTH_SLOTGAME;
 
-            zBundle = Const_Common.GetGameBundle(((rUI_SlotData)zValue).GameType, eBundleKind.None);
+            zBundle = Const_Common.GetGameBundle(GameType, eBundleKind.None);
             yield return GameInfo.CoroutineMgr.StartCoroutine(GameInfo.DataMgr.LoadBundle(zBundle, "Panel_MythSlot", zObj));
 
             mPanel_Slot = zObj.Obj as GameObject;
@@ -130,11 +130,11 @@ public class TUI_MythSlot : TUI_Base
                 mItemBar = mPanel_ItemBar.AddComponent<OUIItemBar>();
                 mItemBar.UI = this;
                 mItemBar.IsActivity = ((rUI_SlotData2)zValue).IsActivity;
-                mItemBar.GameKind = ((rUI_SlotData)zValue).GameType;
+                mItemBar.GameKind = GameType;
                 mItemBar.AchKind = 12;
             }
 
-            zBundle = Const_Common.GetGameBundle(((rUI_SlotData)zValue).GameType, eBundleKind.Items);
+            zBundle = Const_Common.GetGameBundle(GameType, eBundleKind.Items);
             yield return GameInfo.CoroutineMgr.StartCoroutine(GameInfo.DataMgr.LoadBundle(zBundle, "Item_MythSlot", zObj));
 
             mModel_Slot = zObj.Obj as GameObject;
@@ -191,7 +191,7 @@ public class TUI_MythSlot : TUI_Base
 
             // The game kind and history must be set before joining, so that the server's replies
             // fit the current game.
-            GameInfo.RoleMgr.GameKind = ((rUI_SlotData)zValue).GameType;
+            GameInfo.RoleMgr.GameKind = GameType;
             GameInfo.SlotMgr.LoadHistoryRecord();
             this.Send_IntoScene();
 
