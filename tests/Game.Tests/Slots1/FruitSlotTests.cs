@@ -29,4 +29,27 @@ public class FruitSlotTests
             Assert.Contains("<- 16-4 ", run.Log.ToString());
         }
     }
+
+    // Auto play: the auto button's settings with a limit of two spins; the slot spins by itself
+    // until the limit, then stops and shows the settings again.
+    [Fact]
+    public void AutoPlayRunsTheChosenNumberOfSpinsThenStops()
+    {
+        using (var run = new SlotRun("fruit.txt"))
+        {
+            run.EnterFirstTable("7");
+            run.ExchangeCoins(Slot + "InfoContainer/SlotInfo/Coin/Num", "9");
+
+            const string Auto = SlotRun.Box + "UI_SlotAuto/Panel_SlotAuto/";
+            run.Click(Slot + "InfoContainer/Button_Auto");
+            run.WaitFor(Auto, "Button_Confirm");
+            run.Click(Auto + "Button_Turnnum");
+            run.Run.Do("type " + Auto + "Button_Turnnum/Item_Input/Input 2");
+            run.Click(Auto + "Button_Confirm");
+
+            run.WaitFor(SlotRun.Box + "UI_SlotAuto", "Button_Confirm");
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.Log, "<- 16-5 ").Count);
+            Assert.Contains("Wheel8  sprite=Fruit_07", run.Screen(Slot + "SlotContainer/Wheel8"));
+        }
+    }
 }
