@@ -69,9 +69,6 @@ namespace UnityEngine
             }
         }
 
-        // A new start of the player reads GAME_PERSISTENT_PATH again (a test's fresh folder).
-        internal static void ResetPersistentPath() => s_Persistent = null;
-
         public static RuntimePlatform platform =>
             RuntimeInformation.IsOSPlatform(OSPlatform.Windows) ? RuntimePlatform.WindowsPlayer :
             RuntimeInformation.IsOSPlatform(OSPlatform.OSX) ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;

@@ -133,7 +133,6 @@ namespace UnityEngine
             Time.Reset();
             Input.Clear();
             GUI.Clear();
-            Application.ResetPersistentPath();
         }
     }
 
