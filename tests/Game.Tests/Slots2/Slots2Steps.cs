@@ -1,0 +1,49 @@
+using Xunit;
+
+// The steps the slots2 games share, through the player: the lobby's game tile (its first tap downloads
+// the game, the second asks for the rooms), a table of the room select screen, the welcome box; and
+// leaving the table through the quit prompt to the summary and back to the lobby.
+static class Slots2Steps
+{
+    public const string GameList = GameRun.Main + "UI_Game/Panel_Game/Panel_List/Container/";
+    public const string Select = GameRun.Box + "UI_Select/Panel_Select/Panel_Main/";
+    public const string Clearing = GameRun.Box + "UI_SlotClearing/Panel_SlotClearing/";
+
+    public static void LoginToLobby(GameRun vRun)
+    {
+        vRun.WaitFor(GameRun.Login + "Container_Diamond/Container/Item_Account/Input/Label", "label=\"");
+        // An empty login first, as LoginToLobbyTests does: its message box comes and the fields are made.
+        vRun.Do("click " + GameRun.Login + "Container_Select/Container/Button_Diamond");
+        vRun.Do("click " + GameRun.Login + "Container_Diamond/Container/Button_Login");
+        vRun.WaitFor(GameRun.Box + "UI_Msg", "Please enter your account and password.");
+        vRun.LoginToLobby();
+    }
+
+    /// <summary> From the lobby to the game's table: returns the select screen as it showed the table. </summary>
+    public static string EnterTable(GameRun vRun, string vTile, string vTable)
+    {
+        LoginToLobby(vRun);
+        vRun.Do("click " + GameList + vTile);
+        vRun.Do("wait 1.5");
+        vRun.Do("click " + GameList + vTile);
+        vRun.WaitFor(Select + "Panel_List/Container/0000/0/Number", "label=\"" + vTable + "\"");
+        vRun.Do("click " + Select + "Panel_List/Container/0000/0");
+        string tSelect = vRun.Player.Run("screen " + Select);
+        vRun.Do("click " + Select + "Info/Button_Enter");
+        vRun.WaitFor(GameRun.Box + "UI_WelcomeMsg", "Button_Confirm");
+        vRun.Do("click " + GameRun.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
+        return tSelect;
+    }
+
+    /// <summary> The exit button, the quit prompt's quit button; returns the summary screen, then back to the lobby. </summary>
+    public static string Leave(GameRun vRun, string vExit)
+    {
+        vRun.Do("click " + vExit);
+        vRun.WaitFor(GameRun.Box + "UI_QuitTip", "Button_Cancel");
+        vRun.Do("click " + GameRun.Box + "UI_QuitTip/Panel_MessageBox/Button_Cancel");
+        string tClearing = vRun.WaitFor(Clearing, "Label_Money");
+        vRun.Do("click " + Clearing + "Button_Confirm");
+        vRun.WaitFor(GameList + "0000/Top/Icon_Background", "texture=");
+        return tClearing;
+    }
+}
