@@ -240,7 +240,13 @@ namespace UnityEngine
     public class Animation : Behaviour, IEnumerable
     {
         readonly List<AnimationState> m_States = new List<AnimationState>();
-        public AnimationClip clip { get; set; }
+        AnimationClip m_Clip;
+        // On a placeholder the default clip stands in for the prefab's, which is not known: a blank one.
+        public AnimationClip clip
+        {
+            get { if (m_Clip == null && gameObject != null && gameObject.m_Placeholder) m_Clip = new AnimationClip { name = "Default" }; return m_Clip; }
+            set => m_Clip = value;
+        }
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
         public bool animatePhysics { get; set; }
