@@ -135,6 +135,13 @@ namespace UnityEngine
                 result = null;
             else
                 result = Placeholders.Make(type, assetName);
+            // A text entry NAME.renderers ("PATH:COUNT,...") tells how many materials the placeholder's renderers have.
+            if (result is GameObject go && m_Entries.TryGetValue(assetName + ".renderers", out var counts))
+            {
+                go.m_RendererMaterials = new Dictionary<string, int>();
+                foreach (var item in System.Text.Encoding.UTF8.GetString(counts).Split(',', '\n'))
+                    if (item.Contains(':')) go.m_RendererMaterials[item.Substring(0, item.LastIndexOf(':')).Trim()] = int.Parse(item.Substring(item.LastIndexOf(':') + 1));
+            }
             if (result != null) m_Loaded[(name, type)] = result;
             return result;
         }

@@ -18,6 +18,8 @@ namespace UnityEngine
         internal bool m_InScene;
         // Stands in for a prefab whose content is not written: Find and GetComponent make what they ask for.
         internal bool m_Placeholder;
+        // On a placeholder prefab's root: how many materials the renderers at these paths ("." the root) have, from its bundle.
+        internal Dictionary<string, int> m_RendererMaterials;
 
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }

@@ -155,6 +155,7 @@ namespace UnityEngine
             map[src.transform] = dst.transform;
             dst.m_ActiveSelf = src.m_ActiveSelf;
             dst.m_Placeholder = src.m_Placeholder;
+            dst.m_RendererMaterials = src.m_RendererMaterials;
             dst.tag = src.tag;
             dst.layer = src.layer;
             dst.hideFlags = src.hideFlags;
