@@ -67,7 +67,8 @@ namespace GameServer
                     tEntries = Tables(Path.Combine(tData, "tables"));
                 else
                     foreach (string tName in tParts.Skip(2))
-                        tEntries[tName] = new byte[0];
+                        // NAME=TEXT: an entry holding TEXT (e.g. a placeholder prefab's NAME.renderers counts)
+                        tEntries[tName.Split('=')[0]] = Encoding.UTF8.GetBytes(tName.Contains('=') ? tName.Substring(tName.IndexOf('=') + 1) : "");
                 byte[] tZip = Zip(tEntries);
                 string tFile = tParts[1];
                 Write(Path.Combine(tParts[0] == "streaming" ? tStreaming : tDownload, tFile), tZip, vLog);
