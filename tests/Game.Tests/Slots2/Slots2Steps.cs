@@ -35,12 +35,32 @@ static class Slots2Steps
         return tSelect;
     }
 
-    /// <summary> The exit button, the quit prompt's quit button; returns the summary screen, then back to the lobby. </summary>
-    public static string Leave(GameRun vRun, string vExit)
+    /// <summary> Waits up to 5 s for the server to have got the client's (MAIN, SUB); returns its log line. </summary>
+    public static string Sent(GameRun vRun, string vPacket)
     {
-        vRun.Do("click " + vExit);
+        for (int i = 0; i < 25; i++)
+        {
+            foreach (string tLine in vRun.ServerLog.Split('\n'))
+                if (tLine.Contains("<- " + vPacket + " serial"))
+                    return tLine;
+            vRun.Do("wait 0.2");
+        }
+        Assert.Fail("the client did not send " + vPacket + ":\n" + vRun.ServerLog);
+        return null;
+    }
+
+    /// <summary> The exit button, the quit prompt's quit button (the client sends vQuit); returns the summary screen, then back to the lobby. </summary>
+    public static string Leave(GameRun vRun, string vExit, string vQuit)
+    {
+        // While the round still ends (its balance), the slot refuses to quit: the player taps again.
+        for (int i = 0; i < 20 && !vRun.Player.Run("screen " + GameRun.Box + "UI_QuitTip").Contains("Button_Cancel"); i++)
+        {
+            vRun.Do("click " + vExit);
+            vRun.Do("wait 0.5");
+        }
         vRun.WaitFor(GameRun.Box + "UI_QuitTip", "Button_Cancel");
         vRun.Do("click " + GameRun.Box + "UI_QuitTip/Panel_MessageBox/Button_Cancel");
+        Sent(vRun, vQuit);
         string tClearing = vRun.WaitFor(Clearing, "Label_Money");
         vRun.Do("click " + Clearing + "Button_Confirm");
         vRun.WaitFor(GameList + "0000/Top/Icon_Background", "texture=");

@@ -1,0 +1,36 @@
+using Xunit;
+
+[Collection("Player")]
+public class SouthSlotTests
+{
+    const string Slot = GameRun.Main + "UI_SouthSlot/";
+    const string Info = Slot + "Panel_SouthSlot/InfoContainer/SlotInfo/";
+
+    [Fact]
+    public void SouthEntersFromTheLobbyBetsSpinsStopsEachReelShowsTheServersResultAndLeaves()
+    {
+        using (var run = new GameRun("tests/Game.Tests/Slots2/south.txt"))
+        {
+            Slots2Steps.EnterTable(run, "0001", "5");
+            Assert.Contains("(5 bytes): 76 00 00 05 00", Slots2Steps.Sent(run, "14-5"));     // enter: game 118, room, table 5
+            run.WaitFor(Info + "Coin/Num", "sprite=9");                      // the exchange's coins
+            Assert.Contains("Cycle/Num  sprite=3", run.Player.Run("screen " + Info + "Cycle"));   // DoInto's cycles
+
+            run.Do("click " + Slot + "Panel_SouthSlot/UI/N03");              // bet
+            run.Do("wait 0.6");
+            run.Do("click " + Slot + "Panel_SouthSlot/UI/N03");              // start
+            Slots2Steps.Sent(run, "32-5");
+            Slots2Steps.Sent(run, "32-6");
+            foreach (string bar in new[] { "Bar1", "Bar2", "Bar3" })         // each reel stops on a tap
+            {
+                run.Do("wait 0.6");
+                run.Do("click " + Slot + "Item_SouthSlot/" + bar);
+            }
+            run.WaitFor(Info + "Coin/Num", "sprite=8");                      // the result's coins
+            Assert.Contains("Cycle/Num  sprite=4", run.Player.Run("screen " + Info + "Cycle"));
+
+            string clearing = Slots2Steps.Leave(run, Slot + "Panel_SlotExit/Button_Back", "32-4");
+            Assert.Contains("Label_Money  label=\"1 -> 18(+27)\"", clearing);
+        }
+    }
+}
