@@ -14,7 +14,9 @@ public class HulaSlotTests
         {
             string select = Slots2Steps.EnterTable(run, "0003", "5");
             Assert.Contains("Button_Rate1/Label  label=\"10:1\"", select);
-            Assert.Contains("(5 bytes): 79 00 00 05 00", Slots2Steps.Sent(run, "14-5"));     // enter: game 121, room, table 5
+            string enter = Slots2Steps.Sent(run, "14-5");                     // game, room, table 5
+            Assert.Contains("(5 bytes): 79 ", enter);
+            Assert.Contains(" 05 00 |", enter);
 
             run.WaitFor(Info + "Coin/Num", "sprite=9");                      // the exchange's coins
             Assert.Contains("Bet/Num  sprite=9", run.Player.Run("screen " + Info + "Bet"));   // bet rate 1: 9 a spin

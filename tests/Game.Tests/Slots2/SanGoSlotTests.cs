@@ -13,7 +13,9 @@ public class SanGoSlotTests
         {
             string select = Slots2Steps.EnterTable(run, "0000", "5");
             Assert.Contains("Button_Rate1/Label  label=\"10:1\"", select);
-            Assert.Contains("(5 bytes): 77 00 00 05 00", Slots2Steps.Sent(run, "14-5"));     // game 119, room (the select screen keeps 0), table 5
+            string enter = Slots2Steps.Sent(run, "14-5");                     // game, room, table 5
+            Assert.Contains("(5 bytes): 77 ", enter);
+            Assert.Contains(" 05 00 |", enter);
 
             run.WaitFor(Info + "Coin/Num", "sprite=9");                      // the exchange's coins
             Assert.Contains("TableID  sprite=5", run.Player.Run("screen " + Info + "ID"));

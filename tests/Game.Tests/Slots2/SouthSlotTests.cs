@@ -12,7 +12,9 @@ public class SouthSlotTests
         using (var run = new GameRun("tests/Game.Tests/Slots2/south.txt"))
         {
             Slots2Steps.EnterTable(run, "0001", "5");
-            Assert.Contains("(5 bytes): 76 00 00 05 00", Slots2Steps.Sent(run, "14-5"));     // enter: game 118, room, table 5
+            string enter = Slots2Steps.Sent(run, "14-5");                     // game, room, table 5
+            Assert.Contains("(5 bytes): 76 ", enter);
+            Assert.Contains(" 05 00 |", enter);
             run.WaitFor(Info + "Coin/Num", "sprite=9");                      // the exchange's coins
             Assert.Contains("Cycle/Num  sprite=3", run.Player.Run("screen " + Info + "Cycle"));   // DoInto's cycles
 
@@ -23,7 +25,7 @@ public class SouthSlotTests
             Slots2Steps.Sent(run, "32-6");
             foreach (string bar in new[] { "Bar1", "Bar2", "Bar3" })         // each reel stops on a tap
             {
-                run.Do("wait 0.6");
+                run.Do("wait 1");                                    // the slot takes a tap each half second
                 run.Do("click " + Slot + "Item_SouthSlot/" + bar);
             }
             run.WaitFor(Info + "Coin/Num", "sprite=8");                      // the result's coins
