@@ -32,4 +32,32 @@ public class SanGoSlotTests
             Assert.Contains("Label_Money  label=\"1 -> 18(+27)\"", clearing);
         }
     }
+
+    [Fact]
+    public void SanGoAutoPlaySpinsByItselfWithQuickStopStopsWhenTheCoinsRunOutAndGoesOnAfterTheExchange()
+    {
+        using (var run = new GameRun("tests/Game.Tests/Slots2/sango.txt"))
+        {
+            Slots2Steps.EnterTable(run, "0000", "5");
+            run.WaitFor(Info + "Coin/Num", "sprite=9");
+            run.Do("click " + Slot + "Panel_SanGoSlot/Texture/BUTTON_4");    // auto-play settings
+            string auto = GameRun.Box + "UI_SlotAuto/Panel_SlotAuto/";
+            run.WaitFor(auto + "Button_Turnnum/Item_Input/Input", "input=\"10\"");
+            run.Do("click " + auto + "Button_QuickStop");
+            Assert.Contains("sprite=check", run.Player.Run("screen " + auto + "Button_QuickStop/Background"));
+            run.Do("click " + auto + "Button_Confirm");
+
+            // No spin or stop button is touched: the slot spins, stops its wheels and shows the result.
+            Assert.Contains("(1 bytes): 01 |", Slots2Steps.Sent(run, "28-5"));
+            run.WaitFor(Info + "Coin/Num", "sprite=4");
+            // 4 coins do not pay the next 9: auto-play stops and offers the exchange, whose reply
+            // (9 coins) sets auto-play going again.
+            run.WaitFor(GameRun.Box + "UI_OneBtnMsg", "Button_Confirm");
+            run.Do("click " + GameRun.Box + "UI_OneBtnMsg/Panel_MessageBox/Button_Confirm");
+            for (int i = 0; i < 25 && run.ServerLog.Split("<- 28-5 ").Length < 3; i++)
+                run.Do("wait 0.2");
+            Assert.Equal(3, run.ServerLog.Split("<- 28-5 ").Length);
+            Assert.Equal(2, run.ServerLog.Split("<- 28-7 ").Length - 1);
+        }
+    }
 }
