@@ -16,6 +16,13 @@ public class JokerSlotTests
             Assert.Contains("Value2/Value  label=\"3\"", select);
             Assert.Contains("Value3/Value  label=\"2\"", select);
             Assert.Contains("Value4/Value  label=\"1\"", select);
+            // The table's records: the round in progress (3: one bar), then its newest prize (kind 1 after
+            // 250 rounds: three bars, the green mark).
+            Assert.Contains("SlotData/RecordList/000/0\n", select);
+            Assert.DoesNotContain("SlotData/RecordList/000/1\n", select);
+            Assert.Contains("SlotData/RecordList/001/2\n", select);
+            Assert.DoesNotContain("SlotData/RecordList/001/3\n", select);
+            Assert.Contains("SlotData/RecordList/RecordBG/001  sprite=Record_G", select);
             string enter = Slots2Steps.Sent(run, "14-5");                     // game, room, table 5
             Assert.Contains("(5 bytes): 78 ", enter);
             Assert.Contains(" 05 00 |", enter);
