@@ -101,11 +101,20 @@ namespace UnityEngine
             {
                 if (m_Materials == null)
                 {
-                    m_Materials = new Material[gameObject != null && gameObject.m_Placeholder ? 8 : 0];
+                    m_Materials = new Material[gameObject != null && gameObject.m_Placeholder ? PlaceholderCount() : 0];
                     for (int i = 0; i < m_Materials.Length; i++) m_Materials[i] = new Material(Shader.Find("Standard")) { name = name + " " + i };
                 }
                 return m_Materials;
             }
+        }
+        // The count its prefab's bundle gives for this path, else a few.
+        int PlaceholderCount()
+        {
+            string path = ".";
+            for (Transform t = transform; t != null; path = path == "." ? t.name : t.name + "/" + path, t = t.parent)
+                if (t.gameObject.m_RendererMaterials != null)
+                    return t.gameObject.m_RendererMaterials.TryGetValue(path, out int n) ? n : 8;
+            return 8;
         }
         // As in Unity, material/materials give this renderer its own copies on first use; shared* do not.
         Material[] Own
@@ -240,7 +249,13 @@ namespace UnityEngine
     public class Animation : Behaviour, IEnumerable
     {
         readonly List<AnimationState> m_States = new List<AnimationState>();
-        public AnimationClip clip { get; set; }
+        AnimationClip m_Clip;
+        // On a placeholder the default clip stands in for the prefab's, which is not known: a blank one.
+        public AnimationClip clip
+        {
+            get { if (m_Clip == null && gameObject != null && gameObject.m_Placeholder) m_Clip = new AnimationClip { name = "Default" }; return m_Clip; }
+            set => m_Clip = value;
+        }
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
         public bool animatePhysics { get; set; }
