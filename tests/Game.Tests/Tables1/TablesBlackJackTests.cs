@@ -1,0 +1,46 @@
+using Xunit;
+
+[Collection("Player")]
+public class TablesBlackJackTests
+{
+    const string Tile = GameRun.Main + "UI_Game/Panel_Game/Panel_List/Container/0001";
+    const string Tables = GameRun.Main + "UI_BlackJackTable/Panel_BlackJackTable/Panel_Main/Item/";
+    const string BJ = GameRun.Main + "UI_BlackJack/Panel_BlackJack/";
+    const string Me = BJ + "InfoContainer/PlayerInfo3/";
+
+    [Fact]
+    public void APlayerPicksATableBetsStandsSeesTheServersResultAndLeaves()
+    {
+        using (var run = new GameRun("tests/Game.Tests/Tables1/blackjack.txt"))
+        {
+            run.LoginToLobby();
+            // The first tap downloads the game (TW/Versions/Ver_BlackJack.res), the next asks for the tables.
+            run.Do("click " + Tile);
+            for (int i = 0; i < 10 && !run.ServerLog.Contains("<- 18-18"); i++)
+            {
+                run.Do("wait 1");
+                run.Do("click " + Tile);
+            }
+            run.WaitFor(Tables + "Table_0", "BaseBetLable  label=\"底注:100\"");
+
+            run.Do("click " + Tables + "Table_0");
+            run.WaitFor(Me + "Money/Value", "label=\"5000\"");
+            run.WaitFor(BJ + "InfoContainer/Table", "BetAreaEffect");
+            run.Do("click " + BJ + "InfoContainer/Background/BetClick");
+            Assert.Contains("<- 18-4 serial", run.ServerLog);
+            Assert.Contains("(6 bytes): 01 03 64 00 00 00", run.ServerLog);  // table 1, seat 3, 100 (the lowest chip)
+            run.WaitFor(Me + "Deck1/Point", "label=\"19\"");
+
+            run.Do("click " + BJ + "BJContainer/CommandContainer/Button_03");  // stand
+            run.WaitFor(Me + "Deck1/MoneyChange", "+200");
+            Assert.Contains("label=\"5100\"", run.Player.Run("screen " + Me + "Money/Value"));
+
+            run.Do("click " + BJ + "InfoContainer/Button_Features");
+            run.WaitFor(GameRun.Box + "UI_InGameSelect", "Button_Exit");
+            run.Do("click " + GameRun.Box + "UI_InGameSelect/Panel_InGameSelect/Button_Exit");
+            run.WaitFor(GameRun.Main + "UI_Game/Panel_Game/Panel_List/Container", "texture=Game_BlackJack");
+            Assert.Contains("<- 18-8 serial", run.ServerLog);
+            Assert.StartsWith("no such object", run.Player.Run("screen " + BJ));
+        }
+    }
+}
