@@ -51,15 +51,17 @@ namespace GameServer
                 string[] tParts = tLine.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (tParts.Length == 0)
                     continue;
-                // "game VERFILE FILE ...": a game's download, listed in TW/Versions/VERFILE (SetGameDownloadInfo).
+                if (tParts.Length < 2 || (tParts[0] != "streaming" && tParts[0] != "download" && tParts[0] != "game"))
+                    throw new FormatException("bundles.txt: '" + tRaw + "'");
+                // "game NAME FILE ...": a game's download, listed in TW/Versions/Ver_NAME.res (THTTPMgr.SetGameDownloadInfo).
                 string tGame = null;
-                if (tParts[0] == "game" && tParts.Length >= 3)
+                if (tParts[0] == "game")
                 {
+                    if (tParts.Length < 3)
+                        throw new FormatException("bundles.txt: '" + tRaw + "'");
                     tGame = tParts[1];
                     tParts = new[] { "download" }.Concat(tParts.Skip(2)).ToArray();
                 }
-                if (tParts.Length < 2 || (tParts[0] != "streaming" && tParts[0] != "download"))
-                    throw new FormatException("bundles.txt: '" + tRaw + "'");
                 SortedDictionary<string, byte[]> tEntries = new SortedDictionary<string, byte[]>(StringComparer.Ordinal);
                 if (tParts.Length == 3 && tParts[2] == "tables")
                     tEntries = Tables(Path.Combine(tData, "tables"));
@@ -78,12 +80,12 @@ namespace GameServer
                 else if (tParts[0] == "download")
                     tList.Add(Entry(tFile, tZip.Length, Md5(tZip)));
             }
-            foreach (KeyValuePair<string, List<rResData>> tGameList in tGames)
-                Write(Path.Combine(tDownload, "TW", "Versions", tGameList.Key), Encoding.UTF8.GetBytes(Tools.SerializeObject(tGameList.Value.ToArray())), vLog);
 
             // Update3 is the list's own mark: StartDownLoad_Basic downloads again only when its MD5 changes.
             tList.Add(Entry("Update3", 0, Md5(Encoding.UTF8.GetBytes(string.Concat(tList.Select(r => r.MD5Code))))));
             Write(Path.Combine(tDownload, "Update.txt"), Encoding.UTF8.GetBytes(Tools.SerializeObject(tList.ToArray())), vLog);
+            foreach (KeyValuePair<string, List<rResData>> tPair in tGames)
+                Write(Path.Combine(tDownload, "TW", "Versions", "Ver_" + tPair.Key + ".res"), Encoding.UTF8.GetBytes(Tools.SerializeObject(tPair.Value.ToArray())), vLog);
         }
 
         private static rResData Entry(string vFile, long vSize, string vMd5)
