@@ -61,6 +61,8 @@ public sealed class GameRun : IDisposable
     {
         WaitFor(Login + "Container_Diamond/Container/Item_Account/Input/Label", "label=\"");
         Do("click " + Login + "Container_Select/Container/Button_Diamond");
+        // An empty login first: its message, and the login reads the fields (which makes their inputs).
+        Do("click " + Login + "Container_Diamond/Container/Button_Login");
         Do("type " + Login + "Container_Diamond/Container/Item_Account/Input " + account);
         Do("type " + Login + "Container_Diamond/Container/Item_Password/Input " + password);
         Do("click " + Login + "Container_Diamond/Container/Button_Login");

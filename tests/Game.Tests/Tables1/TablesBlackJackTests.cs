@@ -25,7 +25,7 @@ public class TablesBlackJackTests
 
             run.Do("click " + Tables + "Table_0");
             run.WaitFor(Me + "Money/Value", "label=\"5000\"");
-            run.WaitFor(BJ + "InfoContainer/Table", "BetAreaEffect");
+            run.WaitFor(BJ + "InfoContainer/Table/Time", "sprite=BJ_numc_0");  // the wager countdown: bets are open
             run.Do("click " + BJ + "InfoContainer/Background/BetClick");
             Assert.Contains("<- 18-4 serial", run.ServerLog);
             Assert.Contains("(6 bytes): 01 03 64 00 00 00", run.ServerLog);  // table 1, seat 3, 100 (the lowest chip)
