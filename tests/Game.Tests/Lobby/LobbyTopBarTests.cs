@@ -1,0 +1,105 @@
+using Xunit;
+
+// The lobby's top bar and the screens its buttons open.
+[Collection("Player")]
+public class LobbyTopBarTests
+{
+    const string TopBar = LobbyRun.TopBar;
+    const string Box = LobbyRun.Box;
+
+    [Fact]
+    public void ProclamationShowsTheOfficialNotice()
+    {
+        using (var run = new LobbyRun())
+        {
+            run.LoginAsGuest();
+            run.Click(TopBar + "AnnounceMent");
+            string tScreen = run.WaitFor(Box + "UI_Proclamation/Panel_Proclamation/Panel_Info", "【健康游戏，禁止赌博】");
+            Assert.Contains("禁止非法组织", tScreen);
+            run.Click(Box + "UI_Proclamation/Panel_Proclamation/Button_Back");
+            run.WaitGone(Box + "UI_Proclamation");
+        }
+    }
+
+    [Fact]
+    public void CustomerServiceOpensAndCloses()
+    {
+        using (var run = new LobbyRun())
+        {
+            run.LoginAsGuest();
+            run.Click(TopBar + "CustomerService");
+            run.WaitFor(Box + "UI_CustomerService", "Panel_CustomerService/Button_Exit");
+            run.Click(Box + "UI_CustomerService/Panel_CustomerService/Button_Exit");
+            run.WaitGone(Box + "UI_CustomerService");
+        }
+    }
+
+    [Fact]
+    public void UserInfoShowsThePlayer()
+    {
+        using (var run = new LobbyRun())
+        {
+            run.LoginAsGuest();
+            run.Click(TopBar + "Symbol/Background");
+            string tName = Box + "UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/Name/";
+            string tScreen = run.WaitFor(tName, "PlayerName  label=\"Tester\"");
+            Assert.Contains("Gold/Gold  label=\"5000\"", tScreen);
+            Assert.Contains("PlayerID/PlayerID  label=\"1001\"", tScreen);
+        }
+    }
+
+    [Fact]
+    public void SettingsSwitchTheMusicOffAndKeepIt()
+    {
+        const string Music = Box + "UI_Setting/Panel_Setting/Panel_GameSetting/Container/Music/Button_Music";
+        using (var run = new LobbyRun())
+        {
+            run.LoginAsGuest();
+            run.Click(TopBar + "Setting");
+            run.WaitFor(Music, "Background  sprite=switch_open");
+            run.Click(Music);
+            Assert.Contains("sprite=switch_close", run.Screen(Music));
+            run.Click(Box + "UI_Setting/Panel_Setting/Button_Back");
+            run.WaitGone(Box + "UI_Setting");
+
+            run.Click(TopBar + "Setting");
+            run.WaitFor(Music, "Background  sprite=switch_close");
+        }
+    }
+
+    [Fact]
+    public void VipLevelShowsTheBadgesAndWhatTheNextLevelCosts()
+    {
+        const string Person = Box + "UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/";
+        const string Page = Box + "UI_VipLevel/Panel_VipLevel/Panel_VipPage";
+        using (var run = new LobbyRun())
+        {
+            run.LoginAsGuest();
+            run.Click(TopBar + "Symbol/Background");
+            run.WaitFor(Person + "Name", "PlayerName  label=\"Tester\"");
+            run.Click(Person + "Button_VipInfo");
+            // VIP level 1: the next level (2) asks for 500 stored points, none stored yet.
+            string tScreen = run.WaitFor(Page, "再充值500元，即可升级");
+            Assert.Contains("Mark_Now  texture=badge1", tScreen);
+            Assert.Contains("Mark_Next  texture=badge2", tScreen);
+            Assert.Contains("Vip_HintBar/Content  label=\"0/500\"", tScreen);
+        }
+    }
+
+    [Fact]
+    public void LogoutFromUserInfoGoesBackToTheLoginScreen()
+    {
+        const string Name = Box + "UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/Name/";
+        using (var run = new LobbyRun())
+        {
+            run.LoginAsGuest();
+            run.Click(TopBar + "Symbol/Background");
+            run.WaitFor(Name, "PlayerName  label=\"Tester\"");
+            run.Click(Name + "Button_Logout");
+            run.WaitForLog("<- 1-19 ");
+            run.WaitGone(LobbyRun.Main + "UI_Common");
+            run.WaitGone(Box + "UI_UserInfo");
+            run.WaitFor(LobbyRun.Login + "Container_China/Container", "Button_Guest_Login");
+        }
+    }
+}
