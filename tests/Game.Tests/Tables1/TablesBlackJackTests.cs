@@ -15,21 +15,15 @@ public class TablesBlackJackTests
         {
             run.LoginToLobby();
             // The first tap downloads the game (TW/Versions/Ver_BlackJack.res), the next asks for the tables.
-            run.Do("click " + Tile);
-            for (int i = 0; i < 10 && !run.ServerLog.Contains("<- 18-18"); i++)
-            {
-                run.Do("wait 1");
-                run.Do("click " + Tile);
-            }
+            Tables1Steps.TapTileUntilSent(run, Tile, "<- 18-18");
             run.WaitFor(Tables + "Table_0", "BaseBetLable  label=\"底注:100\"");
 
             run.Do("click " + Tables + "Table_0");
             run.WaitFor(Me + "Money/Value", "label=\"5000\"");
             run.WaitFor(BJ + "InfoContainer/Table/Time", "sprite=BJ_numc_0");  // the wager countdown: bets are open
             run.Do("click " + BJ + "InfoContainer/Background/BetClick");
-            Assert.Contains("<- 18-4 serial", run.ServerLog);
-            Assert.Contains("(6 bytes): 01 03 64 00 00 00", run.ServerLog);  // table 1, seat 3, 100 (the lowest chip)
             run.WaitFor(Me + "Deck1/Point", "label=\"19\"");
+            Assert.Contains("(6 bytes): 01 03 64 00 00 00", run.ServerLog);  // 18-4: table 1, seat 3, 100 (the lowest chip)
 
             run.Do("click " + BJ + "BJContainer/CommandContainer/Button_03");  // stand
             run.WaitFor(Me + "Deck1/MoneyChange", "+200");

@@ -14,17 +14,12 @@ public class TablesSicBoTests
         {
             run.LoginToLobby();
             // The first tap downloads the game (TW/Versions/Ver_SicBo.res), the next joins a table (VIP level 1).
-            run.Do("click " + Tile);
-            for (int i = 0; i < 10 && !run.ServerLog.Contains("<- 20-19"); i++)
-            {
-                run.Do("wait 1");
-                run.Do("click " + Tile);
-            }
+            Tables1Steps.TapTileUntilSent(run, Tile, "<- 20-19");
             run.WaitFor(Me + "NowMoney/Value", "label=\"5000\"");
 
             run.Do("click " + SB + "SBContainer/BetContainer/BetKind_1");
-            Assert.Contains("(8 bytes): 01 01 01 01 64 00 00 00", run.ServerLog);  // table 1, seat 1, 1 bet: area 1, 100
             run.WaitFor(Me + "NowMoney/Value", "label=\"5200\"");
+            Assert.Contains("(8 bytes): 01 01 01 01 64 00 00 00", run.ServerLog);  // 20-4: table 1, seat 1, 1 bet: area 1, 100
             string history = run.WaitFor(SB + "InfoContainer/Table/History/Container/History_Container/History_16", "Point  label=\"[ffff00]4\"");
             Assert.Contains("Dice3  sprite=2d_dice_2", history);
             Assert.Contains("label=\"100\"", run.Player.Run("screen " + Me + "BetMoney/Value"));
