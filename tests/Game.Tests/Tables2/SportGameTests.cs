@@ -34,7 +34,7 @@ public class SportGameTests
             Assert.DoesNotContain("Panel_Buy", run.Screen(Sport + "GameContainer"));
 
             run.Click(Sport + "InfoContainer/Button_Exit");
-            Assert.DoesNotContain("UI_SportGame", run.Screen(Tables2Run.Box));
+            run.WaitGone(Tables2Run.Box, "UI_SportGame");
         }
     }
 }

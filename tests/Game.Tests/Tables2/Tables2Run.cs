@@ -85,5 +85,17 @@ public sealed class Tables2Run : IDisposable
         return WaitFor(path, text);
     }
 
+    // Waits up to 10 s of game time until PATH's screen no longer shows TEXT.
+    public void WaitGone(string path, string text)
+    {
+        string screen = Screen(path);
+        for (int i = 0; i < 40 && screen.Contains(text); i++)
+        {
+            Assert.Equal("ok\n", Player.Run("wait 0.25"));
+            screen = Screen(path);
+        }
+        Assert.False(screen.Contains(text), text + " still under " + path + ":\n" + screen + "\n" + Log);
+    }
+
     public void Dispose() => mServer.Dispose();
 }
