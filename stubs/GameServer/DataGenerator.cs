@@ -67,7 +67,11 @@ namespace GameServer
                     tEntries = Tables(Path.Combine(tData, "tables"));
                 else
                     foreach (string tName in tParts.Skip(2))
-                        tEntries[tName] = new byte[0];
+                        // "NAME=FILE": the entry NAME holds data/FILE (a game's own data bundle).
+                        if (tName.Contains('='))
+                            tEntries[tName.Substring(0, tName.IndexOf('='))] = File.ReadAllBytes(Path.Combine(tData, tName.Substring(tName.IndexOf('=') + 1)));
+                        else
+                            tEntries[tName] = new byte[0];
                 byte[] tZip = Zip(tEntries);
                 string tFile = tParts[1];
                 Write(Path.Combine(tParts[0] == "streaming" ? tStreaming : tDownload, tFile), tZip, vLog);
