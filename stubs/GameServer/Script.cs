@@ -37,7 +37,8 @@ namespace GameServer
     /// A script file, line by line ('#' starts a comment):
     ///   head N              PACKAGEHEAD.Version of every packet (TNetMgr's head code)
     ///   compress N          bodies longer than N bytes go compressed (TNetMgr's compress size)
-    ///   web FOLDER          the folder served over HTTP, relative to the script
+    ///   web FOLDER          a folder served over HTTP, relative to the script (several: searched in order)
+    ///   include FILE        takes another script's settings and rules (relative to this one); a later 'on' replaces its rule
     ///   on connect          the packets below go out when a client connects
     ///   on MAIN SUB         the packets below answer the client's packet (MAIN, SUB)
     ///   send MAIN SUB       a packet; the lines after it are its body, one ByteArrayBuffer writer each:
@@ -49,7 +50,8 @@ namespace GameServer
     {
         public ushort HeadCode;
         public ushort CompressSize;
-        public string WebRoot;
+        public List<string> WebRoots = new List<string>();
+        public string WebRoot => WebRoots.Count > 0 ? WebRoots[0] : null;
         public Dictionary<string, List<ScriptPacket>> Rules = new Dictionary<string, List<ScriptPacket>>();
 
         public const string Connect = "connect";
@@ -71,6 +73,7 @@ namespace GameServer
             List<ScriptPacket> tRule = null;
             ScriptPacket tPacket = null;
             bool tHasHead = false, tHasCompress = false;
+            HashSet<string> tIncluded = new HashSet<string>();
             string[] tLines = File.ReadAllLines(vPath);
             for (int i = 0; i < tLines.Length; i++)
             {
@@ -97,12 +100,25 @@ namespace GameServer
                             tHasCompress = true;
                             break;
                         case "web":
-                            tScript.WebRoot = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(vPath)), tRest));
+                            tScript.WebRoots.Add(Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(vPath)), tRest)));
+                            break;
+                        case "include":
+                            Script tInclude = Load(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(vPath)), tRest));
+                            tScript.HeadCode = tInclude.HeadCode;
+                            tScript.CompressSize = tInclude.CompressSize;
+                            tHasHead = tHasCompress = true;
+                            tScript.WebRoots.AddRange(tInclude.WebRoots);
+                            foreach (KeyValuePair<string, List<ScriptPacket>> tPair2 in tInclude.Rules)
+                            {
+                                tScript.Rules[tPair2.Key] = tPair2.Value;
+                                tIncluded.Add(tPair2.Key);
+                            }
                             break;
                         case "on":
                             string tKey = tRest == Connect ? Connect : PairKey(tRest);
-                            if (tScript.Rules.ContainsKey(tKey))
+                            if (tScript.Rules.ContainsKey(tKey) && !tIncluded.Remove(tKey))
                                 throw new FormatException("a second 'on " + tRest + "'");
+                            tScript.Rules.Remove(tKey);
                             tRule = new List<ScriptPacket>();
                             tScript.Rules.Add(tKey, tRule);
                             tPacket = null;
