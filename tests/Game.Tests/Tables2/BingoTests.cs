@@ -24,8 +24,8 @@ public class BingoTests
             run.Click(Bingo + "Main/UI_02/02/1");
             run.WaitFor(Tables2Run.Box + "UI_QuitTip", "100 coins for 1 cards?");
             run.Click(Tables2Run.Box + "UI_QuitTip/Panel_MessageBox/Button_Confirm");
-            Assert.Matches(@"<- 30-2 serial \d+ \(1 bytes\): 01", run.Log.ToString());
             run.WaitFor(Bingo + "UI_03/01/02/Name/Label", "label=\"Tester\"");
+            Assert.Matches(@"<- 30-2 serial \d+ \(1 bytes\): 01", run.Log);
             Assert.Contains("label=\"4900\"", run.Screen(Bingo + "Money/Value"));
             string card = run.Screen(Bingo + "Main/UI_01/Table01/Bingo");
             Assert.Contains("Bingo/06/N  label=\"2\"", card);
@@ -35,7 +35,7 @@ public class BingoTests
             Assert.Contains("sprite=UI_B_N1_9", run.Screen(Bingo + "GetMoneyArt/Number"));
 
             run.Click("UI_Root/Item_Root/MainCamera/UI_Bingo/Panel_Bingo/InfoContainer/Button_Quit");
-            Assert.Contains("<- 30-10 ", run.Log.ToString());
+            Assert.Contains("<- 30-10 ", run.Log);
             run.WaitGone(Tables2Run.Main, "UI_Bingo");
         }
     }

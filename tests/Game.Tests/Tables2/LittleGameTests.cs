@@ -21,14 +21,14 @@ public class LittleGameTests
             // animation, then the coin the server sent.
             run.Click(AskGod + "UI_02/02/01");
             run.WaitFor(AskGod + "PlayerMoney/MoneyValue", "label=\"4800\"");
-            Assert.Contains("<- 41-3 ", run.Log.ToString());
+            Assert.Contains("<- 41-3 ", run.Log);
             string screen = run.WaitFor(AskGod + "PlayerMoney/MoneyValue", "label=\"5200\"");
             Assert.Contains("UI_04/W01", run.Screen(AskGod + "UI_04"));
-            Assert.Contains("<- 41-4 ", run.Log.ToString());
+            Assert.Contains("<- 41-4 ", run.Log);
 
             run.Click(Tables2Run.TopBar + "GameExit");
             run.WaitFor(Tables2Run.GameList, "texture=Game_LittleGame");
-            Assert.Contains("<- 41-2 ", run.Log.ToString());
+            Assert.Contains("<- 41-2 ", run.Log);
             Assert.DoesNotContain("UI_AskGod", run.Screen(Tables2Run.Main));
         }
     }
@@ -48,11 +48,11 @@ public class LittleGameTests
             run.WaitFor(Ball + "PlayerMoney/MoneyValue", "label=\"4700\"");
             run.WaitFor(Ball + "PlayerMoney/MoneyValue", "label=\"5200\"");
             Assert.Contains("UI_03/W01", run.Screen(Ball + "UI_03"));
-            Assert.Contains("<- 41-4 ", run.Log.ToString());
+            Assert.Contains("<- 41-4 ", run.Log);
 
             run.Click(Tables2Run.TopBar + "GameExit");
             run.WaitFor(Tables2Run.GameList, "texture=Game_LittleGame");
-            Assert.Contains("<- 41-2 ", run.Log.ToString());
+            Assert.Contains("<- 41-2 ", run.Log);
         }
     }
 }

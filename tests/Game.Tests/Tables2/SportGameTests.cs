@@ -30,7 +30,7 @@ public class SportGameTests
             // the server's coin after it shows and the bet panel closes.
             run.Click(Sport + "GameContainer/Panel_Buy/Button_Confirm");
             run.WaitFor(Sport + "InfoContainer/PlayerCoin/Money", "label=\"4,800\"");
-            Assert.Matches(@"<- 39-5 serial \d+ \(10 bytes\): f5 01 00 00 02 01 64 00 00 00", run.Log.ToString());
+            Assert.Matches(@"<- 39-5 serial \d+ \(10 bytes\): f5 01 00 00 02 01 64 00 00 00", run.Log);
             Assert.DoesNotContain("Panel_Buy", run.Screen(Sport + "GameContainer"));
 
             run.Click(Sport + "InfoContainer/Button_Exit");

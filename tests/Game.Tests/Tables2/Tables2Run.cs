@@ -1,73 +1,34 @@
 using System;
-using System.IO;
-using GameServer;
 using Xunit;
 
-// One run for the tables2 tests: the player from the start, tables2.txt's server on the client's ports, a login.
+// The tables2 tests' steps on the shared GameRun (player + script server in-process): a script of this
+// folder, an account in the lobby, a game entered from its tile or list entry (downloaded first when needed).
 public sealed class Tables2Run : IDisposable
 {
-    public const string LoginPanel = "UI_Root/Item_Root/MainCamera/UI_Login/Panel_Login/";
-    public const string GameList = "UI_Root/Item_Root/MainCamera/UI_Game/Panel_Game/Panel_List/Container";
-    public const string Main = "UI_Root/Item_Root/MainCamera/";
+    public const string Main = GameRun.Main;
+    public const string Box = GameRun.Box;
     public const string TopBar = Main + "UI_Common/Panel_TopBar/Container/Container/";
-    public const string Box = "UI_Root/Item_Root/BoxCamera/";
-    public readonly Player Player = new Player();
-    public readonly StringWriter Log = new StringWriter();
-    readonly ScriptServer mServer;
+    public const string GameList = Main + "UI_Game/Panel_Game/Panel_List/Container";
+
+    public readonly GameRun Run;
+    public Player Player => Run.Player;
+    public string Log => Run.ServerLog;
 
     public Tables2Run(string vScript = "tables2.txt")
     {
-        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_PERSISTENT_PATH")))
-            Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", Path.Combine(Path.GetTempPath(), "Tables2-" + Guid.NewGuid().ToString("N")));
-        // A saved login would log in by itself at the start.
-        string account = UnityEngine.Application.persistentDataPath + "/Resources/TW/Lobby/Datas/Account.txt";
-        if (File.Exists(account))
-            File.Delete(account);
-        string started = Player.Start();
-        Assert.True(Player.Started, started);
-        string root = DataGenerator.RepoRoot();
-        rHTTPInfo http = Tools.DeserializeObject<rHTTPInfo>(File.ReadAllText(Path.Combine(root, "StreamingAssets", "HTTPR.txt")));
-        int webPort = int.Parse(http.IP.Substring(http.IP.IndexOf(':') + 1));
-        mServer = new ScriptServer(Script.Load(Path.Combine(root, "tests", "Game.Tests", "Tables2", vScript)), GameInfo.NetMgr.Port, webPort, TextWriter.Synchronized(Log));
-        mServer.Start();
+        Run = new GameRun("tests/Game.Tests/Tables2/" + vScript);
     }
 
-    // An account logs in through the login screen, as LoginToLobbyTests does, up to the lobby's game list.
-    public void Login()
-    {
-        WaitFor(LoginPanel + "Container_Diamond/Container/Item_Account/Input/Label", "label=\"");
-        Click(LoginPanel + "Container_Select/Container/Button_Diamond");
-        // An empty login's message box first: the login reads its fields then (as LoginToLobbyTests does).
-        Click(LoginPanel + "Container_Diamond/Container/Button_Login");
-        WaitFor("UI_Root/Item_Root/BoxCamera/UI_Msg", "Please enter your account and password.");
-        Assert.Equal("ok\n", Player.Run("type " + LoginPanel + "Container_Diamond/Container/Item_Account/Input tester"));
-        Assert.Equal("ok\n", Player.Run("type " + LoginPanel + "Container_Diamond/Container/Item_Password/Input secret1"));
-        Click(LoginPanel + "Container_Diamond/Container/Button_Login");
-        WaitFor(GameList, "Icon_Background");
-    }
+    public void Login() => Run.LoginToLobby();
 
-    public void Click(string path) => Assert.Equal("ok\n", Player.Run("click " + path));
+    public void Click(string path) => Run.Do("click " + path);
 
     public string Screen(string path) => Player.Run("screen " + path);
 
-    // Waits up to vSeconds of game time for PATH's screen to show TEXT; returns that screen.
-    public string WaitFor(string path, string text, int vSeconds = 30, string vClickFirst = null)
-    {
-        string screen = "";
-        if (vClickFirst != null)
-            Click(vClickFirst);
-        for (int i = 0; i < vSeconds * 4 && !Player.QuitRequested; i++)
-        {
-            screen = Screen(path);
-            if (screen.Contains(text)) return screen;
-            Assert.Equal("ok\n", Player.Run("wait 0.25"));
-        }
-        if (vSeconds > 1) Assert.Fail("no " + text + " under " + path + " after " + vSeconds + " s:\n" + screen + "\n" + Log);
-        return screen;
-    }
+    public string WaitFor(string path, string text) => Run.WaitFor(path, text);
 
-    // Taps a game's entry until PATH's screen shows TEXT: a game not yet downloaded (in this process's
-    // persistent folder) is downloaded by the first tap, up to vLastFile, and entered by the next.
+    // Taps a game's entry until PATH's screen shows TEXT: a game not yet downloaded is downloaded by the
+    // first tap, up to vLastFile, and entered by the next.
     public string Enter(string vEntry, string vLastFile, string path, string text)
     {
         Click(vEntry);
@@ -75,12 +36,13 @@ public sealed class Tables2Run : IDisposable
         {
             string screen = Screen(path);
             if (screen.Contains(text)) return screen;
-            if (Log.ToString().Contains(vLastFile + "?"))
+            if (Log.Contains(vLastFile + "?"))
             {
-                Assert.Equal("ok\n", Player.Run("wait 0.5"));
-                return WaitFor(path, text, 30, vEntry);
+                Run.Do("wait 0.5");
+                Click(vEntry);
+                return WaitFor(path, text);
             }
-            Assert.Equal("ok\n", Player.Run("wait 0.25"));
+            Run.Do("wait 0.25");
         }
         return WaitFor(path, text);
     }
@@ -91,11 +53,11 @@ public sealed class Tables2Run : IDisposable
         string screen = Screen(path);
         for (int i = 0; i < 40 && screen.Contains(text); i++)
         {
-            Assert.Equal("ok\n", Player.Run("wait 0.25"));
+            Run.Do("wait 0.25");
             screen = Screen(path);
         }
         Assert.False(screen.Contains(text), text + " still under " + path + ":\n" + screen + "\n" + Log);
     }
 
-    public void Dispose() => mServer.Dispose();
+    public void Dispose() => Run.Dispose();
 }
