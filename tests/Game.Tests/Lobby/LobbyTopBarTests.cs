@@ -4,15 +4,14 @@ using Xunit;
 [Collection("Player")]
 public class LobbyTopBarTests
 {
-    const string TopBar = LobbyRun.TopBar;
-    const string Box = LobbyRun.Box;
+    const string TopBar = Lobby.TopBar;
+    const string Box = Lobby.Box;
 
     [Fact]
     public void ProclamationShowsTheOfficialNotice()
     {
-        using (var run = new LobbyRun())
+        using (var run = Lobby.Start())
         {
-            run.LoginAsGuest();
             run.Click(TopBar + "AnnounceMent");
             string tScreen = run.WaitFor(Box + "UI_Proclamation/Panel_Proclamation/Panel_Info", "【健康游戏，禁止赌博】");
             Assert.Contains("禁止非法组织", tScreen);
@@ -24,9 +23,8 @@ public class LobbyTopBarTests
     [Fact]
     public void CustomerServiceOpensAndCloses()
     {
-        using (var run = new LobbyRun())
+        using (var run = Lobby.Start())
         {
-            run.LoginAsGuest();
             run.Click(TopBar + "CustomerService");
             run.WaitFor(Box + "UI_CustomerService", "Panel_CustomerService/Button_Exit");
             run.Click(Box + "UI_CustomerService/Panel_CustomerService/Button_Exit");
@@ -37,9 +35,8 @@ public class LobbyTopBarTests
     [Fact]
     public void UserInfoShowsThePlayer()
     {
-        using (var run = new LobbyRun())
+        using (var run = Lobby.Start())
         {
-            run.LoginAsGuest();
             run.Click(TopBar + "Symbol/Background");
             string tName = Box + "UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/Name/";
             string tScreen = run.WaitFor(tName, "PlayerName  label=\"Tester\"");
@@ -52,9 +49,8 @@ public class LobbyTopBarTests
     public void SettingsSwitchTheMusicOffAndKeepIt()
     {
         const string Music = Box + "UI_Setting/Panel_Setting/Panel_GameSetting/Container/Music/Button_Music";
-        using (var run = new LobbyRun())
+        using (var run = Lobby.Start())
         {
-            run.LoginAsGuest();
             run.Click(TopBar + "Setting");
             run.WaitFor(Music, "Background  sprite=switch_open");
             run.Click(Music);
@@ -72,9 +68,8 @@ public class LobbyTopBarTests
     {
         const string Person = Box + "UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/";
         const string Page = Box + "UI_VipLevel/Panel_VipLevel/Panel_VipPage";
-        using (var run = new LobbyRun())
+        using (var run = Lobby.Start())
         {
-            run.LoginAsGuest();
             run.Click(TopBar + "Symbol/Background");
             run.WaitFor(Person + "Name", "PlayerName  label=\"Tester\"");
             run.Click(Person + "Button_VipInfo");
@@ -90,16 +85,15 @@ public class LobbyTopBarTests
     public void LogoutFromUserInfoGoesBackToTheLoginScreen()
     {
         const string Name = Box + "UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/Name/";
-        using (var run = new LobbyRun())
+        using (var run = Lobby.Start())
         {
-            run.LoginAsGuest();
             run.Click(TopBar + "Symbol/Background");
             run.WaitFor(Name, "PlayerName  label=\"Tester\"");
             run.Click(Name + "Button_Logout");
             run.WaitForLog("<- 1-19 ");
-            run.WaitGone(LobbyRun.Main + "UI_Common");
+            run.WaitGone(Lobby.Main + "UI_Common");
             run.WaitGone(Box + "UI_UserInfo");
-            run.WaitFor(LobbyRun.Login + "Container_China/Container", "Button_Guest_Login");
+            run.WaitFor(GameRun.Login + "Container_Diamond/Container", "Button_Login");
         }
     }
 }
