@@ -1,0 +1,70 @@
+using Xunit;
+
+// The top bar's money screens: recharge, insurance box, withdrawal.
+[Collection("Player")]
+public class BankTests
+{
+    const string Bottom = GameRun.Main + "UI_Common/Panel_TopBar/Container/Container_Bot/";
+
+    [Fact]
+    public void RechargeShowsTheAmountsOfThePayWayTheWebPageLists()
+    {
+        using (var run = new GameRun("tests/Game.Tests/Shop/shop.txt"))
+        {
+            run.LoginToLobby();
+            run.Do("click " + Bottom + "Shop");
+            const string Panel = GameRun.Box + "UI_ReCharge/Panel_Recharge/";
+            run.WaitFor(Panel + "ChargeItem/VipBtn", "sprite=VIPA");
+            run.Do("click " + Panel + "ChargeItem/ChiBtn");
+            string screen = run.WaitFor(Panel + "ChargeData", "label=\"3000\"");
+            Assert.Contains("SelectItem/0/BG/Label  label=\"100\"", screen);
+            Assert.Contains("Icon  sprite=Che", screen);
+            Assert.Contains("[web] GET /CAdmin/Model/M_RechargeData.aspx?Kind=0 -> 200", run.ServerLog);
+        }
+    }
+
+    [Fact]
+    public void TheInsuranceBoxSetsItsPasswordThenSavesTheTypedAmount()
+    {
+        using (var run = new GameRun("tests/Game.Tests/Shop/shop.txt"))
+        {
+            run.LoginToLobby();
+            run.Do("click " + Bottom + "SteelBox");
+            const string Panel = GameRun.Box + "UI_InsuranceBox/Panel_InsuranceBox/";
+            run.WaitFor(Panel + "SaveBtn", "sprite=SaveBtnA");
+            run.Do("type " + Panel + "Panel_Password/InitPassword/Password0/Input abc123");
+            run.Do("type " + Panel + "Panel_Password/InitPassword/Password1/Input abc123");
+            run.Do("click " + Panel + "Panel_Password/InitPassword/Button_Submit");
+            run.Do("wait 0.5");
+            Assert.DoesNotContain("Panel_Password", run.Player.Run("screen " + GameRun.Box + "UI_InsuranceBox"));
+
+            run.Do("type " + Panel + "Panel_Box/MoneyC/Input 1200");
+            run.Do("click " + Panel + "Panel_Box/SetBtn");
+            string screen = run.WaitFor(Panel + "Panel_Box", "MoneyB/Money  label=\"1200\"");
+            Assert.Contains("MoneyA/Money  label=\"3800\"", screen);
+            Assert.Contains("<- 254-9 serial", run.ServerLog);
+            Assert.Contains("06 61 00 62 00 63 00 31 00 32 00 33 00 b0 04 00 00", run.ServerLog);
+        }
+    }
+
+    [Fact]
+    public void AWithdrawalAsksTheBoxPasswordThenSendsTheAmountToTheBoundCard()
+    {
+        using (var run = new GameRun("tests/Game.Tests/Shop/withdraw.txt"))
+        {
+            run.LoginToLobby();
+            run.Do("click " + Bottom + "Bank");
+            const string Panel = GameRun.Box + "UI_WithDrawal/Panel_Withdrawal/";
+            run.WaitFor(Panel + "BankData/Input", "input=\"6222000011112222\"");
+            run.Do("type " + Panel + "Panel_Password/InputPassword/Password0/Input abc123");
+            run.Do("click " + Panel + "Panel_Password/InputPassword/Button_Submit");
+            run.WaitFor(Panel + "NowMoney/Input", "input=\"1500\"");
+
+            run.Do("type " + Panel + "Withdrawal/Input 500");
+            run.Do("click " + Panel + "Button_Confirm");
+            run.WaitFor(Panel + "NowMoney/Input", "input=\"1000\"");
+            Assert.Contains("<- 254-10 serial", run.ServerLog);
+            Assert.Contains("06 61 00 62 00 63 00 31 00 32 00 33 00 f4 01 00 00", run.ServerLog);
+        }
+    }
+}
