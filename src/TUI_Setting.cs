@@ -145,6 +145,8 @@ public class TUI_Setting : TUI_Base
             mRemovegValue2.effectColor = Const_Common.GetTabColor(eTabButton.Click, eTabFontKind.EffectColor);
 
             OnUIClick("Panel_Setting/Button_Back", new OnUIClickEvent(Button_Back));
+            OnUIClick("Panel_Setting/Button_Setting", new OnUIClickEvent(Button_Kind), 1);
+            OnUIClick("Panel_Setting/Button_Remove", new OnUIClickEvent(Button_Kind), 2);
             SetWords();
         }
         // Runs even when the panel failed to load, and ButtonClick would then dereference the null
