@@ -198,10 +198,10 @@ public class UICamera : MonoBehaviour
 
     /// <summary>Types into the text field on the object: taps it (which selects it), replaces its value
     /// with the text as the field accepts it, submits it (onSubmit) and leaves the field. False when the
-    /// object has no UIInput or cannot be touched.</summary>
+    /// object has no UIInput or cannot be touched. A placeholder's field is there before the code first asks for it.</summary>
     public static bool Type(GameObject target, string text)
     {
-        UIInput input = NGUITools.Peek<UIInput>(target);
+        UIInput input = target != null ? target.GetComponent<UIInput>() : null;
         if (input == null || !Click(target)) return false;
         input.isSelected = true;
         input.value = input.Validate(text);
