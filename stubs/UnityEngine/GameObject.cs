@@ -278,7 +278,11 @@ namespace UnityEngine
         }
 
         // ---- find ----
-        public static GameObject Find(string name)
+        // A path's missing rest under a placeholder is made, as Transform.Find does (the prefab's content).
+        public static GameObject Find(string name) => Find(name, true);
+        // The host's look-up (the player's commands): only what is there, nothing made.
+        public static GameObject FindExisting(string name) => Find(name, false);
+        static GameObject Find(string name, bool makeMissing)
         {
             if (string.IsNullOrEmpty(name)) return null;
             bool fromRoot = name.StartsWith("/");
@@ -287,7 +291,7 @@ namespace UnityEngine
             {
                 if (!go.activeInHierarchy || go.name != parts[0]) continue;
                 if (parts.Length == 1) return go;
-                var t = go.transform.FindPath(parts[1], false);
+                var t = go.transform.FindPath(parts[1], makeMissing);
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }
             return null;

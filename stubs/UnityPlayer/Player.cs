@@ -55,7 +55,7 @@ public class Player
             case "type":
             {
                 string path = TakePath(ref rest);
-                GameObject go = GameObject.Find(path);
+                GameObject go = GameObject.FindExisting(path);
                 if (go == null) return "no such object: " + path;
                 if (!UICamera.Type(go, rest)) return "no text field there or it cannot be touched: " + path;
                 return Settle("ok");
@@ -63,7 +63,7 @@ public class Player
             case "select":
             {
                 string path = TakePath(ref rest);
-                GameObject go = GameObject.Find(path);
+                GameObject go = GameObject.FindExisting(path);
                 if (go == null) return "no such object: " + path;
                 if (!UICamera.SelectItem(go, Unquote(rest))) return "no such item there: " + rest;
                 return Settle("ok");
@@ -91,7 +91,7 @@ public class Player
     // A tap through NGUI's UICamera; a path that names no object is taken as the caption of a GUI button.
     string Click(string path)
     {
-        GameObject go = GameObject.Find(path);
+        GameObject go = GameObject.FindExisting(path);
         if (go != null) return UICamera.Click(go) ? Settle("ok") : "cannot be touched: " + path;
         GUI.PressButton(path);
         RunFrames(1, false);
@@ -111,7 +111,7 @@ public class Player
             rest = rest.Substring(0, last).Trim();
         }
         string path = Unquote(rest);
-        GameObject go = GameObject.Find(path);
+        GameObject go = GameObject.FindExisting(path);
         if (go == null) return "no such object: " + path;
         if (!UICamera.Press(go, true)) return "cannot be touched: " + path;
         RunFrames((int)Math.Round(seconds / FrameTime), true);
@@ -125,7 +125,7 @@ public class Player
         var sb = new StringBuilder();
         if (path.Length > 0)
         {
-            GameObject go = GameObject.Find(path);
+            GameObject go = GameObject.FindExisting(path);
             if (go == null) return "no such object: " + path;
             Print(sb, go.transform, Parent(go.transform));
             return sb.ToString();
