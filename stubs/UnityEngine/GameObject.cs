@@ -278,9 +278,9 @@ namespace UnityEngine
         }
 
         // ---- find ----
-        // A path's missing rest under a placeholder is made, as Transform.Find does (the prefab's content).
+        // A path into a placeholder finds its missing children, as Transform.Find does (the prefab holds them).
         public static GameObject Find(string name) => Find(name, true);
-        // The host's look-up (the player's commands): only what is there, nothing made.
+        // Host hook: the player's lookup, which never makes a missing child.
         public static GameObject FindExisting(string name) => Find(name, false);
         static GameObject Find(string name, bool makeMissing)
         {
