@@ -44,8 +44,8 @@ public class WebAndNotificationTests
         }
         finally { Console.SetOut(old); }
 
-        // Notification row 1: 2 days at 20:30 from tomorrow, title and text from GameString 1 and 2
-        var adds = Regex.Matches(console.ToString(), @"AndroidJava: com\.diamond\.notifi\.LocalNotification\.Add\((\d+), Daily coins, Come back for your free coins, icon, (\d+)\)")
+        // Notification row 1: 2 days at 21:30 from tomorrow, title and text from GameString 1 and 2
+        var adds = Regex.Matches(console.ToString(), @"AndroidJava: com\.diamond\.notifi\.LocalNotification\.Add\((\d+), Come back, Your daily coins are waiting, icon, (\d+)\)")
             .Select(m => int.Parse(m.Groups[1].Value)).ToList();
         Assert.Equal(2, adds.Count);
         Assert.InRange(adds[0], 1, 2 * 24 * 3600);
