@@ -53,6 +53,12 @@ public class UIInput : MonoBehaviour
         }
     }
 
+    // The prefab's label reference is set before any script reads it: a placeholder's is found at Awake.
+    private void Awake()
+    {
+        Init();
+    }
+
     private void Init()
     {
         if (mInit) return;
