@@ -1,0 +1,107 @@
+using System.IO;
+using Xunit;
+
+// Chat, activities, promotion and the login prize: each opened from the lobby as a player does, the
+// script server answering what the client asks (social.txt, loginprize.txt).
+[Collection("Player")]
+public class SocialTests
+{
+    const string Chat = GameRun.Box + "UI_ChatWindows/Panel_ChatWindows/Container/";
+    const string Activity = GameRun.Box + "UI_Activity/Panel_Activity/";
+    const string Promotion = GameRun.Box + "UI_Promotion/Panel_Promotion/";
+    const string LoginPrize = GameRun.Box + "UI_LoginPrize/Panel_LoginPrize/";
+
+    [Fact]
+    public void ChatSendsALineAndShowsTheLineTheServerPushes()
+    {
+        using (var run = SocialLobby.Start())
+        {
+            run.Do("click " + SocialLobby.ChatOpen);
+            run.WaitFor(Chat + "ButtonMgr", "ChatInput");
+            run.Do("type " + Chat + "ButtonMgr/ChatInput Hi all");
+            run.Do("click " + Chat + "ButtonMgr/Button_Send");
+
+            run.WaitFor(Chat + "Panel_Common1/ChatWindow/Table", "Hello everyone");
+            // TChatMgr.Send_PublicMsg: the text (H.i. .a.l.l.), then channel 1
+            Assert.Contains("<- 6-1 serial", run.ServerLog);
+            Assert.Contains("48 00 69 00 20 00 61 00 6c 00 6c 00 01", run.ServerLog);
+            Assert.Contains("input=\"\"", run.Player.Run("screen " + Chat + "ButtonMgr/ChatInput"));
+        }
+    }
+
+    [Fact]
+    public void ActivitiesListTheRunningOnesAndShowTheSelectedOnesDetail()
+    {
+        using (var run = SocialLobby.Start())
+        {
+            run.Do("click " + SocialLobby.TopBarBot + "Activity");
+            string list = run.WaitFor(Activity + "Panel_Select/Panel_List/Container", "New Year Bonus");
+            // Data_Activity rows running at the server time (2024-01-01 12:00) in table order; "Old Event" ended in 2020
+            Assert.Contains("0000/Text  label=\"New Year Bonus\"", list);
+            Assert.Contains("0001/Text  label=\"Lucky Spin Week\"", list);
+            Assert.Contains("0002/Text  label=\"VIP Night\"", list);
+            Assert.Contains("0003/Text  label=\"Friends Cup\"", list);
+            Assert.DoesNotContain("Old Event", list);
+            Assert.Contains("label=\"Play any game during the New Year week for a bonus.\"", run.Player.Run("screen " + Activity + "Panel_Info/Panel_Comment"));
+
+            run.Do("click " + Activity + "Panel_Select/Panel_List/Container/0002");
+            Assert.Contains("label=\"VIP tables stay open all night.\"", run.Player.Run("screen " + Activity + "Panel_Info/Panel_Comment"));
+            Assert.Contains("0002/Background1", run.Player.Run("screen " + Activity + "Panel_Select/Panel_List/Container/0002"));
+
+            run.Do("click " + Activity + "Button_Back");
+            run.Do("frames 2");
+            Assert.StartsWith("no such object", run.Player.Run("screen " + GameRun.Box + "UI_Activity"));
+        }
+    }
+
+    [Fact]
+    public void PromotionShowsThePlayersFiguresAndTheQrCodeOfItsLink()
+    {
+        using (var run = SocialLobby.Start())
+        {
+            // A short link saved less than 30 days ago (OUIPromotion.CheckPromotionShortURL) is used as it is,
+            // so the link service the code names is not asked.
+            string link = "http://127.0.0.1:16889/CAdmin/View/V_PromotionCode.aspx?PlayerID=1001";
+            string save = UnityEngine.Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + "Lobby/Save/";
+            Directory.CreateDirectory(save);
+            File.WriteAllText(save + "1001_PromotionUrl.txt", "{\"IsHaveUrl\":true,\"UrlString\":\"" + link + "\",\"CreateTime\":45290.0}");
+
+            run.Do("click " + SocialLobby.TopBarBot + "Promotion");
+            // M_playedscore.aspx Kind=0: the player's summary
+            string labels = run.WaitFor(Promotion + "PageList/PromotionList/LabelList", "label=\"12\"");
+            Assert.Contains("LabelList/0  label=\"7\"", labels);
+            Assert.Contains("LabelList/1  label=\"1001\"", labels);
+            Assert.Contains("LabelList/3  label=\"5\"", labels);
+            Assert.Contains("/CAdmin/Model/M_playedscore.aspx?Kind=0&PlayerID=1001", run.ServerLog);
+
+            string page = run.Player.Run("screen " + Promotion + "PageList/PromotionList");
+            Assert.Contains("Link/Label  label=\"" + link + "\"", page);
+            Assert.Contains("MyID/Info/ID  label=\"1001\"", page);
+            Assert.Contains("QrCodeTexture  texture=", page);
+            Assert.DoesNotContain("QrCodeTexture  texture=(none)", page);
+        }
+    }
+
+    [Fact]
+    public void TheLoginPrizeTheServerPushesStampsTodayAndShowsItsPrize()
+    {
+        using (var run = SocialLobby.Start("loginprize.txt"))
+        {
+            // KeepLogInTime kind 1: 7 days from 2024-01-01; the player is on day 3 (KeepLogInCount)
+            Assert.Contains("01月[FFFF00]01日[FFFFFF]~[FFFF00][FFFF00]01月[FFFF00]07日", run.WaitFor(LoginPrize + "Title", "01日"));
+            string center = run.WaitFor(LoginPrize + "Container_Center/Prize1", "label=\"300\"");
+            Assert.Contains("ItemName  label=\"Lucky Box\"", center);
+            string blocks = run.Player.Run("screen " + LoginPrize + "Container_Block");
+            Assert.Contains("Block01/Clear", blocks);
+            Assert.Contains("Block03/Clear", blocks);
+            Assert.DoesNotContain("Block04/Clear", blocks);
+            Assert.Contains("Block03/Background  sprite=date_back_non", blocks);
+            Assert.Contains("Block04/Background  sprite=date_back", blocks);
+
+            // A later day shows its prize once today's icons have loaded (clicks meanwhile are ignored)
+            run.Do("wait 0.5");
+            run.Do("click " + LoginPrize + "Container_Block/Block05");
+            run.WaitFor(LoginPrize + "Container_Center/Prize1", "label=\"500\"");
+        }
+    }
+}
