@@ -25,9 +25,6 @@ public sealed class GameRun : IDisposable
     {
         Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", Path.Combine(Path.GetTempPath(), "GameRun-" + Guid.NewGuid().ToString("N")));
         string root = DataGenerator.RepoRoot();
-        // The engine keeps the first persistent folder of the process: a login saved by an earlier run would log in by itself.
-        string account = UnityEngine.Application.persistentDataPath + "/Resources/TW/Lobby/Datas/Account.txt";
-        if (File.Exists(account)) File.Delete(account);
         string started = Player.Start();
         Assert.True(Player.Started, started);
         rHTTPInfo http = Tools.DeserializeObject<rHTTPInfo>(File.ReadAllText(Path.Combine(root, "StreamingAssets", "HTTPR.txt")));
