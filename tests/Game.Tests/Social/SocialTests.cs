@@ -30,6 +30,18 @@ public class SocialTests
     }
 
     [Fact]
+    public void ChatIsRefusedToAnAccountWithoutAPhoneAndOffersTheRegistration()
+    {
+        using (var run = SocialLobby.Start("noauth.txt"))
+        {
+            // OUIChat.OpenChatWindows: Const_Common.CheckPhoneAuth opens the registration instead
+            run.Do("click " + SocialLobby.ChatOpen);
+            run.WaitFor(GameRun.Box, "UI_Register");
+            Assert.DoesNotContain("UI_ChatWindows", run.Player.Run("screen " + GameRun.Box));
+        }
+    }
+
+    [Fact]
     public void ActivitiesListTheRunningOnesAndShowTheSelectedOnesDetail()
     {
         using (var run = SocialLobby.Start())
