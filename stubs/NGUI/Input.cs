@@ -53,16 +53,8 @@ public class UIInput : MonoBehaviour
         }
     }
 
-<<<<<<< HEAD
     // The prefab's field has its label from the start (code reads input.label right after GetComponent).
     private void Awake() { Init(); }
-=======
-    // The prefab's label reference is set before any script reads it: a placeholder's is found at Awake.
-    private void Awake()
-    {
-        Init();
-    }
->>>>>>> social
 
     private void Init()
     {
