@@ -123,6 +123,9 @@ namespace UnityEngine
             if (m_Loaded.TryGetValue((name, type), out var cached) && cached) return cached;
             var key = FindEntry(name);
             string assetName = key == null ? name : Path.GetFileNameWithoutExtension(key);
+            // An entry asked for as any Object comes back as what it is: a .mat entry is a material.
+            if (type == typeof(Object) && key != null && Path.GetExtension(key).Equals(".mat", StringComparison.OrdinalIgnoreCase))
+                type = typeof(Material);
             Object result;
             if (key != null && IsText(key) && type.IsAssignableFrom(typeof(TextAsset)))
                 result = new TextAsset(assetName, m_Entries[key]);
@@ -138,6 +141,13 @@ namespace UnityEngine
                 result = Placeholders.Make(typeof(AudioClip), assetName);
             else
                 result = Placeholders.Make(type, assetName);
+            // A text entry NAME.renderers ("PATH:COUNT,...") tells how many materials the placeholder's renderers have.
+            if (result is GameObject go && m_Entries.TryGetValue(assetName + ".renderers", out var counts))
+            {
+                go.m_RendererMaterials = new Dictionary<string, int>();
+                foreach (var item in System.Text.Encoding.UTF8.GetString(counts).Split(',', '\n'))
+                    if (item.Contains(':')) go.m_RendererMaterials[item.Substring(0, item.LastIndexOf(':')).Trim()] = int.Parse(item.Substring(item.LastIndexOf(':') + 1));
+            }
             if (result != null) m_Loaded[(name, type)] = result;
             return result;
         }
