@@ -67,4 +67,31 @@ public class BankTests
             Assert.Contains("06 61 00 62 00 63 00 31 00 32 00 33 00 f4 01 00 00", run.ServerLog);
         }
     }
+
+    // The box's password rules: 6 to 12 characters, typed the same twice; a refused one is not sent.
+    [Fact]
+    public void TheInsuranceBoxRefusesAShortOrMismatchedPasswordWithoutSendingIt()
+    {
+        using (var run = new GameRun("tests/Game.Tests/Shop/shop.txt"))
+        {
+            run.LoginToLobby();
+            run.Do("click " + Bottom + "SteelBox");
+            const string Init = GameRun.Box + "UI_InsuranceBox/Panel_InsuranceBox/Panel_Password/InitPassword/";
+            const string Bubbles = GameRun.Box + "UI_CommonBox/Panel_BubbleUp/Panel_List/Item_Content";
+            run.WaitFor(GameRun.Box + "UI_InsuranceBox/Panel_InsuranceBox/SaveBtn", "sprite=SaveBtnA");
+
+            run.Do("type " + Init + "Password0/Input abc");
+            run.Do("type " + Init + "Password1/Input abc");
+            run.Do("click " + Init + "Button_Submit");
+            run.WaitFor(Bubbles, "密码長度不正确");
+
+            run.Do("type " + Init + "Password0/Input abc123");
+            run.Do("type " + Init + "Password1/Input abc124");
+            run.Do("click " + Init + "Button_Submit");
+            run.WaitFor(Bubbles, "两次密码输入不正确");
+
+            Assert.DoesNotContain("<- 254-5 ", run.ServerLog);
+            Assert.Contains("InitPassword", run.Player.Run("screen " + Init));
+        }
+    }
 }
