@@ -16,9 +16,15 @@ public class TablesNiuNiuTests
             // The first tap downloads the game (TW/Versions/Ver_NiuNiu.res), the next joins a table (VIP level 1).
             Tables1Steps.TapTileUntilSent(run, Tile, "<- 22-22");
             run.WaitFor(Me + "Money/Value", "label=\"5000\"");
+            // The welcome box's OK brings the coins to the table (22-8); the server then starts a round.
+            run.Do("click " + GameRun.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
             run.WaitFor(NN + "InfoContainer/Table/StageTitle/StageKind", "sprite=Wager");
 
-            run.Do("click " + NN + "InfoContainer/Table/BetClick");
+            for (int i = 0; i < 6 && !run.ServerLog.Contains("<- 22-3 "); i++)
+            {
+                run.Do("click " + NN + "InfoContainer/Table/BetClick");
+                run.Do("wait 0.5");
+            }
             run.WaitFor(Me + "BetValue", "label=\"20\"");
             Assert.Contains("(6 bytes): 01 01 14 00 00 00", run.ServerLog);  // 22-3: table 1, seat 1, 20 (the lowest chip)
             run.WaitFor(Me + "Deck1", "Card5  texture=S_11");
