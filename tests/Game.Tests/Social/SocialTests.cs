@@ -30,6 +30,27 @@ public class SocialTests
     }
 
     [Fact]
+    public void AChatPartnersNameOpensTheirProfile()
+    {
+        using (var run = SocialLobby.Start())
+        {
+            run.Do("click " + SocialLobby.ChatOpen);
+            run.WaitFor(Chat + "ButtonMgr", "ChatInput");
+            run.Do("type " + Chat + "ButtonMgr/ChatInput Hi all");
+            run.Do("click " + Chat + "ButtonMgr/Button_Send");
+            run.WaitFor(Chat + "Panel_Common1/ChatWindow/Table/0/Chat/name", "label=\"[Anna]：\"");
+
+            // OUIChatWindowsCommonInfo.Button_Look -> TCommunityMgr.Send_GetPlayerInfo(2002) -> the user info of that player
+            run.Do("click " + Chat + "Panel_Common1/ChatWindow/Table/0/Chat/name");
+            string person = GameRun.Box + "UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/";
+            string screen = run.WaitFor(person, "label=\"Anna\"");
+            Assert.Contains("label=\"2002\"", screen);
+            Assert.Contains("<- 254-2 serial", run.ServerLog);
+            Assert.Contains("(4 bytes): d2 07 00 00", run.ServerLog);
+        }
+    }
+
+    [Fact]
     public void ChatIsRefusedToAnAccountWithoutAPhoneAndOffersTheRegistration()
     {
         using (var run = SocialLobby.Start("noauth.txt"))
