@@ -110,9 +110,25 @@ public class SocialTests
             string page = run.Player.Run("screen " + Promotion + "PageList/PromotionList");
             Assert.Contains("Link/Label  label=\"" + link + "\"", page);
             Assert.Contains("MyID/Info/ID  label=\"1001\"", page);
-            Assert.Contains("QrCodeTexture  texture=", page);
             Assert.DoesNotContain("QrCodeTexture  texture=(none)", page);
+            Assert.Equal(link, ReadQrCode(Promotion + "PageList/PromotionList/QrCodeTexture"));
         }
+    }
+
+    // What a phone's camera reads from the texture the screen shows.
+    static string ReadQrCode(string path)
+    {
+        var texture = (UnityEngine.Texture2D)UnityEngine.GameObject.Find(path).GetComponent<UITexture>().mainTexture;
+        UnityEngine.Color32[] pixels = texture.GetPixels32();
+        byte[] rgb = new byte[pixels.Length * 3];
+        for (int i = 0; i < pixels.Length; i++)
+        {
+            rgb[i * 3] = pixels[i].r;
+            rgb[i * 3 + 1] = pixels[i].g;
+            rgb[i * 3 + 2] = pixels[i].b;
+        }
+        var source = new ZXing.RGBLuminanceSource(rgb, texture.width, texture.height, ZXing.RGBLuminanceSource.BitmapFormat.RGB24);
+        return new ZXing.QrCode.QRCodeReader().decode(new ZXing.BinaryBitmap(new ZXing.Common.HybridBinarizer(source))).Text;
     }
 
     [Fact]
