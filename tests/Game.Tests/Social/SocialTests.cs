@@ -30,6 +30,22 @@ public class SocialTests
     }
 
     [Fact]
+    public void AMutedPlayersLineIsRefusedWithTheWholeMinutesLeft()
+    {
+        using (var run = SocialLobby.Start("muted.txt"))
+        {
+            run.Do("click " + SocialLobby.ChatOpen);
+            run.WaitFor(Chat + "ButtonMgr", "ChatInput");
+            run.Do("type " + Chat + "ButtonMgr/ChatInput Hi all");
+            run.Do("click " + Chat + "ButtonMgr/Button_Send");
+            // Rcv_006_010: OD.MuteTime 12:05:30 less the server time 12:00:00, in whole minutes, as a system line
+            string line = run.WaitFor(Chat + "Panel_Common1/ChatWindow/Table/0/Chat", "muted");
+            Assert.Contains("text  label=\"You are muted for 5 more minutes.\"", line);
+            Assert.Contains("background  sprite=SystemBubble", line);
+        }
+    }
+
+    [Fact]
     public void AChatPartnersNameOpensTheirProfile()
     {
         using (var run = SocialLobby.Start())
