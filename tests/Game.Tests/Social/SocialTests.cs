@@ -30,6 +30,43 @@ public class SocialTests
     }
 
     [Fact]
+    public void AMutedPlayersLineIsRefusedWithTheWholeMinutesLeft()
+    {
+        using (var run = SocialLobby.Start("muted.txt"))
+        {
+            run.Do("click " + SocialLobby.ChatOpen);
+            run.WaitFor(Chat + "ButtonMgr", "ChatInput");
+            run.Do("type " + Chat + "ButtonMgr/ChatInput Hi all");
+            run.Do("click " + Chat + "ButtonMgr/Button_Send");
+            // Rcv_006_010: OD.MuteTime 12:05:30 less the server time 12:00:00, in whole minutes, as a system line
+            string line = run.WaitFor(Chat + "Panel_Common1/ChatWindow/Table/0/Chat", "muted");
+            Assert.Contains("text  label=\"You are muted for 5 more minutes.\"", line);
+            Assert.Contains("background  sprite=SystemBubble", line);
+        }
+    }
+
+    [Fact]
+    public void AChatPartnersNameOpensTheirProfile()
+    {
+        using (var run = SocialLobby.Start())
+        {
+            run.Do("click " + SocialLobby.ChatOpen);
+            run.WaitFor(Chat + "ButtonMgr", "ChatInput");
+            run.Do("type " + Chat + "ButtonMgr/ChatInput Hi all");
+            run.Do("click " + Chat + "ButtonMgr/Button_Send");
+            run.WaitFor(Chat + "Panel_Common1/ChatWindow/Table/0/Chat/name", "label=\"[Anna]：\"");
+
+            // OUIChatWindowsCommonInfo.Button_Look -> TCommunityMgr.Send_GetPlayerInfo(2002) -> the user info of that player
+            run.Do("click " + Chat + "Panel_Common1/ChatWindow/Table/0/Chat/name");
+            string person = GameRun.Box + "UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/";
+            string screen = run.WaitFor(person, "label=\"Anna\"");
+            Assert.Contains("label=\"2002\"", screen);
+            Assert.Contains("<- 254-2 serial", run.ServerLog);
+            Assert.Contains("(4 bytes): d2 07 00 00", run.ServerLog);
+        }
+    }
+
+    [Fact]
     public void ChatIsRefusedToAnAccountWithoutAPhoneAndOffersTheRegistration()
     {
         using (var run = SocialLobby.Start("noauth.txt"))
@@ -89,9 +126,25 @@ public class SocialTests
             string page = run.Player.Run("screen " + Promotion + "PageList/PromotionList");
             Assert.Contains("Link/Label  label=\"" + link + "\"", page);
             Assert.Contains("MyID/Info/ID  label=\"1001\"", page);
-            Assert.Contains("QrCodeTexture  texture=", page);
             Assert.DoesNotContain("QrCodeTexture  texture=(none)", page);
+            Assert.Equal(link, ReadQrCode(Promotion + "PageList/PromotionList/QrCodeTexture"));
         }
+    }
+
+    // What a phone's camera reads from the texture the screen shows.
+    static string ReadQrCode(string path)
+    {
+        var texture = (UnityEngine.Texture2D)UnityEngine.GameObject.Find(path).GetComponent<UITexture>().mainTexture;
+        UnityEngine.Color32[] pixels = texture.GetPixels32();
+        byte[] rgb = new byte[pixels.Length * 3];
+        for (int i = 0; i < pixels.Length; i++)
+        {
+            rgb[i * 3] = pixels[i].r;
+            rgb[i * 3 + 1] = pixels[i].g;
+            rgb[i * 3 + 2] = pixels[i].b;
+        }
+        var source = new ZXing.RGBLuminanceSource(rgb, texture.width, texture.height, ZXing.RGBLuminanceSource.BitmapFormat.RGB24);
+        return new ZXing.QrCode.QRCodeReader().decode(new ZXing.BinaryBitmap(new ZXing.Common.HybridBinarizer(source))).Text;
     }
 
     [Fact]
