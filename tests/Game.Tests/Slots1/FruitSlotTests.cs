@@ -13,7 +13,11 @@ public class FruitSlotTests
         using (var run = new SlotRun("fruit.txt"))
         {
             string select = run.EnterFirstTable("7");
+            // The rooms: the player's own highlighted, a room above the player's level showing its level.
+            Assert.Contains("Button_Rate1  sprite=Button_Rate1", select);
             Assert.Contains("Button_Rate1/Label  label=\"10:1\"", select);
+            Assert.Contains("Button_Rate2  sprite=Button_Rate2", select);
+            Assert.Contains("Button_Rate2/Label_Level  label=\"Lv.5\"", select);
             Assert.Contains("Info/Value2/Value  label=\"3\"", select);
 
             run.ExchangeCoins(Slot + "InfoContainer/SlotInfo/Coin/Num", "9");
@@ -50,6 +54,21 @@ public class FruitSlotTests
             run.WaitFor(SlotRun.Box + "UI_SlotAuto", "Button_Confirm");
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.Log, "<- 16-5 ").Count);
             Assert.Contains("Wheel8  sprite=Fruit_07", run.Screen(Slot + "SlotContainer/Wheel8"));
+        }
+    }
+
+    // A table the server refuses for too little cash: the message shows, the select screen closes
+    // and no slot opens.
+    [Fact]
+    public void ATableRefusedForTooLittleCashClosesTheSelectScreen()
+    {
+        using (var run = new SlotRun("fruit_nocash.txt"))
+        {
+            run.EnterFirstTable("7");
+            run.WaitFor(SlotRun.Box + "UI_Msg/Panel_MessageBox/Text", "Not enough tokens to sit at this table.");
+            string screen = run.Screen("UI_Root");
+            Assert.DoesNotContain("UI_Select", screen);
+            Assert.DoesNotContain("UI_FruitSlot", screen);
         }
     }
 }
