@@ -16,6 +16,12 @@ sealed class SlotRun : IDisposable
     {
         Run = new GameRun("tests/Game.Tests/Slots1/" + vScript);
         Run.LoginToLobby();
+        // The empty login's message is still open; it is closed so a later message is the slot's own.
+        if (!Screen(Box + "UI_Msg").StartsWith("no such object"))
+        {
+            Click(Box + "UI_Msg/Panel_MessageBox/Button_Back");
+            Run.Do("wait 0.5");
+        }
     }
 
     public string Log => Run.ServerLog;
