@@ -98,4 +98,38 @@ public class LobbyAccountTests
             run.WaitFor(Lobby.TopBar + "Money/Label", "label=\"5000\"");
         }
     }
+
+    [Fact]
+    public void RegisterBindsThePhoneThenLogsOutToTheNewAccount()
+    {
+        const string Register = Box + "UI_Register/Panel_Register/Register/";
+        using (var run = Lobby.Start())
+        {
+            run.Click(Lobby.TopBar + "Symbol/Background");
+            // ForeverMark has no phone flag: the user info offers the binding.
+            run.WaitFor(Name + "PhoneNumber/PhoneNumber", "label=\"未綁定\"");
+            run.Click(Name + "Button_PhoneAut");
+            run.WaitFor(Register + "PhoneNumber/input/Label", "label=\"请输入电话号码\"");
+            run.Do("type " + Register + "PhoneNumber/input 13800138000");
+            run.Do("type " + Register + "Verification_Code/input 1234");
+            run.Do("type " + Register + "New_Password/input secret12");
+            run.Do("type " + Register + "Confirm_Password/input secret21");
+            // Passwords that differ are refused before anything is sent.
+            run.Click(Register + "Confirm_Btn");
+            run.WaitFor(Box + "UI_Msg", "Msg");
+            Assert.DoesNotContain("PhoneCheck.aspx", run.ServerLog);
+
+            run.Do("type " + Register + "Confirm_Password/input secret12");
+            run.Click(Register + "Confirm_Btn");
+            run.WaitForLog("GET /CAdmin/slotapi/PhoneCheck.aspx?PlayerID=1001&PhoneNum=13800138000&Action=BindAccount&AuthCode=1234&");
+            Assert.Contains("&Password=secret12&RefferID=0 -> 200", run.ServerLog);
+            run.WaitFor(Box + "UI_OneBtnMsg/Panel_MessageBox/Text", "恭喜！您已经成功完善个人资讯");
+            // Its button saves the phone and password as a login and logs out.
+            run.Click(Box + "UI_OneBtnMsg/Panel_MessageBox/Button_Confirm");
+            run.WaitForLog("<- 1-19 ");
+            run.WaitGone(Lobby.Main + "UI_Common");
+            string tAccounts = File.ReadAllText(UnityEngine.Application.persistentDataPath + "/Resources/TW/Lobby/Datas/Account.txt");
+            Assert.Contains("13800138000", tAccounts);
+        }
+    }
 }
