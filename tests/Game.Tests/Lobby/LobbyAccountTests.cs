@@ -43,7 +43,9 @@ public class LobbyAccountTests
 
                 Logout(run);
                 run.WaitGone(Lobby.Main + "UI_Common");
-                run.LoginToLobby();
+                // The login screen holds the saved account: its login button logs in again.
+                run.Click(GameRun.Login + "Container_Select/Container/Button_Diamond");
+                run.Click(GameRun.Login + "Container_Diamond/Container/Button_Login");
                 run.WaitFor(Lobby.TopBar + "Money/Label", "5000");
                 string tSecond = tCalls.ToString().Substring(tFirst.Length);
                 // The saved ids of the first login are cancelled before two new reminders go in.

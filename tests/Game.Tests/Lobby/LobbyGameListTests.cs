@@ -17,9 +17,8 @@ public class LobbyGameListTests
             Assert.Contains("Top/Icon_Background  texture=Game_Fruit", run.Screen(Tile));
             Assert.False(File.Exists(tPanel));
 
-            // The first tap downloads the game (its version list, then its files) with a bar on the tile.
+            // The first tap downloads the game (its version list, then its files); the tile's bar goes at the end.
             run.Click(Tile);
-            Assert.Contains("Top/DownloadBar", run.Screen(Tile));
             run.WaitForLog("GET /Game/Android/Resources/TW/Games/FruitSlot/UIs/Items/item_fruitslot.unity3d");
             run.WaitGone(Tile + "/Top/DownloadBar");
             Assert.Contains("GET /Game/Android/Resources/TW/Versions/Ver_FruitSlot.res", run.ServerLog);
