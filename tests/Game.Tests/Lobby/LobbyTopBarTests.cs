@@ -128,4 +128,26 @@ public class LobbyTopBarTests
             Assert.Equal("Lucky won 50000 coins!", GameInfo.MarqueeMgr.GetMsg());
         }
     }
+
+    [Fact]
+    public void AVipRefusalLeadsToTheVipDetailsWhoseTopicsSelectOneAtATime()
+    {
+        const string List = Box + "UI_VIPDetail/Panel_VIPDetail/Panel_Select/Panel_List/Container/";
+        using (var run = Lobby.Start("tests/Game.Tests/Lobby/vipdetail.txt"))
+        {
+            // Rcv_030_001 error 6: the box's second button is the VIP guide.
+            run.WaitFor(Box + "UI_HaveBtnMsg/Panel_MessageBox", "Button_Cancel");
+            run.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
+            string tScreen = run.WaitFor(List, "0003/Value  label=\"轉帳\"");
+            Assert.Contains("0000/Value  label=\"升級VIP\"", tScreen);
+            Assert.Contains("0000/Background1", tScreen);
+            Assert.Contains("0001/Background2", tScreen);
+            run.Click(List + "0001");
+            tScreen = run.Screen(List);
+            Assert.Contains("0001/Background1", tScreen);
+            Assert.Contains("0000/Background2", tScreen);
+            run.Click(Box + "UI_VIPDetail/Panel_VIPDetail/Button_Back");
+            run.WaitGone(Box + "UI_VIPDetail");
+        }
+    }
 }
