@@ -150,4 +150,16 @@ public class LobbyTopBarTests
             run.WaitGone(Box + "UI_VIPDetail");
         }
     }
+
+    [Fact]
+    public void ANewBalanceFromTheServerShowsOnTheTopBarAndInTheUserInfo()
+    {
+        using (var run = Lobby.Start("tests/Game.Tests/Lobby/money.txt"))
+        {
+            run.WaitForLog("-> 254-1: ushort 4, int 7500");
+            run.WaitFor(TopBar + "Money/Label", "label=\"7500\"");
+            run.Click(TopBar + "Symbol/Background");
+            run.WaitFor(Box + "UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/Name/Gold", "Gold  label=\"7500\"");
+        }
+    }
 }
