@@ -9,20 +9,10 @@ static class Slots2Steps
     public const string Select = GameRun.Box + "UI_Select/Panel_Select/Panel_Main/";
     public const string Clearing = GameRun.Box + "UI_SlotClearing/Panel_SlotClearing/";
 
-    public static void LoginToLobby(GameRun vRun)
-    {
-        vRun.WaitFor(GameRun.Login + "Container_Diamond/Container/Item_Account/Input/Label", "label=\"");
-        // An empty login first, as LoginToLobbyTests does: its message box comes and the fields are made.
-        vRun.Do("click " + GameRun.Login + "Container_Select/Container/Button_Diamond");
-        vRun.Do("click " + GameRun.Login + "Container_Diamond/Container/Button_Login");
-        vRun.WaitFor(GameRun.Box + "UI_Msg", "Please enter your account and password.");
-        vRun.LoginToLobby();
-    }
-
     /// <summary> From the lobby to the game's table: returns the select screen as it showed the table. </summary>
     public static string EnterTable(GameRun vRun, string vTile, string vTable)
     {
-        LoginToLobby(vRun);
+        vRun.LoginToLobby();
         vRun.Do("click " + GameList + vTile);
         vRun.Do("wait 1.5");
         vRun.Do("click " + GameList + vTile);
