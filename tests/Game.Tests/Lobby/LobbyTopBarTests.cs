@@ -96,4 +96,70 @@ public class LobbyTopBarTests
             run.WaitFor(GameRun.Login + "Container_Diamond/Container", "Button_Login");
         }
     }
+
+    [Fact]
+    public void TheFanPageOpensInTheWebViewAndItsBackClosesIt()
+    {
+        const string Web = Box + "UI_WebView/Panel_WebView/Background";
+        using (var run = Lobby.Start())
+        {
+            run.Click(TopBar + "Setting");
+            run.WaitFor(Box + "UI_Setting/Panel_Setting/Panel_GameSetting/Container", "Button_Facebook");
+            run.Click(Box + "UI_Setting/Panel_Setting/Panel_GameSetting/Container/Button_Facebook");
+            run.WaitFor(Web, "Button_Back");
+            // The page goes to the inline web view of the Prime31 plugin, sized as Tools.openWeb sets it.
+            Assert.Equal("https://link.example/fanpage", Prime31.EtceteraAndroid.InlineWebViewUrl);
+            Assert.True(Prime31.EtceteraAndroid.InlineWebViewVisible);
+            run.Click(Web + "/Button_Back");
+            run.WaitGone(Box + "UI_WebView");
+            Assert.False(Prime31.EtceteraAndroid.InlineWebViewVisible);
+        }
+    }
+
+    // The lobby shows no marquee panel (TUI_Common never loads one), so this reads the marquee's queue.
+    [Fact]
+    public void AServerAnnouncementWithTheMarqueeBitQueuesItsFilledInText()
+    {
+        using (var run = Lobby.Start("tests/Game.Tests/Lobby/marquee.txt"))
+        {
+            run.WaitForLog("-> 6-200");
+            run.Do("wait 0.5");
+            Assert.Equal(1, GameInfo.MarqueeMgr.ListCount);
+            Assert.Equal("Lucky won 50000 coins!", GameInfo.MarqueeMgr.GetMsg());
+        }
+    }
+
+    [Fact]
+    public void AVipRefusalLeadsToTheVipDetailsWhoseTopicsSelectOneAtATime()
+    {
+        const string List = Box + "UI_VIPDetail/Panel_VIPDetail/Panel_Select/Panel_List/Container/";
+        using (var run = Lobby.Start("tests/Game.Tests/Lobby/vipdetail.txt"))
+        {
+            // Rcv_030_001 error 6: the box's second button is the VIP guide.
+            run.WaitFor(Box + "UI_HaveBtnMsg/Panel_MessageBox", "Button_Cancel");
+            run.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
+            string tScreen = run.WaitFor(List, "0003/Value  label=\"轉帳\"");
+            Assert.Contains("0000/Value  label=\"升級VIP\"", tScreen);
+            Assert.Contains("0000/Background1", tScreen);
+            Assert.Contains("0001/Background2", tScreen);
+            run.Click(List + "0001");
+            tScreen = run.Screen(List);
+            Assert.Contains("0001/Background1", tScreen);
+            Assert.Contains("0000/Background2", tScreen);
+            run.Click(Box + "UI_VIPDetail/Panel_VIPDetail/Button_Back");
+            run.WaitGone(Box + "UI_VIPDetail");
+        }
+    }
+
+    [Fact]
+    public void ANewBalanceFromTheServerShowsOnTheTopBarAndInTheUserInfo()
+    {
+        using (var run = Lobby.Start("tests/Game.Tests/Lobby/money.txt"))
+        {
+            run.WaitForLog("-> 254-1: ushort 4, int 7500");
+            run.WaitFor(TopBar + "Money/Label", "label=\"7500\"");
+            run.Click(TopBar + "Symbol/Background");
+            run.WaitFor(Box + "UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/Name/Gold", "Gold  label=\"7500\"");
+        }
+    }
 }
