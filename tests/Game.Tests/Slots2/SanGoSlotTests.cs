@@ -26,6 +26,10 @@ public class SanGoSlotTests
             Slots2Steps.Sent(run, "28-6");
             run.Do("click " + Slot + "Panel_SanGoSlot/Texture/BUTTON_2");    // stop the wheels
             run.WaitFor(Info + "Coin/Num", "sprite=4");                      // the result's money
+            // The win's record (14-20) is kept; once no more come for a while, the slot's info button
+            // points at it (TSlotMgr.SetRecordData -> OUISettingInfo.SetGuideLottery).
+            Assert.DoesNotContain("Button_Info/Dot", run.Player.Run("screen " + Info + "Button_Info"));
+            run.WaitFor(Info + "Button_Info", "Button_Info/Dot");
 
             string clearing = Slots2Steps.Leave(run, Slot + "Panel_SlotExit/Button_Back", "28-4");
             Assert.Contains("Label_LV  label=\"+4\"", clearing);
