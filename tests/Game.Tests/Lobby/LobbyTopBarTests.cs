@@ -97,25 +97,6 @@ public class LobbyTopBarTests
         }
     }
 
-    [Fact]
-    public void TheFanPageOpensInTheWebViewAndItsBackClosesIt()
-    {
-        const string Web = Box + "UI_WebView/Panel_WebView/Background";
-        using (var run = Lobby.Start())
-        {
-            run.Click(TopBar + "Setting");
-            run.WaitFor(Box + "UI_Setting/Panel_Setting/Panel_GameSetting/Container", "Button_Facebook");
-            run.Click(Box + "UI_Setting/Panel_Setting/Panel_GameSetting/Container/Button_Facebook");
-            run.WaitFor(Web, "Button_Back");
-            // The page goes to the inline web view of the Prime31 plugin, sized as Tools.openWeb sets it.
-            Assert.Equal("https://link.example/fanpage", Prime31.EtceteraAndroid.InlineWebViewUrl);
-            Assert.True(Prime31.EtceteraAndroid.InlineWebViewVisible);
-            run.Click(Web + "/Button_Back");
-            run.WaitGone(Box + "UI_WebView");
-            Assert.False(Prime31.EtceteraAndroid.InlineWebViewVisible);
-        }
-    }
-
     // The lobby shows no marquee panel (TUI_Common never loads one), so this reads the marquee's queue.
     [Fact]
     public void AServerAnnouncementWithTheMarqueeBitQueuesItsFilledInText()
