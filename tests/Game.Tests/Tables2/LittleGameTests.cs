@@ -22,14 +22,14 @@ public class LittleGameTests
             run.Click(AskGod + "UI_02/02/01");
             run.WaitFor(AskGod + "PlayerMoney/MoneyValue", "label=\"4800\"");
             Assert.Contains("<- 41-3 ", run.Log);
-            string screen = run.WaitFor(AskGod + "PlayerMoney/MoneyValue", "label=\"5200\"");
+            run.WaitFor(AskGod + "PlayerMoney/MoneyValue", "label=\"5200\"");
             Assert.Contains("UI_04/W01", run.Screen(AskGod + "UI_04"));
             Assert.Contains("<- 41-4 ", run.Log);
 
             run.Click(Tables2Run.TopBar + "GameExit");
             run.WaitFor(Tables2Run.GameList, "texture=Game_LittleGame");
             Assert.Contains("<- 41-2 ", run.Log);
-            Assert.DoesNotContain("UI_AskGod", run.Screen(Tables2Run.Main));
+            run.WaitGone(Tables2Run.Main, "UI_AskGod");
         }
     }
 
