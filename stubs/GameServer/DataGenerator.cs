@@ -67,25 +67,12 @@ namespace GameServer
                     tEntries = Tables(Path.Combine(tData, "tables"));
                 else
                     foreach (string tName in tParts.Skip(2))
-<<<<<<< HEAD
                     {
                         // NAME=FILE: the entry NAME holds data/FILE (a game's own data bundle); NAME=TEXT: an entry
                         // holding TEXT (e.g. a placeholder prefab's NAME.renderers counts); NAME alone: an empty entry.
                         string tValue = tName.Contains('=') ? tName.Substring(tName.IndexOf('=') + 1) : "";
                         tEntries[tName.Split('=')[0]] = File.Exists(Path.Combine(tData, tValue)) ? File.ReadAllBytes(Path.Combine(tData, tValue)) : Encoding.UTF8.GetBytes(tValue);
                     }
-=======
-                        // "NAME=FILE": the entry NAME holds data/FILE (a game's own data bundle); "NAME=TEXT" when
-                        // no such file is there: the entry holds TEXT (e.g. a placeholder prefab's NAME.renderers counts).
-                        if (tName.Contains('='))
-                        {
-                            string tValue = tName.Substring(tName.IndexOf('=') + 1);
-                            string tValueFile = Path.Combine(tData, tValue);
-                            tEntries[tName.Substring(0, tName.IndexOf('='))] = File.Exists(tValueFile) ? File.ReadAllBytes(tValueFile) : Encoding.UTF8.GetBytes(tValue);
-                        }
-                        else
-                            tEntries[tName] = new byte[0];
->>>>>>> slots2
                 byte[] tZip = Zip(tEntries);
                 string tFile = tParts[1];
                 Write(Path.Combine(tParts[0] == "streaming" ? tStreaming : tDownload, tFile), tZip, vLog);
