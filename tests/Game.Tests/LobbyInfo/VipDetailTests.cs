@@ -1,54 +1,49 @@
 using Xunit;
 
-// The VIP detail page opens from the shop's free-gift page ("recently bartered"); the shop opens from
-// the news' store row (kind 902, eHomePageLinkKind.H5GGStore), which Data_News keeps only for a player
-// at VIP level 1 or below who has bound a phone. News opens from the debug overlay's UI page.
+// The VIP detail page (eInfoDetail.VIPDetail) opens from the prompt the client shows when the server
+// refuses a slot table for the player's VIP level (EnterSlot, error 3): its second button leads to the
+// VIP guide (Const_Common.Button_GuideVIP).
 [Collection("Player")]
 public class VipDetailTests
 {
-    const string News = GameRun.Box + "UI_News/Panel_News/";
+    const string Tile = GameRun.Main + "UI_Game/Panel_Game/Panel_List/Container/0000";   // FruitSlot
+    const string Select = GameRun.Box + "UI_Select/Panel_Select/Panel_Main/";
+    const string Prompt = GameRun.Box + "UI_HaveBtnMsg/Panel_MessageBox/";
     const string Detail = GameRun.Box + "UI_VIPDetail/Panel_VIPDetail/";
 
-    static void Tap(GameRun run, string caption)
-    {
-        Assert.Equal("ok (GUI button)\n", run.Player.Run("click " + caption));
-    }
-
     [Fact]
-    public void ThePhoneBoundPlayersStoreNewsLeadsToTheShopAndItsVipDetailOfFreeGifts()
+    public void ATableAboveThePlayersVipLevelLeadsToTheVipDetail()
     {
-        using (var run = new GameRun("tests/Game.Tests/LobbyInfo/phonebound.txt"))
+        using (var run = new GameRun("tests/Game.Tests/LobbyInfo/viptable.txt"))
         {
             run.LoginToLobby();
-            Tap(run, "Debug Menu");
-            Tap(run, "Window_Base");
-            Tap(run, "UIPage");
-            Tap(run, "UI_News");
+            // the first tap downloads the game, the next one asks for its rooms
+            run.Do("click " + Tile);
+            run.WaitFor(GameRun.Main + "UI_Game", "Top/Icon_Background");
+            run.Do("wait 1");
+            run.Do("click " + Tile);
+            run.WaitFor(Select + "Panel_List/Container/0000/0", "Number");
+            run.Do("click " + Select + "Panel_List/Container/0000/0");
+            run.Do("click " + Select + "Info/Button_Enter");
 
-            // News rows of the server's day in table order (row 3 is past its dates), the store row last
-            Assert.DoesNotContain("Button_Enter", run.WaitFor(News, "Background  texture=News_02"));
-            run.Do("click " + News + "Button_Back");
-            run.WaitFor(News, "Background  texture=News_03");
-            run.Do("click " + News + "Button_Back");
-            string screen = run.WaitFor(News, "Background  texture=News_05");
-            Assert.Contains(News + "Button_Enter", screen);
-            Assert.DoesNotContain("OpenTipTop", screen);   // no "not today" switch for the store row
+            // the level the server asks, named by VIPNAME[4] (String 65104)
+            string screen = run.WaitFor(Prompt, "Text  label=\"[FFFFFF]This table is for 「Diamond players」?\"");
+            Assert.Contains("Title  label=\"VIP tables\"", screen);
+            Assert.Contains("Button_Cancel/Label  label=\"[FFFFFF]See VIP\"", screen);
+            run.Do("click " + Prompt + "Button_Cancel");
 
-            run.Do("click " + News + "Button_Enter");
-            const string FreePrize = GameRun.Box + "UI_Shop/Panel_Shop/Container_FreePrize/Panel_FreePrize/";
-            run.WaitFor(FreePrize, "Button_RecentlyBarter");
-            run.Do("click " + FreePrize + "Button_RecentlyBarter");
-
-            // eInfoDetail.FreeGift: three topics, texts from String 45853.., the first selected
-            screen = run.WaitFor(Detail, "Container/0000/Value  label=\"如何拿積分\"");
-            Assert.Contains("Container/0001/Value  label=\"怎麼換景品\"", screen);
-            Assert.Contains("Container/0002/Value  label=\"如何兌獎\"", screen);
+            // four topics, texts from String 45849.., the first selected and shown
+            screen = run.WaitFor(Detail, "Info/InfoText  label=\"Store more to rise a VIP level.\"");
+            Assert.Contains("Container/0000/Value  label=\"升級VIP\"", screen);
+            Assert.Contains("Container/0001/Value  label=\"機台保留\"", screen);
+            Assert.Contains("Container/0002/Value  label=\"包月補幣\"", screen);
+            Assert.Contains("Container/0003/Value  label=\"轉帳\"", screen);
             Assert.Contains("Container/0000/Background1", screen);
 
-            run.Do("click " + Detail + "Panel_Select/Panel_List/Container/0001");
+            run.Do("click " + Detail + "Panel_Select/Panel_List/Container/0003");
             screen = run.Player.Run("screen " + Detail);
-            Assert.Contains("Info/InfoText  label=\"Pick a prize and trade your points for it.\"", screen);
-            Assert.Contains("Container/0001/Background1", screen);
+            Assert.Contains("Info/InfoText  label=\"A VIP can transfer coins to other players.\"", screen);
+            Assert.Contains("Container/0003/Background1", screen);
             Assert.Contains("Container/0000/Background2", screen);
 
             run.Do("click " + Detail + "Button_Back");
