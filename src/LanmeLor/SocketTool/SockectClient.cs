@@ -157,16 +157,16 @@ namespace LanmeLor.SocketTool
             ProtocolAnalyzerEventArgs tArgs = new ProtocolAnalyzerEventArgs(vMsg.MainNo, vMsg.SubNo);
             if (OnReceive != null)
                 OnReceive(this, tArgs);
+            // Every well-formed packet marks its request as answered, with or without a handler,
+            // and before the handler runs, so a request that the handler sends is waited for in its turn.
+            if (OnProtocolAnalyzer != null)
+                OnProtocolAnalyzer(this, tArgs);
             TNetMessageProc tProc;
             if (!mEvents.TryGetValue((vMsg.MainNo << 8) | vMsg.SubNo, out tProc))
             {
                 Log("Receive " + vMsg.MainNo + "-" + vMsg.SubNo + ": no handler");
                 return;
             }
-            // The reply is marked as answered before its handler runs, so a request that the
-            // handler sends is waited for in its turn.
-            if (OnProtocolAnalyzer != null)
-                OnProtocolAnalyzer(this, tArgs);
             tProc(vMsg.Command);
         }
 
