@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: starts the scene's start script (OMain), runs frames at 30 a second and
-// carries out typed commands, one a line: click, press, type, select, key, wait, frames, screen, quit.
+// carries out typed commands, one a line: click, press, drag, type, select, key, wait, frames, screen, quit.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -52,6 +52,17 @@ public class Player
         {
             case "click": return Click(Unquote(rest));
             case "press": return Press(rest);
+            case "drag":
+            {
+                // drag PATH [OVER]: a swipe that starts on PATH and passes over OVER (OnDragOver, OnDrop there).
+                string path = TakePath(ref rest);
+                GameObject go = GameObject.FindExisting(path);
+                if (go == null) return "no such object: " + path;
+                GameObject over = rest.Length > 0 ? GameObject.FindExisting(Unquote(rest)) : null;
+                if (rest.Length > 0 && over == null) return "no such object: " + rest;
+                if (!UICamera.Drag(go, new Vector2(0f, -100f), over)) return "cannot be touched: " + path;
+                return Settle("ok");
+            }
             case "type":
             {
                 string path = TakePath(ref rest);
@@ -85,7 +96,7 @@ public class Player
                 Application.Quit();
                 return "bye";
         }
-        return "unknown command: " + verb + " (click, press, type, select, key, wait, frames, screen, quit)";
+        return "unknown command: " + verb + " (click, press, drag, type, select, key, wait, frames, screen, quit)";
     }
 
     // A tap through NGUI's UICamera; a path that names no object is taken as the caption of a GUI button.
