@@ -148,6 +148,13 @@ namespace UnityEngine
                 foreach (var item in System.Text.Encoding.UTF8.GetString(counts).Split(',', '\n'))
                     if (item.Contains(':')) go.m_RendererMaterials[item.Substring(0, item.LastIndexOf(':')).Trim()] = int.Parse(item.Substring(item.LastIndexOf(':') + 1));
             }
+            // A text entry NAME.parts ("PATH:COUNT,...") tells how many parts (children "0".."COUNT-1") the objects at PATH hold.
+            if (result is GameObject prefab && m_Entries.TryGetValue(assetName + ".parts", out var parts))
+            {
+                prefab.m_Parts = new Dictionary<string, int>();
+                foreach (var item in System.Text.Encoding.UTF8.GetString(parts).Split(',', '\n'))
+                    if (item.Contains(':')) prefab.m_Parts[item.Substring(0, item.LastIndexOf(':')).Trim()] = int.Parse(item.Substring(item.LastIndexOf(':') + 1));
+            }
             if (result != null) m_Loaded[(name, type)] = result;
             return result;
         }

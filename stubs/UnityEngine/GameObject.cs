@@ -20,6 +20,8 @@ namespace UnityEngine
         internal bool m_Placeholder;
         // On a placeholder prefab's root: how many materials the renderers at these paths ("." the root) have, from its bundle.
         internal Dictionary<string, int> m_RendererMaterials;
+        // On a placeholder prefab's root: how many parts (children "0".."N-1") the objects at these paths hold, from its bundle.
+        internal Dictionary<string, int> m_Parts;
 
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
@@ -183,8 +185,18 @@ namespace UnityEngine
         List<Component> CollectInChildren(Type type, bool includeInactive)
         {
             var found = Collect(type, true, includeInactive);
+            // One whose bundle lists its parts (e.g. a counter's digits) makes one on each part.
+            for (int i = 0, n = found.Count == 0 && m_Placeholder ? PartCount() : 0; i < n; i++)
+                if (transform.FindPath(i.ToString(), true).gameObject.FindOrMake(type) is Component p) found.Add(p);
             if (found.Count == 0 && FindOrMake(type) is Component c) found.Add(c);
             return found;
+        }
+        int PartCount()
+        {
+            string path = ".";
+            for (Transform t = transform; t != null; path = path == "." ? t.name : t.name + "/" + path, t = t.parent)
+                if (t.gameObject.m_Parts != null) return t.gameObject.m_Parts.TryGetValue(path, out int n) ? n : 0;
+            return 0;
         }
 
         public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));

@@ -156,6 +156,7 @@ namespace UnityEngine
             dst.m_ActiveSelf = src.m_ActiveSelf;
             dst.m_Placeholder = src.m_Placeholder;
             dst.m_RendererMaterials = src.m_RendererMaterials;
+            dst.m_Parts = src.m_Parts;
             dst.tag = src.tag;
             dst.layer = src.layer;
             dst.hideFlags = src.hideFlags;
