@@ -39,8 +39,9 @@ static class Slots2Steps
         return null;
     }
 
-    /// <summary> The exit button, the quit prompt's quit button (the client sends vQuit); returns the summary screen, then back to the lobby. </summary>
-    public static string Leave(GameRun vRun, string vExit, string vQuit)
+    /// <summary> The exit button, the quit prompt's quit button (the client sends vQuit); returns the summary screen, then back to the lobby.
+    /// A slot that offers no keeping of the seat (OBaseSlot.DoQuit) has its quit button at Button_Confirm. </summary>
+    public static string Leave(GameRun vRun, string vExit, string vQuit, string vQuitButton = "Button_Cancel")
     {
         // While the round still ends (its balance), the slot refuses to quit: the player taps again.
         for (int i = 0; i < 20 && !vRun.Player.Run("screen " + GameRun.Box + "UI_QuitTip").Contains("Button_Cancel"); i++)
@@ -49,7 +50,7 @@ static class Slots2Steps
             vRun.Do("wait 0.5");
         }
         vRun.WaitFor(GameRun.Box + "UI_QuitTip", "Button_Cancel");
-        vRun.Do("click " + GameRun.Box + "UI_QuitTip/Panel_MessageBox/Button_Cancel");
+        vRun.Do("click " + GameRun.Box + "UI_QuitTip/Panel_MessageBox/" + vQuitButton);
         Sent(vRun, vQuit);
         string tClearing = vRun.WaitFor(Clearing, "Label_Money");
         vRun.Do("click " + Clearing + "Button_Confirm");
