@@ -6,7 +6,9 @@
 /// VegasDots = PushDots, RACING = HorseRace, BULLBULL = COWCOW = CowCowTable, BaccaratTable =
 /// BACCARAT = Baccarat, DragonTiger = LONGFUHU = DTFight, Tarot = AskGod, Scratch = LuckyCard).
 /// Kinds that no game of this product has are numbered in the order the code first uses them,
-/// skipping every id that Const_Game gives a game, so they never match a real game.
+/// skipping every id that Const_Game gives a game, so they never match a real game; GrabBanker is the
+/// horse race's id: TProtocolMgr.ChangeTableMsg rebuilds the horse race's rooms (Rcv_040_018) with the
+/// top bet and the most coin a bet, which Rcv_SelectRoomInfo reads for GrabBanker and ShowHand only.
 /// Const_Common.eGameKind and Const_Game.eGameKind name this same class.
 /// </summary>
 public class eGameKind
@@ -62,7 +64,7 @@ public class eGameKind
     public const int Lottery = 5;
     public const int HiLo_Top = 6;
     public const int GoldenSuitFortuneWheel = 7;
-    public const int GrabBanker = 8;
+    public const int GrabBanker = Const_Game.GAME_HORSERACE;
     public const int ShowHand = 9;
     public const int FRUIT = 11;
     public const int GOLDENFLOWER = 25;
