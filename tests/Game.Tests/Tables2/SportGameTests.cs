@@ -33,6 +33,9 @@ public class SportGameTests
             Assert.Matches(@"<- 39-5 serial \d+ \(10 bytes\): f5 01 00 00 02 01 64 00 00 00", run.Log);
             Assert.DoesNotContain("Panel_Buy", run.Screen(Sport + "GameContainer"));
 
+            // The bet's reply asks for the rates again; leaving before their answer is in lets that answer open the screen anew.
+            run.Run.WaitForLog("-> 39-1: int 5000, byte 0");
+            run.Run.Do("wait 0.5");
             run.Click(Sport + "InfoContainer/Button_Exit");
             run.WaitGone(Tables2Run.Box, "UI_SportGame");
         }
