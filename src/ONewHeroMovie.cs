@@ -510,10 +510,11 @@ public class ONewHeroMovie : MonoBehaviour
 		//Video & Mp3
 		string tFile = vPath + vName + ".ogv";
 		// With no .ogv file at the path, DoPlay("none") is played instead and nothing here loads;
-		// if that file is missing too, DoPlay returns early because mName is then already "none".
+		// if "none" itself is missing, nothing plays (mName is only set once a file is found).
 		if (File.Exists(tFile) == false)
 		{
-			DoPlay("none", false);
+			if (vName != "none")
+				DoPlay("none", false);
 			yield break;
 		}
 
