@@ -51,11 +51,11 @@ sealed class SlotRun : IDisposable
         WaitFor(vCoinPath, "sprite=" + vChips);
     }
 
-    // Leaves through the slot's exit button and the quit prompt's quit button, then confirms the
-    // summary box and waits for the lobby's game list.
-    public void Leave(string vSlotUI)
+    // Leaves through the slot's exit button (vExit under the slot's UI) and the quit prompt's quit
+    // button, then confirms the summary box and waits for the lobby's game list.
+    public void Leave(string vSlotUI, string vExit = "Panel_SlotExit/Button_Back")
     {
-        Click(Main + vSlotUI + "/Panel_SlotExit/Button_Back");
+        Click(Main + vSlotUI + "/" + vExit);
         WaitFor(Box + "UI_QuitTip", "Button_Cancel");
         Click(Box + "UI_QuitTip/Panel_MessageBox/Button_Cancel");
         WaitFor(Box + "UI_SlotClearing", "Button_Confirm");
