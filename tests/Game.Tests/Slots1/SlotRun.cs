@@ -55,7 +55,12 @@ sealed class SlotRun : IDisposable
     // button, then confirms the summary box and waits for the lobby's game list.
     public void Leave(string vSlotUI, string vExit = "Panel_SlotExit/Button_Back")
     {
-        Click(Main + vSlotUI + "/" + vExit);
+        // A slot still finishing its round refuses to quit (a notice); the player taps again.
+        for (int i = 0; i < 20 && !Screen(Box).Contains("UI_QuitTip"); i++)
+        {
+            Click(Main + vSlotUI + "/" + vExit);
+            Run.Do("wait 0.5");
+        }
         WaitFor(Box + "UI_QuitTip", "Button_Cancel");
         Click(Box + "UI_QuitTip/Panel_MessageBox/Button_Cancel");
         WaitFor(Box + "UI_SlotClearing", "Button_Confirm");
