@@ -1,0 +1,54 @@
+using Xunit;
+
+[Collection("Player")]
+public class FlowerSlotTests
+{
+    const string Slot = SlotRun.Main + "UI_FlowerSlot/";
+    const string Info = Slot + "Panel_FlowerSlot/InfoContainer/SlotInfo/";
+    const string Numbers = Slot + "Panel_FlowerSlot/UI/F_numeral/";
+
+    // Lobby -> room select (the table's counters and records) -> table 7 -> coin exchange -> bet, start,
+    // stop each reel: the reels settle on the server's prize (a melon line), its payout shows and the
+    // chips count to the server's -> leave to the lobby.
+    [Fact]
+    public void EntersATableSpinsStopsEachReelShowsTheServersResultAndLeaves()
+    {
+        using (var run = new SlotRun("flower.txt"))
+        {
+            string select = run.EnterFirstTable("7");
+            Assert.Contains("Value2/Value  label=\"5\"", select);                 // cycles, BB, RB
+            Assert.Contains("Value3/Value  label=\"2\"", select);
+            Assert.Contains("Value4/Value  label=\"1\"", select);
+            // The newest record first (kind 1 after 250 rounds: three bars, green), then the older one.
+            Assert.Contains("SlotData/RecordList/001/2\n", select);
+            Assert.DoesNotContain("SlotData/RecordList/001/3\n", select);
+            Assert.Contains("SlotData/RecordList/RecordBG/001  sprite=Record_G", select);
+            Assert.Contains("SlotData/RecordList/002/1\n", select);
+            Assert.DoesNotContain("SlotData/RecordList/002/2\n", select);
+            Assert.Contains("SlotData/RecordList/RecordBG/002  sprite=Record_R", select);
+            run.ExchangeCoins(Info + "Coin/Num", "9");
+            Assert.Contains("Cycle/Num  sprite=5", run.Screen(Info + "Cycle"));   // DoInto's cycles
+
+            run.Click(Slot + "Panel_FlowerSlot/UI/F05");                          // bet
+            Assert.Contains("CREDIT  sprite=3", run.Screen(Numbers + "CREDIT"));
+            run.Run.Do("wait 0.6");                                               // a tap each half second
+            run.Click(Slot + "Panel_FlowerSlot/UI/F05");                          // start: 24-5, then 24-6
+            for (int i = 0; i < 25 && !run.Log.Contains("-> 24-6:"); i++)
+                run.Run.Do("wait 0.2");
+            run.Run.Do("wait 1");                                                 // the start blocks taps for 1 s
+            foreach (string bar in new[] { "Bar1", "Bar2", "Bar3" })
+            {
+                run.Click(Slot + "Item_FlowerSlot/" + bar);
+                run.Run.Do("wait 0.6");
+            }
+            run.WaitFor(Numbers + "HIT", "sprite=2");                              // the server's payout
+            run.WaitFor(Info + "Coin/Num", "sprite=8");
+            Assert.Contains("Cycle/Num  sprite=6", run.Screen(Info + "Cycle"));
+            // The reels' own reading agreed with the server's prize: no mismatch box.
+            Assert.StartsWith("no such object", run.Screen(SlotRun.Box + "UI_Msg"));
+
+            run.Leave("UI_FlowerSlot");
+            Assert.Contains("<- 24-4 ", run.Log);
+        }
+    }
+}
