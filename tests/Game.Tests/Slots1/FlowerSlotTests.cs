@@ -6,12 +6,13 @@ public class FlowerSlotTests
     const string Slot = SlotRun.Main + "UI_FlowerSlot/";
     const string Info = Slot + "Panel_FlowerSlot/InfoContainer/SlotInfo/";
     const string Numbers = Slot + "Panel_FlowerSlot/UI/F_numeral/";
+    const string Records = SlotRun.Box + "UI_SlotDataInfo/Panel_SlotDataInfo/PrizeRecord/PrizeContent/Container/";
 
     // Lobby -> room select (the table's counters and records) -> table 7 -> coin exchange -> bet, start,
     // stop each reel: the reels settle on the server's prize (a melon line), its payout shows and the
-    // chips count to the server's -> leave to the lobby.
+    // chips count to the server's -> the win's record in the slot's info -> leave to the lobby.
     [Fact]
-    public void EntersATableSpinsStopsEachReelShowsTheServersResultAndLeaves()
+    public void EntersATableSpinsStopsEachReelShowsTheServersResultAndItsRecordAndLeaves()
     {
         using (var run = new SlotRun("flower.txt"))
         {
@@ -46,6 +47,17 @@ public class FlowerSlotTests
             Assert.Contains("Cycle/Num  sprite=6", run.Screen(Info + "Cycle"));
             // The reels' own reading agreed with the server's prize: no mismatch box.
             Assert.StartsWith("no such object", run.Screen(SlotRun.Box + "UI_Msg"));
+
+            // The win's record (14-20): once it settles the info button points at it; the settings
+            // box's info shows it, the only row of the list.
+            run.WaitFor(Info + "Button_Info", "Button_Info/Dot");
+            run.Click(Info + "Button_Info");
+            run.WaitFor(SlotRun.Box + "UI_SlotSetting", "Button_Info");
+            run.Click(SlotRun.Box + "UI_SlotSetting/Panel_SlotSetting/Button_Info");
+            string records = run.WaitFor(Records, "Machine  label=\"01-007\"");
+            Assert.Contains("0000/Date  label=\"01/01 12:00\"", records);
+            Assert.Contains("0000/Money  label=\"2\"", records);
+            run.Click(SlotRun.Box + "UI_SlotDataInfo/Panel_SlotDataInfo/Button_Close");
 
             run.Leave("UI_FlowerSlot");
             Assert.Contains("<- 24-4 ", run.Log);
