@@ -141,22 +141,24 @@ namespace UnityEngine
                 result = Placeholders.Make(typeof(AudioClip), assetName);
             else
                 result = Placeholders.Make(type, assetName);
-            // A text entry NAME.renderers ("PATH:COUNT,...") tells how many materials the placeholder's renderers have.
-            if (result is GameObject go && m_Entries.TryGetValue(assetName + ".renderers", out var counts))
+            if (result is GameObject go)
             {
-                go.m_RendererMaterials = new Dictionary<string, int>();
-                foreach (var item in System.Text.Encoding.UTF8.GetString(counts).Split(',', '\n'))
-                    if (item.Contains(':')) go.m_RendererMaterials[item.Substring(0, item.LastIndexOf(':')).Trim()] = int.Parse(item.Substring(item.LastIndexOf(':') + 1));
-            }
-            // A text entry NAME.parts ("PATH:COUNT,...") tells how many parts (children "0".."COUNT-1") the objects at PATH hold.
-            if (result is GameObject prefab && m_Entries.TryGetValue(assetName + ".parts", out var parts))
-            {
-                prefab.m_Parts = new Dictionary<string, int>();
-                foreach (var item in System.Text.Encoding.UTF8.GetString(parts).Split(',', '\n'))
-                    if (item.Contains(':')) prefab.m_Parts[item.Substring(0, item.LastIndexOf(':')).Trim()] = int.Parse(item.Substring(item.LastIndexOf(':') + 1));
+                // Text entries NAME.renderers and NAME.parts ("PATH:COUNT,..."): how many materials the placeholder's
+                // renderers have, and how many parts (children "0".."COUNT-1") the objects at PATH hold.
+                go.m_RendererMaterials = Counts(assetName + ".renderers");
+                go.m_Parts = Counts(assetName + ".parts");
             }
             if (result != null) m_Loaded[(name, type)] = result;
             return result;
+        }
+        // The "PATH:COUNT,..." text entry KEY as a map, or null when the bundle has no such entry.
+        Dictionary<string, int> Counts(string key)
+        {
+            if (!m_Entries.TryGetValue(key, out var text)) return null;
+            var counts = new Dictionary<string, int>();
+            foreach (var item in System.Text.Encoding.UTF8.GetString(text).Split(',', '\n'))
+                if (item.Contains(':')) counts[item.Substring(0, item.LastIndexOf(':')).Trim()] = int.Parse(item.Substring(item.LastIndexOf(':') + 1));
+            return counts;
         }
         public AssetBundleRequest LoadAssetAsync(string name) => LoadAssetAsync(name, typeof(Object));
         public AssetBundleRequest LoadAssetAsync<T>(string name) => LoadAssetAsync(name, typeof(T));
