@@ -56,6 +56,16 @@ public sealed class GameRun : IDisposable
         return screen;
     }
 
+    /// <summary> Taps TAP half a second apart until PATH's screen shows TEXT (a screen that refuses while it is busy). </summary>
+    public void TapUntil(string tap, string path, string text)
+    {
+        for (int i = 0; i < 20 && !Player.Run("screen " + path).Contains(text); i++)
+        {
+            Do("click " + tap);
+            Do("wait 0.5");
+        }
+    }
+
     /// <summary> Logs in with an account, as a player does, and waits for the lobby's game list. </summary>
     public void LoginToLobby(string account = "tester", string password = "secret1")
     {

@@ -34,8 +34,7 @@ public class FlowerSlotTests
             Assert.Contains("CREDIT  sprite=3", run.Screen(Numbers + "CREDIT"));
             run.Run.Do("wait 0.6");                                               // a tap each half second
             run.Click(Slot + "Panel_FlowerSlot/UI/F05");                          // start: 24-5, then 24-6
-            for (int i = 0; i < 25 && !run.Log.Contains("-> 24-6:"); i++)
-                run.Run.Do("wait 0.2");
+            run.Run.WaitForLog("-> 24-6:");
             run.Run.Do("wait 1");                                                 // the start blocks taps for 1 s
             foreach (string bar in new[] { "Bar1", "Bar2", "Bar3" })
             {

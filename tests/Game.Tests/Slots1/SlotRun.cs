@@ -56,11 +56,7 @@ sealed class SlotRun : IDisposable
     public void Leave(string vSlotUI, string vExit = "Panel_SlotExit/Button_Back")
     {
         // A slot still finishing its round refuses to quit (a notice); the player taps again.
-        for (int i = 0; i < 20 && !Screen(Box).Contains("UI_QuitTip"); i++)
-        {
-            Click(Main + vSlotUI + "/" + vExit);
-            Run.Do("wait 0.5");
-        }
+        Run.TapUntil(Main + vSlotUI + "/" + vExit, Box + "UI_QuitTip", "Button_Cancel");
         WaitFor(Box + "UI_QuitTip", "Button_Cancel");
         Click(Box + "UI_QuitTip/Panel_MessageBox/Button_Cancel");
         WaitFor(Box + "UI_SlotClearing", "Button_Confirm");

@@ -44,11 +44,7 @@ static class Slots2Steps
     public static string Leave(GameRun vRun, string vExit, string vQuit, string vQuitButton = "Button_Cancel")
     {
         // While the round still ends (its balance), the slot refuses to quit: the player taps again.
-        for (int i = 0; i < 20 && !vRun.Player.Run("screen " + GameRun.Box + "UI_QuitTip").Contains("Button_Cancel"); i++)
-        {
-            vRun.Do("click " + vExit);
-            vRun.Do("wait 0.5");
-        }
+        vRun.TapUntil(vExit, GameRun.Box + "UI_QuitTip", "Button_Cancel");
         vRun.WaitFor(GameRun.Box + "UI_QuitTip", "Button_Cancel");
         vRun.Do("click " + GameRun.Box + "UI_QuitTip/Panel_MessageBox/" + vQuitButton);
         Sent(vRun, vQuit);

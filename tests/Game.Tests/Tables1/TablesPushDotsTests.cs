@@ -17,8 +17,7 @@ public class TablesPushDotsTests
             run.WaitFor(PD + "UI_M/03/BetInfo", "label=\"5000/100\"");  // the table limit and the lowest chip
             // The wait-for-table box brings the coins (33-17); the server then opens the bets.
             run.WaitFor(PD + "UI_M/UI_Money/NowMoney/Value", "label=\"5000\"");
-            for (int i = 0; i < 10 && !run.ServerLog.Contains("-> 33-3: byte 1"); i++)
-                run.Do("wait 0.5");
+            run.WaitForLog("-> 33-3: byte 1");
 
             run.Do("click " + PD + "players/BetArea/D_South");
             run.WaitFor(PD + "UI_M/04/02", "label=\"200\"");
