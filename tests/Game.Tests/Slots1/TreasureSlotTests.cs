@@ -23,13 +23,14 @@ public class TreasureSlotTests
             Assert.Contains("sprite=8", run.Screen(Slot + "InfoContainer/SlotInfo/Coin/Num"));
             Assert.Contains("<- 26-5 serial 9 (9 bytes): 01 00 00 00 00 00 00 00 00", run.Log);
 
-            // Once the reels have stopped, the start button collects the win.
-            for (int i = 0; i < 20 && !run.Log.Contains("<- 26-12 "); i++)
+            // Once the reels have stopped, the start button collects the win (the prize money counts
+            // down at once); a tap after that would spin again.
+            for (int i = 0; i < 20 && run.Screen(Slot + "InfoContainer/SlotInfo/GetPoint/Num").Contains("sprite=4"); i++)
             {
-                run.Run.Do("wait 0.5");
                 run.Click(Board + "Button_01/STAR");
+                run.Run.Do("wait 0.5");
             }
-            Assert.Contains("<- 26-12 ", run.Log);
+            run.Run.WaitForLog("<- 26-12 ");
 
             run.Leave("UI_TreasureSlot");
             Assert.Contains("<- 26-4 ", run.Log);
