@@ -101,20 +101,11 @@ namespace UnityEngine
             {
                 if (m_Materials == null)
                 {
-                    m_Materials = new Material[gameObject != null && gameObject.m_Placeholder ? PlaceholderCount() : 0];
+                    m_Materials = new Material[gameObject != null && gameObject.m_Placeholder ? gameObject.PrefabCount(g => g.m_RendererMaterials, 8) : 0];
                     for (int i = 0; i < m_Materials.Length; i++) m_Materials[i] = new Material(Shader.Find("Standard")) { name = name + " " + i };
                 }
                 return m_Materials;
             }
-        }
-        // The count its prefab's bundle gives for this path, else a few.
-        int PlaceholderCount()
-        {
-            string path = ".";
-            for (Transform t = transform; t != null; path = path == "." ? t.name : t.name + "/" + path, t = t.parent)
-                if (t.gameObject.m_RendererMaterials != null)
-                    return t.gameObject.m_RendererMaterials.TryGetValue(path, out int n) ? n : 8;
-            return 8;
         }
         // As in Unity, material/materials give this renderer its own copies on first use; shared* do not.
         Material[] Own

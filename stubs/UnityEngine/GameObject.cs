@@ -186,17 +186,19 @@ namespace UnityEngine
         {
             var found = Collect(type, true, includeInactive);
             // One whose bundle lists its parts (e.g. a counter's digits) makes one on each part.
-            for (int i = 0, n = found.Count == 0 && m_Placeholder ? PartCount() : 0; i < n; i++)
+            for (int i = 0, n = found.Count == 0 && m_Placeholder ? PrefabCount(g => g.m_Parts, 0) : 0; i < n; i++)
                 if (transform.FindPath(i.ToString(), true).gameObject.FindOrMake(type) is Component p) found.Add(p);
             if (found.Count == 0 && FindOrMake(type) is Component c) found.Add(c);
             return found;
         }
-        int PartCount()
+        // The count that the nearest placeholder prefab root's bundle gives for this object's path under it, in the
+        // map that PICK takes from that root (m_RendererMaterials or m_Parts); else OTHERWISE.
+        internal int PrefabCount(Func<GameObject, Dictionary<string, int>> pick, int otherwise)
         {
             string path = ".";
             for (Transform t = transform; t != null; path = path == "." ? t.name : t.name + "/" + path, t = t.parent)
-                if (t.gameObject.m_Parts != null) return t.gameObject.m_Parts.TryGetValue(path, out int n) ? n : 0;
-            return 0;
+                if (pick(t.gameObject) is Dictionary<string, int> counts) return counts.TryGetValue(path, out int n) ? n : otherwise;
+            return otherwise;
         }
 
         public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
