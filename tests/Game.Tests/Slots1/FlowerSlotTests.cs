@@ -58,8 +58,7 @@ public class FlowerSlotTests
             Assert.Contains("0000/Money  label=\"2\"", records);
             run.Click(SlotRun.Box + "UI_SlotDataInfo/Panel_SlotDataInfo/Button_Close");
 
-            run.Leave("UI_FlowerSlot");
-            Assert.Contains("<- 24-4 ", run.Log);
+            run.Leave("UI_FlowerSlot", "24-4");
         }
     }
 }

@@ -29,8 +29,7 @@ public class FruitSlotTests
             Assert.Contains("Get/Num  sprite=4", run.WaitFor(Slot + "InfoContainer/SlotInfo/Get", "sprite=4"));
             Assert.Contains("<- 16-5 serial 9 (1 bytes): 01", run.Log.ToString());
 
-            run.Leave("UI_FruitSlot");
-            Assert.Contains("<- 16-4 ", run.Log.ToString());
+            run.Leave("UI_FruitSlot", "16-4");
         }
     }
 

@@ -21,8 +21,7 @@ public class GibowSlotTests
             Assert.Contains("<- 15-5 serial 9 (1 bytes): 01", run.Log.ToString());
             Assert.Contains("<- 15-6 ", run.Log.ToString());
 
-            run.Leave("UI_GibowSlot");
-            Assert.Contains("<- 15-4 ", run.Log.ToString());
+            run.Leave("UI_GibowSlot", "15-4");
         }
     }
 }

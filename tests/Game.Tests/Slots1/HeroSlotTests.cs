@@ -40,8 +40,7 @@ public class HeroSlotTests
 
             // The round ends a second after its last clip has started; only then may the player leave.
             run.Run.Do("wait 2");
-            run.Leave("UI_HeroSlot", "Panel_HeroSlot/InfoContainer/Button_Quit");
-            Assert.Contains("<- 37-4 ", run.Log);
+            run.Leave("UI_HeroSlot", "37-4", "Panel_HeroSlot/InfoContainer/Button_Quit");
         }
     }
 }

@@ -24,8 +24,7 @@ public class OceanSlotTests
             run.WaitFor(Slot + "InfoContainer/SlotInfo/Get/Num", "sprite=4");
             run.WaitFor(Slot + "InfoContainer/SlotInfo/Coin/Num", "sprite=4");
 
-            run.Leave("UI_OceanSlot");
-            Assert.Contains("<- 21-4 ", run.Log.ToString());
+            run.Leave("UI_OceanSlot", "21-4");
         }
     }
 }

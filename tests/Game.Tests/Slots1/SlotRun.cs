@@ -7,8 +7,7 @@ sealed class SlotRun : IDisposable
 {
     public const string Main = GameRun.Main;
     public const string Box = GameRun.Box;
-    public const string GameList = Main + "UI_Game/Panel_Game/Panel_List/Container/";
-    public const string Select = Box + "UI_Select/Panel_Select/Panel_Main/";
+    public const string GameList = Slots2Steps.GameList;
 
     public readonly GameRun Run;
 
@@ -26,21 +25,11 @@ sealed class SlotRun : IDisposable
 
     public string Log => Run.ServerLog;
 
-    // Taps the lobby's first game tile (the first tap downloads the game, the next asks for its
-    // rooms), picks the first table the select screen lists and enters it; returns the screen
-    // the select screen showed for that table.
+    // The lobby's first game tile, its first table (vTableNumber) entered; returns the screen the select
+    // screen showed for that table.
     public string EnterFirstTable(string vTableNumber)
     {
-        Click(GameList + "0000");
-        Run.Do("wait 1");
-        // A run in the same process may have downloaded the game already (the persistent folder is the process's).
-        if (Screen(Select).StartsWith("no such object"))
-            Click(GameList + "0000");
-        WaitFor(Select + "Panel_List/Container/0000/0/Number", "label=\"" + vTableNumber + "\"");
-        Click(Select + "Panel_List/Container/0000/0");
-        string screen = Screen(Select);
-        Click(Select + "Info/Button_Enter");
-        return screen;
+        return Slots2Steps.SelectTable(Run, "0000", vTableNumber);
     }
 
     // Closes the welcome box, whose button asks to exchange coins, and waits for the chips.
@@ -52,16 +41,10 @@ sealed class SlotRun : IDisposable
     }
 
     // Leaves through the slot's exit button (vExit under the slot's UI) and the quit prompt's quit
-    // button, then confirms the summary box and waits for the lobby's game list.
-    public void Leave(string vSlotUI, string vExit = "Panel_SlotExit/Button_Back")
+    // button (the client sends vQuit), confirms the summary box and waits for the lobby's game list.
+    public void Leave(string vSlotUI, string vQuit, string vExit = "Panel_SlotExit/Button_Back")
     {
-        // A slot still finishing its round refuses to quit (a notice); the player taps again.
-        Run.TapUntil(Main + vSlotUI + "/" + vExit, Box + "UI_QuitTip", "Button_Cancel");
-        WaitFor(Box + "UI_QuitTip", "Button_Cancel");
-        Click(Box + "UI_QuitTip/Panel_MessageBox/Button_Cancel");
-        WaitFor(Box + "UI_SlotClearing", "Button_Confirm");
-        Click(Box + "UI_SlotClearing/Panel_SlotClearing/Button_Confirm");
-        WaitFor(GameList + "0000/Top/Icon_Background", "texture=");
+        Slots2Steps.Leave(Run, Main + vSlotUI + "/" + vExit, vQuit);
         Assert.DoesNotContain(vSlotUI, Screen(Main));
     }
 

@@ -25,8 +25,7 @@ public class TSGirlsSlotTests
             run.WaitFor(Slot + "InfoContainer/SlotInfo/Coin/Num", "sprite=4");
             Assert.Contains("<- 23-6 ", run.Log);
 
-            run.Leave("UI_TSGirlsSlot");
-            Assert.Contains("<- 23-4 ", run.Log);
+            run.Leave("UI_TSGirlsSlot", "23-4");
         }
     }
 }

@@ -32,8 +32,7 @@ public class TreasureSlotTests
             }
             run.Run.WaitForLog("<- 26-12 ");
 
-            run.Leave("UI_TreasureSlot");
-            Assert.Contains("<- 26-4 ", run.Log);
+            run.Leave("UI_TreasureSlot", "26-4");
         }
     }
 }

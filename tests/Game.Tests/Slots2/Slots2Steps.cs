@@ -1,8 +1,9 @@
 using Xunit;
 
-// The steps the slots2 games share, through the player: the lobby's game tile (its first tap downloads
-// the game, the second asks for the rooms), a table of the room select screen, the welcome box; and
-// leaving the table through the quit prompt to the summary and back to the lobby.
+// The steps the slot games share, through the player (the Slots1 area's SlotRun takes them too): the
+// lobby's game tile (its first tap downloads the game, the second asks for the rooms), a table of the room
+// select screen, the welcome box; and leaving the table through the quit prompt to the summary and back
+// to the lobby.
 static class Slots2Steps
 {
     public const string GameList = GameRun.Main + "UI_Game/Panel_Game/Panel_List/Container/";
@@ -13,15 +14,25 @@ static class Slots2Steps
     public static string EnterTable(GameRun vRun, string vTile, string vTable)
     {
         vRun.LoginToLobby();
+        string tSelect = SelectTable(vRun, vTile, vTable);
+        vRun.WaitFor(GameRun.Box + "UI_WelcomeMsg", "Button_Confirm");
+        vRun.Do("click " + GameRun.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
+        return tSelect;
+    }
+
+    /// <summary> From the lobby's game tile to the table: picks the select screen's first table, which must be
+    /// vTable, and enters it; returns the select screen as it showed the table. </summary>
+    public static string SelectTable(GameRun vRun, string vTile, string vTable)
+    {
         vRun.Do("click " + GameList + vTile);
         vRun.Do("wait 1.5");
-        vRun.Do("click " + GameList + vTile);
+        // A run in the same process may have downloaded the game already (the persistent folder is the process's).
+        if (vRun.Player.Run("screen " + Select).StartsWith("no such object"))
+            vRun.Do("click " + GameList + vTile);
         vRun.WaitFor(Select + "Panel_List/Container/0000/0/Number", "label=\"" + vTable + "\"");
         vRun.Do("click " + Select + "Panel_List/Container/0000/0");
         string tSelect = vRun.Player.Run("screen " + Select);
         vRun.Do("click " + Select + "Info/Button_Enter");
-        vRun.WaitFor(GameRun.Box + "UI_WelcomeMsg", "Button_Confirm");
-        vRun.Do("click " + GameRun.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
         return tSelect;
     }
 
