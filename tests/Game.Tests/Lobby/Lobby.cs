@@ -32,6 +32,14 @@ public static class Lobby
         Assert.Equal("ok (GUI button)\n", vRun.Player.Run("click " + vCaption));
     }
 
+    // Debug Menu -> the Window_Base toggle -> its UIPage page: the side buttons UI_Contract, UI_News, UI_TopMessage.
+    public static void OpenUIPage(this GameRun vRun)
+    {
+        vRun.ClickGUI("Debug Menu");
+        vRun.ClickGUI("Window_Base");
+        vRun.ClickGUI("UIPage");
+    }
+
     // Waits until PATH is gone or hidden.
     public static void WaitGone(this GameRun vRun, string vPath)
     {

@@ -8,21 +8,13 @@ public class LobbyDebugOverlayTests
 {
     const string Box = Lobby.Box;
 
-    // Debug Menu -> the Window_Base toggle -> its UIPage page: the side buttons UI_Contract, UI_News, UI_TopMessage.
-    static void OpenUIPage(GameRun run)
-    {
-        run.ClickGUI("Debug Menu");
-        run.ClickGUI("Window_Base");
-        run.ClickGUI("UIPage");
-    }
-
     [Fact]
     public void NewsShowsEachPictureOfTheTableThenCloses()
     {
         const string News = Box + "UI_News/Panel_News";
         using (var run = Lobby.Start())
         {
-            OpenUIPage(run);
+            run.OpenUIPage();
             run.ClickGUI("UI_News");
             run.WaitFor(News, "Background  texture=News_02");
             run.Click(News + "/Button_Back");
@@ -38,7 +30,7 @@ public class LobbyDebugOverlayTests
         const string Bubbles = Box + "UI_CommonBox/Panel_BubbleUp/Panel_List/Item_Content";
         using (var run = Lobby.Start())
         {
-            OpenUIPage(run);
+            run.OpenUIPage();
             run.ClickGUI("UI_TopMessage");
             run.WaitFor(Bubbles, "Content00  label=\"[FFFF00]1234567890這是測試標題這是測試標題\"");
             run.WaitFor(Bubbles, "Content00  label=\"\"");
@@ -54,7 +46,7 @@ public class LobbyDebugOverlayTests
             string tShot = UnityEngine.Application.persistentDataPath + "/Resources/TW/ScreenShot/ScreenShot.jpg";
             if (File.Exists(tShot))
                 File.Delete(tShot);
-            OpenUIPage(run);
+            run.OpenUIPage();
             run.ClickGUI("UI_Contract");
             run.WaitFor(Contract, "Mask/Texture");
             // OUIDraw's own GUI buttons.

@@ -9,21 +9,14 @@ public class NewsRulesTests
 {
     const string News = GameRun.Box + "UI_News/Panel_News/";
 
-    static void Tap(GameRun run, string caption)
-    {
-        Assert.Equal("ok (GUI button)\n", run.Player.Run("click " + caption));
-    }
-
     [Fact]
     public void APhoneBoundPlayersNewsEndsWithTheStoreRowWhichOpensTheShop()
     {
         using (var run = new GameRun("tests/Game.Tests/LobbyInfo/phonebound.txt"))
         {
             run.LoginToLobby();
-            Tap(run, "Debug Menu");
-            Tap(run, "Window_Base");
-            Tap(run, "UIPage");
-            Tap(run, "UI_News");
+            run.OpenUIPage();
+            run.ClickGUI("UI_News");
 
             Assert.DoesNotContain("Button_Enter", run.WaitFor(News, "Background  texture=News_02"));
             run.Do("click " + News + "Button_Back");

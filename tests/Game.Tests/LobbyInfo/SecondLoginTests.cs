@@ -9,21 +9,14 @@ public class SecondLoginTests
 {
     const string News = GameRun.Box + "UI_News/Panel_News/";
 
-    static void Tap(GameRun run, string caption)
-    {
-        Assert.Equal("ok (GUI button)\n", run.Player.Run("click " + caption));
-    }
-
     [Fact]
     public void TheNewsSwitchedOffForTodayStaysOffAtTheNextLogin()
     {
         using (var run = new GameRun("tests/Game.Tests/LobbyInfo/script.txt"))
         {
             run.LoginToLobby();
-            Tap(run, "Debug Menu");
-            Tap(run, "Window_Base");
-            Tap(run, "UIPage");
-            Tap(run, "UI_News");
+            run.OpenUIPage();
+            run.ClickGUI("UI_News");
             run.WaitFor(News, "Background  texture=News_02");
             run.Do("click " + News + "OpenTipTop/Button_TipTop");
             Assert.Contains("Button_TipTop/Background  sprite=switch_open", run.Player.Run("screen " + News));
@@ -38,7 +31,7 @@ public class SecondLoginTests
             run.Do("click " + GameRun.Box + "UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/Name/Button_Logout");
             run.LoginToLobby();
 
-            Tap(run, "UI_News");
+            run.ClickGUI("UI_News");
             run.Do("frames 10");
             Assert.StartsWith("no such object", run.Player.Run("screen " + GameRun.Box + "UI_News"));
         }

@@ -11,8 +11,8 @@ public class StoreTests
         using (var run = new GameRun("tests/Game.Tests/Shop/store.txt"))
         {
             run.LoginToLobby();
-            foreach (string button in new[] { "Debug Menu", "Window_Base", "UIPage", "UI_News" })
-                Assert.Equal("ok (GUI button)\n", run.Player.Run("click " + button));
+            run.OpenUIPage();
+            run.ClickGUI("UI_News");
             const string News = GameRun.Box + "UI_News/Panel_News/";
             run.WaitFor(News + "Background", "texture=News_Store");
             run.Do("click " + News + "Button_Enter");

@@ -11,15 +11,21 @@ public class SocialTests
     const string Promotion = GameRun.Box + "UI_Promotion/Panel_Promotion/";
     const string LoginPrize = GameRun.Box + "UI_LoginPrize/Panel_LoginPrize/";
 
+    // Opens the lobby's chat and sends the line "Hi all".
+    static void SayHiAll(GameRun run)
+    {
+        run.Do("click " + SocialLobby.ChatOpen);
+        run.WaitFor(Chat + "ButtonMgr", "ChatInput");
+        run.Do("type " + Chat + "ButtonMgr/ChatInput Hi all");
+        run.Do("click " + Chat + "ButtonMgr/Button_Send");
+    }
+
     [Fact]
     public void ChatSendsALineAndShowsTheLineTheServerPushes()
     {
         using (var run = SocialLobby.Start())
         {
-            run.Do("click " + SocialLobby.ChatOpen);
-            run.WaitFor(Chat + "ButtonMgr", "ChatInput");
-            run.Do("type " + Chat + "ButtonMgr/ChatInput Hi all");
-            run.Do("click " + Chat + "ButtonMgr/Button_Send");
+            SayHiAll(run);
 
             run.WaitFor(Chat + "Panel_Common1/ChatWindow/Table", "Hello everyone");
             // TChatMgr.Send_PublicMsg: the text (H.i. .a.l.l.), then channel 1
@@ -34,10 +40,7 @@ public class SocialTests
     {
         using (var run = SocialLobby.Start("muted.txt"))
         {
-            run.Do("click " + SocialLobby.ChatOpen);
-            run.WaitFor(Chat + "ButtonMgr", "ChatInput");
-            run.Do("type " + Chat + "ButtonMgr/ChatInput Hi all");
-            run.Do("click " + Chat + "ButtonMgr/Button_Send");
+            SayHiAll(run);
             // Rcv_006_010: OD.MuteTime 12:05:30 less the server time 12:00:00, in whole minutes, as a system line
             string line = run.WaitFor(Chat + "Panel_Common1/ChatWindow/Table/0/Chat", "muted");
             Assert.Contains("text  label=\"You are muted for 5 more minutes.\"", line);
@@ -50,10 +53,7 @@ public class SocialTests
     {
         using (var run = SocialLobby.Start())
         {
-            run.Do("click " + SocialLobby.ChatOpen);
-            run.WaitFor(Chat + "ButtonMgr", "ChatInput");
-            run.Do("type " + Chat + "ButtonMgr/ChatInput Hi all");
-            run.Do("click " + Chat + "ButtonMgr/Button_Send");
+            SayHiAll(run);
             run.WaitFor(Chat + "Panel_Common1/ChatWindow/Table/0/Chat/name", "label=\"[Anna]：\"");
 
             // OUIChatWindowsCommonInfo.Button_Look -> TCommunityMgr.Send_GetPlayerInfo(2002) -> the user info of that player
