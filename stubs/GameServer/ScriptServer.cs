@@ -15,7 +15,9 @@ namespace GameServer
     /// Game server on 127.0.0.1:GamePort, speaking the client's framing (PackageFrame, PACKAGEHEAD,
     /// ByteArrayBuffer). For every packet it gets, it sends the packets the script lists under
     /// "on MAIN SUB"; "on connect" is sent when a client connects. Web server on 127.0.0.1:WebPort,
-    /// serving the files of the script's web folder (query strings and request bodies are not read).
+    /// serving the files of the script's web folder (query strings and request bodies are not read), and
+    /// standing in for the link-shortening service: "shorten?url=LONG" keeps LONG and answers a short
+    /// link of its own, "s/N", which redirects to LONG.
     /// Every packet and request is written to the log.
     /// </summary>
     public class ScriptServer : IDisposable
@@ -25,6 +27,7 @@ namespace GameServer
         private readonly TcpListener mGame;
         private readonly HttpListener mWeb;
         private readonly List<TcpClient> mClients = new List<TcpClient>();
+        private readonly List<string> mLongLinks = new List<string>();
         private volatile bool mStopped;
 
         public int GamePort { get; }
@@ -173,14 +176,29 @@ namespace GameServer
             HttpListenerResponse tResponse = vContext.Response;
             string tPath = Uri.UnescapeDataString(tRequest.Url.AbsolutePath).TrimStart('/');
             byte[] tData = null;
+            string tLongLink = null;
+            lock (mLongLinks)
+            {
+                int tNumber;
+                if (tPath == "shorten" && tRequest.QueryString["url"] != null)
+                {
+                    mLongLinks.Add(tRequest.QueryString["url"]);
+                    tData = Encoding.UTF8.GetBytes("http://" + tRequest.Url.Authority + "/s/" + mLongLinks.Count);
+                }
+                else if (tPath.StartsWith("s/", StringComparison.Ordinal) && int.TryParse(tPath.Substring(2), out tNumber) && tNumber >= 1 && tNumber <= mLongLinks.Count)
+                    tLongLink = mLongLinks[tNumber - 1];
+            }
             foreach (string tRoot in mScript.WebRoots)
             {
                 string tFile = Path.GetFullPath(Path.Combine(tRoot, tPath));
                 if (tData == null && tFile.StartsWith(tRoot + Path.DirectorySeparatorChar, StringComparison.Ordinal) && File.Exists(tFile))
                     tData = File.ReadAllBytes(tFile);
             }
-            tResponse.StatusCode = tData == null ? 404 : 200;
-            tData = tData ?? Encoding.UTF8.GetBytes("not found: /" + tPath);
+            if (tLongLink != null)
+                tResponse.Redirect(tLongLink);
+            else
+                tResponse.StatusCode = tData == null ? 404 : 200;
+            tData = tData ?? Encoding.UTF8.GetBytes(tLongLink ?? "not found: /" + tPath);
             tResponse.ContentLength64 = tData.Length;
             tResponse.OutputStream.Write(tData, 0, tData.Length);
             tResponse.Close();

@@ -39,8 +39,14 @@ namespace UnityEngine
         volatile bool m_Aborted;
         internal void Abort() { m_Aborted = true; m_Cancel.Cancel(); }
 
+        // The link-shortening service src/ names (OUIPromotion.GetPromotionCode) is asked at GAME_SHORTENER_URL, the
+        // server stand-in's; unset, the request fails as if the host could not be reached.
+        const string ShortenerUrl = "https://img.chkaja.com/weibo_url.php";
+
         async Task Run(string method, string url, byte[] body, Dictionary<string, string> headers, int timeoutSeconds)
         {
+            if (url.StartsWith(ShortenerUrl, StringComparison.OrdinalIgnoreCase))
+                url = (Environment.GetEnvironmentVariable("GAME_SHORTENER_URL") ?? throw new HttpRequestException("GAME_SHORTENER_URL is not set")) + url.Substring(ShortenerUrl.Length);
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
             {
                 var path = AssetBundle.LocalPath(url);

@@ -29,6 +29,7 @@ public sealed class GameRun : IDisposable
         Assert.True(Player.Started, started);
         rHTTPInfo http = Tools.DeserializeObject<rHTTPInfo>(File.ReadAllText(Path.Combine(root, "StreamingAssets", "HTTPR.txt")));
         int webPort = int.Parse(http.IP.Substring(http.IP.IndexOf(':') + 1));
+        Environment.SetEnvironmentVariable("GAME_SHORTENER_URL", "http://127.0.0.1:" + webPort + "/shorten");
         Server = new ScriptServer(Script.Load(Path.Combine(root, scriptPath)), GameInfo.NetMgr.Port, webPort, TextWriter.Synchronized(mLog));
         Server.Start();
     }

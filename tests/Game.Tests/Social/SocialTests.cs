@@ -1,4 +1,3 @@
-using System.IO;
 using Xunit;
 
 // Chat, activities, promotion and the login prize: each opened from the lobby as a player does, the
@@ -108,13 +107,6 @@ public class SocialTests
     {
         using (var run = SocialLobby.Start())
         {
-            // A short link saved less than 30 days ago (OUIPromotion.CheckPromotionShortURL) is used as it is,
-            // so the link service the code names is not asked.
-            string link = "http://127.0.0.1:16889/CAdmin/View/V_PromotionCode.aspx?PlayerID=1001";
-            string save = UnityEngine.Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + "Lobby/Save/";
-            Directory.CreateDirectory(save);
-            File.WriteAllText(save + "1001_PromotionUrl.txt", "{\"IsHaveUrl\":true,\"UrlString\":\"" + link + "\",\"CreateTime\":45290.0}");
-
             run.Do("click " + SocialLobby.TopBarBot + "Promotion");
             // M_playedscore.aspx Kind=0: the player's summary
             string labels = run.WaitFor(Promotion + "PageList/PromotionList/LabelList", "label=\"12\"");
@@ -123,11 +115,14 @@ public class SocialTests
             Assert.Contains("LabelList/3  label=\"5\"", labels);
             Assert.Contains("/CAdmin/Model/M_playedscore.aspx?Kind=0&PlayerID=1001", run.ServerLog);
 
-            string page = run.Player.Run("screen " + Promotion + "PageList/PromotionList");
-            Assert.Contains("Link/Label  label=\"" + link + "\"", page);
+            // No saved short link: the link service (the server's, GAME_SHORTENER_URL) keeps the share address and gives a short link
+            string link = "http://127.0.0.1:16889/s/1";
+            string page = run.WaitFor(Promotion + "PageList/PromotionList", "Link/Label  label=\"" + link + "\"");
             Assert.Contains("MyID/Info/ID  label=\"1001\"", page);
             Assert.DoesNotContain("QrCodeTexture  texture=(none)", page);
             Assert.Equal(link, ReadQrCode(Promotion + "PageList/PromotionList/QrCodeTexture"));
+            Assert.Equal("http://127.0.0.1:16889/CAdmin/View/V_PromotionCode.aspx?PlayerID=1001",
+                new System.Net.Http.HttpClient().GetAsync(link).Result.RequestMessage.RequestUri.ToString());
         }
     }
 
