@@ -74,9 +74,9 @@ namespace GameServer
                         tEntries[tName.Split('=')[0]] = File.Exists(Path.Combine(tData, tValue)) ? File.ReadAllBytes(Path.Combine(tData, tValue)) : Encoding.UTF8.GetBytes(tValue);
                     }
                 string tFile = tParts[1];
-                // A FILE that is not a bundle (a game's loose text table, a movie) is written as it is: data/SOURCE
-                // of "FILE SOURCE", or empty.
-                byte[] tZip = tFile.EndsWith(".unity3d") ? Zip(tEntries)
+                // A FILE.zip (a game's movie clips, which THTTPMgr unpacks) is a zip as a bundle is; another FILE that is
+                // not a bundle (a game's loose text table) is written as it is: data/SOURCE of "FILE SOURCE", or empty.
+                byte[] tZip = tFile.EndsWith(".unity3d") || tFile.EndsWith(".zip") ? Zip(tEntries)
                     : tParts.Length > 2 ? File.ReadAllBytes(Path.Combine(tData, tParts[2])) : new byte[0];
                 Write(Path.Combine(tParts[0] == "streaming" ? tStreaming : tDownload, tFile), tZip, vLog);
                 if (tGame != null)

@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [Collection("Player")]
@@ -17,9 +19,9 @@ public class FlowerSlotTests
         using (var run = new SlotRun("flower.txt"))
         {
             string select = run.EnterFirstTable("7");
-            Assert.Contains("Value2/Value  label=\"5\"", select);                 // cycles, BB, RB
-            Assert.Contains("Value3/Value  label=\"2\"", select);
-            Assert.Contains("Value4/Value  label=\"1\"", select);
+            Assert.Contains("Value2/Value  label=\"37\"", select);                // cycles, BB, RB
+            Assert.Contains("Value3/Value  label=\"12\"", select);
+            Assert.Contains("Value4/Value  label=\"15\"", select);
             // The newest record first (kind 1 after 250 rounds: three bars, green), then the older one.
             Assert.Contains("SlotData/RecordList/001/2\n", select);
             Assert.DoesNotContain("SlotData/RecordList/001/3\n", select);
@@ -27,11 +29,12 @@ public class FlowerSlotTests
             Assert.Contains("SlotData/RecordList/002/1\n", select);
             Assert.DoesNotContain("SlotData/RecordList/002/2\n", select);
             Assert.Contains("SlotData/RecordList/RecordBG/002  sprite=Record_R", select);
-            run.ExchangeCoins(Info + "Coin/Num", "9");
-            Assert.Contains("Cycle/Num  sprite=5", run.Screen(Info + "Cycle"));   // DoInto's cycles
+            run.ExchangeCoins(Info + "Coin/Num", "4");
+            Assert.Equal("0004500", Digits(run, Info + "Coin/Num"));
+            Assert.Equal("00037", Digits(run, Info + "Cycle/Num"));               // DoInto's cycles
 
             run.Click(Slot + "Panel_FlowerSlot/UI/F05");                          // bet
-            Assert.Contains("CREDIT  sprite=3", run.Screen(Numbers + "CREDIT"));
+            Assert.Equal("003", Digits(run, Numbers + "CREDIT"));
             run.Run.Do("wait 0.6");                                               // a tap each half second
             run.Click(Slot + "Panel_FlowerSlot/UI/F05");                          // start: 24-5, then 24-6
             run.Run.WaitForLog("-> 24-6:");
@@ -41,9 +44,11 @@ public class FlowerSlotTests
                 run.Click(Slot + "Item_FlowerSlot/" + bar);
                 run.Run.Do("wait 0.6");
             }
-            run.WaitFor(Numbers + "HIT", "sprite=2");                              // the server's payout
-            run.WaitFor(Info + "Coin/Num", "sprite=8");
-            Assert.Contains("Cycle/Num  sprite=6", run.Screen(Info + "Cycle"));
+            run.WaitFor(Numbers + "HIT", "HIT/0  sprite=1");                       // the server's payout
+            Assert.Equal("150", Digits(run, Numbers + "HIT"));
+            run.WaitFor(Info + "Coin/Num", "Num/4  sprite=6");
+            Assert.Equal("0004647", Digits(run, Info + "Coin/Num"));
+            Assert.Equal("00038", Digits(run, Info + "Cycle/Num"));
             // The reels' own reading agreed with the server's prize: no mismatch box.
             Assert.StartsWith("no such object", run.Screen(SlotRun.Box + "UI_Msg"));
 
@@ -55,10 +60,16 @@ public class FlowerSlotTests
             run.Click(SlotRun.Box + "UI_SlotSetting/Panel_SlotSetting/Button_Info");
             string records = run.WaitFor(Records, "Machine  label=\"01-007\"");
             Assert.Contains("0000/Date  label=\"01/01 12:00\"", records);
-            Assert.Contains("0000/Money  label=\"2\"", records);
+            Assert.Contains("0000/Money  label=\"150\"", records);
             run.Click(SlotRun.Box + "UI_SlotDataInfo/Panel_SlotDataInfo/Button_Close");
 
             run.Leave("UI_FlowerSlot", "24-4");
         }
+    }
+
+    // A counter's digits as its sprites show them, the highest first.
+    static string Digits(SlotRun vRun, string vPath)
+    {
+        return string.Concat(Regex.Matches(vRun.Screen(vPath), @"/\d+  sprite=(\d)").Select(m => m.Groups[1].Value));
     }
 }

@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [Collection("Player")]
@@ -5,7 +7,7 @@ public class TSGirlsSlotTests
 {
     const string Slot = SlotRun.Main + "UI_TSGirlsSlot/Panel_TsSlot/";
 
-    // Lobby -> room select -> table 7 -> coin exchange -> a bet and one spin (the 3D reels show no
+    // Lobby -> room select -> table 7 -> coin exchange -> the max bet and one spin (the 3D reels show no
     // text; once they settle the chips count to what the server sent) -> leave to the lobby.
     [Fact]
     public void EntersATableSpinsOnceShowsTheServersChipsAndLeaves()
@@ -13,19 +15,27 @@ public class TSGirlsSlotTests
         using (var run = new SlotRun("tsgirls.txt"))
         {
             run.EnterFirstTable("7");
-            run.ExchangeCoins(Slot + "InfoContainer/SlotInfo/Coin/Num", "9");
+            run.ExchangeCoins(Slot + "InfoContainer/SlotInfo/Coin/Num", "4");
+            Assert.Equal("0004500", Digits(run, Slot + "InfoContainer/SlotInfo/Coin/Num"));
 
-            run.Click(Slot + "UI_TS00/01/Button01");
-            Assert.Contains("sprite=9", run.Screen(Slot + "InfoContainer/SlotInfo/Bet/Num"));
+            run.Click(Slot + "UI_TS00/01/Button02");                                    // the max bet: 10 times 9
+            Assert.Equal("90", Digits(run, Slot + "InfoContainer/SlotInfo/Bet/Num"));
             run.Click(Slot + "UI_TS00/01/Button04");
-            Assert.Contains("<- 23-5 serial 9 (1 bytes): 01", run.Log);
+            Assert.Contains("<- 23-5 serial 9 (1 bytes): 0a", run.Log);
             // The stop button cuts the reels short; then the round is cleared to the server's chips.
             run.Run.Do("wait 1");
             run.Click(Slot + "UI_TS00/01/Button03");
-            run.WaitFor(Slot + "InfoContainer/SlotInfo/Coin/Num", "sprite=4");
+            run.WaitFor(Slot + "InfoContainer/SlotInfo/Coin/Num", "Num/4  sprite=5\n" + Slot + "InfoContainer/SlotInfo/Coin/Num/5  sprite=6");
+            Assert.Equal("0004560", Digits(run, Slot + "InfoContainer/SlotInfo/Coin/Num"));
             Assert.Contains("<- 23-6 ", run.Log);
 
             run.Leave("UI_TSGirlsSlot", "23-4");
         }
+    }
+
+    // A counter's digits as its sprites show them, the highest first.
+    static string Digits(SlotRun vRun, string vPath)
+    {
+        return string.Concat(Regex.Matches(vRun.Screen(vPath), @"/\d+  sprite=(\d)").Select(m => m.Groups[1].Value));
     }
 }
