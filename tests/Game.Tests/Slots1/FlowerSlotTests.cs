@@ -10,7 +10,7 @@ public class FlowerSlotTests
     const string Numbers = Slot + "Panel_FlowerSlot/UI/F_numeral/";
     const string Records = SlotRun.Box + "UI_SlotDataInfo/Panel_SlotDataInfo/PrizeRecord/PrizeContent/Container/";
 
-    // Lobby -> room select (the table's counters and records) -> table 7 -> coin exchange -> bet, start,
+    // Lobby -> room select (the table's counters and records) -> table 12 -> coin exchange -> bet, start,
     // stop each reel: the reels settle on the server's prize (a melon line), its payout shows and the
     // chips count to the server's -> the win's record in the slot's info -> leave to the lobby.
     [Fact]
@@ -18,7 +18,7 @@ public class FlowerSlotTests
     {
         using (var run = new SlotRun("flower.txt"))
         {
-            string select = run.EnterFirstTable("7");
+            string select = run.EnterFirstTable("12");
             Assert.Contains("Value2/Value  label=\"37\"", select);                // cycles, BB, RB
             Assert.Contains("Value3/Value  label=\"12\"", select);
             Assert.Contains("Value4/Value  label=\"15\"", select);
@@ -31,6 +31,7 @@ public class FlowerSlotTests
             Assert.Contains("SlotData/RecordList/RecordBG/002  sprite=Record_R", select);
             run.ExchangeCoins(Info + "Coin/Num", "4");
             Assert.Equal("0004500", Digits(run, Info + "Coin/Num"));
+            Assert.Equal("012", Digits(run, Info + "ID/TableID"));
             Assert.Equal("00037", Digits(run, Info + "Cycle/Num"));               // DoInto's cycles
 
             run.Click(Slot + "Panel_FlowerSlot/UI/F05");                          // bet
@@ -58,7 +59,7 @@ public class FlowerSlotTests
             run.Click(Info + "Button_Info");
             run.WaitFor(SlotRun.Box + "UI_SlotSetting", "Button_Info");
             run.Click(SlotRun.Box + "UI_SlotSetting/Panel_SlotSetting/Button_Info");
-            string records = run.WaitFor(Records, "Machine  label=\"01-007\"");
+            string records = run.WaitFor(Records, "Machine  label=\"01-012\"");
             Assert.Contains("0000/Date  label=\"01/01 12:00\"", records);
             Assert.Contains("0000/Money  label=\"150\"", records);
             run.Click(SlotRun.Box + "UI_SlotDataInfo/Panel_SlotDataInfo/Button_Close");

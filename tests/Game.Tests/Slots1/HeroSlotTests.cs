@@ -8,7 +8,7 @@ public class HeroSlotTests
     const string Slot = SlotRun.Main + "UI_HeroSlot/";
     const string Info = Slot + "Panel_HeroSlot/InfoContainer/SlotInfo/";
 
-    // Lobby -> the download prompt -> room select -> table 7 -> coin exchange -> bet, start and a
+    // Lobby -> the download prompt -> room select -> table 12 -> coin exchange -> bet, start and a
     // tap on each reel, whose chips and cycles the server sent are shown -> the round ends with its
     // movie -> leave to the lobby.
     [Fact]
@@ -21,9 +21,10 @@ public class HeroSlotTests
             run.WaitFor(SlotRun.Box + "UI_Download", "Button_Confirm");
             run.Click(SlotRun.Box + "UI_Download/Panel_MessageBox/Button_Confirm");
             run.Run.Do("wait 2");
-            run.EnterFirstTable("7");
+            run.EnterFirstTable("12");
             run.ExchangeCoins(Info + "Coin/Num", "4");
             Assert.Equal("0004500", Digits(run, Info + "Coin/Num"));
+            Assert.Equal("012", Digits(run, Info + "ID/TableID"));
             Assert.Contains("Value  label=\"10:100\"", run.Screen(Info + "Auth"));     // room 1: rate per 100
 
             // A tap on a reel bets, the next starts (a tap a half second), then each reel stops on its own tap.

@@ -7,16 +7,17 @@ public class TSGirlsSlotTests
 {
     const string Slot = SlotRun.Main + "UI_TSGirlsSlot/Panel_TsSlot/";
 
-    // Lobby -> room select -> table 7 -> coin exchange -> the max bet and one spin (the 3D reels show no
+    // Lobby -> room select -> table 12 -> coin exchange -> the max bet and one spin (the 3D reels show no
     // text; once they settle the chips count to what the server sent) -> leave to the lobby.
     [Fact]
     public void EntersATableSpinsOnceShowsTheServersChipsAndLeaves()
     {
         using (var run = new SlotRun("tsgirls.txt"))
         {
-            run.EnterFirstTable("7");
+            run.EnterFirstTable("12");
             run.ExchangeCoins(Slot + "InfoContainer/SlotInfo/Coin/Num", "4");
             Assert.Equal("0004500", Digits(run, Slot + "InfoContainer/SlotInfo/Coin/Num"));
+            Assert.Equal("012", Digits(run, Slot + "InfoContainer/SlotInfo/ID/TableID"));
 
             run.Click(Slot + "UI_TS00/01/Button02");                                    // the max bet: 10 times 9
             Assert.Equal("90", Digits(run, Slot + "InfoContainer/SlotInfo/Bet/Num"));
