@@ -35,8 +35,7 @@ public class BankTests
             run.Do("type " + Panel + "Panel_Password/InitPassword/Password0/Input abc123");
             run.Do("type " + Panel + "Panel_Password/InitPassword/Password1/Input abc123");
             run.Do("click " + Panel + "Panel_Password/InitPassword/Button_Submit");
-            run.Do("wait 0.5");
-            Assert.DoesNotContain("Panel_Password", run.Player.Run("screen " + GameRun.Box + "UI_InsuranceBox"));
+            run.WaitGone(Panel + "Panel_Password");
 
             run.Do("type " + Panel + "Panel_Box/MoneyC/Input 1200");
             run.Do("click " + Panel + "Panel_Box/SetBtn");

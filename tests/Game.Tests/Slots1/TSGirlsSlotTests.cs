@@ -18,7 +18,7 @@ public class TSGirlsSlotTests
             run.Click(Slot + "UI_TS00/01/Button01");
             Assert.Contains("sprite=9", run.Screen(Slot + "InfoContainer/SlotInfo/Bet/Num"));
             run.Click(Slot + "UI_TS00/01/Button04");
-            Assert.Contains("<- 23-5 serial 9 (1 bytes): 01", run.Log);
+            Assert.Contains("<- 23-5 serial 9 (1 bytes): 01", Slots2Steps.Sent(run.Run, "23-5"));
             // The stop button cuts the reels short; then the round is cleared to the server's chips.
             run.Run.Do("wait 1");
             run.Click(Slot + "UI_TS00/01/Button03");

@@ -35,7 +35,7 @@ public class BingoTests
             Assert.Contains("sprite=UI_B_N1_9", run.Screen(Bingo + "GetMoneyArt/Number"));
 
             run.Click("UI_Root/Item_Root/MainCamera/UI_Bingo/Panel_Bingo/InfoContainer/Button_Quit");
-            Assert.Contains("<- 30-10 ", run.Log);
+            run.Run.WaitForLog("<- 30-10 ");
             run.WaitGone(Tables2Run.Main, "UI_Bingo");
         }
     }
