@@ -16,6 +16,7 @@ namespace GameServer
         public byte MainNo;
         public byte SubNo;
         public bool Zip;
+        public double Pause;    // seconds the server waits before it sends this packet (a 'pause' line before it)
         public List<string> Fields = new List<string>();
         public List<Action<ByteArrayBuffer>> Writers = new List<Action<ByteArrayBuffer>>();
 
@@ -41,6 +42,7 @@ namespace GameServer
     ///   include FILE        takes another script's settings and rules (relative to this one); a later 'on' replaces its rule
     ///   on connect          the packets below go out when a client connects
     ///   on MAIN SUB         the packets below answer the client's packet (MAIN, SUB)
+    ///   pause SECONDS       the rule's packets after it go out that much later (the client's packets are answered meanwhile)
     ///   send MAIN SUB       a packet; the lines after it are its body, one ByteArrayBuffer writer each:
     ///     byte, bool, short, ushort, int, uint, long, ulong, double N; date TEXT (WriteDateTime);
     ///     string TEXT (WriteStringByUShort); string8 TEXT (WriteStringByByte); chars TEXT (WriteString);
@@ -72,6 +74,7 @@ namespace GameServer
             Script tScript = new Script();
             List<ScriptPacket> tRule = null;
             ScriptPacket tPacket = null;
+            double tPause = 0;
             bool tHasHead = false, tHasCompress = false;
             HashSet<string> tIncluded = new HashSet<string>();
             string[] tLines = File.ReadAllLines(vPath);
@@ -122,12 +125,20 @@ namespace GameServer
                             tRule = new List<ScriptPacket>();
                             tScript.Rules.Add(tKey, tRule);
                             tPacket = null;
+                            tPause = 0;
+                            break;
+                        case "pause":
+                            if (tRule == null)
+                                throw new FormatException("'pause' before any 'on'");
+                            tPause += double.Parse(tRest, CultureInfo.InvariantCulture);
+                            tPacket = null;
                             break;
                         case "send":
                             if (tRule == null)
                                 throw new FormatException("'send' before any 'on'");
                             string[] tPair = Split(tRest, 2);
-                            tPacket = new ScriptPacket { MainNo = byte.Parse(tPair[0], CultureInfo.InvariantCulture), SubNo = byte.Parse(tPair[1], CultureInfo.InvariantCulture) };
+                            tPacket = new ScriptPacket { MainNo = byte.Parse(tPair[0], CultureInfo.InvariantCulture), SubNo = byte.Parse(tPair[1], CultureInfo.InvariantCulture), Pause = tPause };
+                            tPause = 0;
                             tRule.Add(tPacket);
                             break;
                         default:

@@ -127,15 +127,38 @@ namespace GameServer
         private void Answer(NetworkStream vStream, string vKey, byte vSerialID)
         {
             List<ScriptPacket> tPackets = mScript.Find(vKey);
-            if (tPackets == null)
-                return;
-            foreach (ScriptPacket tPacket in tPackets)
+            if (tPackets != null)
+                Send(vStream, tPackets, 0, vSerialID, false);
+        }
+
+        // Sends the packets from vFirst on. At a packet after a 'pause' (unless vPaused: that pause is just over) the
+        // rest go out later from a thread of their own, so the client's packets are still read and answered meanwhile.
+        private void Send(NetworkStream vStream, List<ScriptPacket> vPackets, int vFirst, byte vSerialID, bool vPaused)
+        {
+            for (int i = vFirst; i < vPackets.Count; i++, vPaused = false)
             {
+                ScriptPacket tPacket = vPackets[i];
+                if (tPacket.Pause > 0 && !vPaused)
+                {
+                    int tNext = i;
+                    Run("pause", () =>
+                    {
+                        Thread.Sleep(TimeSpan.FromSeconds(tPacket.Pause));
+                        try { Send(vStream, vPackets, tNext, vSerialID, true); }
+                        catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+                        {
+                            if (!mStopped)
+                                Log("[game] after a pause: " + e.Message);
+                        }
+                    });
+                    return;
+                }
                 ByteArrayBuffer tBody = tPacket.Body();
                 // A zip packet is compressed whatever its size: a compress size of 0.
                 byte[] tData = PackageFrame.Pack(mScript.HeadCode, tPacket.Zip ? (ushort)0 : mScript.CompressSize,
                     tPacket.MainNo, tPacket.SubNo, 0, vSerialID, tBody);
-                vStream.Write(tData, 0, tData.Length);
+                lock (vStream)
+                    vStream.Write(tData, 0, tData.Length);
                 Log("[game] -> " + tPacket + " (" + tBody.Length + " bytes)");
             }
         }
