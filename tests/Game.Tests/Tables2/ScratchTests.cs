@@ -33,7 +33,7 @@ public class ScratchTests
             run.WaitFor(Scratch + "InfoContainer/BonusMoney", "BonusMoney/Title");
             Assert.DoesNotContain("Title2", run.Screen(Scratch + "InfoContainer/BonusMoney"));
             run.WaitFor(Scratch, "BtnMgr/Next");
-            Assert.Contains("<- 25-3 ", run.Log);
+            run.Run.WaitForLog("<- 25-3 ");
 
             run.Click(Scratch + "ButtonContainer/EixtButton");
             run.WaitGone(Tables2Run.Main, "UI_Scratch");
