@@ -15,7 +15,7 @@ public class LoginToLobbyTests
 
             run.Do("click " + GameRun.Login + "Container_Select/Container/Button_Diamond");
             run.Do("click " + GameRun.Login + "Container_Diamond/Container/Button_Login");
-            run.WaitFor(GameRun.Box + "UI_Msg", "Please enter your account and password.");
+            run.WaitFor(GameRun.Box + "UI_Msg", "Please enter the account and password; the passwords must match.");
 
             run.LoginToLobby();
             run.WaitFor(TopBar + "Money/Label", "label=\"5000\"");

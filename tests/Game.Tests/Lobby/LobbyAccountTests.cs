@@ -88,7 +88,7 @@ public class LobbyAccountTests
         using (var run = Lobby.Start("tests/Game.Tests/Lobby/relogin.txt"))
         {
             Logout(run);
-            run.WaitFor(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Confirm", "label=\"[FFFFFF]Log in again\"");
+            run.WaitFor(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Confirm", "label=\"[FFFFFF]Yes\"");
             Assert.Equal(1, Count(run.ServerLog, "<- 1-1 "));
             run.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Confirm");
             // TGameMgr.ReLogin: a new line and the saved account's login, back to the lobby.

@@ -30,7 +30,7 @@ public class LobbyGameListTests
             run.Click(Lobby.Box + "UI_Setting/Panel_Setting/Button_Remove");
             run.WaitFor(Remove, "0000/Name  label=\"Fruit Slot\"");
             run.Click(Remove + "/0000/Button_Remove");
-            run.WaitFor(Lobby.Box + "UI_Remove/Panel_MessageBox", "Button_Confirm");
+            Assert.Contains("Fruit Slot", run.WaitFor(Lobby.Box + "UI_Remove/Panel_MessageBox", "Button_Confirm"));
             run.Click(Lobby.Box + "UI_Remove/Panel_MessageBox/Button_Confirm");
             run.WaitGone(Remove + "/0000");
             run.WaitGone(Lobby.Box + "UI_Remove");

@@ -117,7 +117,9 @@ public class LobbyTopBarTests
         using (var run = Lobby.Start("tests/Game.Tests/Lobby/vipdetail.txt"))
         {
             // Rcv_030_001 error 6: the box's second button is the VIP guide.
-            run.WaitFor(Box + "UI_HaveBtnMsg/Panel_MessageBox", "Button_Cancel");
+            string tBox = run.WaitFor(Box + "UI_HaveBtnMsg/Panel_MessageBox", "Button_Cancel");
+            Assert.Contains("Your VIP level is too low for this bingo room.", tBox);
+            Assert.Contains("Button_Cancel/Label  label=\"[FFFFFF]VIP guide\"", tBox);
             run.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
             string tScreen = run.WaitFor(List, "0003/Value  label=\"轉帳\"");
             Assert.Contains("0000/Value  label=\"升級VIP\"", tScreen);
