@@ -4,9 +4,10 @@ using Xunit;
 public class FruitSlotTests
 {
     const string Slot = SlotRun.Main + "UI_FruitSlot/Panel_FruitSlot/";
+    const string Info = Slot + "InfoContainer/SlotInfo/";
 
-    // Lobby -> room select -> table 7 -> the welcome box's coin exchange -> one spin, whose nine
-    // symbols and win the server sent are shown -> leave to the lobby.
+    // Lobby -> room select -> table 7 -> the welcome box's coin exchange (5000 chips) -> one spin of 80,
+    // whose nine symbols and win of 450 the server sent are shown -> leave to the lobby.
     [Fact]
     public void EntersATableSpinsOnceShowsTheServersResultAndLeaves()
     {
@@ -18,16 +19,22 @@ public class FruitSlotTests
             Assert.Contains("Button_Rate1/Label  label=\"10:1\"", select);
             Assert.Contains("Button_Rate2  sprite=Button_Rate2", select);
             Assert.Contains("Button_Rate2/Label_Level  label=\"Lv.5\"", select);
-            Assert.Contains("Info/Value2/Value  label=\"3\"", select);
+            Assert.Contains("Info/Value2/Value  label=\"36\"", select);
 
-            run.ExchangeCoins(Slot + "InfoContainer/SlotInfo/Coin/Num", "9");
+            run.ExchangeCoins(Info + "Coin/Num", "5");
+            Assert.Equal("0005000", run.Digits(Info + "Coin/Num"));
+            Assert.Equal("007", run.Digits(Info + "ID/TableID"));
+            Assert.Equal("0080", run.Digits(Info + "Bet/Num"));
+            Assert.Equal("0052000", run.Digits(Info + "BellPrize/Num"));
 
             run.Click(Slot + "SlotContainer/Button_Start");
             string screen = run.WaitFor(Slot + "SlotContainer", "Wheel8  sprite=Fruit_07");
             Assert.Contains("Wheel0  sprite=Fruit_03", screen);
             Assert.Contains("Wheel4  sprite=Fruit_02", screen);
-            Assert.Contains("Get/Num  sprite=4", run.WaitFor(Slot + "InfoContainer/SlotInfo/Get", "sprite=4"));
-            Assert.Contains("<- 16-5 serial 9 (1 bytes): 01", run.Log.ToString());
+            run.WaitForDigits(Info + "Get/Num", "0000450");
+            run.WaitForDigits(Info + "Coin/Num", "0005370");
+            Assert.Equal("01251", run.Digits(Info + "TotalCycle1/Num"));
+            Assert.Contains("<- 16-5 serial 9 (1 bytes): 0a", run.Log.ToString());
 
             run.Leave("UI_FruitSlot", "16-4");
         }
@@ -41,7 +48,7 @@ public class FruitSlotTests
         using (var run = new SlotRun("fruit.txt"))
         {
             run.EnterFirstTable("7");
-            run.ExchangeCoins(Slot + "InfoContainer/SlotInfo/Coin/Num", "9");
+            run.ExchangeCoins(Info + "Coin/Num", "5");
 
             const string Auto = SlotRun.Box + "UI_SlotAuto/Panel_SlotAuto/";
             run.Click(Slot + "InfoContainer/Button_Auto");

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // The steps the slot tests share, on the shared GameRun: a script that lists one slot in the lobby,
@@ -46,6 +48,20 @@ sealed class SlotRun : IDisposable
     {
         Slots2Steps.Leave(Run, Main + vSlotUI + "/" + vExit, vQuit);
         Assert.DoesNotContain(vSlotUI, Screen(Main));
+    }
+
+    // The digits an OUINum counter shows, left to right (leading zeros included), e.g. "0005000".
+    public string Digits(string vPath)
+    {
+        return string.Concat(Regex.Matches(Screen(vPath), @"/\d+  sprite=(\d)").Select(m => m.Groups[1].Value));
+    }
+
+    // Waits up to 30 s of game time for the counter at vPath to show vDigits (a counted-up win passes its digits).
+    public void WaitForDigits(string vPath, string vDigits)
+    {
+        for (int i = 0; i < 60 && Digits(vPath) != vDigits; i++)
+            Run.Do("wait 0.5");
+        Assert.Equal(vDigits, Digits(vPath));
     }
 
     public void Click(string vPath)
