@@ -7,7 +7,8 @@ public class GibowSlotTests
     const string Info = Slot + "InfoContainer/SlotInfo/";
 
     // Lobby -> room select -> table 12 -> coin exchange (5000 chips) -> one spin of 80 (the 3D reels
-    // show no text; the win of 450 the server sent is counted into Get) -> leave to the lobby.
+    // show no text; the win of 450 the server sent is counted into Get, then onto the chips) -> leave
+    // to the lobby.
     [Fact]
     public void EntersATableSpinsOnceShowsTheServersWinAndLeaves()
     {
@@ -21,6 +22,7 @@ public class GibowSlotTests
 
             run.Click(Slot + "SlotContainer/Button_01");
             run.WaitForDigits(Info + "Get/Num", "0000450");
+            run.WaitForDigits(Info + "Coin/Num", "0005370");
             Assert.Equal("01251", run.Digits(Info + "TotalCycle1/Num"));
             Assert.Contains("<- 15-5 serial 9 (1 bytes): 0a", run.Log.ToString());
             Assert.Contains("<- 15-6 ", run.Log.ToString());
