@@ -11,7 +11,7 @@ public class JokerSlotTests
     {
         using (var run = new GameRun("tests/Game.Tests/Slots2/joker.txt"))
         {
-            string select = Slots2Steps.EnterTable(run, "0002", "5");
+            string select = Slots2Steps.EnterTable(run, "0002", "12");
             // The table's counters from its TJokerInfo: cycles, BB, RB.
             Assert.Contains("Value2/Value  label=\"3\"", select);
             Assert.Contains("Value3/Value  label=\"2\"", select);
@@ -23,11 +23,13 @@ public class JokerSlotTests
             Assert.Contains("SlotData/RecordList/001/2\n", select);
             Assert.DoesNotContain("SlotData/RecordList/001/3\n", select);
             Assert.Contains("SlotData/RecordList/RecordBG/001  sprite=Record_G", select);
-            string enter = Slots2Steps.Sent(run, "14-5");                     // game, room, table 5
+            string enter = Slots2Steps.Sent(run, "14-5");                     // game, room, table 12
             Assert.Contains("(5 bytes): 78 ", enter);
-            Assert.Contains(" 05 00 |", enter);
-            run.WaitFor(Info + "Coin/Num", "sprite=9");                      // the exchange's coins
-            Assert.Contains("Cycle/Num  sprite=3", run.Player.Run("screen " + Info + "Cycle"));   // DoInto's cycles
+            Assert.Contains(" 0c 00 |", enter);
+            run.WaitFor(Info + "Coin/Num", "Num/3  sprite=2");               // the exchange's coins
+            Assert.Equal("0002500", Slots2Steps.Digits(run, Info + "Coin/Num"));
+            Assert.Equal("00345", Slots2Steps.Digits(run, Info + "Cycle/Num"));   // DoInto's cycles
+            Assert.Equal("012", Slots2Steps.Digits(run, Info + "BB/Num"));         // and its BB count
 
             run.Do("click " + Slot + "Panel_JokerSlot/UI/N03");              // bet
             run.Do("wait 0.6");
@@ -39,8 +41,9 @@ public class JokerSlotTests
                 run.Do("wait 1");                                    // the slot takes a tap each half second
                 run.Do("click " + Slot + "Item_JokerSlot/" + bar);
             }
-            run.WaitFor(Info + "Coin/Num", "sprite=7");                      // the result's coins
-            Assert.Contains("Cycle/Num  sprite=4", run.Player.Run("screen " + Info + "Cycle"));
+            run.WaitFor(Info + "Coin/Num", "Num/6  sprite=8");               // the result's coins
+            Assert.Equal("0002498", Slots2Steps.Digits(run, Info + "Coin/Num"));
+            Assert.Equal("00346", Slots2Steps.Digits(run, Info + "Cycle/Num"));
 
             string clearing = Slots2Steps.Leave(run, Slot + "Panel_SlotExit/Button_Back", "38-4");
             Assert.Contains("Label_Money  label=\"1 -> 18(+27)\"", clearing);

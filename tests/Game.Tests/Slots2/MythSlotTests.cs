@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using Xunit;
 
 [Collection("Player")]
@@ -20,34 +19,25 @@ public class MythSlotTests
             run.WaitFor(GameRun.Box + "UI_WelcomeMsg", "Button_Confirm");
             run.Do("click " + GameRun.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
             run.WaitFor(Slot + "Panel_MythSlot/UI/Plear/Hp", "Hp  value=0.8");   // the boss: 4000 of 5000
-            Assert.Equal("005", Digits(run, Slot + "Panel_MythSlot/UI/Machine/TableID"));
-            Assert.Equal("0200", Digits(run, Seat + "Bet"));
+            Assert.Equal("005", Slots2Steps.Digits(run, Slot + "Panel_MythSlot/UI/Machine/TableID"));
+            Assert.Equal("0200", Slots2Steps.Digits(run, Seat + "Bet"));
             run.WaitFor(Seat + "Coin", "Coin/3  sprite=N2_1");                // the exchange's 1000 chips
 
             run.Do("click " + Buttons + "BUTTON_1");                         // bet up: 400
-            Assert.Equal("0400", Digits(run, Seat + "Bet"));
+            Assert.Equal("0400", Slots2Steps.Digits(run, Seat + "Bet"));
             run.Do("wait 2.6");                                              // the boss's entrance (2.5 s at most)
             run.Do("click " + Buttons + "BUTTON_3");                         // spin
             Assert.Contains("(3 bytes): 05 01 02 |", Slots2Steps.Sent(run, "27-7"));   // table, seat, bet level
             Slots2Steps.Sent(run, "27-8");
             run.WaitFor(Seat + "Coin", "Coin/4  sprite=N2_3");                // the nine wheels stop, the prize is paid
-            Assert.Equal("0001300", Digits(run, Seat + "Coin"));
-            Assert.Equal("0000300", Digits(run, Seat + "Total"));            // the seat's points from its hit
-            Assert.Equal("0003700", Digits(run, Slot + "Panel_MythSlot/UI/Plear/Hp/Hp_N1/Num"));
+            Assert.Equal("0001300", Slots2Steps.Digits(run, Seat + "Coin"));
+            Assert.Equal("0000300", Slots2Steps.Digits(run, Seat + "Total"));            // the seat's points from its hit
+            Assert.Equal("0003700", Slots2Steps.Digits(run, Slot + "Panel_MythSlot/UI/Plear/Hp/Hp_N1/Num"));
             Assert.Contains("Hp  value=0.74", run.Player.Run("screen " + Slot + "Panel_MythSlot/UI/Plear/Hp"));
 
             string clearing = Slots2Steps.Leave(run, Slot + "Panel_SlotExit/Button_Back", "27-2", "Button_Confirm");
             Assert.Contains("Label_Money  label=\"1 -> 100(+109)\"", clearing);
             Assert.DoesNotContain("disconnected", run.ServerLog);              // every request had its answer in time
         }
-    }
-
-    /// <summary> The digits an OUINum counter shows, left to right (leading zeros included). </summary>
-    static string Digits(GameRun vRun, string vPath)
-    {
-        string tDigits = "";
-        foreach (Match tMatch in Regex.Matches(vRun.Player.Run("screen " + vPath), @"/\d+  sprite=N2_(\d)"))
-            tDigits += tMatch.Groups[1].Value;
-        return tDigits;
     }
 }

@@ -1,9 +1,10 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 // The steps the slot games share, through the player (the Slots1 area's SlotRun takes them too): the
 // lobby's game tile (its first tap downloads the game, the second asks for the rooms), a table of the room
 // select screen, the welcome box; and leaving the table through the quit prompt to the summary and back
-// to the lobby.
+// to the lobby; the digits a counter shows.
 static class Slots2Steps
 {
     public const string GameList = GameRun.Main + "UI_Game/Panel_Game/Panel_List/Container/";
@@ -48,6 +49,16 @@ static class Slots2Steps
         }
         Assert.Fail("the client did not send " + vPacket + ":\n" + vRun.ServerLog);
         return null;
+    }
+
+    /// <summary> The digits an OUINum counter shows, left to right (leading zeros included): each part's sprite
+    /// name ends in its digit. </summary>
+    public static string Digits(GameRun vRun, string vPath)
+    {
+        string tDigits = "";
+        foreach (Match tMatch in Regex.Matches(vRun.Player.Run("screen " + vPath), @"/\d+  sprite=.*?(\d)$", RegexOptions.Multiline))
+            tDigits += tMatch.Groups[1].Value;
+        return tDigits;
     }
 
     /// <summary> The exit button, the quit prompt's quit button (the client sends vQuit); returns the summary screen, then back to the lobby.
