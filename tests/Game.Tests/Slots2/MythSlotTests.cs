@@ -21,6 +21,7 @@ public class MythSlotTests
             run.WaitFor(Slot + "Panel_MythSlot/UI/Plear/Hp", "Hp  value=0.8");   // the boss: 4000 of 5000
             Assert.Equal("005", Slots2Steps.Digits(run, Slot + "Panel_MythSlot/UI/Machine/TableID"));
             Assert.Equal("0200", Slots2Steps.Digits(run, Seat + "Bet"));
+            Assert.Equal("0048200", Slots2Steps.Digits(run, Slot + "Panel_MythSlot/UI/NPlayer/02/N"));   // seat 2's points
             run.WaitFor(Seat + "Coin", "Coin/3  sprite=N2_1");                // the exchange's 1000 chips
 
             run.Do("click " + Buttons + "BUTTON_1");                         // bet up: 400
@@ -31,7 +32,7 @@ public class MythSlotTests
             Slots2Steps.Sent(run, "27-8");
             run.WaitFor(Seat + "Coin", "Coin/4  sprite=N2_3");                // the nine wheels stop, the prize is paid
             Assert.Equal("0001300", Slots2Steps.Digits(run, Seat + "Coin"));
-            Assert.Equal("0000300", Slots2Steps.Digits(run, Seat + "Total"));            // the seat's points from its hit
+            Assert.Equal("0000300", Slots2Steps.Digits(run, Seat + "Total"));   // the seat's points from its hit
             Assert.Equal("0003700", Slots2Steps.Digits(run, Slot + "Panel_MythSlot/UI/Plear/Hp/Hp_N1/Num"));
             Assert.Contains("Hp  value=0.74", run.Player.Run("screen " + Slot + "Panel_MythSlot/UI/Plear/Hp"));
 
