@@ -1,5 +1,3 @@
-using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 [Collection("Player")]
@@ -30,12 +28,12 @@ public class FlowerSlotTests
             Assert.DoesNotContain("SlotData/RecordList/002/2\n", select);
             Assert.Contains("SlotData/RecordList/RecordBG/002  sprite=Record_R", select);
             run.ExchangeCoins(Info + "Coin/Num", "4");
-            Assert.Equal("0004500", Digits(run, Info + "Coin/Num"));
-            Assert.Equal("012", Digits(run, Info + "ID/TableID"));
-            Assert.Equal("00037", Digits(run, Info + "Cycle/Num"));               // DoInto's cycles
+            Assert.Equal("0004500", run.Digits(Info + "Coin/Num"));
+            Assert.Equal("012", run.Digits(Info + "ID/TableID"));
+            Assert.Equal("00037", run.Digits(Info + "Cycle/Num"));               // DoInto's cycles
 
             run.Click(Slot + "Panel_FlowerSlot/UI/F05");                          // bet
-            Assert.Equal("003", Digits(run, Numbers + "CREDIT"));
+            Assert.Equal("003", run.Digits(Numbers + "CREDIT"));
             run.Run.Do("wait 0.6");                                               // a tap each half second
             run.Click(Slot + "Panel_FlowerSlot/UI/F05");                          // start: 24-5, then 24-6
             run.Run.WaitForLog("-> 24-6:");
@@ -46,10 +44,10 @@ public class FlowerSlotTests
                 run.Run.Do("wait 0.6");
             }
             run.WaitFor(Numbers + "HIT", "HIT/0  sprite=1");                       // the server's payout
-            Assert.Equal("150", Digits(run, Numbers + "HIT"));
+            Assert.Equal("150", run.Digits(Numbers + "HIT"));
             run.WaitFor(Info + "Coin/Num", "Num/4  sprite=6");
-            Assert.Equal("0004647", Digits(run, Info + "Coin/Num"));
-            Assert.Equal("00038", Digits(run, Info + "Cycle/Num"));
+            Assert.Equal("0004647", run.Digits(Info + "Coin/Num"));
+            Assert.Equal("00038", run.Digits(Info + "Cycle/Num"));
             // The reels' own reading agreed with the server's prize: no mismatch box.
             Assert.StartsWith("no such object", run.Screen(SlotRun.Box + "UI_Msg"));
 
@@ -66,11 +64,5 @@ public class FlowerSlotTests
 
             run.Leave("UI_FlowerSlot", "24-4");
         }
-    }
-
-    // A counter's digits as its sprites show them, the highest first.
-    static string Digits(SlotRun vRun, string vPath)
-    {
-        return string.Concat(Regex.Matches(vRun.Screen(vPath), @"/\d+  sprite=(\d)").Select(m => m.Groups[1].Value));
     }
 }

@@ -1,5 +1,3 @@
-using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 [Collection("Player")]
@@ -23,8 +21,8 @@ public class HeroSlotTests
             run.Run.Do("wait 2");
             run.EnterFirstTable("12");
             run.ExchangeCoins(Info + "Coin/Num", "4");
-            Assert.Equal("0004500", Digits(run, Info + "Coin/Num"));
-            Assert.Equal("012", Digits(run, Info + "ID/TableID"));
+            Assert.Equal("0004500", run.Digits(Info + "Coin/Num"));
+            Assert.Equal("012", run.Digits(Info + "ID/TableID"));
             Assert.Contains("Value  label=\"10:100\"", run.Screen(Info + "Auth"));     // room 1: rate per 100
 
             // A tap on a reel bets, the next starts (a tap a half second), then each reel stops on its own tap.
@@ -37,21 +35,15 @@ public class HeroSlotTests
                 run.Click(Slot + "Item_HeroSlot/" + bar);
             }
             run.WaitFor(Info + "Coin/Num", "Num/4  sprite=6");                          // the result's chips
-            Assert.Equal("0004647", Digits(run, Info + "Coin/Num"));
+            Assert.Equal("0004647", run.Digits(Info + "Coin/Num"));
             Assert.Contains("<- 37-5 serial 9 (0 bytes)", run.Log);
             Assert.Contains("<- 37-6 serial 10 (1 bytes): 00", run.Log);                 // the reels show no prize
-            Assert.Equal("00038", Digits(run, Info + "Cycle/Num"));                       // 37 + this spin
-            Assert.Equal("01257", Digits(run, Info + "TotalCycle/Num"));
+            Assert.Equal("00038", run.Digits(Info + "Cycle/Num"));                       // 37 + this spin
+            Assert.Equal("01257", run.Digits(Info + "TotalCycle/Num"));
 
             // The round ends a second after its last clip has started; only then may the player leave.
             run.Run.Do("wait 2");
             run.Leave("UI_HeroSlot", "37-4", "Panel_HeroSlot/InfoContainer/Button_Quit");
         }
-    }
-
-    // A counter's digits as its sprites show them, the highest first.
-    static string Digits(SlotRun vRun, string vPath)
-    {
-        return string.Concat(Regex.Matches(vRun.Screen(vPath), @"/\d+  sprite=(\d)").Select(m => m.Groups[1].Value));
     }
 }

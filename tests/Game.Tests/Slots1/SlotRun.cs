@@ -1,6 +1,4 @@
 using System;
-using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 // The steps the slot tests share, on the shared GameRun: a script that lists one slot in the lobby,
@@ -53,7 +51,7 @@ sealed class SlotRun : IDisposable
     // The digits an OUINum counter shows, left to right (leading zeros included), e.g. "0005000".
     public string Digits(string vPath)
     {
-        return string.Concat(Regex.Matches(Screen(vPath), @"/\d+  sprite=(\d)").Select(m => m.Groups[1].Value));
+        return Slots2Steps.Digits(Run, vPath);
     }
 
     // Waits up to 30 s of game time for the counter at vPath to show vDigits (a counted-up win passes its digits).

@@ -1,5 +1,3 @@
-using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 [Collection("Player")]
@@ -16,27 +14,21 @@ public class TSGirlsSlotTests
         {
             run.EnterFirstTable("12");
             run.ExchangeCoins(Slot + "InfoContainer/SlotInfo/Coin/Num", "4");
-            Assert.Equal("0004500", Digits(run, Slot + "InfoContainer/SlotInfo/Coin/Num"));
-            Assert.Equal("012", Digits(run, Slot + "InfoContainer/SlotInfo/ID/TableID"));
+            Assert.Equal("0004500", run.Digits(Slot + "InfoContainer/SlotInfo/Coin/Num"));
+            Assert.Equal("012", run.Digits(Slot + "InfoContainer/SlotInfo/ID/TableID"));
 
             run.Click(Slot + "UI_TS00/01/Button02");                                    // the max bet: 10 times 9
-            Assert.Equal("90", Digits(run, Slot + "InfoContainer/SlotInfo/Bet/Num"));
+            Assert.Equal("90", run.Digits(Slot + "InfoContainer/SlotInfo/Bet/Num"));
             run.Click(Slot + "UI_TS00/01/Button04");
             Assert.Contains("<- 23-5 serial 9 (1 bytes): 0a", Slots2Steps.Sent(run.Run, "23-5"));
             // The stop button cuts the reels short; then the round is cleared to the server's chips.
             run.Run.Do("wait 1");
             run.Click(Slot + "UI_TS00/01/Button03");
             run.WaitFor(Slot + "InfoContainer/SlotInfo/Coin/Num", "Num/4  sprite=5\n" + Slot + "InfoContainer/SlotInfo/Coin/Num/5  sprite=6");
-            Assert.Equal("0004560", Digits(run, Slot + "InfoContainer/SlotInfo/Coin/Num"));
+            Assert.Equal("0004560", run.Digits(Slot + "InfoContainer/SlotInfo/Coin/Num"));
             Assert.Contains("<- 23-6 ", run.Log);
 
             run.Leave("UI_TSGirlsSlot", "23-4");
         }
-    }
-
-    // A counter's digits as its sprites show them, the highest first.
-    static string Digits(SlotRun vRun, string vPath)
-    {
-        return string.Concat(Regex.Matches(vRun.Screen(vPath), @"/\d+  sprite=(\d)").Select(m => m.Groups[1].Value));
     }
 }

@@ -21,11 +21,12 @@ public class JackpotTests
             run.Do("click " + Select + "Panel_List/Container/0000/0");
             run.Do("click " + Select + "Info/Button_Enter");
             run.WaitFor(GameRun.Box + "UI_WelcomeMsg", "Button_Confirm");
-            Assert.Contains("Num  sprite=0", run.Player.Run("screen " + Slot + "InfoContainer/DiamondPrize"));
+            Assert.Equal("0000000", Slots2Steps.Digits(run, Slot + "InfoContainer/DiamondPrize/Num"));
 
             run.Do("click " + GameRun.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
-            run.WaitFor(Slot + "InfoContainer/DiamondPrize", "sprite=8");
-            Assert.Contains("-> 5-14: byte 1, ulong 8", run.ServerLog);
+            run.WaitFor(Slot + "InfoContainer/DiamondPrize", "Num/2  sprite=5");
+            Assert.Equal("0052800", Slots2Steps.Digits(run, Slot + "InfoContainer/DiamondPrize/Num"));
+            Assert.Contains("-> 5-14: byte 1, ulong 52800", run.ServerLog);
         }
     }
 }
