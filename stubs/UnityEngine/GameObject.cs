@@ -200,6 +200,20 @@ namespace UnityEngine
                 if (pick(t.gameObject) is Dictionary<string, int> counts) return counts.TryGetValue(path, out int n) ? n : otherwise;
             return otherwise;
         }
+        // The parts that the nearest placeholder prefab root lists below this object, their paths taken from here.
+        internal Dictionary<string, int> PartsBelow()
+        {
+            string path = "";
+            for (Transform t = transform; t != null; path = t.name + "/" + path, t = t.parent)
+                if (t.gameObject.m_Parts is Dictionary<string, int> parts)
+                {
+                    var below = new Dictionary<string, int>();
+                    foreach (var part in parts)
+                        if (part.Key.StartsWith(path, StringComparison.Ordinal)) below[part.Key.Substring(path.Length)] = part.Value;
+                    return below;
+                }
+            return null;
+        }
 
         public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
         public Component GetComponentInParent(Type type)

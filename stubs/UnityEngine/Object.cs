@@ -137,6 +137,8 @@ namespace UnityEngine
                 if (pair.Key is Component src && !(src is Transform))
                     CopyFields(src, (Component)pair.Value, map);
             root.name = original.name + "(Clone)";
+            // A copy of a placeholder prefab's part (a list's item template) takes the parts listed below that part.
+            if (original.m_Placeholder && original.m_Parts == null) root.m_Parts = original.PartsBelow();
 
             var t = root.transform;
             var ot = original.transform;
