@@ -18,6 +18,7 @@ public class TablesPushDotsTests
             // The wait-for-table box brings the coins (33-17); the server then opens the bets.
             run.WaitFor(PD + "UI_M/UI_Money/NowMoney/Value", "label=\"5000\"");
             run.WaitForLog("-> 33-3: byte 1");
+            run.WaitFor(PD + "EF4/A02/Num", "Num/0  sprite=EU_01\n");  // the 15 s countdown's tens
 
             run.Do("click " + PD + "players/BetArea/D_South");
             run.WaitFor(PD + "UI_M/04/02", "label=\"200\"");

@@ -12,15 +12,21 @@ public class BingoTests
         using (var run = new Tables2Run())
         {
             run.Login();
-            string rooms = run.Enter(Tables2Run.GameList + "/0002", "Bingo/UIs/Panels/bingodata.unity3d", Select + "Panel_List/Item/Slot01", "TableID  label=\"007\"");
+            string rooms = run.Enter(Tables2Run.GameList + "/0002", "Bingo/UIs/Panels/bingodata.unity3d", Select + "Panel_List/Item/Slot01", "TableID  label=\"012\"");
             Assert.Contains("Money  label=\"100\"", rooms);
             run.Click(Select + "Panel_List/Item/Slot01");
-            run.WaitFor(Tables2Run.Box + "UI_HaveBtnMsg", "Room 007");
+            run.WaitFor(Tables2Run.Box + "UI_HaveBtnMsg", "Room 012");
             run.Click(Tables2Run.Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Confirm");
             run.WaitFor(Bingo + "Money/Value", "label=\"5000\"");
+            // The counters: the table number, the prize pool (8000) and the buying countdown (25 s left).
+            string table = run.Screen("UI_Root/Item_Root/MainCamera/UI_Bingo/Panel_Bingo/InfoContainer/UI_N/N_02");
+            Assert.Contains("TableID/1  sprite=UI_B_O_N_1\n", table);
+            Assert.Contains("TableID/2  sprite=UI_B_O_N_2\n", table);
+            Assert.Contains("04/3  sprite=UI_B_O_N_8\n", table);
+            run.WaitFor(Bingo + "Buy_CountDown/Num", "Num/0  sprite=UI_B_N1_2\n");
 
             // One card (100 coins): the server's card 1 (numbers 1-25 from the game's card table),
-            // balls 1-5 (the card's first column) and the winner's card and name.
+            // balls 1-5 (the card's first column) and the winner's card, name and prize (640).
             run.Click(Bingo + "Main/UI_02/02/1");
             run.WaitFor(Tables2Run.Box + "UI_QuitTip", "100 coins for 1 cards?");
             run.Click(Tables2Run.Box + "UI_QuitTip/Panel_MessageBox/Button_Confirm");
@@ -32,7 +38,9 @@ public class BingoTests
             foreach (string cell in new[] { "01", "06", "11", "16", "21" })
                 Assert.Contains("Bingo/" + cell + "/R  sprite=", card);
             Assert.DoesNotContain("Bingo/02/R ", card);
-            Assert.Contains("sprite=UI_B_N1_9", run.Screen(Bingo + "GetMoneyArt/Number"));
+            string prize = run.Screen(Bingo + "GetMoneyArt/Number");
+            Assert.Contains("Number/4  sprite=UI_B_N1_6\n", prize);
+            Assert.Contains("Number/5  sprite=UI_B_N1_4\n", prize);
 
             run.Click("UI_Root/Item_Root/MainCamera/UI_Bingo/Panel_Bingo/InfoContainer/Button_Quit");
             Assert.Contains("<- 30-10 ", run.Log);

@@ -27,6 +27,12 @@ public class HorseRaceTests
             Assert.Contains("B01/W02  label=\"2.5\"", board);
             Assert.Contains("B08/W02  label=\"11.0\"", board);
             Assert.Contains("label=\"Jade Dragon\"", run.Screen(Board + "NameContainer/Horse5"));
+            // The jackpot the server sent (1250000) counts up on its 7 digits, for a second.
+            run.WaitFor(Board + "E03/Num", "Num/0  sprite=UIH_N4_1\n");
+            run.Run.Do("wait 1");
+            string jackpot = run.Screen(Board + "E03/Num");
+            Assert.Contains("Num/1  sprite=UIH_N4_2\n", jackpot);
+            Assert.Contains("Num/2  sprite=UIH_N4_5\n", jackpot);
 
             // 100 (the lowest chip) on horse 1: seat 2, table 1, one bet, bet 1, 100. The server's round:
             // horse 1 wins (250), the coin counts up to its 5150, the record shows the finish and the rates.

@@ -17,13 +17,17 @@ public class LittleGameTests
             run.Enter(List + "0000", "AskGod/Audios/aud_background.unity3d", Tables2Run.Box + "UI_WelcomeMsg", "Button_Confirm");
             run.Click(Tables2Run.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
             run.WaitFor(AskGod + "PlayerMoney/MoneyValue", "label=\"4900\"");
-            // One draw: the buy-in comes off at once, the server's win (prize kind 1) shows after the
-            // animation, then the coin the server sent.
+            // One draw, the run's last: the buy-in comes off at once, the server's win (prize kind 1, 450)
+            // shows after the animation, then the run's end (W06), its total on 7 digits and the coin the server sent.
             run.Click(AskGod + "UI_02/02/01");
             run.WaitFor(AskGod + "PlayerMoney/MoneyValue", "label=\"4800\"");
             Assert.Contains("<- 41-3 ", run.Log);
-            run.WaitFor(AskGod + "PlayerMoney/MoneyValue", "label=\"5200\"");
-            Assert.Contains("UI_04/W01", run.Screen(AskGod + "UI_04"));
+            run.WaitFor(AskGod + "PlayerMoney/MoneyValue", "label=\"5250\"");
+            string result = run.Screen(AskGod + "UI_04");
+            Assert.Contains("UI_04/W06", result);
+            Assert.Contains("W07/Number/4  sprite=4\n", result);
+            Assert.Contains("W07/Number/5  sprite=5\n", result);
+            Assert.Contains("W07/Number/6  sprite=0\n", result);
             Assert.Contains("<- 41-4 ", run.Log);
 
             run.Click(Tables2Run.TopBar + "GameExit");
@@ -44,10 +48,14 @@ public class LittleGameTests
             run.Enter(List + "0000", "Basketball/Audios/aud_background.unity3d", Tables2Run.Box + "UI_WelcomeMsg", "Button_Confirm");
             run.Click(Tables2Run.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
             run.WaitFor(Ball + "PlayerMoney/MoneyValue", "label=\"4900\"");
-            run.Click(Ball + "UI_01/Button03");     // one shot: the buy-in off, then the server's win and coin
+            // One shot, the run's last: the buy-in off, then the server's win (900), the run's end (W04), its total and the coin.
+            run.Click(Ball + "UI_01/Button03");
             run.WaitFor(Ball + "PlayerMoney/MoneyValue", "label=\"4700\"");
-            run.WaitFor(Ball + "PlayerMoney/MoneyValue", "label=\"5200\"");
-            Assert.Contains("UI_03/W01", run.Screen(Ball + "UI_03"));
+            run.WaitFor(Ball + "PlayerMoney/MoneyValue", "label=\"5600\"");
+            string result = run.Screen(Ball + "UI_03");
+            Assert.Contains("UI_03/W04", result);
+            Assert.Contains("W05/Number/4  sprite=9\n", result);
+            Assert.Contains("W05/Number/5  sprite=0\n", result);
             Assert.Contains("<- 41-4 ", run.Log);
 
             run.Click(Tables2Run.TopBar + "GameExit");

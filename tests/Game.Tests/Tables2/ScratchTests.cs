@@ -23,16 +23,19 @@ public class ScratchTests
             Assert.Matches(@"<- 25-2 serial \d+ \(4 bytes\): 01 00 03 00", run.Log);
             Assert.Contains("CardPrice  label=\"$100\"", card);
             Assert.Contains("PlayOne/0/Number  label=\"7\"", card);
-            Assert.Contains("PlayOne/0/Money  label=\"$300\"", card);
+            Assert.Contains("PlayOne/0/Money  label=\"$750\"", card);
             Assert.Contains("PlayOne/2/Money  label=\"$50\"", card);
             Assert.Contains("PlayOne/3/Number  label=\"5\"", card);
             Assert.DoesNotContain("BonusMoney/Title", run.Screen(Scratch + "InfoContainer/BonusMoney"));
 
-            // Revealed: the win (the card's 300) shows and the reveal goes to the server.
+            // Revealed: the win (the card's 750) counts up on its 7 digits and the reveal goes to the server.
             run.Click(Scratch + "ButtonContainer/BtnMgr/Duijiang");
             run.WaitFor(Scratch + "InfoContainer/BonusMoney", "BonusMoney/Title");
             Assert.DoesNotContain("Title2", run.Screen(Scratch + "InfoContainer/BonusMoney"));
             run.WaitFor(Scratch, "BtnMgr/Next");
+            string win = run.WaitFor(Scratch + "InfoContainer/BonusMoney/Number", "Number/4  sprite=7\n");
+            Assert.Contains("Number/5  sprite=5\n", win);
+            Assert.Contains("Number/6  sprite=0\n", win);
             Assert.Contains("<- 25-3 ", run.Log);
 
             run.Click(Scratch + "ButtonContainer/EixtButton");
