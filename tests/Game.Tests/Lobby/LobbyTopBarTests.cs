@@ -63,6 +63,26 @@ public class LobbyTopBarTests
         }
     }
 
+    // The settings' fan page button opens the web view (Tools.openWeb): its frame around the page and the
+    // page itself; the frame's back button closes both.
+    [Fact]
+    public void TheFanPageOpensInTheWebViewAndItsBackButtonClosesIt()
+    {
+        using (var run = Lobby.Start())
+        {
+            run.Click(TopBar + "Setting");
+            run.WaitFor(Box + "UI_Setting/Panel_Setting/Panel_GameSetting/Container", "Button_Facebook");
+            run.Click(Box + "UI_Setting/Panel_Setting/Panel_GameSetting/Container/Button_Facebook");
+            run.WaitFor(Box + "UI_WebView", "Background/Button_Back");
+            Assert.True(Prime31.EtceteraAndroid.InlineWebViewVisible);
+            Assert.Equal("https://link.example/fanpage", Prime31.EtceteraAndroid.InlineWebViewUrl);
+
+            run.Click(Box + "UI_WebView/Panel_WebView/Background/Button_Back");
+            run.WaitGone(Box + "UI_WebView");
+            Assert.False(Prime31.EtceteraAndroid.InlineWebViewVisible);
+        }
+    }
+
     [Fact]
     public void VipLevelShowsTheBadgesAndWhatTheNextLevelCosts()
     {
