@@ -17,6 +17,8 @@ public sealed class GameRun : IDisposable
     public readonly Player Player = new Player();
     public readonly ScriptServer Server;
     private readonly StringWriter mLog = new StringWriter();
+    // The server's writer to mLog; the server writes under its lock, so the log is read under it too.
+    private readonly TextWriter mLogWriter;
     // The ports are fixed by the client, so runs in other processes on this machine wait for this one.
     private readonly FileStream mPortLock = TakePortLock();
 
@@ -30,12 +32,12 @@ public sealed class GameRun : IDisposable
         rHTTPInfo http = Tools.DeserializeObject<rHTTPInfo>(File.ReadAllText(Path.Combine(root, "StreamingAssets", "HTTPR.txt")));
         int webPort = int.Parse(http.IP.Substring(http.IP.IndexOf(':') + 1));
         Environment.SetEnvironmentVariable("GAME_SHORTENER_URL", "http://127.0.0.1:" + webPort + "/shorten");
-        Server = new ScriptServer(Script.Load(Path.Combine(root, scriptPath)), GameInfo.NetMgr.Port, webPort, TextWriter.Synchronized(mLog));
+        Server = new ScriptServer(Script.Load(Path.Combine(root, scriptPath)), GameInfo.NetMgr.Port, webPort, mLogWriter = TextWriter.Synchronized(mLog));
         Server.Start();
     }
 
     /// <summary> What the server got and sent so far. </summary>
-    public string ServerLog => mLog.ToString();
+    public string ServerLog { get { lock (mLogWriter) return mLog.ToString(); } }
 
     /// <summary> Runs one player command and checks that it answered ok. </summary>
     public void Do(string command)
