@@ -57,9 +57,7 @@ sealed class SlotRun : IDisposable
     // Waits up to 30 s of game time for the counter at vPath to show vDigits (a counted-up win passes its digits).
     public void WaitForDigits(string vPath, string vDigits)
     {
-        for (int i = 0; i < 60 && Digits(vPath) != vDigits; i++)
-            Run.Do("wait 0.5");
-        Assert.Equal(vDigits, Digits(vPath));
+        Slots2Steps.WaitForDigits(Run, vPath, vDigits);
     }
 
     public void Click(string vPath)

@@ -61,6 +61,14 @@ static class Slots2Steps
         return tDigits;
     }
 
+    /// <summary> Waits up to 30 s of game time for the counter at vPath to show vDigits (a counted-up win passes its digits). </summary>
+    public static void WaitForDigits(GameRun vRun, string vPath, string vDigits)
+    {
+        for (int i = 0; i < 60 && Digits(vRun, vPath) != vDigits; i++)
+            vRun.Do("wait 0.5");
+        Assert.Equal(vDigits, Digits(vRun, vPath));
+    }
+
     /// <summary> The exit button, the quit prompt's quit button (the client sends vQuit); returns the summary screen, then back to the lobby.
     /// A slot that offers no keeping of the seat (OBaseSlot.DoQuit) has its quit button at Button_Confirm. </summary>
     public static string Leave(GameRun vRun, string vExit, string vQuit, string vQuitButton = "Button_Cancel")

@@ -19,10 +19,9 @@ public class BingoTests
             run.Click(Tables2Run.Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Confirm");
             run.WaitFor(Bingo + "Money/Value", "label=\"5000\"");
             // The counters: the table number, the prize pool (8000) and the buying countdown (25 s left).
-            string table = run.Screen("UI_Root/Item_Root/MainCamera/UI_Bingo/Panel_Bingo/InfoContainer/UI_N/N_02");
-            Assert.Contains("TableID/1  sprite=UI_B_O_N_1\n", table);
-            Assert.Contains("TableID/2  sprite=UI_B_O_N_2\n", table);
-            Assert.Contains("04/3  sprite=UI_B_O_N_8\n", table);
+            const string Counters = "UI_Root/Item_Root/MainCamera/UI_Bingo/Panel_Bingo/InfoContainer/UI_N/N_02/";
+            Assert.Equal("012", Slots2Steps.Digits(run.Run, Counters + "01/TableID"));
+            Assert.Equal("0008000", Slots2Steps.Digits(run.Run, Counters + "04"));
             run.WaitFor(Bingo + "Buy_CountDown/Num", "Num/0  sprite=UI_B_N1_2\n");
 
             // One card (100 coins): the server's card 1 (numbers 1-25 from the game's card table),
@@ -38,9 +37,7 @@ public class BingoTests
             foreach (string cell in new[] { "01", "06", "11", "16", "21" })
                 Assert.Contains("Bingo/" + cell + "/R  sprite=", card);
             Assert.DoesNotContain("Bingo/02/R ", card);
-            string prize = run.Screen(Bingo + "GetMoneyArt/Number");
-            Assert.Contains("Number/4  sprite=UI_B_N1_6\n", prize);
-            Assert.Contains("Number/5  sprite=UI_B_N1_4\n", prize);
+            Assert.Equal("0000640", Slots2Steps.Digits(run.Run, Bingo + "GetMoneyArt/Number"));
 
             run.Click("UI_Root/Item_Root/MainCamera/UI_Bingo/Panel_Bingo/InfoContainer/Button_Quit");
             run.Run.WaitForLog("<- 30-10 ");

@@ -25,9 +25,7 @@ public class LittleGameTests
             run.WaitFor(AskGod + "PlayerMoney/MoneyValue", "label=\"5250\"");
             string result = run.Screen(AskGod + "UI_04");
             Assert.Contains("UI_04/W06", result);
-            Assert.Contains("W07/Number/4  sprite=4\n", result);
-            Assert.Contains("W07/Number/5  sprite=5\n", result);
-            Assert.Contains("W07/Number/6  sprite=0\n", result);
+            Assert.Equal("0000450", Slots2Steps.Digits(run.Run, AskGod + "UI_04/W07/Number"));
             Assert.Contains("<- 41-4 ", run.Log);
 
             run.Click(Tables2Run.TopBar + "GameExit");
@@ -54,8 +52,7 @@ public class LittleGameTests
             run.WaitFor(Ball + "PlayerMoney/MoneyValue", "label=\"5600\"");
             string result = run.Screen(Ball + "UI_03");
             Assert.Contains("UI_03/W04", result);
-            Assert.Contains("W05/Number/4  sprite=9\n", result);
-            Assert.Contains("W05/Number/5  sprite=0\n", result);
+            Assert.Equal("0000900", Slots2Steps.Digits(run.Run, Ball + "UI_03/W05/Number"));
             Assert.Contains("<- 41-4 ", run.Log);
 
             run.Click(Tables2Run.TopBar + "GameExit");

@@ -33,9 +33,7 @@ public class ScratchTests
             run.WaitFor(Scratch + "InfoContainer/BonusMoney", "BonusMoney/Title");
             Assert.DoesNotContain("Title2", run.Screen(Scratch + "InfoContainer/BonusMoney"));
             run.WaitFor(Scratch, "BtnMgr/Next");
-            string win = run.WaitFor(Scratch + "InfoContainer/BonusMoney/Number", "Number/4  sprite=7\n");
-            Assert.Contains("Number/5  sprite=5\n", win);
-            Assert.Contains("Number/6  sprite=0\n", win);
+            Slots2Steps.WaitForDigits(run.Run, Scratch + "InfoContainer/BonusMoney/Number", "0000750");
             run.Run.WaitForLog("<- 25-3 ");
 
             run.Click(Scratch + "ButtonContainer/EixtButton");
