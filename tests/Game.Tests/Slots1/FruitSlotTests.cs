@@ -63,6 +63,24 @@ public class FruitSlotTests
         }
     }
 
+    // The select screen's filter button steps through the kinds, its label naming each; table 7 (status 0)
+    // is listed under the first kind and all tables only.
+    [Fact]
+    public void TheFilterButtonNamesEachKindAndListsTheMatchingTables()
+    {
+        using (var run = new SlotRun("fruit.txt"))
+        {
+            Slots2Steps.OpenSelect(run.Run, "0000", "7");
+            const string Kind = Slots2Steps.Select + "Panel_Popup/Button_Kind";
+            foreach (var (tLabel, tListed) in new[] { ("Total 0-50", true), ("Total 50-100", false), ("Total 100 or more", false), ("All tables", true) })
+            {
+                run.Click(Kind);
+                Assert.Contains("label=\"" + tLabel + "\"", run.Screen(Kind + "/Label"));
+                Assert.Equal(tListed, run.Screen(Slots2Steps.Select + "Panel_List").Contains("0000/0/Number  label=\"7\""));
+            }
+        }
+    }
+
     // A table the server refuses for too little cash: the message shows, the select screen closes
     // and no slot opens.
     [Fact]

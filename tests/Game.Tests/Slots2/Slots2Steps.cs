@@ -21,9 +21,8 @@ static class Slots2Steps
         return tSelect;
     }
 
-    /// <summary> From the lobby's game tile to the table: picks the select screen's first table, which must be
-    /// vTable, and enters it; returns the select screen as it showed the table. </summary>
-    public static string SelectTable(GameRun vRun, string vTile, string vTable)
+    /// <summary> From the lobby's game tile to the select screen, whose first table must be vTable. </summary>
+    public static void OpenSelect(GameRun vRun, string vTile, string vTable)
     {
         vRun.Do("click " + GameList + vTile);
         vRun.Do("wait 1.5");
@@ -31,6 +30,13 @@ static class Slots2Steps
         if (vRun.Player.Run("screen " + Select).StartsWith("no such object"))
             vRun.Do("click " + GameList + vTile);
         vRun.WaitFor(Select + "Panel_List/Container/0000/0/Number", "label=\"" + vTable + "\"");
+    }
+
+    /// <summary> From the lobby's game tile to the table: picks the select screen's first table, which must be
+    /// vTable, and enters it; returns the select screen as it showed the table. </summary>
+    public static string SelectTable(GameRun vRun, string vTile, string vTable)
+    {
+        OpenSelect(vRun, vTile, vTable);
         vRun.Do("click " + Select + "Panel_List/Container/0000/0");
         string tSelect = vRun.Player.Run("screen " + Select);
         vRun.Do("click " + Select + "Info/Button_Enter");
