@@ -17,8 +17,13 @@ public class ShopListTests
             run.WaitFor(SlotRun.Box + "UI_OneBtnMsg", "Button_Confirm");
             run.Click(SlotRun.Box + "UI_OneBtnMsg/Panel_MessageBox/Button_Confirm");
 
-            // The coin tab (kind 5) lists the Market table's three coin bundles.
-            string coins = run.WaitFor(ShopList + "ProductContainer/Panel_Product/Container", "Container/0002");
+            // The coin tab (kind 5) lists the Market table's three coin bundles with their amounts and prices.
+            string coins = run.WaitFor(ShopList + "ProductContainer/Panel_Product/Container", "0002/Money/Money_txt  label=\"NT$490\"");
+            Assert.Contains("0000/Title/Title_txt  label=\"60000\"", coins);
+            Assert.Contains("0000/Money/Money_txt  label=\"NT$150\"", coins);
+            Assert.Contains("0001/Title/Title_txt  label=\"120000\"", coins);
+            Assert.Contains("0001/Money/Money_txt  label=\"NT$290\"", coins);
+            Assert.Contains("0002/Title/Title_txt  label=\"210000\"", coins);
             Assert.DoesNotContain("Container/0003", coins);
             Assert.Contains("label=\"購買金幣\"", run.Screen(ShopList + "SelectContainer/Button_Coin/label"));
 

@@ -20,15 +20,15 @@ public class StoreTests
             const string Shop = GameRun.Box + "UI_Shop/Panel_Shop/";
             run.WaitFor(Shop + "Container_Main/Panel_Main", "Cash");
             run.Do("click " + Shop + "Container_Main/Panel_Main/Cash/Background");
-            string list = run.WaitFor(Shop + "Container_Shop1/Panel_Item/Container", "0001/Money/Money_txt  label=\"NT$100\"");
-            Assert.Contains("0000/Title/Title_txt  label=\"10000\"", list);
-            Assert.Contains("0000/Money/Money_txt  label=\"NT$30\"", list);
-            Assert.Contains("0001/Title/Title_txt  label=\"35000\"", list);
+            string list = run.WaitFor(Shop + "Container_Shop1/Panel_Item/Container", "0001/Money/Money_txt  label=\"NT$290\"");
+            Assert.Contains("0000/Title/Title_txt  label=\"60000\"", list);
+            Assert.Contains("0000/Money/Money_txt  label=\"NT$150\"", list);
+            Assert.Contains("0001/Title/Title_txt  label=\"120000\"", list);
 
             // No store is here: Google Play's answer is a purchase not paid, which the shop shows as it came.
             run.Do("click " + Shop + "Container_Shop1/Panel_Item/Container/0001");
             run.WaitFor(GameRun.Box + "UI_CommonBox/Panel_BubbleUp/Panel_List/Item_Content",
-                "Purchase of com.richman.release.iap2 not paid: no Google Play billing service here");
+                "Purchase of com.richman.release.iap4 not paid: no Google Play billing service here");
             // Nothing was bought: the balance stays as the login gave it.
             Assert.Contains("label=\"5000\"", run.Player.Run("screen " + GameRun.Main + "UI_Common/Panel_TopBar/Container/Container/Money/Label"));
         }
