@@ -144,9 +144,11 @@ namespace UnityEngine
             if (result is GameObject go)
             {
                 // Text entries NAME.renderers and NAME.parts ("PATH:COUNT,..."): how many materials the placeholder's
-                // renderers have, and how many parts (children "0".."COUNT-1") the objects at PATH hold.
+                // renderers have, and how many parts (children "0".."COUNT-1") the objects at PATH hold; NAME.clips
+                // ("PATH/CLIP:SECONDS,..."): the clips the animation at PATH has and their lengths, the first its default.
                 go.m_RendererMaterials = Counts(assetName + ".renderers");
                 go.m_Parts = Counts(assetName + ".parts");
+                go.m_Clips = Counts(assetName + ".clips");
             }
             if (result != null) m_Loaded[(name, type)] = result;
             return result;

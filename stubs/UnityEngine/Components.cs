@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -216,9 +217,11 @@ namespace UnityEngine
         public int layer { get; set; }
         public WrapMode wrapMode { get; set; }
         public float length => clip != null ? clip.length : 1f;
+        float Playhead => m_Time + (Time.time - m_StartTime) * speed;
+        // A state that is not kept playing ends at its clip's end and rewinds, as the engine does each frame.
         public float time
         {
-            get => m_Playing ? m_Time + (Time.time - m_StartTime) * speed : m_Time;
+            get => Running ? Playhead : m_Time;
             set { m_Time = value; m_StartTime = Time.time; }
         }
         public float normalizedTime { get => length <= 0 ? 0 : time / length; set => time = value * length; }
@@ -229,7 +232,7 @@ namespace UnityEngine
                 if (!m_Playing) return false;
                 var mode = wrapMode == WrapMode.Default ? m_Owner.wrapMode : wrapMode;
                 if (mode == WrapMode.Loop || mode == WrapMode.PingPong || mode == WrapMode.ClampForever) return true;
-                float t = time;
+                float t = Playhead;
                 if (speed >= 0 ? t >= length : t <= 0) { m_Playing = false; m_Time = 0; }
                 return m_Playing;
             }
@@ -241,10 +244,10 @@ namespace UnityEngine
     {
         readonly List<AnimationState> m_States = new List<AnimationState>();
         AnimationClip m_Clip;
-        // On a placeholder the default clip stands in for the prefab's, which is not known: a blank one.
+        // On a placeholder the default clip stands in for the prefab's: the first its bundle lists, else a blank one.
         public AnimationClip clip
         {
-            get { if (m_Clip == null && gameObject != null && gameObject.m_Placeholder) m_Clip = new AnimationClip { name = "Default" }; return m_Clip; }
+            get { if (m_Clip == null && gameObject != null && gameObject.m_Placeholder) m_Clip = Listed().FirstOrDefault() ?? new AnimationClip { name = "Default" }; return m_Clip; }
             set => m_Clip = value;
         }
         public bool playAutomatically { get; set; } = true;
@@ -257,11 +260,14 @@ namespace UnityEngine
             foreach (var s in m_States) if (s.name == name) return s;
             if (clip != null && clip.name == name) make = true;
             if (!make && !(gameObject != null && gameObject.m_Placeholder)) return null;
-            var c = clip != null && clip.name == name ? clip : new AnimationClip { name = name };
+            var c = clip != null && clip.name == name ? clip : Listed().FirstOrDefault(l => l.name == name) ?? new AnimationClip { name = name };
             var state = new AnimationState { m_Owner = this, name = name, clip = c, wrapMode = c.wrapMode };
             m_States.Add(state);
             return state;
         }
+        // The clips that a placeholder's bundle lists for this object (NAME.clips, "PATH/CLIP:SECONDS"), in order.
+        IEnumerable<AnimationClip> Listed() => (gameObject?.ListedBelow(g => g.m_Clips) ?? new Dictionary<string, int>())
+            .Where(c => !c.Key.Contains('/')).Select(c => new AnimationClip { name = c.Key, length = c.Value });
         public AnimationState this[string name] => State(name, false);
         public IEnumerator GetEnumerator() => m_States.ToArray().GetEnumerator();
 

@@ -22,6 +22,8 @@ namespace UnityEngine
         internal Dictionary<string, int> m_RendererMaterials;
         // On a placeholder prefab's root: how many parts (children "0".."N-1") the objects at these paths hold, from its bundle.
         internal Dictionary<string, int> m_Parts;
+        // On a placeholder prefab's root: how long (seconds) the animation clips at these paths (PATH/CLIP) run, from its bundle.
+        internal Dictionary<string, int> m_Clips;
 
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
@@ -200,12 +202,13 @@ namespace UnityEngine
                 if (pick(t.gameObject) is Dictionary<string, int> counts) return counts.TryGetValue(path, out int n) ? n : otherwise;
             return otherwise;
         }
-        // The parts that the nearest placeholder prefab root lists below this object, their paths taken from here.
-        internal Dictionary<string, int> PartsBelow()
+        // What the nearest placeholder prefab root lists below this object, in the map that PICK takes from that root
+        // (m_Parts or m_Clips), its paths taken from here.
+        internal Dictionary<string, int> ListedBelow(Func<GameObject, Dictionary<string, int>> pick)
         {
             string path = "";
             for (Transform t = transform; t != null; path = t.name + "/" + path, t = t.parent)
-                if (t.gameObject.m_Parts is Dictionary<string, int> parts)
+                if (pick(t.gameObject) is Dictionary<string, int> parts)
                 {
                     var below = new Dictionary<string, int>();
                     foreach (var part in parts)

@@ -138,7 +138,7 @@ namespace UnityEngine
                     CopyFields(src, (Component)pair.Value, map);
             root.name = original.name + "(Clone)";
             // A copy of a placeholder prefab's part (a list's item template) takes the parts listed below that part.
-            if (original.m_Placeholder && original.m_Parts == null) root.m_Parts = original.PartsBelow();
+            if (original.m_Placeholder && original.m_Parts == null) root.m_Parts = original.ListedBelow(g => g.m_Parts);
 
             var t = root.transform;
             var ot = original.transform;
@@ -159,6 +159,7 @@ namespace UnityEngine
             dst.m_Placeholder = src.m_Placeholder;
             dst.m_RendererMaterials = src.m_RendererMaterials;
             dst.m_Parts = src.m_Parts;
+            dst.m_Clips = src.m_Clips;
             dst.tag = src.tag;
             dst.layer = src.layer;
             dst.hideFlags = src.hideFlags;

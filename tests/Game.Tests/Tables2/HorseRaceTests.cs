@@ -34,10 +34,12 @@ public class HorseRaceTests
             Assert.Contains("Num/1  sprite=UIH_N4_2\n", jackpot);
             Assert.Contains("Num/2  sprite=UIH_N4_5\n", jackpot);
 
-            // 100 (the lowest chip) on horse 1: seat 2, table 1, one bet, bet 1, 100. The server's round:
-            // horse 1 wins (250), the coin counts up to its 5150, the record shows the finish and the rates.
+            // 100 (the lowest chip) on horse 1: seat 2, table 1, one bet, bet 1, 100. The server's round: the
+            // race runs and its replay shows (UI_08), horse 1 wins (250), the coin counts up to its 5150, the
+            // record shows the finish and the rates.
             run.WaitFor(Board + "E02", "E02/01  sprite=UIH_N4_");
             run.Click(Board + "E01/B01");
+            run.WaitFor(Tables2Run.Main + "UI_HorseRace", Race + "UI_08\n");
             run.WaitFor(Race + "PlayerInfoContainer/Money/MoneyValue", "label=\"5150\"");
             Assert.Matches(@"<- 40-4 serial \d+ \(6 bytes\): 02 01 01 01 64 00 ", run.Log);
             run.Click(Race + "UI_01/A01/06/F02");
