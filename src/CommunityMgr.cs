@@ -34,7 +34,7 @@ public class TCommunityMgr
         int xPlayerID = GameInfo.RoleMgr.PlayerID;
         string xPlayerName = GameInfo.RoleMgr.NickName;
         string xStringHash = string.Format("{0}{1}{2}", xPlayerID, "Detail", "HASH_SALT_PLACEHOLDER");
-        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, xPlayerID, xPlayerName, "Detail", xStringHash.ToMD5());
+        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, xPlayerID, System.Uri.EscapeDataString(xPlayerName ?? string.Empty), "Detail", xStringHash.ToMD5());
         for (IEnumerator mEnumerator = Tools.Poster(xFullUrl, xObject); mEnumerator != null && mEnumerator.MoveNext();) { yield return mEnumerator.Current; }
         if (!xObject.IsErr)
         {
@@ -52,7 +52,7 @@ public class TCommunityMgr
         int xPlayerID = GameInfo.RoleMgr.PlayerID;
         string xPlayerName = GameInfo.RoleMgr.NickName;
         string xStringHash = string.Format("{0}{1}{2}", xPlayerID, "DetailQueue", "HASH_SALT_PLACEHOLDER");
-        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, xPlayerID, xPlayerName, "DetailQueue", xStringHash.ToMD5());
+        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, xPlayerID, System.Uri.EscapeDataString(xPlayerName ?? string.Empty), "DetailQueue", xStringHash.ToMD5());
         for (IEnumerator mEnumerator = Tools.Poster(xFullUrl, xObject); mEnumerator != null && mEnumerator.MoveNext();) { yield return mEnumerator.Current; }
         if (!xObject.IsErr)
         {
@@ -70,7 +70,7 @@ public class TCommunityMgr
         int xPlayerID = GameInfo.RoleMgr.PlayerID;
         string xPlayerName = GameInfo.RoleMgr.NickName;
         string xStringHash = string.Format("{0}{1}{2}", xPlayerID, "Recruit", "HASH_SALT_PLACEHOLDER");
-        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, xPlayerID, xPlayerName, "Recruit", xStringHash.ToMD5());
+        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, xPlayerID, System.Uri.EscapeDataString(xPlayerName ?? string.Empty), "Recruit", xStringHash.ToMD5());
         for (IEnumerator mEnumerator = Tools.Poster(xFullUrl, xObject); mEnumerator != null && mEnumerator.MoveNext();) { yield return mEnumerator.Current; }
         if (!xObject.IsErr)
         {
@@ -87,7 +87,7 @@ public class TCommunityMgr
         string xWebServerIP = GameInfo.GameMgr.GetWebServerIP();
         int xPlayerID = GameInfo.RoleMgr.PlayerID;
         string xStringHash = string.Format("{0}{1}{2}", xPlayerID, "Request", "HASH_SALT_PLACEHOLDER");
-        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, vPlayerID, vName, "Request", xStringHash.ToMD5());
+        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, vPlayerID, System.Uri.EscapeDataString(vName ?? string.Empty), "Request", xStringHash.ToMD5());
         for (IEnumerator mEnumerator = Tools.Poster(xFullUrl, xObject); mEnumerator != null && mEnumerator.MoveNext();) { yield return mEnumerator.Current; }
         if (!xObject.IsErr)
         {
@@ -104,7 +104,7 @@ public class TCommunityMgr
         string xWebServerIP = GameInfo.GameMgr.GetWebServerIP();
         int xPlayerID = GameInfo.RoleMgr.PlayerID;
         string xStringHash = string.Format("{0}{1}{2}", xPlayerID, "Delete", "HASH_SALT_PLACEHOLDER");
-        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, vPlayerID, vName, "Delete", xStringHash.ToMD5());
+        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, vPlayerID, System.Uri.EscapeDataString(vName ?? string.Empty), "Delete", xStringHash.ToMD5());
         for (IEnumerator mEnumerator = Tools.Poster(xFullUrl, xObject); mEnumerator != null && mEnumerator.MoveNext();) { yield return mEnumerator.Current; }
         if (!xObject.IsErr)
         {
@@ -121,7 +121,7 @@ public class TCommunityMgr
         string xWebServerIP = GameInfo.GameMgr.GetWebServerIP();
         int xPlayerID = GameInfo.RoleMgr.PlayerID;
         string xStringHash = string.Format("{0}{1}{2}", vPlayerID, "Agree", "HASH_SALT_PLACEHOLDER");
-        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, vPlayerID, vName, "Agree", xStringHash.ToMD5());
+        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, vPlayerID, System.Uri.EscapeDataString(vName ?? string.Empty), "Agree", xStringHash.ToMD5());
         for (IEnumerator mEnumerator = Tools.Poster(xFullUrl, xObject); mEnumerator != null && mEnumerator.MoveNext();) { yield return mEnumerator.Current; }
         if (!xObject.IsErr)
         {
@@ -138,7 +138,7 @@ public class TCommunityMgr
         string xWebServerIP = GameInfo.GameMgr.GetWebServerIP();
         int xPlayerID = GameInfo.RoleMgr.PlayerID;
         string xStringHash = string.Format("{0}{1}{2}", vPlayerID, "Reject", "HASH_SALT_PLACEHOLDER");
-        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, vPlayerID, vName, "Reject", xStringHash.ToMD5());
+        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, vPlayerID, System.Uri.EscapeDataString(vName ?? string.Empty), "Reject", xStringHash.ToMD5());
         for (IEnumerator mEnumerator = Tools.Poster(xFullUrl, xObject); mEnumerator != null && mEnumerator.MoveNext();) { yield return mEnumerator.Current; }
         if (!xObject.IsErr)
         {
@@ -155,7 +155,7 @@ public class TCommunityMgr
         string xWebServerIP = GameInfo.GameMgr.GetWebServerIP();
         int xPlayerID = GameInfo.RoleMgr.PlayerID;
         string xStringHash = string.Format("{0}{1}{2}", vPlayerID, "Send", "HASH_SALT_PLACEHOLDER");
-        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, vPlayerID, vName, "Send", xStringHash.ToMD5());
+        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, vPlayerID, System.Uri.EscapeDataString(vName ?? string.Empty), "Send", xStringHash.ToMD5());
         for (IEnumerator mEnumerator = Tools.Poster(xFullUrl, xObject); mEnumerator != null && mEnumerator.MoveNext();) { yield return mEnumerator.Current; }
         if (!xObject.IsErr)
         {
@@ -172,7 +172,7 @@ public class TCommunityMgr
         string xWebServerIP = GameInfo.GameMgr.GetWebServerIP();
         int xPlayerID = GameInfo.RoleMgr.PlayerID;
         string xStringHash = string.Format("{0}{1}{2}", vPlayerID, "Get", "HASH_SALT_PLACEHOLDER");
-        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, vPlayerID, vName, "Get", xStringHash.ToMD5());
+        string xFullUrl = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", xWebServerIP, xPlayerID, vPlayerID, System.Uri.EscapeDataString(vName ?? string.Empty), "Get", xStringHash.ToMD5());
         for (IEnumerator mEnumerator = Tools.Poster(xFullUrl, xObject); mEnumerator != null && mEnumerator.MoveNext();) { yield return mEnumerator.Current; }
         if (!xObject.IsErr)
         {
