@@ -108,10 +108,10 @@ public class Data_HeroVideoProb : TLoader<rHeroVideoProb>
         if (mList.Count == 0)
             return 0;
 
-        // Random.Range with ints excludes the upper bound, so the roll is 1..nTotal-1; with
-        // weights 3 and 2 (total 5) the last row wins only on a roll of 4. With nTotal 1 the roll
+        // Random.Range with ints excludes the upper bound, hence the +1 so the roll is 1..nTotal;
+        // with weights 3 and 2 (total 5) the last row wins on a roll of 4 or 5. With nTotal 1 the roll
         // is always 1.
-        int nRand = Random.Range(1, nTotal);
+        int nRand = Random.Range(1, nTotal + 1);
         int sumProb = 0;
 
         for (int i = 0; i < mList.Count; i++)
@@ -177,7 +177,7 @@ public class Data_HeroVideoProb : TLoader<rHeroVideoProb>
         if (mList.Count == 0)
             return GetCommonStoryID(1, vScene, 1);
 
-        int nRand = Random.Range(1, nTotal);
+        int nRand = Random.Range(1, nTotal + 1);
         int sumProb = 0;
 
         for (int i = 0; i < mList.Count; i++)
