@@ -685,11 +685,11 @@ public abstract class OBaseSlot : MonoBehaviour
         // Coin animation is stopped before the summary or the lobby is shown.
         GameInfo.GoldCoinMgr.Stop();
 
-        mIsActivity = false;
         if (mIsActivity)
         {
             tSavingTime = vMsg.ReadDouble();
         }
+        mIsActivity = false;
         // The summary is only shown to players with VIP above 0 who played at least one game;
         // otherwise it goes straight back to the lobby.
         if (mIsPlayedGame && GameInfo.RoleMgr.VIPLevel > 0)
@@ -746,7 +746,7 @@ public abstract class OBaseSlot : MonoBehaviour
         }
         else
         {
-            Button_SlotClearing(null);
+            Button_SlotClearing(mUI.UI);
         }
     }
 
