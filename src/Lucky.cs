@@ -408,7 +408,7 @@ public class OUILuckyList : OUIBaseList
 
         this.mInfo[index] = _Info;
         //先改UI
-        OUILuckyInfo item = mSelected.GetComponent<OUILuckyInfo>();
+        OUILuckyInfo item = mSelected != null ? mSelected.GetComponent<OUILuckyInfo>() : null;
         if (item != null)
         {
             item.Index = index;
