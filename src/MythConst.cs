@@ -251,7 +251,7 @@ public struct rMythBoss
     public int HPNow;
     public rMythBoss(byte vKind)
     {
-        Kind = 0;
+        Kind = vKind;
         HPTotal = 0;
         HPNow = 0;
     }
