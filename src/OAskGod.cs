@@ -874,6 +874,7 @@ public class OAskGod : OBaseTableGame
         }
         else
         {
+            mAutoMode = false;
             GameInfo.BubbleMsgMgr.AddMsg(Const_Common.GetDataString(Const_Common.TableGameErrMsg1[vResult]), "[FFFF00]", 1f);
             mBtn_CancelAuto.SetActive(false);
             mPanel_Button.SetActive(true);
@@ -973,6 +974,8 @@ public class OAskGod : OBaseTableGame
         }
         else
         {
+            mStatusKind = 0;
+            mAutoMode = false;
             mBtn_CancelAuto.SetActive(false);
             mPanel_Button.SetActive(true);
         }
