@@ -235,6 +235,8 @@ public abstract class OBaseTableGame : MonoBehaviour {
         if(vChipNum > 0 ) {
             if (mBetChipKind / 1000 > 0)
                 vBetChipName = "07_" + (mBetChipKind / 1000).ToString() + "k";
+            else if (mBetChipKind == 100 || mBetChipKind == 200 || mBetChipKind == 500)
+                vBetChipName = "07_" + mBetChipKind.ToString();
             else
                 vBetChipName = "07_" + mBetChipKind.ToString() + "k";
         }
@@ -265,9 +267,9 @@ public abstract class OBaseTableGame : MonoBehaviour {
         for (int i = vSpriteListCount - 1; i >= 0 ; i--){
             if((byte)(vMoney / vChipKindList[i]) > 0 ) {
                 if (vChipKindList[i] == 100 || vChipKindList[i] == 200 || vChipKindList[i] == 500) {
-                    // For 100, 200 and 500 this names the sprite after the selected chip size, not
-                    // the matched size vChipKindList[i].
-                    vBetChipName = "07_" + mBetChipKind.ToString();
+                    // For 100, 200 and 500 this names the sprite after the matched size
+                    // vChipKindList[i], with no suffix.
+                    vBetChipName = "07_" + vChipKindList[i].ToString();
                 } else if (vChipKindList[i] / 1000 > 0) {
                     vBetChipName = "07_" + (vChipKindList[i] / 1000).ToString() + "k";
                 } else {
