@@ -178,7 +178,8 @@ public class OBasketball : OBaseTableGame
                     mChangeStatusTimer = Time3;
                 }break;
             // This state does not change mStatusKind. It re-sends REQUESTTIMEOUT every Time4
-            // seconds until Rcv_DoChangePrize replaces the state with RefreshMoney.
+            // seconds until Rcv_DoChangePrize replaces the state with RefreshMoney, or with None on
+            // an error.
             case eSatusKind.ContinueAvtive:
                 {
                     mChangeStatusTimer = Time4;
@@ -908,6 +909,7 @@ public class OBasketball : OBaseTableGame
         else
         {
             GameInfo.BubbleMsgMgr.AddMsg(Const_Common.GetDataString(Const_Common.TableGameErrMsg1[tResult]), "[FFFF00]", 1.0f);
+            mAutoMode = false;
             mBtn_CancelAuto.SetActive(false);
             mBtn_Auto.SetActive(true);
             mBtn_Start.SetActive(true);
@@ -1020,6 +1022,9 @@ public class OBasketball : OBaseTableGame
         }
         else
         {
+            mStatusKind = eSatusKind.None;
+            mChangeStatusTimer = 0;
+            mAutoMode = false;
             mBtn_CancelAuto.SetActive(false);
             mBtn_Start.SetActive(true);
             mBtn_Auto.SetActive(true);
