@@ -1328,10 +1328,14 @@ public class OBingo : MonoBehaviour
         switch (vStatus)
         {
             case (byte)Const_Bingo.Stage.BuyCard:
+                bool vKeepCards = mStage == Const_Bingo.Stage.BuyCard && mBuyCount > 0;
                 mStage = Const_Bingo.Stage.BuyCard;
                 GameInfo.UIMgr.CloseUI(eUI.QuitTip);
-                InitGame();
-                mBuy_Obj.transform.localPosition = Vector3.zero;
+                if (!vKeepCards)
+                {
+                    InitGame();
+                    mBuy_Obj.transform.localPosition = Vector3.zero;
+                }
                 // Same 30-second buy window as in WaitBuyCard. For example, vSec 5 gives 25.
                 vCountDown = 30 - vSec;
                 SetCountDown(vCountDown, mBuyCountDown_Obj, mBuyNumCtDown_Obj, mNum_BuyCountDown, mBuyCtDown_Pos, null);
@@ -1993,6 +1997,7 @@ public class OBingo : MonoBehaviour
     }
     private void SetAutoStop()
     {
+        mIsAuto = false;
         mAutoBg.spriteName = "Button_01" + GameInfo.RoleMgr.LanguageString;
         mAutoBox.enabled = true;
     }
