@@ -105,6 +105,10 @@ public class OBingoCard : MonoBehaviour
             StopFlash();
             return;
         }
+        if (mFlash == null)
+        {
+            return;
+        }
         // The flash is hidden while the page moves and comes back on the next frame after the move
         // stops if any cell is still one away.
         if (mUI.mIsMovePage == true)
