@@ -226,7 +226,10 @@ public class OBingoGrid : MonoBehaviour
             return;
         }
         mAnim.Stop();
-        mEffect.SetActive(false);
+        if (mEffect != null)
+        {
+            mEffect.SetActive(false);
+        }
     }
 
     void SetWillBingo(bool value)
