@@ -1200,7 +1200,7 @@ public class OBlackJack : OBaseTableGame
         }
         else
         {
-            TweenPosition.Begin(UI.BetContainer, mCardMoveTime, new Vector3(1000f, 10f, 0f));
+            TweenPosition.Begin(UI.BetContainer, mCardMoveTime, new Vector3(0f, 10f, 0f));
         }
 
         mGameUI.FindChild("Panel_BlackJack/InfoContainer/Table/BetAreaEffect").SetActive(vActive);
