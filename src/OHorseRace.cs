@@ -350,6 +350,7 @@ public class OHorseRace : OBaseTableGame
     private void LateUpdate()
     {
         if (!IsInitFinish) { return; }
+        ChangeLookSpeed();
         if (!mChangeLookSpeed) {
             mCameraStatus.AniSpeed = mHorseStatus[mCameraLookAt].AniSpeed;
         }
