@@ -411,6 +411,7 @@ public class OHorseRaceAudio : MonoBehaviour
 		mAudioPlayIndex = 0;
 		mAudioPartCount = Const_HorseRace.AudioPartCount[(int)vStatus];
 		mStartPlayAudio = true;
+		mToPlayAudio = false;
     }
 
 	private string GetAudioPathName(int vKind)
