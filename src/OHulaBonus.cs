@@ -57,6 +57,7 @@ public class OHulaBonus : MonoBehaviour {
     private float mSlowOnce1;    //第一次停的每次減速度
     private float mSlowOnce2;    //第二次停的每次減速度
     private byte mShowStep;      //結算時分數慢慢加上去
+    private bool mSSTimesRunning;
 
     private int mBonusTotal;
     private int mOneceTotal;
@@ -474,7 +475,10 @@ public class OHulaBonus : MonoBehaviour {
                 // Kind 0 blinks the remaining game count before moving on. SetSSTimes switches to
                 // step 5 after about 0.8 s.
                 if (this.BaseUI.Slot.PrizeResult.PrizeKind == 0) {
-                    base.StartCoroutine (SetSSTimes ());
+                    if (!mSSTimesRunning) {
+                        mSSTimesRunning = true;
+                        base.StartCoroutine (SetSSTimes ());
+                    }
                 } else {
                     mShowStep = 5;
                 }
@@ -539,7 +543,12 @@ public class OHulaBonus : MonoBehaviour {
         mTimes.gameObject.SetActive (false);
         yield return new WaitForSeconds (0.2f);
         mTimes.gameObject.SetActive (true);
+        mSSTimesRunning = false;
         mShowStep = 5;
+    }
+
+    private void OnDisable() {
+        mSSTimesRunning = false;
     }
 
     /// <summary>
