@@ -952,7 +952,7 @@ public class OMahjongPlayerAction : MonoBehaviour {
             // Once the remainder is one digit, it goes straight into the last position and the
             // loop ends. Positions skipped in between keep their default 0, which handles middle
             // zeros as in 305.
-            if (tmpSubNumber < 10)
+            if (tmpSubNumber < 10 && i < tmpSubLength - 1)
             {
                 tmpSubIndex[tmpSubLength - 1] = tmpSubNumber;
                 break;
