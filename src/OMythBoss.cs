@@ -290,7 +290,7 @@ public class OMythBoss : MonoBehaviour
                     mBosses[mKind - 1].wrapMode = WrapMode.Once;
                     mPlayingTime = 2f;
                     // BOSS 死亡 音效
-                    BaseUI.Slot.mAud_BossDie[mKind - 1].Free();
+                    BaseUI.Slot.mAud_BossDie[mKind - 1].Play();
                 }
                 break;
         }
