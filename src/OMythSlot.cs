@@ -1312,7 +1312,7 @@ public class OMythSlot : OBaseSlot
 
     /// <summary>
     /// Sends a spin only with valid table data, attacks allowed and no exchange in progress. Too
-    /// few chips opens coin exchange instead of sending.
+    /// few chips in a normal game opens coin exchange instead of sending.
     /// </summary>
     protected override void Send_Startup()
     {
@@ -1329,7 +1329,7 @@ public class OMythSlot : OBaseSlot
             return;
         }
 
-        if (PlayerHaveChip < BetRate)
+        if (mNowGameKind == Const_Myth.SlotMode.Kind_Normal && PlayerHaveChip < BetRate)
         {
             DoRate();
             return;
