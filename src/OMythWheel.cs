@@ -286,7 +286,7 @@ public class OMythWheel : MonoBehaviour
             int r1 = (mMemPos + 4) % MAX_MatPic;
             byte r2 = GetPrizeResult();
             //
-            mResultMat = mWheelMesh.materials;
+            mResultMat = mWheelMesh.sharedMaterials;
             mResultMat[r1] = GetFruitMat(r2);
             //
             byte r3 = mWheelVal[(mMemPos + 2) % MAX_MatPic];
