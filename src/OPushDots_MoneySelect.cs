@@ -66,6 +66,7 @@ public class OPushDots_MoneySelect : MonoBehaviour
 
     public void Appear()
     {
+        mSelectIdx = 0;
         HideSelect();
 
         transform.localPosition = Vector3.zero;
