@@ -334,6 +334,8 @@ public class OPushDots_Player : MonoBehaviour
         // This is reached only when one tile is 10 and the sum is not 10, 20 or 22, so with the
         // other tile at 7 the result is 7 and the clip is 14.
         int vResult = mMahjong_L_Point + mMahjong_R_Point - 10;
+        if( vResult > 10 )
+            vResult -= 10;
         int vClip = vResult * 2;
         if( mSound[vClip] != null )
             mSound[vClip].Play();
