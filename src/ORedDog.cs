@@ -1631,6 +1631,7 @@ public class ORedDog : OBaseTableGame
 			iMsg.WriteByte(TableID);		// 桌號
 			mForDebugSend = "送協定5(加倍) Start";
 			GameInfo.NetMgr.SendMessage(31, 5 , iMsg);
+			mRedDogAutoStop.bCanDouble = false;
 			mAud_Chip.Play();
 			mPanel_DoubleMsgBox.SetActive(false);
 		}
@@ -2775,8 +2776,8 @@ public class ORedDog : OBaseTableGame
 				mState.time = 0;
 				mTemp.Play("UIB_Win");
 				
-				Animation mTemp2 = mWinEffect.GetComponent<Animation>();
-				AnimationState mState2 = mTemp["UIB_Lost"];
+				Animation mTemp2 = mLoseEffect.GetComponent<Animation>();
+				AnimationState mState2 = mTemp2["UIB_Lost"];
 				mState2.speed = 0.5f;
 				mState2.time = 0;
 				mTemp2.Play("UIB_Lost");
