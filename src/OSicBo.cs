@@ -1612,7 +1612,7 @@ public class OSicBo : OBaseTableGame
         // The chip is added to the pending batch even when a send is in flight. DoSendBetDelay
         // sends it after the delay ends.
         mTempBetData.BetCoinAry[vBetKind - 1].TotalMoney += BetChipKind;
-        mTempBetData.TotalMoney += mTempBetData.BetCoinAry[vBetKind - 1].TotalMoney;
+        mTempBetData.TotalMoney += BetChipKind;
         // While a send delay is running (any value above -10), the method returns false, so the
         // click is only batched and not sent.
         if (SendBetDelayTime > -10.0f)
@@ -3045,7 +3045,8 @@ public class OSicBo : OBaseTableGame
         mPlayerData[vSeatIdx].Money = vAmount;
         SetGameSeatIdx(vSeatIdx);
         mPlayerInfo[mPlayerData[vSeatIdx].GameSeatIdx].SetActive(true);
-        mPlayer_Name_Label[mPlayerData[vSeatIdx].GameSeatIdx].text = vFBName;
+        if (vSeatIdx != MineSeatIdx)
+            mPlayer_Name_Label[mPlayerData[vSeatIdx].GameSeatIdx].text = vFBName;
         mPlayer_NowMoney_Label[mPlayerData[vSeatIdx].GameSeatIdx].text = vAmount.ToString();
         mPlayer_BetMoney_Label[mPlayerData[vSeatIdx].GameSeatIdx].text = "0";
         if (vSeatIdx != MineSeatIdx)
@@ -3140,9 +3141,9 @@ public class OSicBo : OBaseTableGame
     public override void Rcv_PlayerLeave(ByteArrayBuffer vMsg)
     {
         byte vSeatIdx = vMsg.ReadByte();
-        ClearPlayerData(vSeatIdx);
         ClearBetData(vSeatIdx);
         DoClearBetCoin(vSeatIdx);
+        ClearPlayerData(vSeatIdx);
     }
     /// <summary>
     /// 桌子資訊
