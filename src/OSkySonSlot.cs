@@ -2039,9 +2039,9 @@ public class OSkySonSlot : OBaseSlot
 			if (mPic != eSkySonPic.CHERRY)
 			{
 				CheckBarFlash(vPrize, mPic);			//判斷要閃的圖
-				FBarI.DoFlicking(vPic, vPrize, BarPic[0][FlashBar[0] - 1]);
-				FBarII.DoFlicking(vPic, vPrize, BarPic[1][FlashBar[1] - 1]);
-				FBarIII.DoFlicking(vPic, vPrize, BarPic[2][FlashBar[2] - 1]);
+				FBarI.DoFlicking(vPic, vPrize, mPrizeIndex == 0 ? 0 : BarPic[0][FlashBar[0] - 1]);
+				FBarII.DoFlicking(vPic, vPrize, mPrizeIndex == 0 ? 0 : BarPic[1][FlashBar[1] - 1]);
+				FBarIII.DoFlicking(vPic, vPrize, mPrizeIndex == 0 ? 0 : BarPic[2][FlashBar[2] - 1]);
 
 			}
 			else
