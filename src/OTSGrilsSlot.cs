@@ -565,7 +565,7 @@ public class OTSGrilsSlot : OBaseSlot
         this.mLottery = new rTSGsLottery(true);
         this.mOldLottery = new rTSGsLottery(true);
         this.mWheelVal = new byte[15][];
-        this.mLinkKind = new bool[10];
+        this.mLinkKind = new bool[11];
         this.mGameMode = 1;
         // Start each reel with symbol 1 showing, so the first spin has a face to keep.
         for (int i = 0; i < this.mOldLottery.Lottery.Length; i++)
@@ -980,6 +980,7 @@ public class OTSGrilsSlot : OBaseSlot
         if (this.mIsOffLine)
         {
             this.mBonusIdx = UnityEngine.Random.Range(1, 9);
+            this.mIsOpen = true;
             this.Card_Open();
             return;
         }
