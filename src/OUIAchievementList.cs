@@ -116,6 +116,12 @@ public class OUIAchievementList : OUIBaseList
             mSelected.IsSelect = false;
             mSelected = null;
         }
+        else if(mSelected == null && mSelectIndex != -1 && mSelectIndex != vSelectIndex)
+        {
+            vData = (rAchievementBtn) mInfo[mSelectIndex];
+            vData.IsSelect = false;
+            mInfo[mSelectIndex] = vData;
+        }
 
         vData = (rAchievementBtn) mInfo[vSelectIndex];
         vData.IsSelect = true;
