@@ -391,13 +391,17 @@ public class OUIActivity : MonoBehaviour
 		for(int i = 0 ; i < count ; ++i)
 		{
 			rActivity data = GameInfo.DataMgr.Data_Activity.GetDataByIndex(i);
-			// An activity is kept only if it covers the window's first or last instant; one that
-			// starts and ends wholly inside the window matches neither test.
+			// An activity is kept if it covers the window's first or last instant, or starts
+			// inside the window.
 			if(Week0Time.ToOADate() >= data.StartTime  &&  Week0Time.ToOADate() <=  data.EndTime)
 			{
 				mActivity.Add( data );
 			}
 			else if(Week2Time.ToOADate() >= data.StartTime  &&  Week2Time.ToOADate() <=  data.EndTime)
+			{
+				mActivity.Add( data );
+			}
+			else if(data.StartTime >= Week0Time.ToOADate()  &&  data.StartTime <= Week2Time.ToOADate())
 			{
 				mActivity.Add( data );
 			}
@@ -605,13 +609,17 @@ public class OUIActivity : MonoBehaviour
 		DateTime dEnd   = new DateTime(dNow.Year, dNow.Month, dNow.Day,23,59,59);
 		for(int i = 0 ; i < mActivity.Count ; ++i)
 		{
-			// Like SetDataInfo, an activity shows only if it covers the day's 00:00:00 or
-			// 23:59:59.
+			// Like SetDataInfo, an activity shows if it covers the day's 00:00:00 or
+			// 23:59:59, or starts within the day.
 			if(dStart.ToOADate() >= mActivity[i].StartTime  &&  dStart.ToOADate() <=  mActivity[i].EndTime)
 			{
 				mActivityNow.Add( mActivity[i] );
 			}
 			else if(dEnd.ToOADate() >= mActivity[i].StartTime  &&  dEnd.ToOADate() <=  mActivity[i].EndTime)
+			{
+				mActivityNow.Add( mActivity[i] );
+			}
+			else if(mActivity[i].StartTime >= dStart.ToOADate()  &&  mActivity[i].StartTime <= dEnd.ToOADate())
 			{
 				mActivityNow.Add( mActivity[i] );
 			}
