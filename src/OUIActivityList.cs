@@ -124,6 +124,7 @@ public class OUIActivityList : OUIBaseList
             lInfo.GameKind = lData.GameKind;
             lInfo.PicName = lData.PicName;
             lInfo.Detail = lData.Detail;
+            lInfo.IsSelect = (realIndex == mSelectIndex);
         }
     }
 
@@ -169,14 +170,26 @@ public class OUIActivityList : OUIBaseList
         // Clears the highlight on the previous item before the new one is marked.
         if (mSelectIndex != -1)
         {
-            mActivityInfo[mSelectIndex].IsSelect = false;
+            for (int i = 0; i < mActivityInfo.Count; i++)
+            {
+                if (mActivityInfo[i].Index == mSelectIndex)
+                {
+                    mActivityInfo[i].IsSelect = false;
+                }
+            }
         }
         
         mSelectIndex = vSelectIndex;
         // Scrolls the comment panel back to the top for the newly selected event.
         UI.Panel_Info.transform.Find("Panel_Comment").GetComponent<UIScrollView>().ResetPosition();
-        mActivityInfo[mSelectIndex].UpdatePic(mActivityInfo[mSelectIndex].PicName);
-        mActivityInfo[mSelectIndex].IsSelect = true;
+        for (int i = 0; i < mActivityInfo.Count; i++)
+        {
+            if (mActivityInfo[i].Index == mSelectIndex)
+            {
+                mActivityInfo[i].UpdatePic(mActivityInfo[i].PicName);
+                mActivityInfo[i].IsSelect = true;
+            }
+        }
     }
 
     /// <summary>
@@ -191,7 +204,7 @@ public class OUIActivityList : OUIBaseList
         }
         mInfo.Add(vInfo);
         // When no new item is needed, only the data is stored and the wrap range grows;
-        // mActivityInfo holds only the created items, so selection indexes must stay within it.
+        // mActivityInfo holds only the created items, which are refilled as they scroll.
         if (CheckNeedAddItem() == false)
         {
             if (mWrapContent.isRepeat == false)
