@@ -109,20 +109,23 @@ public class OUIBetChipList : OUIBaseList
     }
 
     /// <summary>
-    /// The old entry is found through mSelectIndex, so that index must be valid whenever mSelected
-    /// is set. Only the entry flag changes here; the view picks it up in OnUpdateItem. mSelected
+    /// The old entry is found through mSelectIndex, so that index must be valid whenever it is not
+    /// -1. Only the entry flag changes here; the view picks it up in OnUpdateItem. mSelected
     /// stays null after a change.
     /// </summary>
     private void SetSelectIndex(int vSelectIndex)
     {
-        if (mSelected != null && mSelected.Index != vSelectIndex)
+        if (mSelectIndex != -1 && mSelectIndex != vSelectIndex)
         {
             // Read, change, store back. If rChipBtn is a value type, an edit to the copy alone
             // would be lost.
             rChipBtn mOldInfo = (rChipBtn)mInfo[mSelectIndex];
             mOldInfo.IsSelect = false;
             mInfo[mSelectIndex] = mOldInfo;
+        }
 
+        if (mSelected != null && mSelected.Index != vSelectIndex)
+        {
             mSelected.IsSelect = false;
             mSelected = null;
         }
