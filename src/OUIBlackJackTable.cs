@@ -143,7 +143,7 @@ public class OUIBlackJackTable : MonoBehaviour
 
             // The click passes this wrapper back, so the handler can read the table's current
             // info.
-            mUI.OnUIClick(mTableObjList[i].ObjTable, Button_SelectTable, tTable);
+            mUI.OnUIClick(tTable.ObjTable, Button_SelectTable, tTable);
             
             // Hides the placeholder now that the clone stands at its position.
             mTablePos[i].SetActive(false);
