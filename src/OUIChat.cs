@@ -207,7 +207,7 @@ public class OUIChat : MonoBehaviour
 		}
 		// While a line still holds position 0, the busy lines are moved instead of adding, so a
 		// new message never overlaps one already at the top.
-		if (!this.CheckAdd() && !this.bIsPrivate)
+		if (!this.CheckAdd() && this.mList[0].Kind != 2)
 		{
 			this.Push();
 			return;
@@ -264,7 +264,7 @@ public class OUIChat : MonoBehaviour
 		{
 			if (this.mChatInfo[i].Stage != eChatStage.None)
 			{
-				if (this.bIsPrivate)
+				if (this.mList[0].Kind == 2)
 				{
 					this.mPrivateInfo.Move();
 				}
