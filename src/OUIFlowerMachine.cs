@@ -220,6 +220,7 @@ public class OUIFlowerMachine : MonoBehaviour
 	
 	void SetIsBonus( bool vBool )
 	{
+		mIsBonus = vBool;
 		mBonusEffect[0].SetActive( vBool );
 	}
 	
