@@ -101,6 +101,10 @@ public class OUIFreePrizeItemExplainList : OUIBaseList
 							mGive.Explain = mGive.Explain + "[" + NGUIText.EncodeColor24(mColor) + "]";
 							j += 8;
 							currentIndex += 8;
+							if (j >= eachArray.Length)
+							{
+								break;
+							}
 						}
 					}
 
