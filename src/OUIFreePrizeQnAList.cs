@@ -85,6 +85,10 @@ public class OUIFreePrizeQnAList : OUIBaseList
 						i += 8;
 						consumed += 8;
 					}
+					if (i >= chars.Length)
+					{
+						break;
+					}
 					charWidth = Encoding.Default.GetBytes(chars[i].ToString()).Length;
 				}
 				if (charWidth > 2)
