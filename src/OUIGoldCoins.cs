@@ -370,7 +370,7 @@ public class OUIGoldCoins : MonoBehaviour
     /// </summary>
     public void AddCoin(int vNum = 1)
     {
-        if (mIsStop)
+        if (mIsStop || mAllVisible == 2)
             return;
 
         if( mCoinNowNo + vNum >= mCoinTotal ){
@@ -506,11 +506,11 @@ public class OUIGoldCoins : MonoBehaviour
     /// </summary>
     public void ReSetAmount(int vNum)
     {
-        if (vNum == mRealTotal)
+        if (vNum == mCoinTotal)
             return;
 
         Stop();
-        if (vNum < mRealTotal)
+        if (vNum <= mRealTotal)
         {
             mCoinTotal = vNum;
             return;
