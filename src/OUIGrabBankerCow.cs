@@ -594,8 +594,8 @@ public class OUIGrabBankerCow : OBaseTableGame
     /// </summary>
     public bool CheckCanExit()
     {
-        // Leaving is allowed only while waiting for a match, not during a round.
-        if (Status!=eGradBankerCowStatus.Wait)
+        // Leaving is allowed only while waiting for a match or idle, not during a round.
+        if (Status!=eGradBankerCowStatus.Wait && Status!=eGradBankerCowStatus.None)
         {
             return false;
         }
@@ -834,9 +834,9 @@ public class OUIGrabBankerCow : OBaseTableGame
         int count = 0;
         for (int i = 0; i < mSelfCardInfo.CardPoint.Length; i++)
         {
-            // Five flowers: all five ranks above 10 (mod 13 of 11 or 12); the loop stops at the
-            // first card that fails. Rank 0 counts as low here.
-            if (mSelfCardInfo.CardPoint[i] % 13 <= 10)
+            // Five flowers: all five are face cards (mod 13 of 11, 12 or 0); the loop stops at the
+            // first card that fails.
+            if (mSelfCardInfo.CardPoint[i] % 13 <= 10 && mSelfCardInfo.CardPoint[i] % 13 != 0)
             {
                 break;
             }
@@ -858,7 +858,7 @@ public class OUIGrabBankerCow : OBaseTableGame
         int SameNumCount = 0;
         for (int i = 0; i < mSelfCardInfo.CardPoint.Length; i++)
         {
-            if (mSelfCardInfo.CardPoint[i] % 13 > 10)
+            if (mSelfCardInfo.CardPoint[i] % 13 > 10 || mSelfCardInfo.CardPoint[i] % 13 == 0)
             {
                 count++;
             }
@@ -867,7 +867,7 @@ public class OUIGrabBankerCow : OBaseTableGame
                 SameNumCount++;
             }
         }
-        // Four flowers: four cards with rank above 10 and exactly one card of rank 10.
+        // Four flowers: four face cards and exactly one card of rank 10.
         if (count == 4 && SameNumCount == 1)
         {
             return true;
