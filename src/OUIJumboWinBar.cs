@@ -670,6 +670,13 @@ public class OUIJumboWinBar : MonoBehaviour
             mNextSpriteindex = mSlot.BarStopIndex[BarID - 1];
             mCheckStop = true;
 
+            if (mFreeGameEffectStage != 0)
+            {
+                mFreeGameEffectTime = 0f;
+                mFreeGameEffectStage = 3;
+                mSpeedUp = false;
+            }
+
             if (mUI.Slot.QuickStop == false)
             {
                 mUI.Slot.DoPlaySound(eJumboWinSound.STOP);
