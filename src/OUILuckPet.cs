@@ -126,6 +126,8 @@ public class OUILuckPet : MonoBehaviour {
         if (vModel != null)
             if (vCallback != null)
                 vCallback(vModel);
+        if (vModel == null)
+            mLoading.IsLoading = false;
         vObject.Dispose();
         // The old model's assets are freed only after the new one is handed over.
         Resources.UnloadUnusedAssets();
