@@ -155,8 +155,8 @@ public class OUINum : MonoBehaviour
 		if ( mIsOverFlow )
 		{
 			endCount = mCount - 1;
-			// Zero-padded to the given width; a value that is still wider than the slots makes the
-			// loop below index past mNums.
+			// Zero-padded to the given width; a value that is still wider than the slots is shown
+			// as all nines.
 			mStrV    = GetValueStr( vValue / 1000, mCount - 1 );
 
 			mNums[mCount - 1].spriteName = mName + 'k';
@@ -165,6 +165,10 @@ public class OUINum : MonoBehaviour
 		{
 			endCount = mCount;
 			mStrV    = GetValueStr( vValue, mCount );
+		}
+		if ( mStrV.Length > endCount )
+		{
+			mStrV = new string( '9', endCount );
 		}
 
 		// Scanning right to left leaves endCount at the first nonzero digit, so endCount counts
