@@ -17,7 +17,7 @@ public class OUIPerson : MonoBehaviour
 	private UILabel mLevel;
 	/// <summary>
 	/// mLevel, mLastLoginTime and mDataInfo are never assigned here. The guarded setters do
-	/// nothing, and SetViewProductNum throws.
+	/// nothing for them.
 	/// </summary>
 	private UILabel mGold;
 	private UILabel mLastLoginTime;
@@ -227,7 +227,10 @@ public class OUIPerson : MonoBehaviour
 	private void SetViewProductNum( double vNum )
 	{
 		mViewProductNum = vNum;
-		mDataInfo[0].text  = vNum.ToString();
+		if ( mDataInfo != null )
+		{
+			mDataInfo[0].text  = vNum.ToString();
+		}
 	}
 
 	private void setVipLevel( byte vVipLevel )
