@@ -42,6 +42,7 @@ public class OUIPersonList : OUIBaseList
         if (tUIInfo != null)
         {
             tUIInfo.Index = realIndex;
+            tUIInfo.ColorCode = tInfo.ColorCode;
             tUIInfo.Title = tInfo.Title;
             tUIInfo.Text = tInfo.Text;
             tUIInfo.Value = tInfo.Value;
