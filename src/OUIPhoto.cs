@@ -95,9 +95,9 @@ public class OUIPhoto : MonoBehaviour
             if (Input.touchCount > 1)
             {
                 Touch touch = Input.GetTouch(0);
-                if (touch.phase != TouchPhase.Began)
+                if (touch.phase != TouchPhase.Moved)
                     touch = Input.GetTouch(1);
-                if (touch.phase == TouchPhase.Began)
+                if (touch.phase == TouchPhase.Moved)
                 {
                     Vector2 temp = Input.GetTouch(0).position;
                     Vector2 temp2 = Input.GetTouch(1).position;
