@@ -49,6 +49,7 @@ public class OUIPopList : OUIBaseList
         if (item != null)
         {
             item.Index = realIndex;
+            item.SetItemInfo(info);
         }
     }
 
