@@ -186,6 +186,8 @@ public class OUIPrizeRecordList : OUIBaseList
             // nothing new.
             if (mGameType != GameInfo.SlotMgr.NowGameType) return;
 
+            Clear();
+
             for (int i = GameInfo.SlotMgr.mPrizeList.Count - 1; i >= 0; --i)
             {
                 if (tempCount >= COUNT_MAX) break;
