@@ -208,8 +208,24 @@ public class OUIPromotion:MonoBehaviour
                 }
                 break;
         }
-        // Only the page number label changes here. The rows are filled in SetRefferDayData.
+        // The page number label and the rows are refreshed for the current page.
         mNowPageLabel.text = mNowPage.ToString();
+        if (mRefferData.Data == null)
+        {
+            return;
+        }
+        for (int r = 0; r < played_ReferrLabel.Length; r++)
+        {
+            int i = r + (mNowPage - 1) * 7;
+            bool has = i >= 0 && i < mRefferData.Data.Length;
+            played_ReferrLabel[r][0].text = has ? mRefferData.Data[i].PlayerID.ToString() : "";
+            played_ReferrLabel[r][1].text = has ? mRefferData.Data[i].Nickname : "";
+            played_ReferrLabel[r][2].text = has ? mRefferData.Data[i].TeamScore_Week.ToString() : "";
+            played_ReferrLabel[r][3].text = has ? mRefferData.Data[i].PersonScore_Week.ToString() : "";
+            played_ReferrLabel[r][4].text = has ? mRefferData.Data[i].TeamPlayerCount.ToString() : "";
+            played_ReferrLabel[r][5].text = has ? mRefferData.Data[i].SubPlayerCount.ToString() : "";
+            played_ReferrLabel[r][6].text = "";
+        }
     }
 
     private void SetQrCode(string iString)
@@ -620,6 +636,10 @@ public class OUIPromotion:MonoBehaviour
     void Button_Share(object vObject)
     {
         // QrCode is set only by SetQrCode, so this needs a link to have been loaded first.
+        if (QrCode == null)
+        {
+            return;
+        }
         byte[] imagedata = QrCode.EncodeToPNG();
         // On Android the PNG goes to a fixed DCIM folder, which is created if missing. On iPhone
         // nothing is written. Other platforms write to persistentDataPath.
@@ -671,6 +691,10 @@ public class OUIPromotion:MonoBehaviour
             GetData((int)ePromotionData.erefferday);
         }
         playedscore_Referrerday mtempdata = null;
+        if (mRefferData.Data == null)
+        {
+            return;
+        }
         foreach (var data in mRefferData.Data)
         {
             // Only the first entry whose PlayerID equals the input is shown. With no match, the
