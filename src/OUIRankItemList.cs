@@ -134,7 +134,7 @@ public class OUIRankItemList : OUIBaseList
             case 1:
                 {
                     DTTime = vData.EndTime.ToDateTime();
-                    DTTime = DTTime.AddHours(vData.RankLeftMin);
+                    DTTime = DTTime.AddMinutes(vData.RankLeftMin);
                     return DTTime.ToOADate();
                 }
             case 2:
@@ -143,13 +143,13 @@ public class OUIRankItemList : OUIBaseList
                     if (WeekToDay == 0) WeekToDay = 7;
                     DTNow = DTNow.AddDays(vData.WeekEnd - WeekToDay);
                     DTTime = new System.DateTime(DTNow.Year, DTNow.Month, DTNow.Day, vData.EndHour, vData.EndMin, 0);
-                    DTTime = DTTime.AddHours(vData.RankLeftMin);
+                    DTTime = DTTime.AddMinutes(vData.RankLeftMin);
                     return DTTime.ToOADate();
                 }
             case 3:
                 {
                     DTTime = new System.DateTime(DTNow.Year, DTNow.Month, DTNow.Day, vData.EndHour, vData.EndMin, 0);
-                    DTTime = DTTime.AddHours(vData.RankLeftMin);
+                    DTTime = DTTime.AddMinutes(vData.RankLeftMin);
                     return DTTime.ToOADate();
                 }
         }
