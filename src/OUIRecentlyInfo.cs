@@ -122,6 +122,7 @@ public class OUIRecentlyInfo : OUIBaseInfo
         rItemData ItemDT = GameInfo.DataMgr.Data_ItemData.GetDataByKey(mObjID);
 
         mIsFillOutTure.SetActive(false);
+        mButton_GetPrize.SetActive(true);
         if (mIsPost == 1)
         {
             mButton_GetPrize.SetActive(false);
