@@ -50,6 +50,7 @@ public class OUIRecentlyList : OUIBaseList
             Info.Password = Data.Password;
             Info.IsPost = Data.IsPost;
             Info.RowID = Data.RowID;
+            Info.ObjID = 0;
 
             for (int i = 0; i < UI.ExchangeList.Count; i++)
             {
@@ -60,6 +61,13 @@ public class OUIRecentlyList : OUIBaseList
                     Info.SerialID = item.Serial;
                     break;
                 }
+            }
+
+            if (Info.ObjID == 0)
+            {
+                rExchange exchange = GameInfo.DataMgr.Data_Exchange.GetDataByItemID(Data.ObjID);
+                Info.ObjID = exchange.ItemID;
+                Info.SerialID = exchange.Serial;
             }
         }
     }
