@@ -492,6 +492,9 @@ public class OUIResultData : MonoBehaviour
                 }
             }
             byte iKind = TrendKind((byte)iTempInfo.Result);
+            // Baccarat kinds are 0 for player and 1 for banker, so they are swapped to match the sprites below.
+            if (GameType == 23 && iKind < 2)
+                iKind = (byte)(1 - iKind);
             if (iKind == 0)
             {
                 gameObj.GetComponent<UISprite>().spriteName = iBankerString;
