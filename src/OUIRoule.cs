@@ -250,6 +250,7 @@ public class OUIRoule : MonoBehaviour
 		else
 		{
 			mGetPrizePic.spriteName = vGiftID.ToString();
+			mEffectName.text = "";
 		}
 
 		int mMaxData = GameInfo.DataMgr.Data_TrunSlot.Count;
