@@ -416,7 +416,7 @@ public class OUISanGoSlotBonus3 : MonoBehaviour
         }
         else if (vKind == 1)
         {
-            if (vIndex == 6)
+            if (vIndex == 5)
             {
                 if (Random.Range(0, 2) == 0)
                 {
@@ -437,7 +437,7 @@ public class OUISanGoSlotBonus3 : MonoBehaviour
         else if (vKind == 2)
         {
             mBonus3Lottory = true;
-            ReturnRandomNum(1, CyclePosition[vIndex][0], 0);
+            ReturnRandomNum(1, CyclePosition[vIndex][0], CyclePosition[vIndex][1]);
         }
     }
 
