@@ -1373,9 +1373,9 @@ public class OUIScrath : OUIBaseList
         // Game type 1 uses the unsuffixed file name. Other types append their number, so each game
         // keeps its own history.
         if (UI.GameType == 1)
-            tLoadFileName = GameInfo.RoleMgr.Base.PlayerID + "PrizeRecords.txt";
+            tLoadFileName = Const_Common.Langeage_Name[(int)GameInfo.LangKind] + GameInfo.RoleMgr.Base.PlayerID + "PrizeRecords.txt";
         else
-            tLoadFileName = GameInfo.RoleMgr.Base.PlayerID + string.Format("PrizeRecords{0}.txt", UI.GameType);
+            tLoadFileName = Const_Common.Langeage_Name[(int)GameInfo.LangKind] + GameInfo.RoleMgr.Base.PlayerID + string.Format("PrizeRecords{0}.txt", UI.GameType);
 
         // With no saved file the history stays empty.
         byte[] iBuffer = Tools.Load(tLoadPath, tLoadFileName, 0, false);
