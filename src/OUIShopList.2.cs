@@ -848,6 +848,7 @@ public class OUISubMapList : OUIBaseList
         iInfo.GameKind = vInfo.GameKind;                            //主遊戲類型
         iInfo.Title = (string)vInfo.ShopName;                       //標題
         iInfo.Text = (string)vInfo.Introduction;                    //內容
+        iInfo.Rate = (string)vInfo.Rate;                            //匯率
         Add(iInfo, vIsSort);
     }
     #endregion
