@@ -305,8 +305,8 @@ public class OUISportGameBuy : MonoBehaviour
             return false;
         }
 
-        //如果輸入數字為0變成1
-        if (mLbl_BuyCount.text.ToInt() == 0)
+        //如果輸入數字為0或負數變成1
+        if (mLbl_BuyCount.text.ToInt() <= 0)
         {
             mLbl_BuyCount.text = "1";
 
