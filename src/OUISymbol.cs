@@ -148,7 +148,7 @@ public class OUISymbol : MonoBehaviour
         {
             mDelayTime -= Time.deltaTime;
         }
-        else if (mDelayTime <= 0 && mIcon.mainTexture == null && mPlayerID != 0)
+        else if (mDelayTime <= 0 && mIcon != null && mIcon.mainTexture == null && mPlayerID != 0)
         {
             LoadHeadPic(mPlayerID);
         }
@@ -170,6 +170,10 @@ public class OUISymbol : MonoBehaviour
         if (mCoroutineSystemBanker != null)
         {
             mCoroutineSystemBanker.Stop();
+        }
+        if (mLoading != null)
+        {
+            mLoading.IsLoading = false;
         }
     }
 
@@ -472,13 +476,17 @@ public class OUISymbol : MonoBehaviour
         if (vMat != null)
         {
             // Only successful loads are cached, so a failed name is retried next time; the loading
-            // flag is cleared only inside the callback.
+            // flag is cleared inside the callback, or below when the load fails.
             mTexPool.Add(new rTex(vName, vMat));
             //特效用
             if (vCallback != null)
             {
                 vCallback(vMat);
             }
+        }
+        else
+        {
+            mLoading.IsLoading = false;
         }
         vObject.Dispose();
         #endregion
@@ -506,6 +514,10 @@ public class OUISymbol : MonoBehaviour
         if (vModel != null && vCallback != null)
         {
             vCallback(vModel);
+        }
+        else
+        {
+            mLoading.IsLoading = false;
         }
         vObject.Dispose();
         #endregion
