@@ -303,9 +303,11 @@ public class OUITableGameInfo : OUIBaseInfo
 						//lowestLV or VIP
 						if(mInfoAry[i].TableKind == 3)//VIP
 						{
+							mLVRule[i].SetActive(false);
 							mVIPRule[i].SetActive(true);
 						}
 						else{
+							mVIPRule[i].SetActive(false);
 							mLVRule[i].SetActive(true);
 							ushort numInt = mInfoAry[i].LimitLevel;
 							// A single-digit level uses only the first sprite and clears the
