@@ -263,6 +263,7 @@ public class OUITableList : OUIBaseList
             mChangeKind = (byte)eTableSortID.SortTotalUnder50;
         }
 
+        mSelectIndex = -1; //重置選擇項目
         Sorting(mChangeKind);
 
         switch (mChangeKind)
