@@ -400,7 +400,7 @@ public class OUITransfer : MonoBehaviour
         string szAccount = GameInfo.RoleMgr.Base.Account;
         string szHashCode = string.Format("{0}{1}{2}{3}", GameInfo.RoleMgr.Base.PlayerID, vPhoneNum, vAction, "<PHONE_CHECK_SALT>");
         string path = string.Format("http://{0}/CAdmin/slotapi/PhoneCheck.aspx?PlayerID={1}&PhoneNum={2}&Action={3}&AuthCode={4}&Hash={5}&Password={6}&RefferID={7}",
-        GameInfo.GameMgr.GetWebServerIP(), GameInfo.RoleMgr.Base.PlayerID, vPhoneNum, vAction, vAuthCode, szHashCode.ToMD5());
+        GameInfo.GameMgr.GetWebServerIP(), GameInfo.RoleMgr.Base.PlayerID, System.Uri.EscapeDataString(vPhoneNum), vAction, System.Uri.EscapeDataString(vAuthCode), szHashCode.ToMD5(), string.Empty, string.Empty);
         Debug.Log("vPath:" + path);
 
         yield return GameInfo.CoroutineMgr.StartCoroutine(Tools.Poster(path, _resObj));
