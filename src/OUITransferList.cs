@@ -363,6 +363,15 @@ public class OUITransferListList : OUIBaseList
         // Removes the entry at the same index from both lists, then saves, so the file matches
         // what is shown.
         mPlayerNameList.RemoveAt(vIndex);
+        if (mSelectIndex == vIndex)
+        {
+            mSelectIndex = -1;
+            mSelected = null;
+        }
+        else if (mSelectIndex > vIndex)
+        {
+            mSelectIndex--;
+        }
         Del(vIndex, true);
         Reset();
         SaveTransData();
