@@ -17,8 +17,8 @@ public static class TActivityMgr
 			rActivity dataByIndex = GameInfo.DataMgr.Data_Activity.GetDataByIndex(i);
 			if ((int)dataByIndex.GameKind == vGameType)
 			{
-				// These are written back into the row, so later readers such as
-				// IsInActivity_ByActID see the times from this call.
+				// Start and end are recomputed from the cycle rules and stored on the row
+				// before the test.
 				dataByIndex.StartTime = TActivityMgr.GetStartTime(dataByIndex);
 				dataByIndex.EndTime = TActivityMgr.GetEndTime(dataByIndex);
 				if (dataByIndex.StartTime <= GameInfo.GameMgr.ServerTime.ToOADate() && dataByIndex.EndTime > GameInfo.GameMgr.ServerTime.ToOADate())
@@ -41,10 +41,10 @@ public static class TActivityMgr
 			rActivity dataByIndex = GameInfo.DataMgr.Data_Activity.GetDataByIndex(i);
 			if ((int)dataByIndex.ActNum == (int)vActNum)
 			{
-				// Conversions are discarded; the test uses the stored StartTime and EndTime as
-				// they are.
-				Extension.ToDateTime(dataByIndex.StartTime);
-				Extension.ToDateTime(dataByIndex.EndTime);
+				// Start and end are recomputed from the cycle rules and stored on the row
+				// before the test.
+				dataByIndex.StartTime = TActivityMgr.GetStartTime(dataByIndex);
+				dataByIndex.EndTime = TActivityMgr.GetEndTime(dataByIndex);
 				if (dataByIndex.StartTime <= GameInfo.GameMgr.ServerTime.ToOADate() && dataByIndex.EndTime > GameInfo.GameMgr.ServerTime.ToOADate())
 				{
 					return true;
