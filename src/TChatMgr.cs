@@ -335,6 +335,8 @@ public class TChatMgr
         // 如果超過總數量上限移除最舊的訊息
         if (mCommonList.Count >= mParagraphHistory)
         {
+            if (mCommonList[0].ChannelID < mChannelCount.Length)
+                mChannelCount[mCommonList[0].ChannelID] -= 1;
             mCommonList.RemoveAt(0);
         }
         //如果該頻道的訊息數已達上限，移除該頻道最舊的訊息
@@ -488,6 +490,7 @@ public class TChatMgr
         if (mCommonList != null)
         {
             mCommonList.Clear();
+            System.Array.Clear(mChannelCount, 0, mChannelCount.Length);
         }
         if (mPrivateList != null)
         {
