@@ -289,6 +289,12 @@ public class TDataMgr
             mData_HorseNamePercentage.Free();
             mData_HorseNamePercentage = null;
         }
+
+        if (mData_ViewProductTokenPrize != null)
+        {
+            mData_ViewProductTokenPrize.Free();
+            mData_ViewProductTokenPrize = null;
+        }
     }
 
     /// <summary>
