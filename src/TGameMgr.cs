@@ -291,9 +291,9 @@ public class TGameMgr
             string mCopyStr = UniClipboard.GetText();
             if (mCopyStr.Contains("QAZwsxokm"))
             {
-                // Trim with a char array strips from both ends every character that occurs in the
-                // marker, in any order. It does not remove the marker as a single substring.
-                mCopyStr = mCopyStr.Trim("QAZwsxokm".ToCharArray());
+                // Every occurrence of the marker is removed as a whole substring; other characters
+                // are kept.
+                mCopyStr = mCopyStr.Replace("QAZwsxokm", "");
                 SavePromtionCode(mCopyStr);
                 
             }
@@ -1471,6 +1471,7 @@ public class TGameMgr
             if (Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + "Versions/" != null)
             {
                 ReMoveGame();
+                Save_Game(mLang);
                 SaveBundleCheck();
             }
             else
