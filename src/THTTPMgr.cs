@@ -991,6 +991,13 @@ public class THTTPMgr
                     // 下載
                     string aUpdatePath = Application.persistentDataPath + "/Resources/" + mRes_Update[i].Path;
                     string aLocalPath = Application.persistentDataPath + "/Resources/" + mRes_Update[i].Path + mRes_Update[i].FileName;
+                    // 下載位置須在Resources資料夾內
+                    if (!IsInsideFolder(aLocalPath, Application.persistentDataPath + "/Resources/"))
+                    {
+                        GameInfo.DebugMsg("Skip File: " + mRes_Update[i].FileName);
+                        mNowSize += mRes_Update[i].FileSize;
+                        continue;
+                    }
                     if (!Directory.Exists(aUpdatePath))
                         Directory.CreateDirectory(aUpdatePath);
 
@@ -1340,6 +1347,13 @@ public class THTTPMgr
 
                 string aUpdatePath = Application.persistentDataPath + "/Resources/" + Path.GetDirectoryName(mRes_Update[i].FileName);
                 string aLocalPath = Application.persistentDataPath + "/Resources/" + mRes_Update[i].FileName;
+                // 下載位置須在Resources資料夾內
+                if (!IsInsideFolder(aLocalPath, Application.persistentDataPath + "/Resources/"))
+                {
+                    GameInfo.DebugMsg("Skip File: " + mRes_Update[i].FileName);
+                    mNowSize += mRes_Update[i].FileSize;
+                    continue;
+                }
                 if (!Directory.Exists(aUpdatePath))
                     Directory.CreateDirectory(aUpdatePath);
 
