@@ -328,9 +328,9 @@ public class TLittleGameMgr
         {
             vFileName = "HighPrizeRecords.txt";
         }
-        string iFilePath = Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + GetPath() +"Save/";
+        string iFilePath = Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + Const_Common.GetResFilePath((eResData)mGameKind) + "Save/";
 
-        string iFileName = GameInfo.RoleMgr.Base.PlayerID + vFileName;
+        string iFileName = string.Format(Const_Common.Langeage_Name[(int)GameInfo.LangKind] + GameInfo.RoleMgr.Base.PlayerID + vFileName);
 
         string iProtoData = "";
         if (vKind == 0)
