@@ -1028,7 +1028,7 @@ public class TRoleMgr
     {
         if (mBase.Item == null)
         {
-            mBase.Item = new TManItem[0];
+            mBase.Item = new TManItem[1];
             return 0;
         }
         for (int i = 0; i < mBase.Item.Length; i++)
