@@ -111,6 +111,7 @@ public class TSlotMgr
         this.mNowGameType = 0;
         this.mWaitFlag = 0;
         this.mWaitTime = 0f;
+        this.mSubCount = 0;
 
         //計數重置
         mStartCount = true;
@@ -146,7 +147,7 @@ public class TSlotMgr
     private void SetRecordData()
     {
         //設置
-        for (int index = mSubCount; index > 0; index--)
+        for (int index = Math.Min(mSubCount, mSlotRecordList.Count); index > 0; index--)
         {
             // Walks the last mSubCount entries oldest first, so the newest records are appended to
             // mPrizeList last. With 50 records and mSubCount 3, it reads indexes 47, 48 and 49.
