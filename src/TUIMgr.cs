@@ -200,11 +200,21 @@ public class TUIMgr
         if (rTUI != null)
         {
             rTUI.Update_Depth(rDepth);
-            // Removing and adding the key again moves the entry to the end of the dictionary, so
+            // Rebuilding the dictionary with this key added last moves the entry to the end, so
             // it stays on top the next time the screens are restacked.
-            mUIMap.Remove(vKey);
-            mUIMap.Add(vKey, rTUI);
+            this.MoveToEnd(vKey, rTUI);
         }
+    }
+    private void MoveToEnd(string vKey, TUI_Base vUI)
+    {
+        Dictionary<string, TUI_Base> rMap = new Dictionary<string, TUI_Base>();
+        foreach (KeyValuePair<string, TUI_Base> rEnum in mUIMap)
+        {
+            if (rEnum.Key != vKey)
+                rMap.Add(rEnum.Key, rEnum.Value);
+        }
+        rMap.Add(vKey, vUI);
+        mUIMap = rMap;
     }
     private void Update_BoxDepth(eUI vUI)
     {
@@ -242,8 +252,7 @@ public class TUIMgr
         if (rTUI != null)
         {
             rTUI.Update_Depth(rDepth);
-            mUIMap.Remove(vKey);
-            mUIMap.Add(vKey, rTUI);
+            this.MoveToEnd(vKey, rTUI);
         }
     }
 
