@@ -92,11 +92,16 @@ public class TUI_AskGod : TUI_Base
             mAwardList.Item = FindChild("Panel_AskGod/AwardCommentItem");       
         }
         SetDepth(mShell);
+        if (mPanel_AskGod == null)
+        {
+            mUIMgr.HideLoading(mShell);
+            vObject.Dispose();
+            yield break;
+        }
         // The prize list panel gets a fixed depth of 10 after the shell depth is applied, so it
         // draws above the shell's settings.
         SetDepth();
-        // This waits for the game component to finish its own setup; if the panel did not load,
-        // mAskGod is null and this throws.
+        // This waits for the game component to finish its own setup.
         while (mAskGod.IsInitFinish == false)
         {
             yield return new WaitForEndOfFrame();
