@@ -149,11 +149,14 @@ public class TUI_Baccarat : TUI_Base
         SetDepth(mShell);
         // Table status is applied only after the table finishes initialising, because
         // SetTableStatus writes into its bet and coin objects.
-        while (mBCT.IsInitFinish == false)
+        while (mBCT != null && mBCT.IsInitFinish == false)
         {
             yield return new WaitForEndOfFrame();
         }
-        SetTableStatus(vIntoData.Msg);
+        if (mBCT != null)
+        {
+            SetTableStatus(vIntoData.Msg);
+        }
         mUIMgr.HideLoading(mShell);
         vObject.Dispose();
     }
