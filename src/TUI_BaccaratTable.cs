@@ -270,9 +270,11 @@ public class TUI_BaccaratTable : TUI_Base
             //翻牌之移動物件
             mTalbeInfo[i].CopyObj = FindChild("Panel_TableGameSelect_A/ResultList/ResultObj").gameObject;
 
-            // A new result component is added on every call, so receiving table info again adds
-            // another one to the same zone object.
-            mBaccaratTableResultData[i] =  mTalbeInfo[i].ZoneObj.AddComponent<OUIResultData>();
+            // The zone object's result component is reused when present, so receiving table info
+            // again does not add another one to the same zone object.
+            mBaccaratTableResultData[i] = mTalbeInfo[i].ZoneObj.GetComponent<OUIResultData>();
+            if (mBaccaratTableResultData[i] == null)
+                mBaccaratTableResultData[i] =  mTalbeInfo[i].ZoneObj.AddComponent<OUIResultData>();
             //設定遊戲種類
             mBaccaratTableResultData[i].GameType = GameType;
 
