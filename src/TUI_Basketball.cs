@@ -82,12 +82,18 @@ public class TUI_Basketball : TUI_Base
 			mAwardList = FindChild("Panel_Basketball/AwardComment/AwardList").AddComponent<OUIBasketballAwardList>();
 			mAwardList.Item = FindChild("Panel_Basketball/AwardCommentItem");
 		}
+		if (mPanel_Basketball == null)
+		{
+			mUIMgr.HideLoading(mShell);
+			vObject.Dispose();
+			yield break;
+		}
 		// The shell-wide renumbering must run first; SetDepth() then forces the prize list to
 		// depth 10, which would otherwise be overwritten.
 		SetDepth(mShell);
 		SetDepth();
-		// mBasketball is only assigned when the panel loaded, so a failed load leaves it null and
-		// this check throws.
+		// mBasketball is only assigned when the panel loaded; a failed load has already returned
+		// above.
 		while (!mBasketball.IsInitFinish)
 		{
 			yield return new WaitForEndOfFrame();
