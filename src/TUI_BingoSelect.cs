@@ -99,7 +99,7 @@ public class TUI_BingoSelect : TUI_Base
             OnUIClick("Panel_BingoSelect/Panel_Main/Button_Back", Button_Back);
 
         }
-        SetEventMask(mPanel_BingoSelect);
+        if (mPanel_BingoSelect != null) SetEventMask(mPanel_BingoSelect);
         SetDepth(mShell);
         mUIMgr.HideLoading(mShell);
         vObject.Dispose();
@@ -127,13 +127,13 @@ public class TUI_BingoSelect : TUI_Base
         // The table ID is padded to three digits, e.g. 7 is shown as "007".
         vContent += string.Format(Const_Common.GetDataString(50911), _tableid.ToString("000"));
         GameInfo.UIMgr.OpenUI<rUI_HaveBtnMsg>(eUI.HaveBtnMsg, new rUI_HaveBtnMsg(
-            vTitle, vContent, mSelectIdx, Button_Confirm, Button_Cancel));
+            vTitle, vContent, _tableid, Button_Confirm, Button_Cancel));
     }
 
     private void Button_Confirm(object vObject)
     {
-        // This receives the slot number passed to the message box, not the table ID, and sends it
-        // to the server as the room value.
+        // This receives the table ID passed to the message box and sends it to the server as the
+        // room value.
         int vTableID = (int)vObject;
 
         if (!GameInfo.RoleMgr.IsLogin) 
