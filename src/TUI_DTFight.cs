@@ -128,14 +128,17 @@ public class TUI_DTFight : TUI_Base
 
             SetDepth(mShell);
 
-            // This loop dereferences mDTF, so the table model bundle has to have loaded. The table
-            // state is applied only after the model reports it has finished initialising.
-            while (!mDTF.IsInitFinish)
+            // The wait and the table state are skipped when the table model bundle did not load. The
+            // table state is applied only after the model reports it has finished initialising.
+            while (mDTF != null && !mDTF.IsInitFinish)
             {
                 yield return new WaitForEndOfFrame();
             }
 
-            SetTableStatus(vIntoData.Msg);
+            if (mDTF != null)
+            {
+                SetTableStatus(vIntoData.Msg);
+            }
 
             mUIMgr.HideLoading(mShell);
             vObject.Dispose();
