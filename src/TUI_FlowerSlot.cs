@@ -463,8 +463,8 @@ public class TUI_FlowerSlot : TUI_Base
 
             SetDepth(mShell);
 
-            // Slot is read through its property with no null check, so the model bundle must load.
-            while (!Slot.IsInitFinish)
+            // If the model bundle failed to load, Slot is null and there is nothing to wait for.
+            while (Slot != null && !Slot.IsInitFinish)
             {
                 yield return new WaitForEndOfFrame();
             }
@@ -478,7 +478,7 @@ public class TUI_FlowerSlot : TUI_Base
             Send_IntoScene();
 
             // Closing the welcome message calls Button_WelcomeMsg, which starts the coin change.
-            GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
+            GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), (mSlot != null ? mSlot.ShopIntroduction : vData.Introduction) + Const_Common.GetDataString(50007), Button_WelcomeMsg));
             vObject.Dispose();
         }
     }
@@ -615,7 +615,8 @@ public class TUI_FlowerSlot : TUI_Base
         int vCount = 0;
         for (int i = 0; i < m_InfoList.Length; i++)
         {
-            // A null entry, from a child missing in the prefab, throws here.
+            // A null entry, from a child missing in the prefab, is skipped.
+            if (m_InfoList[i] == null) continue;
             Vector3 vPos = m_InfoList[i].transform.localPosition;
             if (i != 0 && m_InfoList[i].activeSelf)
             {
