@@ -32,9 +32,9 @@ public class TUI_HorseRaceSelect : TUI_Base
     {
         mPanel_HorseRaceSelect = null;
 
-        // Calling Clear throws if the panel never loaded, because mInfo is only created once the
-        // panel exists.
-        mInfo.Clear();
+        // mInfo is only created once the panel exists, so it is still null if the panel never
+        // loaded.
+        if (mInfo != null) mInfo.Clear();
         mInfo = null;
 
         base.CloseUI();
@@ -64,7 +64,7 @@ public class TUI_HorseRaceSelect : TUI_Base
                 OnUIClick("Panel_HorseRaceSelect/Panel_Main/Button_Back", Button_Back, null);
             }
 
-            SetEventMask(mPanel_HorseRaceSelect);
+            if (mPanel_HorseRaceSelect != null) SetEventMask(mPanel_HorseRaceSelect);
             SetDepth(mShell);
 
             mUIMgr.HideLoading(mShell);
