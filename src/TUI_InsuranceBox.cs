@@ -427,7 +427,10 @@ public class TUI_InsuranceBox : TUI_Base
         if (mSlider == null) return;
 
         mSlider.value = 1;
-        mMoneyC.text = ((int)(GameInfo.RoleMgr.GMoney * mInsuranceBoxSlider.value)).ToString();
+        if (mStage == 2)
+            mMoneyC.text = ((int)(Int32.Parse(mMoneyB.text) * mInsuranceBoxSlider.value)).ToString();
+        else
+            mMoneyC.text = ((int)(GameInfo.RoleMgr.GMoney * mInsuranceBoxSlider.value)).ToString();
         mMoneyCInput.value = mMoneyC.text;
     }
 
