@@ -276,9 +276,9 @@ public class TUI_IslandSlot : TUI_Base
 
         // Holds the loading screen until the slot component reports it has finished its own setup.
         // Hiding the loading screen, sending the enter message or opening the welcome message any
-        // earlier could act on a machine that is not ready. This dereferences Slot, so it throws
-        // if the machine bundle failed to load and mSlot stayed null.
-        while (!Slot.IsInitFinish)
+        // earlier could act on a machine that is not ready. If the machine bundle failed to load
+        // and mSlot stayed null, there is nothing to wait for.
+        while (Slot != null && !Slot.IsInitFinish)
         {
             yield return new WaitForEndOfFrame();
         }
@@ -295,7 +295,7 @@ public class TUI_IslandSlot : TUI_Base
         // Confirming the welcome message triggers the coin change on the slot and then closes the
         // message.
         GameInfo.UIMgr.OpenUI(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010),
-        mSlot.ShopIntroduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
+        (mSlot != null ? mSlot.ShopIntroduction : ((rUI_SlotData)zValue).Introduction) + Const_Common.GetDataString(50007), Button_WelcomeMsg));
 
         // vObject is disposed last, after its final use when the exit panel is read.
         vObject.Dispose();
