@@ -555,7 +555,7 @@ public class TUI_JokerSlot : TUI_Base
 
             // Blocks here until OJokerSlot reports it is ready. If it never sets IsInitFinish, the
             // loading screen stays up.
-            while (!Slot.IsInitFinish)
+            while (Slot != null && !Slot.IsInitFinish)
                 yield return new WaitForEndOfFrame();
 
             mUIMgr.HideLoading(mShell);
@@ -573,7 +573,7 @@ public class TUI_JokerSlot : TUI_Base
                 eUI.WelcomeMsg,
                 new rUI_WelcomeMsg(
                     Const_Common.GetDataString(40010),
-                    mSlot.ShopIntroduction + Const_Common.GetDataString(50007),
+                    (mSlot != null ? mSlot.ShopIntroduction : ((rUI_SlotData)vUI_Data).Introduction) + Const_Common.GetDataString(50007),
                     Button_WelcomeMsg));
 
             aObject.Dispose();
@@ -736,11 +736,15 @@ public class TUI_JokerSlot : TUI_Base
     /// <param name="m_InfoList"></param>
     private void SetInfoListPosition(GameObject[] m_InfoList)
     {
+        if (m_InfoList == null || m_InfoList[0] == null)
+            return;
         Vector3 nPosition = m_InfoList[0].transform.localPosition;
 
         int j = 0;
         for (int i = 0; i < m_InfoList.Length; i++)
         {
+            if (m_InfoList[i] == null)
+                continue;
             Vector3 pMPosition = m_InfoList[i].transform.localPosition;
 
             if (i != 0 && m_InfoList[i].activeSelf)
