@@ -656,10 +656,13 @@ public class TUI_Login : TUI_Base
 		{
 			mEffect_Logo.SetActive(value: false);
 		}
-		mObj_Light.SetActive(value: false);
-		mObj_Person.SetActive(value: false);
-		mObj_Name.SetActive(value: false);
-		mObj_Signname.SetActive(value: false);
+		if (mObj_Light != null)
+		{
+			mObj_Light.SetActive(value: false);
+			mObj_Person.SetActive(value: false);
+			mObj_Name.SetActive(value: false);
+			mObj_Signname.SetActive(value: false);
+		}
 		yield return new WaitForSeconds(1.5f);
 		mUIMgr.CloseUI(mUI);
 	}
