@@ -909,6 +909,10 @@ public class TUI_LoginPrize : TUI_Base
             GameObject zObj = this.mBlockAry[zLoginIndex - 1].gameObject;
             TweenColor.Begin(zObj, 0f, Color.green);
             yield return new WaitForSeconds(1.0f);
+            if (this.mBlockAry == null || this.mClearAry == null)
+            {
+                yield break;
+            }
             TweenColor.Begin(zObj, 0f, Color.white);
         }
         else
@@ -916,15 +920,27 @@ public class TUI_LoginPrize : TUI_Base
             yield return new WaitForSeconds(1.0f);
         }
 
+        if (this.mBlockAry == null || this.mClearAry == null)
+        {
+            yield break;
+        }
         this.mBlockAry[zLoginIndex].spriteName = "date_back_non";
         yield return new WaitForSeconds(0.3f);
 
+        if (this.mBlockAry == null || this.mClearAry == null)
+        {
+            yield break;
+        }
         this.mClearAry[zLoginIndex].gameObject.SetActive(true);
         // The clear mark is set at 20 times its size straight away, then shrinks back to normal
         // over half a second, so it looks stamped.
         TweenScale.Begin(this.mClearAry[zLoginIndex].gameObject, 0f, new Vector3(20f, 20f, 20f));
         TweenScale.Begin(this.mClearAry[zLoginIndex].gameObject, 0.5f, new Vector3(1f, 1f, 1f));
         yield return new WaitForSeconds(0.3f);
+        if (this.mBlockAry == null || this.mGetIcon == null || this.mPValue == null || this.mPrizeName == null)
+        {
+            yield break;
+        }
         // Opening today's prizes last shows them once the stamp has played.
         this.Button_Block((int)zLoginIndex);
     }
@@ -954,11 +970,10 @@ public class TUI_LoginPrize : TUI_Base
                 this.mPLoading[i].gameObject.SetActive(true);
             }
 
-            // Empty names and materials are replaced in the shared item records themselves, not in
-            // copies.
-            if (vData[i].Name == null || vData[i].Name == "" || vData[i].Name == "None")
+            // Empty icons and materials are replaced in this array's copies of the item records.
+            if (vData[i].Icon == null || vData[i].Icon == "" || vData[i].Icon == "None")
             {
-                vData[i].Name = "slot_00000";
+                vData[i].Icon = "slot_00000";
             }
 
             if (vData[i].Mat == null || vData[i].Mat == "" || vData[i].Mat == "None")
@@ -967,6 +982,13 @@ public class TUI_LoginPrize : TUI_Base
             }
 
             yield return GameInfo.CoroutineMgr.StartCoroutine(GameInfo.DataMgr.LoadTexture(zPath, vData[i].Mat, vData[i].Icon, vObject), null);
+
+            if (this.mPLoading == null || this.mPrize == null)
+            {
+                vObject.Dispose();
+                this.mIsLoading = false;
+                yield break;
+            }
 
 
             // On a failed load the slot keeps its old texture and its loading spinner stays
