@@ -156,8 +156,8 @@ public class TUI_Mahjong : TUI_Base
         this.SetDepth(this.mShell);
 
 		// This waits every frame until the game component is ready. If the panel failed to load,
-		// mMahjong is null and this line throws.
-		while (!this.mMahjong.IsInitFinish) {
+		// mMahjong is null and the wait is skipped.
+		while (this.mMahjong != null && !this.mMahjong.IsInitFinish) {
 			yield return new WaitForEndOfFrame();
 		}
 
