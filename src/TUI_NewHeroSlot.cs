@@ -239,8 +239,8 @@ public class TUI_NewHeroSlot : TUI_Base
 
         SetDepth(mShell);
         // Waits frame by frame until the machine finishes its own init; if the item bundle failed
-        // to load, mHeroSlot is null and this throws.
-        while (!mHeroSlot.InitFinish)
+        // to load, mHeroSlot is null and there is nothing to wait for.
+        while (mHeroSlot != null && !mHeroSlot.InitFinish)
         {
             yield return new UnityEngine.WaitForEndOfFrame();
         }
@@ -252,7 +252,7 @@ public class TUI_NewHeroSlot : TUI_Base
         GameInfo.SlotMgr.LoadHistoryRecord();
         Send_IntoScene();
         GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg,
-            new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mHeroSlot.ShopIntroduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
+            new rUI_WelcomeMsg(Const_Common.GetDataString(40010), (mHeroSlot != null ? mHeroSlot.ShopIntroduction : ((rUI_SlotData)zValue).Introduction) + Const_Common.GetDataString(50007), Button_WelcomeMsg));
 
         zObject.Dispose();
     }
