@@ -177,10 +177,11 @@ public class TUI_News : TUI_Base
     //讀新聞圖Texture
     private IEnumerator LoadIcon(string vMatName, string vIconName)
     {
-        // A null or empty picture name loads nothing, so the back button stays hidden and the user
-        // can't leave this entry.
+        // A null or empty picture name loads nothing; the back button is still shown so the user
+        // can leave this entry.
         if (vIconName == null || vIconName == "")
         {
+            mExit_Btn.SetActive(true);                                  //開啟退出按扭功能
             yield break;
         }
 
