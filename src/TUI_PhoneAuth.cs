@@ -367,7 +367,7 @@ public class TUI_PhoneAuth : TUI_Base
         string vHash = string.Format("{0}{1}{2}{3}", GameInfo.RoleMgr.Base.PlayerID, vPhoneNum, vAction, "PHONEAUTH_HASH_KEY_PLACEHOLDER");
 
         string vPath = string.Format("http://{0}/CAdmin/slotapi/PhoneCheck.aspx?PlayerID={1}&PhoneNum={2}&Action={3}&AuthCode={4}&Hash={5}&Password={6}&RefferID={7}", GameInfo.GameMgr.GetWebServerIP(),
-                                GameInfo.RoleMgr.Base.PlayerID, vPhoneNum, vAction, vAuthCode, Extension.ToMD5(vHash), string.Empty, string.Empty);
+                                GameInfo.RoleMgr.Base.PlayerID, System.Uri.EscapeDataString(vPhoneNum), vAction, System.Uri.EscapeDataString(vAuthCode), Extension.ToMD5(vHash), string.Empty, string.Empty);
 
         Debug.Log("vPath:" + vPath);
 
