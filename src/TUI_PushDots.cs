@@ -156,7 +156,7 @@ public class TUI_PushDots : TUI_Base
         GameInfo.Common.TopBar.HideTopBar();
         SetDepth(mShell);
 
-        while (mPushDots.IsInitFinish == false)
+        while (mPushDots != null && mPushDots.IsInitFinish == false)
         {
             yield return new UnityEngine.WaitForEndOfFrame();
         }
