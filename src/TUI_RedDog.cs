@@ -111,12 +111,15 @@ public class TUI_RedDog : TUI_Base
         }
 
         SetDepth(mShell);
-        while (!mRedDog.IsInitFinish)
+        while (mRedDog != null && !mRedDog.IsInitFinish)
         {
             yield return new WaitForEndOfFrame();
         }
         mUIMgr.HideLoading(mShell);
-        Send_IntoScene();
+        if (mRedDog != null)
+        {
+            Send_IntoScene();
+        }
         vObject.Dispose();
 
         string zStrMessage = Const_Common.GetDataString(String_Num);
