@@ -605,13 +605,12 @@ public class TUI_Scratch : TUI_Base
 		    UITexture vTex = vTexPanel.AddComponent<UITexture>();
             // With vIconGap 1 the names start at 1. For example, three "gem" icons load as gem1,
             // gem2 and gem3 from bundle Mat_Game7.
-            GameInfo.CoroutineMgr.StartCoroutine(LoadIcon(vIconName + (i + vIconGap), vTex, vGameType, true));
+            yield return GameInfo.CoroutineMgr.StartCoroutine(LoadIcon(vIconName + (i + vIconGap), vTex, vGameType, true));
 
             vTexAry[i] = vTex;
-            // Holds the loop until this texture is set. LoadIcon assigns mainTexture only when the
-            // texture is found, so a missing texture keeps this loop, and BuildUI with it, waiting
-            // for ever.
-            while (vTexAry[i].mainTexture == null)
+            // Waits for this texture's load to finish. LoadIcon assigns mainTexture only when the
+            // texture is found, so a missing texture stays empty and loading goes on.
+            if (vTexAry[i].mainTexture == null)
             {
                 yield return new WaitForEndOfFrame();
             }
