@@ -115,22 +115,21 @@ public class TUI_ScratchSelect : TUI_Base
 
             vObject.Dispose();
         }
-        // mData is sized by the number of cards on sale but filled by index into the whole scratch
-        // table, so slot i lines up with table row i, not with mCardInfo; table rows that are not
-        // on sale stay default entries with null fields.
+        // mData is sized by the number of cards on sale and filled in table order, packing the
+        // matching rows from slot 0; slots left unfilled stay default entries with null fields.
         mData = new rScratch[mCount];       //个数按所有可买的张数取出，再从中挑出需要的卡片。
         {
             rScratch vData;
+            int vIndex = 0;
             for (int i = 0; i < GameInfo.DataMgr.Data_Scratch.GetCount(); i++)
             {
                 vData = GameInfo.DataMgr.Data_Scratch.GetDataByIndex(i);
                 if (CheckNeedAdd(vData.ID))               //检查需要的卡,判断是否符合在指定的ID。
                 {
 
-                    // Index i is the table row, so this assumes every on-sale card sits within the
-                    // first mCount rows of the table; a matching row further down would be out of
-                    // range.
-                    mData[i] = vData;
+                    // Matching rows are packed in table order, so the slot does not depend on the
+                    // table row.
+                    mData[vIndex++] = vData;
                 }
             }
         }
