@@ -35,9 +35,9 @@ public class TUI_SelectRoom : TUI_Base
 		mPanel_SelectRoom = null;
 		mSelectRoom = null;
 
-		// Assumes BuildUI already ran; mPicList is only created inside LoadTexturePic, so closing
-		// before that point would dereference null here.
-		mPicList.Clear();
+		// mPicList is only created inside LoadTexturePic, so it may still be null here.
+		if (mPicList != null)
+			mPicList.Clear();
 		mPicList = null;
 
 		base.CloseUI();
@@ -93,7 +93,7 @@ public class TUI_SelectRoom : TUI_Base
 		vObject.Dispose();
 
 		// This runs even when the panel failed to load; in that case mPicList was never created,
-		// so GetTexture would fail.
+		// so GetTexture returns null.
 		GameInfo.Common.TopBar.ChangeSelectTableMode();
 		GameInfo.Common.TopBar.HideBottomBar();
 		GameInfo.Common.TopBar.GameTitle = GetTexture("RoomTitle");
@@ -189,7 +189,7 @@ public class TUI_SelectRoom : TUI_Base
 		Texture vTexture = null;
 		// Linear search by asset name; the first match wins and null is returned when no name
 		// matches.
-		for (int i = 0; i < mPicList.Count; i++) 
+		for (int i = 0; mPicList != null && i < mPicList.Count; i++) 
 		{
 			if (mPicList [i].name == vTextureName) 
 			{
