@@ -149,9 +149,11 @@ public class TUI_Setting : TUI_Base
             OnUIClick("Panel_Setting/Button_Remove", new OnUIClickEvent(Button_Kind), 2);
             SetWords();
         }
-        // Runs even when the panel failed to load, and ButtonClick would then dereference the null
-        // tab panels.
-        Init();
+        // Only runs when the panel loaded, since ButtonClick needs the tab panels.
+        if (mPanel_Setting != null)
+        {
+            Init();
+        }
         SetEventMask(mPanel_Setting);
         SetDepth(mShell);
 
