@@ -260,7 +260,7 @@ public class TUI_SouthSlot : TUI_Base
             SetDepth(mShell);
             // Loading stays on screen until the slot component reports its own setup is done. Only
             // then does the client enter the scene and show the welcome message.
-            while (!Slot.IsInitFinish)
+            while (Slot != null && !Slot.IsInitFinish)
             {
                 yield return new WaitForEndOfFrame();
             }
@@ -269,7 +269,7 @@ public class TUI_SouthSlot : TUI_Base
             GameInfo.SlotMgr.LoadHistoryRecord();
             Send_IntoScene();
             //歡迎訊息
-            GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
+            GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), (mSlot != null ? mSlot.ShopIntroduction : ((rUI_SlotData)(object)vValue).Introduction) + Const_Common.GetDataString(50007), Button_WelcomeMsg));
 
             vObject.Dispose();
         }
@@ -384,10 +384,14 @@ public class TUI_SouthSlot : TUI_Base
         // stacked 40 units below the previous one, starting 140 above the anchor. Inactive entries
         // are skipped and leave no gap. For example, with an anchor y of 10 and entries 1 and 3
         // active, entry 1 goes to 150 and entry 3 to 110.
+        if (m_InfoList == null || m_InfoList[0] == null)
+            return;
         Vector3 StartPos = m_InfoList[0].transform.localPosition;//第一區域位置
         int AddPosY = 0;
         for (int i = 0; i < m_InfoList.Length; i++)
         {
+            if (m_InfoList[i] == null)
+                continue;
             Vector3 v = m_InfoList[i].transform.localPosition;
             if (i != 0 && m_InfoList[i].activeSelf)
             {
