@@ -221,11 +221,12 @@ public class TUI_SportGame:TUI_Base
 		}
 		
 		SetDepth( mShell );
-		// Waits on mSportGame, which is only created when the panel loaded, so a failed load never
-		// gets past this loop.
-		while( !mSportGame.IsInitFinish )
+		// Waits on mSportGame, which is only created when the panel loaded, so a failed load skips
+		// this loop.
+		while( mSportGame != null && !mSportGame.IsInitFinish )
 			yield return new WaitForEndOfFrame();
-		SetEventMask( mPanel_SportGame );
+		if( mPanel_SportGame != null )
+			SetEventMask( mPanel_SportGame );
 		
 		mUIMgr.HideLoading( mShell );
 		vObject.Dispose();
