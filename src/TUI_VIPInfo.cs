@@ -94,15 +94,19 @@ public class TUI_VIPInfo : TUI_Base
 
             OnUIClick("Panel_VipInfo/Button_Back", Button_Back);
             OnUIClick("Panel_VipInfo/Button_Buy", Button_Buy);
-        }
 
-        // Runs even when the panel failed to load; the label arrays are then unset, so the
-        // fill-ins need Init to have run.
-        InitData();
+            // Runs only when the panel loaded, since the fill-ins need Init to have run.
+            InitData();
+        }
 
         SetDepth(mShell);
         mUIMgr.HideLoading(mShell);
         vObject.Dispose();
+
+        if (mCone == null)
+        {
+            yield break;
+        }
 
         // Marker is placed last so it sees the layout after depth is set; only Y and Z are kept
         // from the prefab.
