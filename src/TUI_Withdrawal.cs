@@ -271,7 +271,11 @@ public class TUI_Withdrawal : TUI_Base
 			return;
 		}
 
-		int lInput = int.Parse( mWithdrawalInput.value );
+		int lInput;
+		if( !int.TryParse( mWithdrawalInput.value, out lInput ) )
+		{
+			return;
+		}
 
 		ByteArrayBuffer lBuffer = new ByteArrayBuffer();
 
