@@ -303,10 +303,17 @@ public class ZlibFilesPack
                 }
                 break;
             case HttpDownloadState.Done:
-                DoFinish();
                 res._downloadLen = htd.downloadedSize;
                 res_done = true;
-                res._error = null;
+                try
+                {
+                    DoFinish();
+                    res._error = null;
+                }
+                catch (Exception e)
+                {
+                    res._error = e.Message;
+                }
                 break;
             case HttpDownloadState.Error:
                 res_done = true;
