@@ -46,6 +46,29 @@ public class BankTests
         }
     }
 
+    // Max in take mode fills in the box's whole balance, not the money carried.
+    [Fact]
+    public void TheInsuranceBoxsMaxInTakeModeTakesTheWholeBox()
+    {
+        using (var run = new GameRun("tests/Game.Tests/Shop/box.txt"))
+        {
+            run.LoginToLobby();
+            run.Do("click " + Bottom + "SteelBox");
+            const string Panel = GameRun.Box + "UI_InsuranceBox/Panel_InsuranceBox/";
+            run.WaitFor(Panel + "SaveBtn", "sprite=SaveBtnA");
+            run.Do("type " + Panel + "Panel_Password/InputPassword/Password0/Input abc123");
+            run.Do("click " + Panel + "Panel_Password/InputPassword/Button_Submit");
+            run.WaitFor(Panel + "Panel_Box/MoneyB/Money", "label=\"20000\"");
+
+            run.Do("click " + Panel + "TakeBtn");
+            run.Do("click " + Panel + "Button_Max");
+            run.Do("click " + Panel + "Panel_Box/SetBtn");
+            string screen = run.WaitFor(Panel + "Panel_Box", "MoneyB/Money  label=\"0\"");
+            Assert.Contains("MoneyA/Money  label=\"25000\"", screen);
+            Assert.Contains("06 61 00 62 00 63 00 31 00 32 00 33 00 20 4e 00 00", run.ServerLog);
+        }
+    }
+
     [Fact]
     public void AWithdrawalAsksTheBoxPasswordThenSendsTheAmountToTheBoundCard()
     {
