@@ -185,7 +185,7 @@ public class OHulaWheel : MonoBehaviour
             // more faces.
             mShowPos        = (mMemPos + 4) % MAX_MatPic;
             byte rValue     = GetPrizeResult();
-            mResultMat      = mWheelMesh.materials;
+            mResultMat      = mWheelMesh.sharedMaterials;
             mResultMat[mShowPos]    = GetFruitMat(rValue);
 
             // The face at +3 gets a picture that differs from both the result and the face at +2,
@@ -304,7 +304,7 @@ public class OHulaWheel : MonoBehaviour
     public void SetSPResult()
     {
         mOldResult      = GetPrizeResult();
-        mResultMat      = mWheelMesh.materials;
+        mResultMat      = mWheelMesh.sharedMaterials;
         // mShowPos is 0 after Start and the result face after Encore. It is -1 before the first
         // spin, so this call needs a spin to have begun.
         mResultMat[mShowPos] = GetFruitMat(mOldResult);
