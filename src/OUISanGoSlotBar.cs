@@ -519,7 +519,7 @@ public class OUISanGoSlotBar : MonoBehaviour
                 byte tResultNdx = mSlot.PrizeData.Lottery[BarID - 1];
 
                 //聽說不需要main
-                mResultMat = mWheelMesh.materials;
+                mResultMat = mWheelMesh.sharedMaterials;
                 mResultMat[tResultPos1] = GetBaseMat(tResultNdx, 1);
 
                 //重新設定圖
@@ -605,7 +605,7 @@ public class OUISanGoSlotBar : MonoBehaviour
                     {
                         Slot.SanGoStatus = eSanGoStatus.BALANCE;
                     }
-                    mWheelMat = mWheelMesh.materials;
+                    mWheelMat = mWheelMesh.sharedMaterials;
                     mIsRunning = false;
                 }
             }
@@ -720,7 +720,7 @@ public class OUISanGoSlotBar : MonoBehaviour
                 byte tResultNdx = mBonus2Index;
 
                 //聽說不需要main
-                mResultMat = mWheelMesh.materials;
+                mResultMat = mWheelMesh.sharedMaterials;
                 mResultMat[tResultPos1] = GetBaseMat(tResultNdx, 1);
 
                 //重新設定圖
@@ -801,7 +801,7 @@ public class OUISanGoSlotBar : MonoBehaviour
 
                     mOldResult = mBonus2Index;
 
-                    mWheelMat = mWheelMesh.materials;
+                    mWheelMat = mWheelMesh.sharedMaterials;
 
                     // The forced prize applies to one spin only.
                     mStage = 0;
@@ -913,7 +913,7 @@ public class OUISanGoSlotBar : MonoBehaviour
     public void SetMaterial(byte vIndex)
     {
         //聽說不需要main
-        mWheelMat = mWheelMesh.materials;
+        mWheelMat = mWheelMesh.sharedMaterials;
         // Replaces the visible slot with the wheel material for symbol vIndex, which is 1-based.
         mWheelMat[GetIndex()] = mBaseWheelMat[vIndex - 1];
         mWheelMesh.materials = mWheelMat;
@@ -921,7 +921,7 @@ public class OUISanGoSlotBar : MonoBehaviour
 
     public void SetMaterialDark(byte vIndex)
     {
-        mWheelMat = mWheelMesh.materials;
+        mWheelMat = mWheelMesh.sharedMaterials;
         // Uses the light array on the visible slot.
         mWheelMat[GetIndex()] = mBaseMat_H[vIndex - 1];
         mWheelMesh.materials = mWheelMat;
