@@ -317,7 +317,7 @@ public class OUITreasureBar : MonoBehaviour
                 byte barPrizeKind = this.BarPrizeKind;
                 // Taking the live materials array keeps the faces the player already sees and
                 // swaps only the three landing faces before they reach the center.
-                this.mResultMat = this.mWheelMesh.materials;
+                this.mResultMat = this.mWheelMesh.sharedMaterials;
                 this.mResultMat[prizeIndex] = this.GetFruitMat(barPrizeKind, 2, 0);
                 // Read from mWheelVal at the face that is centered right now, so that neither
                 // neighbor repeats it or the prize.
