@@ -504,14 +504,18 @@ public class TUI_FruitSlot : TUI_Base
     /// Entry 0 is the anchor and is never moved. Each active entry after it is stacked 40 units
     /// apart, starting 140 above the anchor. For example, the 1st and 2nd active entries go to
     /// y+140 and y+100. Inactive entries are skipped and leave no gap. A null slot in the array
-    /// throws.
+    /// is skipped.
     /// </summary>
     private void SetInfoListPosition(GameObject[] m_InfoList)
     {
+        if (m_InfoList == null || m_InfoList[0] == null)
+            return;
         Vector3 infoPiv = m_InfoList[0].transform.localPosition;
         int index = 0;
         for (int i = 0; i < m_InfoList.Length; i++)
         {
+            if (m_InfoList[i] == null)
+                continue;
             Vector3 pos = m_InfoList[i].transform.localPosition;
             if (i == 0 || m_InfoList[i].activeSelf == false)
             {
