@@ -124,7 +124,7 @@ public class TUI_GibowSlot : TUI_Base{
             string[] zObjects = new string[]{"InfoBGs", "Auth", "Coin", "BarPrize", "SevenPrize", "Get", "Bet"};
             for(int i = 0; i < zObjects.Length; ++i){ 
                 // Missing children leave null holes in mInfoList; if none of these children exists
-                // mInfoList stays null, and SetInfoListPosition then fails on element 0.
+                // mInfoList stays null, and SetInfoListPosition then leaves the rows as they are.
                 if(FindChild("Panel_GibowSlot/InfoContainer/SlotInfo/" + zObjects[i]) != null ){
                     if(mInfoList == null){
                         mInfoList = new GameObject[zObjects.Length];
@@ -370,11 +370,14 @@ public class TUI_GibowSlot : TUI_Base{
         // Every active row after index 0 is placed 140 above the anchor and then 40 lower per
         // earlier active row, so inactive rows leave no gap. Example: anchor y = 0 with rows 1, 3
         // and 4 active gives y = 140, 100 and 60.
+        if (m_InfoList == null || m_InfoList[0] == null)
+            return;
         var m_firstPos = m_InfoList[0].transform.localPosition;
         var m_num = 0;
         for(int i = 0; i < m_InfoList.Length; i++){
+            if (m_InfoList[i] == null)
+                continue;
             var tempPos = m_InfoList[i].transform.localPosition;
-            // Assumes every entry is non-null; a child missing from the panel makes this throw.
             if(i != 0 && m_InfoList[i].activeSelf){
                 m_InfoList[i].transform.localPosition = new Vector3(tempPos.x, m_firstPos.y + 140 - m_num * 40, tempPos.z);
                 m_num++;
