@@ -244,8 +244,7 @@ public class TUI_MowCowSLot : TUI_Base
 
             for (int i = 0; i < zInfoListBGs.Length; i++)
             {
-                // Missing children leave a null slot in mInfoList, and SetInfoListPosition reads
-                // every slot, so all these names must exist in the panel.
+                // Missing children leave a null slot in mInfoList, which SetInfoListPosition skips.
                 if (FindChild("Panel_MowCowSlot/InfoContainer/SlotInfo/" + zInfoListBGs[i]))
                 {
                     if (mInfoList == null)
@@ -481,10 +480,14 @@ public class TUI_MowCowSLot : TUI_Base
     /// </summary>
     void SetInfoListPosition(GameObject[] m_InfoList)
     {
+        if (m_InfoList == null || m_InfoList[0] == null)
+            return;
         Vector3 V3_Top = m_InfoList[0].transform.localPosition;
         int zPosYCount = 0;
         for (int i = 0; i < m_InfoList.Length; i++)
         {
+            if (m_InfoList[i] == null)
+                continue;
             Vector3 v3 = m_InfoList[i].transform.localPosition;
             if (i != 0 && m_InfoList[i].activeSelf)
             {
