@@ -435,10 +435,14 @@ public class TUI_OceanSlot : TUI_Base
 	/// </summary>
 	private void SetInfoListPosition(GameObject[] m_InfoList)
 	{
+		if (m_InfoList == null || m_InfoList[0] == null)
+			return;
 		Vector3 localPosition = m_InfoList[0].transform.localPosition;
 		int num = 0;
 		for (int i = 0; i < m_InfoList.Length; i++)
 		{
+			if (m_InfoList[i] == null)
+				continue;
 			Vector3 localPosition2 = m_InfoList[i].transform.localPosition;
 			if (i != 0 && m_InfoList[i].activeSelf)
 			{
