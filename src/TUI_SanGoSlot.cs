@@ -435,10 +435,14 @@ public class TUI_SanGoSlot : TUI_Base
     /// </summary>
     private void SetInfoListPosition(GameObject[] m_InfoList)
     {
+        if (m_InfoList == null || m_InfoList[0] == null)
+            return;
         Vector3 startPos = m_InfoList[0].transform.localPosition;
         int index = 0;
         for (int i = 0; i < m_InfoList.Length; i++)
         {
+            if (m_InfoList[i] == null)
+                continue;
             Vector3 pos = m_InfoList[i].transform.localPosition;
             if (i != 0 && m_InfoList[i].activeSelf)
             {
