@@ -269,9 +269,9 @@ public class TUI_SkySonSlot : TUI_Base
 
         SetDepth(mShell);
         
-        // Reads Slot without a null check, so a failed model load throws here; otherwise polls
-        // once per frame until the machine reports finished.
-        while (!Slot.IsFinish)
+        // If the model failed to load, Slot is null and there is nothing to wait for; otherwise
+        // polls once per frame until the machine reports finished.
+        while (Slot != null && !Slot.IsFinish)
             yield return new WaitForEndOfFrame();
                
         mUIMgr.HideLoading(mShell);                
@@ -282,10 +282,11 @@ public class TUI_SkySonSlot : TUI_Base
         
         Send_IntoScene();
 
-        GameInfo.UIMgr.OpenUI(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
+        GameInfo.UIMgr.OpenUI(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), (mSlot != null ? mSlot.ShopIntroduction : ((rUI_SlotData)zValue).Introduction) + Const_Common.GetDataString(50007), Button_WelcomeMsg));
         // Auto-spin is enabled only after the welcome message opens; Button_Auto ignores clicks
         // until then.
-        mSlot.IsOpenAuto = true;
+        if (mSlot != null)
+            mSlot.IsOpenAuto = true;
         vObject.Dispose();
     }
 
@@ -391,14 +392,18 @@ public class TUI_SkySonSlot : TUI_Base
     /// <summary>
     /// Keeps entry 0 in place and stacks each other active entry downward from 140 above it in
     /// 40-unit steps: the first at +140, the second at +100. Inactive entries keep their position
-    /// and take no slot. Throws when the array is null.
+    /// and take no slot. A null array or anchor leaves the entries as they are.
     /// </summary>
     void SetInfoListPosition(GameObject[] m_InfoList)
     {
+        if (m_InfoList == null || m_InfoList[0] == null)
+            return;
         Vector3 vPos = m_InfoList[0].transform.localPosition;
         int count = 0;
         for (int i = 0; i < m_InfoList.Length; i++)
         {
+            if (m_InfoList[i] == null)
+                continue;
             Vector3 currpos = m_InfoList[i].transform.localPosition;
             if (i != 0 && m_InfoList[i].activeSelf)
             {
