@@ -176,8 +176,7 @@ public class TUI_TreasureSlot : TUI_Base
             for (int i = 0; i < zInfoName.Length; i++)
             {
                 // mInfoList is created only when one of these children exists, and any missing
-                // child leaves a null slot. SetInfoListPosition reads slot 0 and every slot
-                // without a null check.
+                // child leaves a null slot, which SetInfoListPosition skips.
                 if (FindChild("Panel_TreasureSlot/InfoContainer/SlotInfo/" + zInfoName[i]) != null)
                 {
                     if (mInfoList == null)
@@ -388,10 +387,14 @@ public class TUI_TreasureSlot : TUI_Base
     //  ==================================================
     void SetInfoListPosition(GameObject[] m_InfoList)
     {
+        if (m_InfoList == null || m_InfoList[0] == null)
+            return;
         Vector3 vStartPosition = m_InfoList[0].transform.localPosition;
         int vIndex = 0;
         for (int i = 0; i < m_InfoList.Length; i++)
         {
+            if (m_InfoList[i] == null)
+                continue;
             Vector3 vOffset = m_InfoList[i].transform.localPosition;
             if (i == 0 || m_InfoList[i].activeSelf == false)
                 continue;
