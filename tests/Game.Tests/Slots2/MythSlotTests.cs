@@ -41,4 +41,27 @@ public class MythSlotTests
             Assert.DoesNotContain("disconnected", run.ServerLog);              // every request had its answer in time
         }
     }
+
+    [Fact]
+    public void MythSpinsAFreeGameWithFewerChipsThanTheBet()
+    {
+        using (var run = new GameRun("tests/Game.Tests/Slots2/myth_free.txt"))
+        {
+            run.LoginToLobby();
+            run.Do("click " + Slots2Steps.GameList + "0000");                // downloads the game
+            run.Do("wait 1.5");
+            run.Do("click " + Slots2Steps.GameList + "0000");
+            run.WaitFor(GameRun.Box + "UI_WelcomeMsg", "Button_Confirm");
+            run.Do("click " + GameRun.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
+            run.WaitFor(Seat + "Coin", "Coin/3  sprite=N2_1");                // the exchange's 1000 chips
+            run.Do("wait 2.6");                                              // the boss's entrance
+            run.Do("click " + Buttons + "BUTTON_3");                         // the spin that starts free games
+            Slots2Steps.Sent(run, "27-8");
+            Slots2Steps.WaitForDigits(run, Seat + "Coin", "0000100");          // 100 chips left
+            run.Do("wait 10");                                               // the round ends
+            run.Do("click " + Buttons + "BUTTON_3");                         // a free spin costs nothing
+            run.Do("wait 1");
+            Assert.Equal(2, run.ServerLog.Split("<- 27-7 serial").Length - 1);
+        }
+    }
 }
