@@ -196,7 +196,7 @@ public class OUIFriendList : OUIBaseList
 		int playerID = GameInfo.RoleMgr.PlayerID;
 		string nickName = GameInfo.RoleMgr.NickName;
 		string hashSource = string.Format("{0}{1}{2}", playerID, "GetAll", "FRIEND_HASH_SALT_PLACEHOLDER");
-		string reqURL = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", webServerIP, playerID, playerID, nickName, "GetAll", hashSource.ToMD5());
+		string reqURL = string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}", webServerIP, playerID, playerID, System.Uri.EscapeDataString(nickName ?? string.Empty), "GetAll", hashSource.ToMD5());
 		yield return GameInfo.CoroutineMgr.StartCoroutine(Tools.Poster(reqURL, vObject));
 		if (!vObject.IsErr)
 		{
