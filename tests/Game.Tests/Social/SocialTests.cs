@@ -126,6 +126,27 @@ public class SocialTests
         }
     }
 
+    [Fact]
+    public void PromotionsNextPageShowsTheLaterReferrals()
+    {
+        using (var run = SocialLobby.Start("promotion.txt"))
+        {
+            run.Do("click " + SocialLobby.TopBarBot + "Promotion");
+            run.WaitFor(Promotion + "PageList/PromotionList/LabelList", "label=\"2001\"");
+            // M_playedscore.aspx Kind=2: nine referrals, seven a page
+            run.Do("click " + Promotion + "BtnList/DirectlyBtn");
+            run.WaitFor(Promotion + "PageList/DirectlyList/LabelList", "LabelList/0/1  label=\"P1\"");
+
+            // LeftBtn steps forward: the second page starts at the eighth referral
+            run.Do("click " + Promotion + "PageList/DirectlyList/ChangeList/LeftBtn");
+            Assert.Contains("NowPage  label=\"2\"", run.Player.Run("screen " + Promotion + "PageList/DirectlyList/ChangeList"));
+            string rows = run.Player.Run("screen " + Promotion + "PageList/DirectlyList/LabelList");
+            Assert.Contains("LabelList/0/1  label=\"P8\"", rows);
+            Assert.Contains("LabelList/1/1  label=\"P9\"", rows);
+            Assert.Contains("LabelList/2/1  label=\"\"", rows);
+        }
+    }
+
     // What a phone's camera reads from the texture the screen shows.
     static string ReadQrCode(string path)
     {
