@@ -165,4 +165,18 @@ public class LobbyTopBarTests
             run.WaitFor(Box + "UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/Name/Gold", "Gold  label=\"7500\"");
         }
     }
+
+    [Fact]
+    public void AnItemFromTheServerIsAddedWhenThePlayerHasNone()
+    {
+        using (var run = Lobby.Start("tests/Game.Tests/Lobby/item.txt"))
+        {
+            run.WaitForLog("-> 2-20: byte 1, int 1001, int 501, int 1");
+            run.Do("wait 0.5");
+            Assert.Equal(0, GameInfo.RoleMgr.Find_Obj(501));
+            // Each packet adds one piece, the first one too.
+            int tSent = run.ServerLog.Split("-> 2-20: ").Length - 1;
+            Assert.Equal(tSent, GameInfo.RoleMgr.Base.Item[0].Num);
+        }
+    }
 }
