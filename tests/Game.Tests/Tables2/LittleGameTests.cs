@@ -60,4 +60,25 @@ public class LittleGameTests
             Assert.Contains("<- 41-2 ", run.Log);
         }
     }
+
+    [Fact]
+    public void BasketballTakesTheNextShotAfterTheServerRefusesAPrize()
+    {
+        const string Ball = "UI_Root/Item_Root/MainCamera/UI_Basketball/Panel_Basketball/";
+        using (var run = new Tables2Run("basketball_error.txt"))
+        {
+            run.Login();
+            run.Enter(Tables2Run.GameList + "/0000", "LittleGameList/Mats/mat_game2.unity3d", List + "0000", "Start  sprite=");
+            run.Enter(List + "0000", "Basketball/Audios/aud_background.unity3d", Tables2Run.Box + "UI_WelcomeMsg", "Button_Confirm");
+            run.Click(Tables2Run.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
+            run.WaitFor(Ball + "PlayerMoney/MoneyValue", "label=\"4900\"");
+            // The prize request is refused: the start buttons come back and the next shot is played (its buy-in off).
+            run.Click(Ball + "UI_01/Button03");
+            run.WaitFor(Ball + "PlayerMoney/MoneyValue", "label=\"4700\"");
+            run.Run.WaitForLog("<- 41-4 ");
+            run.WaitFor(Ball + "UI_01", "UI_01/Button03");
+            run.Click(Ball + "UI_01/Button03");
+            run.WaitFor(Ball + "PlayerMoney/MoneyValue", "label=\"4500\"");
+        }
+    }
 }
