@@ -218,8 +218,8 @@ public class TUI_BlackJack : TUI_Base
         SetDepth(mShell);
 
         // Waits until the game module reports that setup is done; if the model bundle failed to
-        // load, mBJ is null and this throws.
-        while (!mBJ.IsInitFinish)
+        // load, mBJ is null and there is nothing to wait for.
+        while (mBJ != null && !mBJ.IsInitFinish)
         {
             yield return new WaitForEndOfFrame();
         }
@@ -232,7 +232,8 @@ public class TUI_BlackJack : TUI_Base
 
         // The enter request is sent after loading is hidden, and the wait-for-table message box
         // opens right after it.
-        Send_IntoScene();
+        if (mBJ != null)
+            Send_IntoScene();
 
         vObject.Dispose();
 
