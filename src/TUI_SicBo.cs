@@ -144,15 +144,16 @@ public class TUI_SicBo : TUI_Base
             SetDepth(mShell);
 
             // This waits frame by frame until the model finishes setting itself up. If Item_SicBo
-            // failed to load, mSB is null and this line throws.
-            while (!mSB.IsInitFinish)
+            // failed to load, mSB is null and there is nothing to wait for.
+            while (mSB != null && !mSB.IsInitFinish)
             {
                 yield return new WaitForEndOfFrame();
             }
             mUIMgr.HideLoading(mShell);
             // The join packet is sent only after initialisation, so the seat and table number are
             // already set on SB.
-            Send_IntoScene();
+            if (mSB != null)
+                Send_IntoScene();
             vObject.Dispose();
         }
         string vWelMsg = Const_Common.GetDataString(50601);
