@@ -145,14 +145,15 @@ public class TUI_NiuNiu : TUI_Base
 
 		SetDepth (mShell);
 		// Waits until the table finishes init; if the model failed to load, mNiuNiu is null and
-		// this throws.
-		while (!mNiuNiu.IsInitFinish) 
+		// there is nothing to wait for.
+		while (mNiuNiu != null && !mNiuNiu.IsInitFinish) 
         {
 			yield return new UnityEngine.WaitForEndOfFrame () ;
 		}
 
 		mUIMgr.HideLoading (mShell);
-		Send_IntoScene () ;
+		if (mNiuNiu != null)
+			Send_IntoScene () ;
 		zObject.Dispose ();
 
         string zMsg = Const_Common.GetDataString(String_Num);
