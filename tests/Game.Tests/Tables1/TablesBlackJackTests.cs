@@ -37,4 +37,20 @@ public class TablesBlackJackTests
             Assert.StartsWith("no such object", run.Player.Run("screen " + BJ));
         }
     }
+
+    [Fact]
+    public void TheWagerStageSlidesTheBetPanelIntoView()
+    {
+        using (var run = new GameRun("tests/Game.Tests/Tables1/blackjack.txt"))
+        {
+            run.LoginToLobby();
+            Tables1Steps.TapTileUntilSent(run, Tile, "<- 18-18");
+            run.WaitFor(Tables + "Table_0", "BaseBetLable");
+            run.Do("click " + Tables + "Table_0");
+            run.WaitFor(BJ + "InfoContainer/Table/Time", "sprite=BJ_numc_0");  // the wager countdown
+            run.Do("wait 0.5");  // the panel's 0.2 s slide
+            var tUI = (TUI_BlackJack)GameInfo.UIMgr.GetUI(eUI.BlackJack);
+            Assert.Equal(0f, tUI.BetContainer.transform.localPosition.x);  // shown, not parked off screen at 1000
+        }
+    }
 }
