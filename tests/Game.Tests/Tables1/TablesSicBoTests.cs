@@ -30,4 +30,16 @@ public class TablesSicBoTests
             Assert.StartsWith("no such object", run.Player.Run("screen " + SB));
         }
     }
+
+    [Fact]
+    public void AJoinRecordForThePlayersOwnSeatShowsItsMoneyOnTheOwnPlace()
+    {
+        using (var run = new GameRun("tests/Game.Tests/Tables1/sicbo_ownseat.txt"))
+        {
+            run.LoginToLobby();
+            Tables1Steps.TapTileUntilSent(run, Tile, "<- 20-19");
+            run.WaitForLog("-> 20-2");
+            run.WaitFor(Me + "NowMoney/Value", "label=\"4900\"");  // the record's money, not DoInto's 5000
+        }
+    }
 }
