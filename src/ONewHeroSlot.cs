@@ -910,11 +910,10 @@ public class ONewHeroSlot : OBaseSlot
         mRateIndex = 0;
         int tTotalIndex = 0;
         int tSatisfiedRate = 0;
-        // Random.Range with int arguments leaves out the upper bound, so the draw is from 1 to
-        // tTotalRate-1. Example: rates 3,5,2 give a total of 10 and a draw of 1..9; a draw of 1-3
-        // picks index 0, 4-8 picks index 1, and 9 picks index 2. The last entry can only win if
-        // the total is more than its own rate.
-        tSatisfiedRate = UnityEngine.Random.Range(1, tTotalRate);
+        // Random.Range with int arguments leaves out the upper bound, hence the +1 so the draw is
+        // from 1 to tTotalRate. Example: rates 3,5,2 give a total of 10; a draw of 1-3 picks
+        // index 0, 4-8 picks index 1, and 9-10 picks index 2.
+        tSatisfiedRate = UnityEngine.Random.Range(1, tTotalRate + 1);
         // If every rate is zero, tTotalRate is 0 and the loop never runs, so mRateIndex stays 0.
         for (int i = 0; i < tCount; i++)
         {
