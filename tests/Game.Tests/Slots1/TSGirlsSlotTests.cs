@@ -31,4 +31,20 @@ public class TSGirlsSlotTests
             run.Leave("UI_TSGirlsSlot", "23-4");
         }
     }
+
+    // Five wilds on the top row pay on a line (kind 10): the win counts up to 500 times the bet multiple of 10.
+    [Fact]
+    public void FiveWildsOnALineShowTheirWin()
+    {
+        using (var run = new SlotRun("tsgirls_wild.txt"))
+        {
+            run.EnterFirstTable("12");
+            run.ExchangeCoins(Slot + "InfoContainer/SlotInfo/Coin/Num", "4");
+            run.Click(Slot + "UI_TS00/01/Button02");
+            run.Click(Slot + "UI_TS00/01/Button04");
+            run.Run.Do("wait 1");
+            run.Click(Slot + "UI_TS00/01/Button03");
+            run.WaitForDigits(Slot + "InfoContainer/SlotInfo/Get/Num", "0005000");
+        }
+    }
 }
