@@ -124,7 +124,7 @@ public class TUI_Bingo : TUI_Base
 		TableID.Value = ((rUI_Bingo)zValue).TableID;
 		SetDepth(mShell);
 		mPanel_Bingo.GetComponent<UIPanel>().depth = 2;
-		while (!mBingo.IsInitFinish)
+		while (mBingo != null && !mBingo.IsInitFinish)
 		{
 			yield return new WaitForEndOfFrame();
 		}
@@ -133,7 +133,10 @@ public class TUI_Bingo : TUI_Base
 		GameInfo.UIMgr.OpenUI(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), vWelcomeMsg, Button_WelcomeMsg));
 		// Entry into the table happens only after initialisation finishes and the welcome message
 		// is open.
-		mBingo.DoInTo((rUI_Bingo)zValue);
+		if (mBingo != null)
+		{
+			mBingo.DoInTo((rUI_Bingo)zValue);
+		}
 		vObject.Dispose();
 	}
 
