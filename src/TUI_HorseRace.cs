@@ -194,7 +194,7 @@ public class TUI_HorseRace : TUI_Base
             GameInfo.Common.TopBar.HideTopBar();
 
             // 初始化
-            while (mHorseRace.IsInitFinish == false)
+            while (mHorseRace != null && mHorseRace.IsInitFinish == false)
                 yield return new WaitForEndOfFrame();
 
             // Table and seat are stored before SendServerBuildEnd, which writes them into the
