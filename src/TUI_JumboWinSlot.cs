@@ -210,7 +210,7 @@ public class TUI_JumboWinSlot : TUI_Base
 
             // Waits for the slot to be ready before hiding the loading screen and sending the
             // entry message.
-            while (!Slot.IsInitFinish)
+            while (Slot != null && !Slot.IsInitFinish)
                 yield return new WaitForEndOfFrame();
 
             mUIMgr.HideLoading(mShell);
@@ -220,12 +220,13 @@ public class TUI_JumboWinSlot : TUI_Base
 
             Send_IntoScene();
 
-            GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(
-                eUI.WelcomeMsg,
-                new rUI_WelcomeMsg(
-                    Const_Common.GetDataString(40010),
-                    mSlot.ShopIntroduction + Const_Common.GetDataString(50007),
-                    Button_WelcomeMsg));
+            if (mSlot != null)
+                GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(
+                    eUI.WelcomeMsg,
+                    new rUI_WelcomeMsg(
+                        Const_Common.GetDataString(40010),
+                        mSlot.ShopIntroduction + Const_Common.GetDataString(50007),
+                        Button_WelcomeMsg));
 
             aObject.Dispose();
         }
