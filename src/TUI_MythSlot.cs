@@ -182,8 +182,8 @@ public class TUI_MythSlot : TUI_Base
             SetDepth(mShell);
 
             // This waits with no time limit for the machine to finish setting up. If the model
-            // failed to load, Slot is null and this line throws.
-            while(!this.Slot.IsInitFinish)
+            // failed to load, Slot is null and there is nothing to wait for.
+            while(this.Slot != null && !this.Slot.IsInitFinish)
             {
                 yield return new WaitForEndOfFrame();
             }
@@ -193,9 +193,11 @@ public class TUI_MythSlot : TUI_Base
             // fit the current game.
             GameInfo.RoleMgr.GameKind = GameType;
             GameInfo.SlotMgr.LoadHistoryRecord();
-            this.Send_IntoScene();
+            if (mSlot != null)
+                this.Send_IntoScene();
 
-            GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007), new OnUIClickEvent(Button_WelcomeMsg)));
+            if (mSlot != null)
+                GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007), new OnUIClickEvent(Button_WelcomeMsg)));
         }
     }
 
