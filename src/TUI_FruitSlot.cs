@@ -348,9 +348,9 @@ public class TUI_FruitSlot : TUI_Base
         //------------------------
         SetDepth(mShell);
 
-        // Waits one frame at a time until the machine reports its setup is done. Slot is read here
-        // without a null check, so a missing model keeps this loop from ending normally.
-        while (Slot.IsInitFinish != true)
+        // Waits one frame at a time until the machine reports its setup is done. If the model
+        // failed to load, Slot is null and there is nothing to wait for.
+        while (Slot != null && Slot.IsInitFinish != true)
         {
             yield return new WaitForEndOfFrame();
         }
@@ -368,11 +368,12 @@ public class TUI_FruitSlot : TUI_Base
         Send_IntoScene();
 
         // Closing the welcome box starts the coin exchange through Button_WelcomeMsg.
-        GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(
-            eUI.WelcomeMsg,
-            new rUI_WelcomeMsg(Const_Common.GetDataString(40010),
-            mSlot.ShopIntroduction + Const_Common.GetDataString(50007),
-            Button_WelcomeMsg));
+        if (mSlot != null)
+            GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(
+                eUI.WelcomeMsg,
+                new rUI_WelcomeMsg(Const_Common.GetDataString(40010),
+                mSlot.ShopIntroduction + Const_Common.GetDataString(50007),
+                Button_WelcomeMsg));
         //UnloadResource
         vObject.Dispose(); vObject = null;
     }
