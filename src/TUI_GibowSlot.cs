@@ -218,7 +218,7 @@ public class TUI_GibowSlot : TUI_Base{
         SetInfoListPosition(mInfoList);
         SetDepth(mShell);
         //***************************************************
-        while(Slot.IsInitFinish == false){
+        while(Slot != null && Slot.IsInitFinish == false){
             yield return new WaitForEndOfFrame();
         }
         // The game kind and history are set before the enter-scene message goes out, and the
@@ -228,9 +228,10 @@ public class TUI_GibowSlot : TUI_Base{
         GameInfo.RoleMgr.GameKind = (( rUI_SlotData )zValue).GameType;
         GameInfo.SlotMgr.LoadHistoryRecord();
         Send_IntoScene();
-        GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg,
-            new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007),
-                Button_WelcomeMsg));
+        if(mSlot != null)
+            GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg,
+                new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007),
+                    Button_WelcomeMsg));
         vObject .Dispose();
     }
 
