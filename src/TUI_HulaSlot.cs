@@ -245,9 +245,9 @@ public class TUI_HulaSlot : TUI_Base
         SetInfoListPosition(mInfoList);
         SetDepth(mShell);
         FindChild("Panel_HulaSlot").transform.localPosition = new Vector3(0, 0, 11);
-        // Loading stays visible until the slot model finishes its own setup; this waits on Slot,
-        // so it needs Item_HulaSlot to have loaded.
-        while (!Slot.IsInitFinish)
+        // Loading stays visible until the slot model finishes its own setup; if Item_HulaSlot
+        // failed to load, Slot is null and there is nothing to wait for.
+        while (Slot != null && !Slot.IsInitFinish)
         {
             yield return new WaitForEndOfFrame();
         }
@@ -260,7 +260,10 @@ public class TUI_HulaSlot : TUI_Base
         //入場封包
         Send_IntoScene();
 
-        GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
+        if (mSlot != null)
+        {
+            GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
+        }
 
         // One TResObject is reused for every bundle load above, so each Obj is read straight after
         // its own load, before the next load replaces it.
