@@ -365,7 +365,7 @@ public class TUI_MowCowSLot : TUI_Base
         SetDepth(mShell);
 
         //故意等的
-        while (!Slot.IsInitFinish)
+        while (Slot != null && !Slot.IsInitFinish)
         {
             yield return new WaitForEndOfFrame();
         }
@@ -380,7 +380,8 @@ public class TUI_MowCowSLot : TUI_Base
         Send_IntoScene();
         
         //一開始跳出歡迎訊息
-        GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), this.mSlot.ShopIntroduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
+        if (this.mSlot != null)
+            GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), this.mSlot.ShopIntroduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
         //釋放VObject
         vObject.Dispose();
     }
