@@ -312,7 +312,7 @@ public class TUI_OceanSlot : TUI_Base
 		base.SetDepth(this.mShell);
 		// Loading stays on screen until the slot reports its init is finished, and only then is
 		// the scene entered and the welcome shown.
-		while (!this.Slot.IsInitFinish)
+		while (this.Slot != null && !this.Slot.IsInitFinish)
 		{
 			yield return new WaitForEndOfFrame();
 		}
@@ -321,7 +321,10 @@ public class TUI_OceanSlot : TUI_Base
 		GameInfo.SlotMgr.LoadHistoryRecord();
 		this.Send_IntoScene();
 		// Dismissing this message calls Button_WelcomeMsg, which starts the coin change.
-		GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), this.mSlot.ShopIntroduction + Const_Common.GetDataString(50007), new OnUIClickEvent(this.Button_WelcomeMsg)));
+		if (this.mSlot != null)
+		{
+			GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), this.mSlot.ShopIntroduction + Const_Common.GetDataString(50007), new OnUIClickEvent(this.Button_WelcomeMsg)));
+		}
 		vObject.Dispose();
 		yield break;
 	}
