@@ -285,7 +285,7 @@ public class TUI_TreasureSlot : TUI_Base
         SetDepth(mShell);
 
         //等Slot初始化完成
-        while (!Slot.IsInitFinish)
+        while (Slot != null && !Slot.IsInitFinish)
             yield return new WaitForEndOfFrame();
 
         mUIMgr.HideLoading(mShell);
@@ -299,9 +299,10 @@ public class TUI_TreasureSlot : TUI_Base
         //CARRAY INFO
         Send_IntoScene();
 
-        GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg,
-            new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007),
-            Button_WelcomeMsg));
+        if (mSlot != null)
+            GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg,
+                new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007),
+                Button_WelcomeMsg));
         #endregion
 
         vObject.Dispose();
