@@ -20,6 +20,7 @@ public class TablesRedDogTests
             // The welcome box's OK brings the player's coins to the table (31-17); only then can a chip be bet.
             run.Do("click " + GameRun.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
             run.WaitForLog("<- 31-17 serial");
+            run.WaitFor(RD + "InfoContainer/PlayerInfo/Money/MoneyValue", "label=\"5000\"");
             run.Do("click " + RD + "Container/BetContainer");
             // The round's stages come over time: the first two cards turn over, then the middle one.
             run.WaitFor(RD + "InfoContainer/Bank/Card1", "texture=S_02");  // colour 1, number 2
