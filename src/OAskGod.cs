@@ -171,7 +171,7 @@ public class OAskGod : OBaseTableGame
     private void Awake()
     {
         base.Awake();
-        afy = (TUI_AskGod)GameInfo.UIMgr.GetUI(eUI.AskGod);
+        mGameUI = (TUI_AskGod)GameInfo.UIMgr.GetUI(eUI.AskGod);
 
         mTotalResult = new GameObject[Const_AskGod.ReslutCount];
 
@@ -286,7 +286,7 @@ public class OAskGod : OBaseTableGame
 
     private TUI_AskGod GetUI()
     {
-        return (TUI_AskGod)afy;
+        return (TUI_AskGod)mGameUI;
     }
 
     private void SetPlayerCoin(int vMoney)

@@ -286,7 +286,7 @@ public class OBaccarat : OBaseTableGame
         transform.localEulerAngles = new Vector3(0, 0, 0);
         transform.localScale = new Vector3(1, 1, 1);
 
-        afy = GameInfo.UIMgr.GetUI(eUI.Baccarat);
+        mGameUI = GameInfo.UIMgr.GetUI(eUI.Baccarat);
         StartCoroutine(Init());
     }
 
@@ -428,13 +428,13 @@ public class OBaccarat : OBaseTableGame
             {
                 for (int j = 0; j < mMaxCardNum; j++)
                 {
-                    mCard[i].Card_Tex[j] = afy.FindChild("Panel_Baccarat/InfoContainer/BankerCard/Card" + (j + 1)).
+                    mCard[i].Card_Tex[j] = mGameUI.FindChild("Panel_Baccarat/InfoContainer/BankerCard/Card" + (j + 1)).
                         GetComponent<UITexture>();
 
                     mCard[i].Card_Tex[j].gameObject.SetActive(false);
                 }
 
-                mCard[i].Card_Point = afy.FindChild("Panel_Baccarat/InfoContainer/BankerCard/Point").
+                mCard[i].Card_Point = mGameUI.FindChild("Panel_Baccarat/InfoContainer/BankerCard/Point").
                     GetComponent<UILabel>();
                 mCard[i].Card_Point.text = "";
             }
@@ -442,13 +442,13 @@ public class OBaccarat : OBaseTableGame
             {
                 for (int j = 0; j < mMaxCardNum; j++)
                 {
-                    mCard[i].Card_Tex[j] = afy.FindChild("Panel_Baccarat/InfoContainer/PlayerCard/Card" + (j + 1)).
+                    mCard[i].Card_Tex[j] = mGameUI.FindChild("Panel_Baccarat/InfoContainer/PlayerCard/Card" + (j + 1)).
                         GetComponent<UITexture>();
 
                     mCard[i].Card_Tex[j].gameObject.SetActive(false);
                 }
 
-                mCard[i].Card_Point = afy.FindChild("Panel_Baccarat/InfoContainer/PlayerCard/Point").GetComponent<UILabel>();
+                mCard[i].Card_Point = mGameUI.FindChild("Panel_Baccarat/InfoContainer/PlayerCard/Point").GetComponent<UILabel>();
                 mCard[i].Card_Point.text = "";
             }
         }
@@ -457,23 +457,23 @@ public class OBaccarat : OBaseTableGame
         {
             string tStr = "Panel_Baccarat/InfoContainer/Table/Background/" + Const_Baccarat.POKER_BCT_BETAREANAME[i];
 
-            mBetArea[i].Area_Frame = afy.FindChild(tStr + "/Frame").gameObject;
+            mBetArea[i].Area_Frame = mGameUI.FindChild(tStr + "/Frame").gameObject;
             mBetArea[i].Area_Frame.SetActive(false);
 
-            mBetArea[i].Area_TotalMoney_Label = afy.FindChild(tStr + "/TotalMoney").GetComponent<UILabel>();
+            mBetArea[i].Area_TotalMoney_Label = mGameUI.FindChild(tStr + "/TotalMoney").GetComponent<UILabel>();
             mBetArea[i].Area_TotalMoney_Label.text = "";
 
-            mBetArea[i].Area_BetMoney_Label = afy.FindChild(tStr + "/BetMoney").GetComponent<UILabel>();
+            mBetArea[i].Area_BetMoney_Label = mGameUI.FindChild(tStr + "/BetMoney").GetComponent<UILabel>();
             mBetArea[i].Area_BetMoney_Label.text = "";
         }
 
-        mStageKind = afy.FindChild("Panel_Baccarat/InfoContainer/StageInfo/NowKind").GetComponent<UISprite>();
+        mStageKind = mGameUI.FindChild("Panel_Baccarat/InfoContainer/StageInfo/NowKind").GetComponent<UISprite>();
         mStageKind.gameObject.SetActive(false);
 
-        mBetTimeSprite = afy.FindChild("Panel_Baccarat/InfoContainer/Table/StageKind").GetComponent<UISprite>();
+        mBetTimeSprite = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/StageKind").GetComponent<UISprite>();
         mBetTimeSprite.gameObject.SetActive(false);
 
-        mResultSprite = afy.FindChild("Panel_Baccarat/InfoContainer/Table/Result").GetComponent<UISprite>();
+        mResultSprite = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/Result").GetComponent<UISprite>();
         mResultSprite.gameObject.SetActive(false);
 
         #region 開牌用的結算方式
@@ -481,7 +481,7 @@ public class OBaccarat : OBaseTableGame
         // =======================================================
         // 宣告四個手牌位置的價值
         // =======================================================
-        mShowCardList_A = afy.FindChild("Panel_Baccarat/InfoContainer/ShowCard/Card_list1").gameObject;
+        mShowCardList_A = mGameUI.FindChild("Panel_Baccarat/InfoContainer/ShowCard/Card_list1").gameObject;
         mCardList_A_Open = new UITexture[4];
         mCardList_A_Hide = new UITexture[4];
 
@@ -492,7 +492,7 @@ public class OBaccarat : OBaseTableGame
         }
         mShowCardList_A.SetActive(false);
 
-        mShowCardList_B = afy.FindChild("Panel_Baccarat/InfoContainer/ShowCard/Card_list2").gameObject;
+        mShowCardList_B = mGameUI.FindChild("Panel_Baccarat/InfoContainer/ShowCard/Card_list2").gameObject;
         mCardList_B_Open = new UITexture[2];
         mCardList_B_Hide = new UITexture[2];
         for (int i = 0; i < mCardList_B_Open.Length; i++)
@@ -522,21 +522,21 @@ public class OBaccarat : OBaseTableGame
         // =======================================================
         // 設定下注超過100的時候，顯示要下注之值
         // =======================================================
-        mBetInfo = afy.FindChild("Panel_Baccarat/Panel_BetTable").AddComponent<OUIBaccaratBetTable>();
-        mFlyCoin = afy.FindChild("Panel_Baccarat/InfoContainer/Table/BetContainer").AddComponent<OUIFlyCoin>();
-        mFlyCoin.TempContainer = afy.FindChild("Panel_Baccarat/InfoContainer/Table/BetContainer/TempContainer").gameObject;
+        mBetInfo = mGameUI.FindChild("Panel_Baccarat/Panel_BetTable").AddComponent<OUIBaccaratBetTable>();
+        mFlyCoin = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/BetContainer").AddComponent<OUIFlyCoin>();
+        mFlyCoin.TempContainer = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/BetContainer/TempContainer").gameObject;
 
-        mItem_Bet = afy.FindChild("Panel_Baccarat/InfoContainer/Table/Background/Item_Bet").gameObject;
+        mItem_Bet = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/Background/Item_Bet").gameObject;
 
         mBetContainer = new GameObject[mMaxBetAreaNum];
         for (int i = 0; i < mBetContainer.Length; i++)
         {
-            mBetContainer[i] = afy.FindChild("Panel_Baccarat/InfoContainer/Table/BetContainer/BetContainer" + i.ToString()).gameObject;
+            mBetContainer[i] = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/BetContainer/BetContainer" + i.ToString()).gameObject;
         }
 
         for (int i = 0; i < mBetContainer.Length; i++)
         {
-            afy.OnUIClick("Panel_Baccarat/InfoContainer/Table/BetContainer/BetContainer" + i.ToString(), this.Button_DoBet, i);
+            mGameUI.OnUIClick("Panel_Baccarat/InfoContainer/Table/BetContainer/BetContainer" + i.ToString(), this.Button_DoBet, i);
         }
 
         // The coin pool must exist before the clock and count arrays are built. The bet clicks
@@ -547,9 +547,9 @@ public class OBaccarat : OBaseTableGame
         // 設定倒數計時器秒數
         // =======================================================
         mClock = new rCowCowClock();
-        mClock.Clock = afy.FindChild("Panel_Baccarat/InfoContainer/Table/Time").gameObject;
-        mClock.Time0 = afy.FindChild("Panel_Baccarat/InfoContainer/Table/Time/Num_0").GetComponent<UISprite>();
-        mClock.Time1 = afy.FindChild("Panel_Baccarat/InfoContainer/Table/Time/Num_1").GetComponent<UISprite>();
+        mClock.Clock = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/Time").gameObject;
+        mClock.Time0 = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/Time/Num_0").GetComponent<UISprite>();
+        mClock.Time1 = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/Time/Num_1").GetComponent<UISprite>();
         mClock.Clock.SetActive(false);
 
         mSelfCoinCount = new ushort[mMaxBetAreaNum][];
@@ -580,8 +580,8 @@ public class OBaccarat : OBaseTableGame
 
         for (int i = 0; i < mAreaBetValue.Length; i++)
         {
-            mAreaBetValue[i] = afy.FindChild("Panel_Baccarat/InfoContainer/Table/Background/" + Const_Baccarat.POKER_BCT_BETAREANAME[i + 1] + "/TotalMoney").GetComponent<UILabel>();
-            mPlayerBetValue[i] = afy.FindChild("Panel_Baccarat/InfoContainer/Table/Background/" + Const_Baccarat.POKER_BCT_BETAREANAME[i + 1] + "/BetMoney").GetComponent<UILabel>();
+            mAreaBetValue[i] = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/Background/" + Const_Baccarat.POKER_BCT_BETAREANAME[i + 1] + "/TotalMoney").GetComponent<UILabel>();
+            mPlayerBetValue[i] = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/Background/" + Const_Baccarat.POKER_BCT_BETAREANAME[i + 1] + "/BetMoney").GetComponent<UILabel>();
             mBetValue[i] = 0;
             mAreaBetValue[i].text = "0";
             mPlayerBetValue[i].text = "0";
@@ -592,63 +592,63 @@ public class OBaccarat : OBaseTableGame
         mAreaWinLose = new byte[mMaxBetAreaNum];
         mPlayerWinData = new rBarractPlayerWinData();
 
-        afy.OnUIClick("Panel_Baccarat/InfoContainer/Button_Exit", this.OpenButtonInfo);
-        afy.OnUIClick("Panel_Baccarat/InfoContainer/Button_Info/List/Exit", this.Button_Exit);
+        mGameUI.OnUIClick("Panel_Baccarat/InfoContainer/Button_Exit", this.OpenButtonInfo);
+        mGameUI.OnUIClick("Panel_Baccarat/InfoContainer/Button_Info/List/Exit", this.Button_Exit);
 
-        mButton_Info = afy.FindChild("Panel_Baccarat/InfoContainer/Button_Info").gameObject;
+        mButton_Info = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Button_Info").gameObject;
         mButton_Info.SetActive(false);
 
-        mLessLabel = afy.FindChild("Panel_Baccarat/InfoContainer/Table/CarNumber/LessLabel").GetComponent<UILabel>();
+        mLessLabel = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/CarNumber/LessLabel").GetComponent<UILabel>();
         mLessLabel.text = "0";
 
-        mUseLabel = afy.FindChild("Panel_Baccarat/InfoContainer/Table/CarNumber/UseLabel").GetComponent<UILabel>();
+        mUseLabel = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/CarNumber/UseLabel").GetComponent<UILabel>();
         mUseLabel.text = "0";
 
         mTalbeInfo = new BaccaratTalbeInfo();
-        mTableResult = afy.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/List").AddComponent<OUIResultData>();
+        mTableResult = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/List").AddComponent<OUIResultData>();
         mTableResult.GameType = (int)Const_Game.eGameKind.Baccarat;
 
         mGuessRoadSprite_Banker = new UISprite[3];
         mGuessRoadSprite_Player = new UISprite[3];
 
-        mGuessRoadSprite_Banker[0] = afy.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/List_Road/Banker/Big").GetComponent<UISprite>();
-        mGuessRoadSprite_Banker[1] = afy.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/List_Road/Banker/Small").GetComponent<UISprite>();
-        mGuessRoadSprite_Banker[2] = afy.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/List_Road/Banker/Cock").GetComponent<UISprite>();
+        mGuessRoadSprite_Banker[0] = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/List_Road/Banker/Big").GetComponent<UISprite>();
+        mGuessRoadSprite_Banker[1] = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/List_Road/Banker/Small").GetComponent<UISprite>();
+        mGuessRoadSprite_Banker[2] = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/List_Road/Banker/Cock").GetComponent<UISprite>();
 
-        mGuessRoadSprite_Player[0] = afy.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/List_Road/Player/Big").GetComponent<UISprite>();
-        mGuessRoadSprite_Player[1] = afy.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/List_Road/Player/Small").GetComponent<UISprite>();
-        mGuessRoadSprite_Player[2] = afy.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/List_Road/Player/Cock").GetComponent<UISprite>();
+        mGuessRoadSprite_Player[0] = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/List_Road/Player/Big").GetComponent<UISprite>();
+        mGuessRoadSprite_Player[1] = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/List_Road/Player/Small").GetComponent<UISprite>();
+        mGuessRoadSprite_Player[2] = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/List_Road/Player/Cock").GetComponent<UISprite>();
 
-        afy.OnUIClick("Panel_Baccarat/InfoContainer/Table/OpenGameResult", this.Button_OpenResult);
+        mGameUI.OnUIClick("Panel_Baccarat/InfoContainer/Table/OpenGameResult", this.Button_OpenResult);
 
-        mBankerPointSprite = afy.FindChild("Panel_Baccarat/InfoContainer/Table/BN/Point").GetComponent<UISprite>();
+        mBankerPointSprite = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/BN/Point").GetComponent<UISprite>();
         mBankerPointSprite.gameObject.SetActive(false);
 
-        mPlayerPointSprite = afy.FindChild("Panel_Baccarat/InfoContainer/Table/PN/Point").GetComponent<UISprite>();
+        mPlayerPointSprite = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/PN/Point").GetComponent<UISprite>();
         mPlayerPointSprite.gameObject.SetActive(false);
 
         mSelfInfo = new rCowCowTableSelfInfo();
-        OUISymbol tSymbol = afy.FindChild("Panel_Baccarat/InfoContainer/SelfInfo/Coin/Symbol").AddComponent<OUISymbol>();
-        tSymbol.UI = afy;
+        OUISymbol tSymbol = mGameUI.FindChild("Panel_Baccarat/InfoContainer/SelfInfo/Coin/Symbol").AddComponent<OUISymbol>();
+        tSymbol.UI = mGameUI;
         tSymbol.GameType = (int)Const_Game.eGameKind.Baccarat;
         tSymbol.LoadHeadPic(GameInfo.RoleMgr.Base.PlayerID, false);
-        mSelfInfo.Name = afy.FindChild("Panel_Baccarat/InfoContainer/SelfInfo/Name").GetComponent<UILabel>();
-        mSelfInfo.Money = afy.FindChild("Panel_Baccarat/InfoContainer/SelfInfo/Coin/Money").GetComponent<UILabel>();
+        mSelfInfo.Name = mGameUI.FindChild("Panel_Baccarat/InfoContainer/SelfInfo/Name").GetComponent<UILabel>();
+        mSelfInfo.Money = mGameUI.FindChild("Panel_Baccarat/InfoContainer/SelfInfo/Coin/Money").GetComponent<UILabel>();
         mSelfInfo.Name.text = GameInfo.RoleMgr.NickName;
         mSelfInfo.Money.text = GameInfo.RoleMgr.GMoney.ToString();
 
-        afy.OnUIClick("Panel_Baccarat/InfoContainer/OnLinePlayer", this.Button_OnlinePlayer);
+        mGameUI.OnUIClick("Panel_Baccarat/InfoContainer/OnLinePlayer", this.Button_OnlinePlayer);
 
-        mNowGameSpriteA = afy.FindChild("Panel_Baccarat/InfoContainer/StageInfo/Game/A").GetComponent<UISprite>();
-        mNowGameSpriteB = afy.FindChild("Panel_Baccarat/InfoContainer/StageInfo/Game/B").GetComponent<UISprite>();
+        mNowGameSpriteA = mGameUI.FindChild("Panel_Baccarat/InfoContainer/StageInfo/Game/A").GetComponent<UISprite>();
+        mNowGameSpriteB = mGameUI.FindChild("Panel_Baccarat/InfoContainer/StageInfo/Game/B").GetComponent<UISprite>();
         mNowGameCount = 0;
 
-        mNum = afy.FindChild("Panel_Baccarat/InfoContainer/SelfInfo/WinValue").AddComponent<OUINum>();
+        mNum = mGameUI.FindChild("Panel_Baccarat/InfoContainer/SelfInfo/WinValue").AddComponent<OUINum>();
         mNum.Init("w", eNumKind.NONE, -47, 0);
         mNum.ShowSigns = true;
         mNum.gameObject.SetActive(false);
 
-        mOEffect4 = afy.FindChild("Panel_Baccarat/InfoContainer/Table/EF").AddComponent<OPushDots_Effect4>();
+        mOEffect4 = mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/EF").AddComponent<OPushDots_Effect4>();
         mOEffect4.HideWaitStart();
         this.IsInitFinish = true;
     }
@@ -759,7 +759,7 @@ public class OBaccarat : OBaseTableGame
 
         yield return GameInfo.CoroutineMgr.StartCoroutine(GameInfo.DataMgr.LoadTexture(tPath, "Mat_BaccaratTable", "Ba_BG3" + GameInfo.RoleMgr.LanguageString, tObject));
 
-        afy.FindChild("Panel_Baccarat/InfoContainer/Table/Background").GetComponent<UITexture>().mainTexture = tObject.Obj as Texture;
+        mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/Background").GetComponent<UITexture>().mainTexture = tObject.Obj as Texture;
         tObject.Dispose();
     }
 
@@ -853,7 +853,7 @@ public class OBaccarat : OBaseTableGame
     #region 牌局
     private TUI_Baccarat GetUI()
     {
-        return ((TUI_Baccarat)this.afy);
+        return ((TUI_Baccarat)this.mGameUI);
     }
 
     /// <summary>
@@ -1272,10 +1272,10 @@ public class OBaccarat : OBaseTableGame
         this.mTalbeInfo.ResultDataInfo.Result = new List<GameResult>();
         this.mTalbeInfo.ResultDataInfo.Container = new List<int>();
         this.mTalbeInfo.PrizeNum = (byte)iPrizeKind.Count;
-        this.mTalbeInfo.ZoneObj = this.afy.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/List").gameObject;
+        this.mTalbeInfo.ZoneObj = this.mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/List").gameObject;
         this.mTalbeInfo.MoveX = 17f;
         this.mTalbeInfo.MoveY = -17f;
-        this.mTalbeInfo.CopyObj = this.afy.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/CopyItem").gameObject;
+        this.mTalbeInfo.CopyObj = this.mGameUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameResult/CopyItem").gameObject;
         this.mTalbeInfo.TotalPrintRange = 8;
 
         for (int i = 0; i < iPrizeKind.Count; i++)

@@ -8,7 +8,6 @@ public abstract class OBaseTableGame : MonoBehaviour {
     #region == Field ==
     protected TUI_Base mGameUI;
     protected TUI_Base mUI { get { return mGameUI; } set { mGameUI = value; } } // OSicBo's name for mGameUI
-    protected TUI_Base afy { get { return mGameUI; } set { mGameUI = value; } }
     private int mGameKind;
     private byte mMineSeatIdx;
     private bool mIsIntoFinish;

@@ -96,7 +96,7 @@ public class OBasketball : OBaseTableGame
     private void Awake()
     {
         base.Awake();
-        this.afy = GameInfo.UIMgr.GetUI(eUI.Basketball);
+        this.mGameUI = GameInfo.UIMgr.GetUI(eUI.Basketball);
 
         mTotalResult = new GameObject[Const_Basketball.ReslutCount];
 
@@ -121,14 +121,14 @@ public class OBasketball : OBaseTableGame
 
     private void AudioInit()
     {
-        mAud_Background1 = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Basketball/AudioContainer/Aud_Background1"), eAudio.Music);
-        mAud_Start = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Basketball/AudioContainer/Aud_Start"), eAudio.Sound);
-        mAud_Switch = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Basketball/AudioContainer/Aud_Switch"), eAudio.Sound);
-        mAud_Hit1 = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Basketball/AudioContainer/Aud_Hit1"), eAudio.Sound);
-        mAud_Hit2 = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Basketball/AudioContainer/Aud_Hit2"), eAudio.Sound);
-        mAud_Win = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Basketball/AudioContainer/Aud_Win"), eAudio.Sound);
-        mAud_Lose = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Basketball/AudioContainer/Aud_Lose"), eAudio.Sound);
-        mAud_GetMoney = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Basketball/AudioContainer/Aud_GetMoney"), eAudio.Sound);
+        mAud_Background1 = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Basketball/AudioContainer/Aud_Background1"), eAudio.Music);
+        mAud_Start = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Basketball/AudioContainer/Aud_Start"), eAudio.Sound);
+        mAud_Switch = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Basketball/AudioContainer/Aud_Switch"), eAudio.Sound);
+        mAud_Hit1 = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Basketball/AudioContainer/Aud_Hit1"), eAudio.Sound);
+        mAud_Hit2 = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Basketball/AudioContainer/Aud_Hit2"), eAudio.Sound);
+        mAud_Win = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Basketball/AudioContainer/Aud_Win"), eAudio.Sound);
+        mAud_Lose = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Basketball/AudioContainer/Aud_Lose"), eAudio.Sound);
+        mAud_GetMoney = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Basketball/AudioContainer/Aud_GetMoney"), eAudio.Sound);
     }
 
     /// <summary>
@@ -262,7 +262,7 @@ public class OBasketball : OBaseTableGame
 
     private TUI_Basketball GetUI()
     {
-        return (TUI_Basketball)this.afy;
+        return (TUI_Basketball)this.mGameUI;
     }
 
     void SetPlayerCoin(int vMoney)
@@ -282,42 +282,42 @@ public class OBasketball : OBaseTableGame
 
         this.StartCoroutine(this.LoadAllAudio());
 
-        mBtn_CancelAuto = this.afy.FindChild("Panel_Basketball/UI_01/Button06");
-        mBtn_Continue = this.afy.FindChild("Panel_Basketball/UI_01/Button05");
+        mBtn_CancelAuto = this.mGameUI.FindChild("Panel_Basketball/UI_01/Button06");
+        mBtn_Continue = this.mGameUI.FindChild("Panel_Basketball/UI_01/Button05");
 
-        mStartAni = this.afy.FindChild("Panel_Basketball/UI_02/BB01/02_A");
-        mBallRim = this.afy.FindChild("Panel_Basketball/UI_02/BB01/01_A");
-        mWinCount.Base = this.afy.FindChild("Panel_Basketball/UI_02/BB02");
+        mStartAni = this.mGameUI.FindChild("Panel_Basketball/UI_02/BB01/02_A");
+        mBallRim = this.mGameUI.FindChild("Panel_Basketball/UI_02/BB01/01_A");
+        mWinCount.Base = this.mGameUI.FindChild("Panel_Basketball/UI_02/BB02");
 
-        mWinCount.Number0 = this.afy.FindChild("Panel_Basketball/UI_02/BB02/B02/Number/0").GetComponent<UISprite>();
-        mWinCount.Number1 = this.afy.FindChild("Panel_Basketball/UI_02/BB02/B02/Number/1").GetComponent<UISprite>();
+        mWinCount.Number0 = this.mGameUI.FindChild("Panel_Basketball/UI_02/BB02/B02/Number/0").GetComponent<UISprite>();
+        mWinCount.Number1 = this.mGameUI.FindChild("Panel_Basketball/UI_02/BB02/B02/Number/1").GetComponent<UISprite>();
 
-        mBasketballAni.Base = this.afy.FindChild("Panel_Basketball/UI_02/BB03");
-        mBasketballAni.BaseAni = this.afy.FindChild("Panel_Basketball/UI_02/BB03").GetComponent<Animation>();
+        mBasketballAni.Base = this.mGameUI.FindChild("Panel_Basketball/UI_02/BB03");
+        mBasketballAni.BaseAni = this.mGameUI.FindChild("Panel_Basketball/UI_02/BB03").GetComponent<Animation>();
 
-        mPanel_Bonus = this.afy.FindChild("Panel_Basketball/BonusMoney");
-        mBonusMoney = afy.FindChild("Panel_Basketball/BonusMoney/Number").AddComponent<OUINum>();
+        mPanel_Bonus = this.mGameUI.FindChild("Panel_Basketball/BonusMoney");
+        mBonusMoney = mGameUI.FindChild("Panel_Basketball/BonusMoney/Number").AddComponent<OUINum>();
         mBonusMoney.Init("", eNumKind.HIDE, 2, 0);
 
-        mBtn_Auto = this.afy.FindChild("Panel_Basketball/UI_01/Button04");
-        mBtn_Start = this.afy.FindChild("Panel_Basketball/UI_01/Button03");
+        mBtn_Auto = this.mGameUI.FindChild("Panel_Basketball/UI_01/Button04");
+        mBtn_Start = this.mGameUI.FindChild("Panel_Basketball/UI_01/Button03");
 
-        mPanel_AwardList = this.afy.FindChild("Panel_Basketball/AwardComment/AwardList");
-        mPanel_PlayContent = this.afy.FindChild("Panel_Basketball/PlayContent/Text");
-        mPlayerCoin = this.afy.FindChild("Panel_Basketball/PlayerMoney/MoneyValue").GetComponent<UILabel>();
+        mPanel_AwardList = this.mGameUI.FindChild("Panel_Basketball/AwardComment/AwardList");
+        mPanel_PlayContent = this.mGameUI.FindChild("Panel_Basketball/PlayContent/Text");
+        mPlayerCoin = this.mGameUI.FindChild("Panel_Basketball/PlayerMoney/MoneyValue").GetComponent<UILabel>();
 
-        mSp_PlayComment = this.afy.FindChild("Panel_Basketball/UI_01/Button02/Background").GetComponent<UISprite>();
-        mSp_PrizeComment = this.afy.FindChild("Panel_Basketball/UI_01/Button01/Background").GetComponent<UISprite>();
-        mPanel_BonusTotalMoney = this.afy.FindChild("Panel_Basketball/UI_03/W05");
+        mSp_PlayComment = this.mGameUI.FindChild("Panel_Basketball/UI_01/Button02/Background").GetComponent<UISprite>();
+        mSp_PrizeComment = this.mGameUI.FindChild("Panel_Basketball/UI_01/Button01/Background").GetComponent<UISprite>();
+        mPanel_BonusTotalMoney = this.mGameUI.FindChild("Panel_Basketball/UI_03/W05");
 
-        mTotalBonusMoney = this.afy.FindChild("Panel_Basketball/UI_03/W05/Number").AddComponent<OUINum>();
+        mTotalBonusMoney = this.mGameUI.FindChild("Panel_Basketball/UI_03/W05/Number").AddComponent<OUINum>();
         mTotalBonusMoney.Init("", eNumKind.HIDE, 2, 0);
 
         // Result overlays are named W01, W02, ... up to Const_Basketball.ReslutCount.
         // PlayResultAni and DoNewGame address them by index.
         for (int i = 0; i < mTotalResult.Length; i++)
         {
-            mTotalResult[i] = this.afy.FindChild("Panel_Basketball/UI_03/W0" + (i + 1).ToString());
+            mTotalResult[i] = this.mGameUI.FindChild("Panel_Basketball/UI_03/W0" + (i + 1).ToString());
             mTotalResult[i].SetActive(false);
         }
 
@@ -337,17 +337,17 @@ public class OBasketball : OBaseTableGame
 
         SetWinCount(0);
 
-        mLbl_JP = this.afy.FindChild("Panel_Basketball/UIBACK/JP").GetComponent<UILabel>();
+        mLbl_JP = this.mGameUI.FindChild("Panel_Basketball/UIBACK/JP").GetComponent<UILabel>();
         this.JP = GameInfo.JPMgr.LittleGamePrize;
 
-        this.afy.OnUIClick("Panel_Basketball/UI_01/Button03", new OnUIClickEvent(Button_Start),null);
-        this.afy.OnUIClick("Panel_Basketball/UI_01/Button04", new OnUIClickEvent(Button_Auto), null);
-        this.afy.OnUIClick(mBtn_CancelAuto, new OnUIClickEvent(Button_CancelAuto), null);
+        this.mGameUI.OnUIClick("Panel_Basketball/UI_01/Button03", new OnUIClickEvent(Button_Start),null);
+        this.mGameUI.OnUIClick("Panel_Basketball/UI_01/Button04", new OnUIClickEvent(Button_Auto), null);
+        this.mGameUI.OnUIClick(mBtn_CancelAuto, new OnUIClickEvent(Button_CancelAuto), null);
 
-        this.afy.OnUIClick("Panel_Basketball/UI_01/Button01", new OnUIClickEvent(Button_PrizeComment), null);
-        this.afy.OnUIClick("Panel_Basketball/UI_01/Button02", new OnUIClickEvent(Button_PlayComment), null);
+        this.mGameUI.OnUIClick("Panel_Basketball/UI_01/Button01", new OnUIClickEvent(Button_PrizeComment), null);
+        this.mGameUI.OnUIClick("Panel_Basketball/UI_01/Button02", new OnUIClickEvent(Button_PlayComment), null);
 
-        this.afy.OnUIClick(mBtn_Continue, new OnUIClickEvent(Button_Continue), null);
+        this.mGameUI.OnUIClick(mBtn_Continue, new OnUIClickEvent(Button_Continue), null);
 
         // Seeds the streak total from the manager, so a run that is resumed keeps its prize sum
         // for the end-of-run display.

@@ -402,7 +402,7 @@ public class ODTFight : OBaseTableGame
         this.transform.localEulerAngles = new Vector3(0.0f, 0.0f, 0.0f);
         this.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 
-        afy = GameInfo.UIMgr.GetUI(eUI.DTFight);
+        mGameUI = GameInfo.UIMgr.GetUI(eUI.DTFight);
         StartCoroutine(Init());
     }
 
@@ -497,7 +497,7 @@ public class ODTFight : OBaseTableGame
         EffectAni = new SkeletonAnimation[3];
         for(int i = 0; i < mWinEffect.Length; i++)
         {
-            mWinEffect[i] = afy.FindChild("Panel_DTFight/InfoContainer/Table/Effect/" + i.ToString());
+            mWinEffect[i] = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/Effect/" + i.ToString());
             // Effects load one after another, and each is hidden once its load finishes.
             yield return GameInfo.CoroutineMgr.StartCoroutine(LoadGameResult(i));
             mWinEffect[i].SetActive(false);
@@ -529,18 +529,18 @@ public class ODTFight : OBaseTableGame
             {
                 for (int j = 0; j < mMaxCardNum; j++)
                 {
-                    mCard[i].Card_Tex[j] = afy.FindChild("Panel_DTFight/InfoContainer/BankerCard/Card" + (j + 1)).GetComponent<UITexture>();
+                    mCard[i].Card_Tex[j] = mGameUI.FindChild("Panel_DTFight/InfoContainer/BankerCard/Card" + (j + 1)).GetComponent<UITexture>();
                     mCard[i].Card_Tex[j].gameObject.SetActive(false);
-                    mCard[i].Card_Rotation[j] = afy.FindChild("Panel_DTFight/InfoContainer/BankerCard/Card" + (j + 1)).gameObject;
+                    mCard[i].Card_Rotation[j] = mGameUI.FindChild("Panel_DTFight/InfoContainer/BankerCard/Card" + (j + 1)).gameObject;
                 }
             }
             else
             {
                 for (int j = 0; j < mMaxCardNum; j++)
                 {
-                    mCard[i].Card_Tex[j] = afy.FindChild("Panel_DTFight/InfoContainer/PlayerCard/Card" + (j + 1)).GetComponent<UITexture>();
+                    mCard[i].Card_Tex[j] = mGameUI.FindChild("Panel_DTFight/InfoContainer/PlayerCard/Card" + (j + 1)).GetComponent<UITexture>();
                     mCard[i].Card_Tex[j].gameObject.SetActive(false);
-                    mCard[i].Card_Rotation[j] = afy.FindChild("Panel_DTFight/InfoContainer/PlayerCard/Card" + (j + 1)).gameObject;
+                    mCard[i].Card_Rotation[j] = mGameUI.FindChild("Panel_DTFight/InfoContainer/PlayerCard/Card" + (j + 1)).gameObject;
                 }
             }
         }
@@ -551,18 +551,18 @@ public class ODTFight : OBaseTableGame
         for (int i = 1; i < mMaxBetAreaNum + 1; i++)
         {
             vBasePath = "Panel_DTFight/InfoContainer/Table/Background/" + Const_DTFight.POKER_BCT_BETAREANAME[i];
-            mBetArea[i].Area_Frame = afy.FindChild(vBasePath + "/Frame").gameObject;
+            mBetArea[i].Area_Frame = mGameUI.FindChild(vBasePath + "/Frame").gameObject;
             mBetArea[i].Area_Frame.SetActive(false);
         }
         #endregion
 
         #region 遊戲顯示相關
         //遊戲現在階段
-        mStageKind = afy.FindChild("Panel_DTFight/InfoContainer/StageInfo/NowKind").GetComponent<UISprite>();
+        mStageKind = mGameUI.FindChild("Panel_DTFight/InfoContainer/StageInfo/NowKind").GetComponent<UISprite>();
         mStageKind.gameObject.SetActive(false);
 
         //下注時間
-        mBetTimeSprite = afy.FindChild("Panel_DTFight/InfoContainer/Table/StageKind").GetComponent<UISprite>();
+        mBetTimeSprite = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/StageKind").GetComponent<UISprite>();
         mBetTimeSprite.gameObject.SetActive(false);
         #endregion
 
@@ -570,23 +570,23 @@ public class ODTFight : OBaseTableGame
 
 
         //下注資訊
-        mBetInfo = afy.FindChild("Panel_DTFight/Panel_BetTable").AddComponent<OUIDTFightBetTable>();
-        mFlyCoin = afy.FindChild("Panel_DTFight/InfoContainer/Table/BetContainer").AddComponent<OUIFlyCoin>();
-        mFlyCoin.TempContainer = afy.FindChild("Panel_DTFight/InfoContainer/Table/BetContainer/TempContainer").gameObject;
-        mItem_Bet = afy.FindChild("Panel_DTFight/InfoContainer/Table/Background/Item_Bet").gameObject;
+        mBetInfo = mGameUI.FindChild("Panel_DTFight/Panel_BetTable").AddComponent<OUIDTFightBetTable>();
+        mFlyCoin = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/BetContainer").AddComponent<OUIFlyCoin>();
+        mFlyCoin.TempContainer = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/BetContainer/TempContainer").gameObject;
+        mItem_Bet = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/Background/Item_Bet").gameObject;
 
 
         //下注區域
         mBetContainer = new GameObject[3];
         for(int i = 0; i < mBetContainer.Length; i++)
         {
-            mBetContainer[i] = afy.FindChild("Panel_DTFight/InfoContainer/Table/BetContainer/BetContainer" + i.ToString()).gameObject;
+            mBetContainer[i] = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/BetContainer/BetContainer" + i.ToString()).gameObject;
         }
 
         //下注按下去後直接放置桌上
         for(int i = 0; i < mBetContainer.Length; i++)
         {
-            afy.OnUIClick("Panel_DTFight/InfoContainer/Table/BetContainer/BetContainer" + i.ToString(), Button_DoBet, i);
+            mGameUI.OnUIClick("Panel_DTFight/InfoContainer/Table/BetContainer/BetContainer" + i.ToString(), Button_DoBet, i);
         }
 
         //生成玩家自己的下注飛行金幣
@@ -596,9 +596,9 @@ public class ODTFight : OBaseTableGame
         #region 時間顯示
         //下注時間Clock
         mClock = new rCowCowClock();
-        mClock.Clock = afy.FindChild("Panel_DTFight/InfoContainer/Table/Time").gameObject;
-        mClock.Time0 = afy.FindChild("Panel_DTFight/InfoContainer/Table/Time/Num_0").GetComponent<UISprite>();
-        mClock.Time1 = afy.FindChild("Panel_DTFight/InfoContainer/Table/Time/Num_1").GetComponent<UISprite>();
+        mClock.Clock = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/Time").gameObject;
+        mClock.Time0 = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/Time/Num_0").GetComponent<UISprite>();
+        mClock.Time1 = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/Time/Num_1").GetComponent<UISprite>();
         mClock.Clock.SetActive(false);
         #endregion
 
@@ -625,8 +625,8 @@ public class ODTFight : OBaseTableGame
         }
         for(int i = 0; i < mAreaBetValue.Length; i++)
         {
-            mAreaBetValue[i] = afy.FindChild("Panel_DTFight/InfoContainer/Table/Background/" + Const_DTFight.POKER_BCT_BETAREANAME[i + 1] + "/TotalMoney").GetComponent<UILabel>();
-            mPlayerBetValue[i] = afy.FindChild("Panel_DTFight/InfoContainer/Table/Background/" + Const_DTFight.POKER_BCT_BETAREANAME[i + 1] + "/BetMoney").GetComponent<UILabel>();
+            mAreaBetValue[i] = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/Background/" + Const_DTFight.POKER_BCT_BETAREANAME[i + 1] + "/TotalMoney").GetComponent<UILabel>();
+            mPlayerBetValue[i] = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/Background/" + Const_DTFight.POKER_BCT_BETAREANAME[i + 1] + "/BetMoney").GetComponent<UILabel>();
             mBetValue[i] = 0;
             mAreaBetValue[i].text = "0";
             mPlayerBetValue[i].text = "0";
@@ -636,38 +636,38 @@ public class ODTFight : OBaseTableGame
         #endregion
 
         #region 按鈕
-        afy.OnUIClick("Panel_DTFight/InfoContainer/Button_Exit", OpenButtonInfo);
-        afy.OnUIClick("Panel_DTFight/InfoContainer/Button_Info/List/Exit", Button_Exit);
-        mButton_Info = afy.FindChild("Panel_DTFight/InfoContainer/Button_Info").gameObject;
+        mGameUI.OnUIClick("Panel_DTFight/InfoContainer/Button_Exit", OpenButtonInfo);
+        mGameUI.OnUIClick("Panel_DTFight/InfoContainer/Button_Info/List/Exit", Button_Exit);
+        mButton_Info = mGameUI.FindChild("Panel_DTFight/InfoContainer/Button_Info").gameObject;
         mButton_Info.SetActive(false);
         #endregion
 
         #region 顯示洗牌所需資訊
         //洗牌所剩張數
-        mLessLabel = afy.FindChild("Panel_DTFight/InfoContainer/Table/CarNumber/LessLabel").GetComponent<UILabel>();
+        mLessLabel = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/CarNumber/LessLabel").GetComponent<UILabel>();
         mLessLabel.text = "0";
         //洗牌所用張數
-        mUseLabel = afy.FindChild("Panel_DTFight/InfoContainer/Table/CarNumber/UseLabel").GetComponent<UILabel>();
+        mUseLabel = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/CarNumber/UseLabel").GetComponent<UILabel>();
         mUseLabel.text = "0";
         #endregion
 
         #region 龍虎板資訊
         mTalbeInfo = new BaccaratTalbeInfo();
-        mTableResult = afy.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/List").AddComponent<OUIResultData>();
+        mTableResult = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/List").AddComponent<OUIResultData>();
         mTableResult.GameType = 24;
 
         mGuessRoadSprite_Banker = new UISprite[3];
         mGuessRoadSprite_Player = new UISprite[3];
-        mGuessRoadSprite_Banker[0] = afy.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/List_Road/Banker/Big").GetComponent<UISprite>();
-        mGuessRoadSprite_Banker[1] = afy.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/List_Road/Banker/Small").GetComponent<UISprite>();
-        mGuessRoadSprite_Banker[2] = afy.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/List_Road/Banker/Cock").GetComponent<UISprite>();
+        mGuessRoadSprite_Banker[0] = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/List_Road/Banker/Big").GetComponent<UISprite>();
+        mGuessRoadSprite_Banker[1] = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/List_Road/Banker/Small").GetComponent<UISprite>();
+        mGuessRoadSprite_Banker[2] = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/List_Road/Banker/Cock").GetComponent<UISprite>();
 
-        mGuessRoadSprite_Player[0] = afy.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/List_Road/Player/Big").GetComponent<UISprite>();
-        mGuessRoadSprite_Player[1] = afy.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/List_Road/Player/Small").GetComponent<UISprite>();
-        mGuessRoadSprite_Player[2] = afy.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/List_Road/Player/Cock").GetComponent<UISprite>();
+        mGuessRoadSprite_Player[0] = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/List_Road/Player/Big").GetComponent<UISprite>();
+        mGuessRoadSprite_Player[1] = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/List_Road/Player/Small").GetComponent<UISprite>();
+        mGuessRoadSprite_Player[2] = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/List_Road/Player/Cock").GetComponent<UISprite>();
 
         //打開路徑
-        afy.OnUIClick("Panel_DTFight/InfoContainer/Table/OpenGameResult", Button_OpenResult);
+        mGameUI.OnUIClick("Panel_DTFight/InfoContainer/Table/OpenGameResult", Button_OpenResult);
 
         #endregion
 
@@ -675,39 +675,39 @@ public class ODTFight : OBaseTableGame
 
         //玩家自己的頭像
         mSelfInfo = new rCowCowTableSelfInfo();
-        OUISymbol vOUISymbol = afy.FindChild("Panel_DTFight/InfoContainer/SelfInfo/Coin/Symbol").AddComponent<OUISymbol>();
-        vOUISymbol.UI = afy;
+        OUISymbol vOUISymbol = mGameUI.FindChild("Panel_DTFight/InfoContainer/SelfInfo/Coin/Symbol").AddComponent<OUISymbol>();
+        vOUISymbol.UI = mGameUI;
         vOUISymbol.GameType = 24;
         vOUISymbol.LoadHeadPic(GameInfo.RoleMgr.Base.PlayerID, false);
-        mSelfInfo.Name = afy.FindChild("Panel_DTFight/InfoContainer/SelfInfo/Name").GetComponent<UILabel>();
-        mSelfInfo.Money = afy.FindChild("Panel_DTFight/InfoContainer/SelfInfo/Coin/Money").GetComponent<UILabel>();
+        mSelfInfo.Name = mGameUI.FindChild("Panel_DTFight/InfoContainer/SelfInfo/Name").GetComponent<UILabel>();
+        mSelfInfo.Money = mGameUI.FindChild("Panel_DTFight/InfoContainer/SelfInfo/Coin/Money").GetComponent<UILabel>();
         mSelfInfo.Name.text = GameInfo.RoleMgr.NickName;
         mSelfInfo.Money.text = GameInfo.RoleMgr.GMoney.ToString();
 
         //玩家在線
-        afy.OnUIClick("Panel_DTFight/InfoContainer/OnLinePlayer", Button_OnlinePlayer);
+        mGameUI.OnUIClick("Panel_DTFight/InfoContainer/OnLinePlayer", Button_OnlinePlayer);
 
         #endregion
 
         #region 上方目前局數
-        mNowGameSpriteA = afy.FindChild("Panel_DTFight/InfoContainer/StageInfo/Game/A").GetComponent<UISprite>();
-        mNowGameSpriteB = afy.FindChild("Panel_DTFight/InfoContainer/StageInfo/Game/B").GetComponent<UISprite>();
-        mNowGameSpriteC = afy.FindChild("Panel_DTFight/InfoContainer/StageInfo/Game/C").GetComponent<UISprite>();
+        mNowGameSpriteA = mGameUI.FindChild("Panel_DTFight/InfoContainer/StageInfo/Game/A").GetComponent<UISprite>();
+        mNowGameSpriteB = mGameUI.FindChild("Panel_DTFight/InfoContainer/StageInfo/Game/B").GetComponent<UISprite>();
+        mNowGameSpriteC = mGameUI.FindChild("Panel_DTFight/InfoContainer/StageInfo/Game/C").GetComponent<UISprite>();
         mNowGameCount = 0;
         #endregion
         #endregion
 
         #region 滑鼠(移動圖片)遊標相關参照
-        mThrowCard = afy.FindChild("Panel_DTFight/InfoContainer/ThrowCard/Card1").gameObject;
+        mThrowCard = mGameUI.FindChild("Panel_DTFight/InfoContainer/ThrowCard/Card1").gameObject;
         mThrowCard.GetComponent<UITexture>().mainTexture = mPokeCard_Tex[0].mainTexture;
-        mNum = afy.FindChild("Panel_DTFight/InfoContainer/SelfInfo/WinValue").AddComponent<OUINum>();
+        mNum = mGameUI.FindChild("Panel_DTFight/InfoContainer/SelfInfo/WinValue").AddComponent<OUINum>();
         mNum.Init("w", eNumKind.NONE, -47, 0);
         mNum.ShowSigns = true;
         mNum.gameObject.SetActive(false);
         #endregion
 
         #region 星星特效
-        mOEffect4 = afy.FindChild("Panel_DTFight/InfoContainer/Table/EF").AddComponent<OPushDots_Effect4>();
+        mOEffect4 = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/EF").AddComponent<OPushDots_Effect4>();
         mOEffect4.HideWaitStart();
         #endregion
         IsInitFinish = true;
@@ -855,7 +855,7 @@ public class ODTFight : OBaseTableGame
             TResObject vObject = new TResObject();
             string vPath = Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + "Games/Baccarat/Mats/";
             yield return GameInfo.CoroutineMgr.StartCoroutine(GameInfo.DataMgr.LoadTexture(vPath, "Mat_BaccaratTable", "Ba_BG3" + GameInfo.RoleMgr.LanguageString, vObject));
-            afy.FindChild("Panel_DTFight/InfoContainer/Table/Background").GetComponent<UITexture>().mainTexture = vObject.Obj as Texture;
+            mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/Background").GetComponent<UITexture>().mainTexture = vObject.Obj as Texture;
             vObject.Dispose();
         }
         #endregion
@@ -931,7 +931,7 @@ public class ODTFight : OBaseTableGame
     /// <returns></returns>
     private TUI_DTFight GetUI()
     {
-        return (TUI_DTFight)afy;
+        return (TUI_DTFight)mGameUI;
     }
 
     /// <summary>
@@ -1003,10 +1003,10 @@ public class ODTFight : OBaseTableGame
         mTalbeInfo.ResultDataInfo.Result = new List<GameResult>();
         mTalbeInfo.ResultDataInfo.Container = new List<int>();
         mTalbeInfo.PrizeNum = (byte)iPrizeKind.Count;
-        mTalbeInfo.ZoneObj = afy.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/List").gameObject;
+        mTalbeInfo.ZoneObj = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/List").gameObject;
         mTalbeInfo.MoveX = 17.0f;
         mTalbeInfo.MoveY = -17.0f;
-        mTalbeInfo.CopyObj = afy.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/CopyItem").gameObject;
+        mTalbeInfo.CopyObj = mGameUI.FindChild("Panel_DTFight/InfoContainer/Table/GameResult/CopyItem").gameObject;
         mTalbeInfo.TotalPrintRange = 8;
         for (int i = 0; i < iPrizeKind.Count; i++)
         {

@@ -136,7 +136,7 @@ public class OHorseRace : OBaseTableGame
     // Use this for initialization
     private void Awake()
     {
-        afy = (TUI_HorseRace)GameInfo.UIMgr.GetUI(eUI.HorseRace);
+        mGameUI = (TUI_HorseRace)GameInfo.UIMgr.GetUI(eUI.HorseRace);
         // Audio sources are registered before base.Awake and Init, because LoadAllAudio fills
         // their clips.
         AudioInit();
@@ -155,23 +155,23 @@ public class OHorseRace : OBaseTableGame
         StartCoroutine(LoadAllAudio());
         for (int i = 0; i < Const_HorseRace.Max_HorseCount; i++)
         {
-            mHorseStatus[i] = afy.FindChild("Item_HorseRace/LINE/L_0" + (i + 1)).AddComponent<OHorseRaceHorseStatus>();
+            mHorseStatus[i] = mGameUI.FindChild("Item_HorseRace/LINE/L_0" + (i + 1)).AddComponent<OHorseRaceHorseStatus>();
             mHorseStatus[i].ID = i + 1;
             mHorseStatus[i].Rank = i + 1;
             StartCoroutine(mHorseStatus[i].Init());
-            mRankData.RankNumber[i] = afy.FindChild("Panel_HorseRace/UI_06/0" + (i + 1)).GetComponent<UISprite>();
-            mRankData.RankBack[i] = afy.FindChild("Panel_HorseRace/UI_06/" + (i + 1)).GetComponent<UISprite>();
+            mRankData.RankNumber[i] = mGameUI.FindChild("Panel_HorseRace/UI_06/0" + (i + 1)).GetComponent<UISprite>();
+            mRankData.RankBack[i] = mGameUI.FindChild("Panel_HorseRace/UI_06/" + (i + 1)).GetComponent<UISprite>();
         }
-        mDoorAni = afy.FindChild("Item_HorseRace/Sance/S08").GetComponent<Animation>();
+        mDoorAni = mGameUI.FindChild("Item_HorseRace/Sance/S08").GetComponent<Animation>();
         mDoorAni.enabled = false;
-        mRankData.RankBase = afy.FindChild("Panel_HorseRace/UI_06");
-        mStartNum = afy.FindChild("Panel_HorseRace/UI_05/A01/1").GetComponent<UISprite>();
+        mRankData.RankBase = mGameUI.FindChild("Panel_HorseRace/UI_06");
+        mStartNum = mGameUI.FindChild("Panel_HorseRace/UI_05/A01/1").GetComponent<UISprite>();
         mStartNum.enabled = false;
-        mCameraStatus = afy.FindChild("Item_HorseRace/Camera").AddComponent<OHorseRaceCameraStatus>();
-        mGameTable = afy.FindChild("Panel_HorseRace/UI_01/A01/07").AddComponent<OHorseRaceTable>();
-        mAudioDub = afy.FindChild("Panel_HorseRace/AudioContainer/Aud_Base").AddComponent<OHorseRaceAudio>();
-        mPanel_BetContainer = afy.FindChild("Panel_HorseRace/BetContainer");
-        mPanel_ChangeTopRank = afy.FindChild("Panel_HorseRace/UI_06/01/P2");
+        mCameraStatus = mGameUI.FindChild("Item_HorseRace/Camera").AddComponent<OHorseRaceCameraStatus>();
+        mGameTable = mGameUI.FindChild("Panel_HorseRace/UI_01/A01/07").AddComponent<OHorseRaceTable>();
+        mAudioDub = mGameUI.FindChild("Panel_HorseRace/AudioContainer/Aud_Base").AddComponent<OHorseRaceAudio>();
+        mPanel_BetContainer = mGameUI.FindChild("Panel_HorseRace/BetContainer");
+        mPanel_ChangeTopRank = mGameUI.FindChild("Panel_HorseRace/UI_06/01/P2");
         mRankData.RankBase.SetActive(false);
         mPanel_ChangeTopRank.SetActive(false);
         mGameTable.PlayerCoin = GameInfo.RoleMgr.GMoney;
@@ -179,29 +179,29 @@ public class OHorseRace : OBaseTableGame
         SetShader();
         // Update and LateUpdate do nothing until this flag is set.
         IsInitFinish = true;
-        afy.OnUIClick("Panel_HorseRace/PlayerInfoContainer/Button_Features", Button_Exit);
+        mGameUI.OnUIClick("Panel_HorseRace/PlayerInfoContainer/Button_Features", Button_Exit);
         yield break;
     }
 
     private void AudioInit()
     {
         mAud_BetBackground =
-            GameInfo.AudioMgr.Add(afy.FindChild("Panel_HorseRace/AudioContainer/Aud_BetBackground"), eAudio.Music);
+            GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_HorseRace/AudioContainer/Aud_BetBackground"), eAudio.Music);
         mAud_StartBackground =
-            GameInfo.AudioMgr.Add(afy.FindChild("Panel_HorseRace/AudioContainer/Aud_StartBackground"), eAudio.Music);
-        mAud_Bet = GameInfo.AudioMgr.Add(afy.FindChild("Panel_HorseRace/AudioContainer/Aud_Bet"), eAudio.Sound);
-        mAud_Ready = GameInfo.AudioMgr.Add(afy.FindChild("Panel_HorseRace/AudioContainer/Aud_Ready"), eAudio.Sound);
+            GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_HorseRace/AudioContainer/Aud_StartBackground"), eAudio.Music);
+        mAud_Bet = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_HorseRace/AudioContainer/Aud_Bet"), eAudio.Sound);
+        mAud_Ready = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_HorseRace/AudioContainer/Aud_Ready"), eAudio.Sound);
         mAud_Balance =
-            GameInfo.AudioMgr.Add(afy.FindChild("Panel_HorseRace/AudioContainer/Aud_Balance"), eAudio.Sound);
-        mAud_BetTip = GameInfo.AudioMgr.Add(afy.FindChild("Panel_HorseRace/AudioContainer/Aud_BetTip"), eAudio.Sound);
+            GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_HorseRace/AudioContainer/Aud_Balance"), eAudio.Sound);
+        mAud_BetTip = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_HorseRace/AudioContainer/Aud_BetTip"), eAudio.Sound);
         mAud_LastTip =
-            GameInfo.AudioMgr.Add(afy.FindChild("Panel_HorseRace/AudioContainer/Aud_LastTip"), eAudio.Sound);
+            GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_HorseRace/AudioContainer/Aud_LastTip"), eAudio.Sound);
         mAud_BalanceTip =
-            GameInfo.AudioMgr.Add(afy.FindChild("Panel_HorseRace/AudioContainer/Aud_BalanceTip"), eAudio.Sound);
+            GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_HorseRace/AudioContainer/Aud_BalanceTip"), eAudio.Sound);
         mAud_ButtonTip =
-            GameInfo.AudioMgr.Add(afy.FindChild("Panel_HorseRace/AudioContainer/Aud_ButtonTip"), eAudio.Sound);
+            GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_HorseRace/AudioContainer/Aud_ButtonTip"), eAudio.Sound);
         mAud_UpdateMoney =
-            GameInfo.AudioMgr.Add(afy.FindChild("Panel_HorseRace/AudioContainer/Aud_UpdateMoney"), eAudio.Sound);
+            GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_HorseRace/AudioContainer/Aud_UpdateMoney"), eAudio.Sound);
     }
 
     private System.Collections.IEnumerator LoadAllAudio()
@@ -775,7 +775,7 @@ public class OHorseRace : OBaseTableGame
 
     private TUI_HorseRace GetUI()
     {
-        return (TUI_HorseRace)this.afy;
+        return (TUI_HorseRace)this.mGameUI;
     }
 
     #region 遊戲內部方法
@@ -1103,7 +1103,7 @@ public class OHorseRace : OBaseTableGame
     {
         for (int i = 0; i < Const_HorseRace.Max_HorseCount; i++)
         {
-            afy.FindChild("Item_HorseRace/Sance/S08/S08_B00/S08_B0" + (i + 1)).transform.localRotation = Quaternion.Euler(0, 0, 0);
+            mGameUI.FindChild("Item_HorseRace/Sance/S08/S08_B00/S08_B0" + (i + 1)).transform.localRotation = Quaternion.Euler(0, 0, 0);
         }
         // The gate animation is rewound to its start and disabled so StartRun can play it again.
         mDoorAni["S08_A"].time = 0;

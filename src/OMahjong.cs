@@ -173,7 +173,7 @@ public class OMahjong : OBaseTableGame
     private float mErrorTime = 30;
     private void Awake()
     {
-        afy = (TUI_Mahjong)GameInfo.UIMgr.GetUI(eUI.Mahjong);
+        mGameUI = (TUI_Mahjong)GameInfo.UIMgr.GetUI(eUI.Mahjong);
         base.Awake();
 
         AudioInit();
@@ -413,9 +413,9 @@ public class OMahjong : OBaseTableGame
         l2.MakePixelPerfect();
         if (GameInfo.LangKind == 2)
         {
-            afy.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo").gameObject.transform.localPosition = new Vector3(-100, -121, -100);
-            afy.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo/1").GetComponent<UISprite>().width = 500;
-            afy.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo/2").GetComponent<UISprite>().width = 490;
+            mGameUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo").gameObject.transform.localPosition = new Vector3(-100, -121, -100);
+            mGameUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo/1").GetComponent<UISprite>().width = 500;
+            mGameUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo/2").GetComponent<UISprite>().width = 490;
         }
 
         mTotalSub.Reset();
@@ -443,7 +443,7 @@ public class OMahjong : OBaseTableGame
 
         for (int i = 0; i < Const_Mahjong.PlayerCount; i++)
         {
-            mPlayerAct[i] = afy.FindChild("Panel_Mahjong/CardContainer/PlayerInfo/Player" + i).AddComponent<OMahjongPlayerAction>();
+            mPlayerAct[i] = mGameUI.FindChild("Panel_Mahjong/CardContainer/PlayerInfo/Player" + i).AddComponent<OMahjongPlayerAction>();
             mPlayerAct[i].Init();
         }
             IsInitFinish = true;
@@ -459,10 +459,10 @@ public class OMahjong : OBaseTableGame
         mTotalSub.Lose[2].GetComponent<UISprite>().spriteName = "UI-28" + GameInfo.RoleMgr.LanguageString;
         mTotalSub.Lose[3].GetComponent<UISprite>().spriteName = "UI-28" + GameInfo.RoleMgr.LanguageString;
         StageKind_Sprite.spriteName = "WaitStart" + GameInfo.RoleMgr.LanguageString;
-        afy.FindChild("Panel_Mahjong/InfoContainer/StageKind/Button_CallMan/background").GetComponent<UISprite>().spriteName = "UIB-12-1" + GameInfo.RoleMgr.LanguageString;
-        afy.FindChild("Panel_Mahjong/InfoContainer/StageKind/Button_Exit").GetComponent<UISprite>().spriteName = "ExitUp" + GameInfo.RoleMgr.LanguageString;
-        afy.FindChild("Panel_Mahjong/InfoContainer/TotalSub/Button_Exit").GetComponent<UISprite>().spriteName = "ExitUp" + GameInfo.RoleMgr.LanguageString;
-        afy.FindChild("Panel_Mahjong/InfoContainer/TotalSub/Button_Again").GetComponent<UISprite>().spriteName = "OneMoreUp" + GameInfo.RoleMgr.LanguageString;
+        mGameUI.FindChild("Panel_Mahjong/InfoContainer/StageKind/Button_CallMan/background").GetComponent<UISprite>().spriteName = "UIB-12-1" + GameInfo.RoleMgr.LanguageString;
+        mGameUI.FindChild("Panel_Mahjong/InfoContainer/StageKind/Button_Exit").GetComponent<UISprite>().spriteName = "ExitUp" + GameInfo.RoleMgr.LanguageString;
+        mGameUI.FindChild("Panel_Mahjong/InfoContainer/TotalSub/Button_Exit").GetComponent<UISprite>().spriteName = "ExitUp" + GameInfo.RoleMgr.LanguageString;
+        mGameUI.FindChild("Panel_Mahjong/InfoContainer/TotalSub/Button_Again").GetComponent<UISprite>().spriteName = "OneMoreUp" + GameInfo.RoleMgr.LanguageString;
     }
 
     private void AudioInit()
@@ -472,38 +472,38 @@ public class OMahjong : OBaseTableGame
         {
             mAudioData[i] = new rMahjongAudioData();
         }
-        mAud_CommonBack = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_CommonBack"), eAudio.Music);
-        mAud_Ready = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_Ready"), eAudio.Sound);
-        mAud_BonusConut = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_BonusCount"), eAudio.Sound);
-        mAud_ChangeFlower = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_ChangeFlower"), eAudio.Sound);
-        mAud_Dice = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_Dice"), eAudio.Sound);
-        mAud_MoveSeat = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_MoveSeat"), eAudio.Sound);
-        mAud_North = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_North"), eAudio.Sound);
-        mAud_East = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_East"), eAudio.Sound);
-        mAud_South = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_South"), eAudio.Sound);
-        mAud_Tie = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_Tie"), eAudio.Sound);
-        mAud_West = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_West"), eAudio.Sound);
-        mAud_BonusCard = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_BonusCard"), eAudio.Sound);
-        mAud_SortCard = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_SortCard"), eAudio.Sound);
-        mAud_SendCard = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_SendCard"), eAudio.Sound);
-        mAud_DropCard = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_DropCard"), eAudio.Sound);
-        mAud_Countdown = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_Countdown"), eAudio.Sound);
-        mAud_Push = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_Push"), eAudio.Sound);
-        mAud_Score = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_Score"), eAudio.Sound);
-        mAud_Final = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_Final"), eAudio.Sound);
-        mAud_Handbell = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_Handbell"), eAudio.Sound);
+        mAud_CommonBack = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_CommonBack"), eAudio.Music);
+        mAud_Ready = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_Ready"), eAudio.Sound);
+        mAud_BonusConut = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_BonusCount"), eAudio.Sound);
+        mAud_ChangeFlower = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_ChangeFlower"), eAudio.Sound);
+        mAud_Dice = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_Dice"), eAudio.Sound);
+        mAud_MoveSeat = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_MoveSeat"), eAudio.Sound);
+        mAud_North = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_North"), eAudio.Sound);
+        mAud_East = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_East"), eAudio.Sound);
+        mAud_South = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_South"), eAudio.Sound);
+        mAud_Tie = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_Tie"), eAudio.Sound);
+        mAud_West = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_West"), eAudio.Sound);
+        mAud_BonusCard = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_BonusCard"), eAudio.Sound);
+        mAud_SortCard = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_SortCard"), eAudio.Sound);
+        mAud_SendCard = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_SendCard"), eAudio.Sound);
+        mAud_DropCard = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_DropCard"), eAudio.Sound);
+        mAud_Countdown = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_Countdown"), eAudio.Sound);
+        mAud_Push = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_Push"), eAudio.Sound);
+        mAud_Score = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_Score"), eAudio.Sound);
+        mAud_Final = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_Final"), eAudio.Sound);
+        mAud_Handbell = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/Aud_Handbell"), eAudio.Sound);
 
         for (int i = 0; i < Const_Mahjong.PlayerCount; i++)
         {
             for (int j = 0; j < 34; j++)
             {
-                mAudioData[i].Aud_Card[j] = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/" + Const_Mahjong.PositionName[i] + "/" + j.ToString()), eAudio.Sound);
+                mAudioData[i].Aud_Card[j] = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/" + Const_Mahjong.PositionName[i] + "/" + j.ToString()), eAudio.Sound);
             }
             // Clips 0..33 are the tile voices, and 34..39 become action slots 0..5. LoadCardAudio
             // and OnDestroy use the same 34 and 6 split.
             for (int j = 34; j < 40; j++)
             {
-                mAudioData[i].Aud_Action[j - 34] = GameInfo.AudioMgr.Add(afy.FindChild("Panel_Mahjong/InfoContainer/Audios/" + Const_Mahjong.PositionName[i] + "/" + j.ToString()), eAudio.Sound);
+                mAudioData[i].Aud_Action[j - 34] = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_Mahjong/InfoContainer/Audios/" + Const_Mahjong.PositionName[i] + "/" + j.ToString()), eAudio.Sound);
             }
         }
     }
@@ -989,7 +989,7 @@ public class OMahjong : OBaseTableGame
             case (byte)eMahjongStage.MoveSeat:
                 {
                     mAud_MoveSeat.Play();
-                    afy.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo").SetActive(false);
+                    mGameUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo").SetActive(false);
                     StageKind_Sprite.gameObject.SetActive(false);
                     eStage = eMahjongStage.MoveSeat;
                     eEffectKind = eMahjongEffectKind.MoveSeat;
@@ -1172,7 +1172,7 @@ public class OMahjong : OBaseTableGame
 
     private TUI_Mahjong GetUI()
     {
-        return (TUI_Mahjong)afy;
+        return (TUI_Mahjong)mGameUI;
     }
 
     //設定玩家手牌 並開始發牌。
@@ -3236,17 +3236,17 @@ public class OMahjong : OBaseTableGame
         }
         else if (mWinePlay == 2)
         {
-            afy.FindChild("Panel_Mahjong/InfoContainer/TableInfo/Word2").GetComponent<UISprite>().spriteName = "South_Word";
+            mGameUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/Word2").GetComponent<UISprite>().spriteName = "South_Word";
             mAud_South.Play();
         }
         else if (mWinePlay == 3)
         {
-            afy.FindChild("Panel_Mahjong/InfoContainer/TableInfo/Word2").GetComponent<UISprite>().spriteName = "West_Word";
+            mGameUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/Word2").GetComponent<UISprite>().spriteName = "West_Word";
             mAud_West.Play();
         }
         else if (mWinePlay == 4)
         {
-            afy.FindChild("Panel_Mahjong/InfoContainer/TableInfo/Word2").GetComponent<UISprite>().spriteName = "North_Word";
+            mGameUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/Word2").GetComponent<UISprite>().spriteName = "North_Word";
             mAud_North.Play();
         }
         yield return new WaitForSeconds(1.5f);
@@ -3452,9 +3452,9 @@ public class OMahjong : OBaseTableGame
         // mPlayerCount lets DoInto count the players again.
         mWinePlay = 0;
         mPlayerCount = 0;
-        afy.FindChild("Panel_Mahjong/InfoContainer/TableInfo/Word2").GetComponent<UISprite>().spriteName = "East_Word";
-        afy.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo").SetActive(true);
-        afy.FindChild("Panel_Mahjong/InfoContainer/TableInfo/TableID").GetComponent<UILabel>().text = "????";
+        mGameUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/Word2").GetComponent<UISprite>().spriteName = "East_Word";
+        mGameUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo").SetActive(true);
+        mGameUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/TableID").GetComponent<UILabel>().text = "????";
         mLastCard.text = "0";
         mMarkData = null;
         mDoStart = false;
@@ -3522,11 +3522,11 @@ public class OMahjong : OBaseTableGame
     {
         if (vKind == 1)
         {
-            afy.FindChild("Panel_Mahjong/InfoContainer/StageKind/Button_CallMan/background").GetComponent<UISprite>().color = Color.gray;
+            mGameUI.FindChild("Panel_Mahjong/InfoContainer/StageKind/Button_CallMan/background").GetComponent<UISprite>().color = Color.gray;
         }
         if (vKind == 2)
         {
-            afy.FindChild("Panel_Mahjong/InfoContainer/StageKind/Button_CallMan/background").GetComponent<UISprite>().color = Color.white;
+            mGameUI.FindChild("Panel_Mahjong/InfoContainer/StageKind/Button_CallMan/background").GetComponent<UISprite>().color = Color.white;
         }
     }
 

@@ -12,7 +12,7 @@ public class ONiuNiu : OBaseTableGame {
     private ByteArrayBuffer mServerRevData;
 
     public TUI_NiuNiu NiuNiuUI {
-        get { return (TUI_NiuNiu)afy; }
+        get { return (TUI_NiuNiu)mGameUI; }
     }
     public Const_NiuNiu.ENiuStage NiuNiuStage {
         get { return mStage; }
@@ -81,23 +81,23 @@ public class ONiuNiu : OBaseTableGame {
         base.transform.localPosition = new Vector3(63f, -21f, 0f);
         base.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
         base.transform.localScale = new Vector3(0.648f, 0.648f, 0.648f);
-        afy = GameInfo.UIMgr.GetUI(eUI.NiuNiu);
-        Aud_Music = GameInfo.AudioMgr.Add(afy.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_Music"), eAudio.Music);
-        Aud_SingleBet = GameInfo.AudioMgr.Add(afy.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_SingleBet"), eAudio.Sound);
-        Aud_Command = GameInfo.AudioMgr.Add(afy.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_Command"), eAudio.Sound);
-        NiuNiuUI.OUIPokerBet.Aud_ChangeChip = GameInfo.AudioMgr.Add(afy.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_ChangeChip"), eAudio.Sound);
-        mAud_Deal = GameInfo.AudioMgr.Add(afy.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_Deal"), eAudio.Sound);
-        mAud_TimeUp = GameInfo.AudioMgr.Add(afy.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_TimeUp"), eAudio.Sound);
-        mAud_Win = GameInfo.AudioMgr.Add(afy.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_Win"), eAudio.Sound);
-        mAud_Lose = GameInfo.AudioMgr.Add(afy.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_Lose"), eAudio.Sound);
-        mAud_TimeReciprocal = GameInfo.AudioMgr.Add(afy.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_TimeReciprocal"), eAudio.Sound);
+        mGameUI = GameInfo.UIMgr.GetUI(eUI.NiuNiu);
+        Aud_Music = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_Music"), eAudio.Music);
+        Aud_SingleBet = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_SingleBet"), eAudio.Sound);
+        Aud_Command = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_Command"), eAudio.Sound);
+        NiuNiuUI.OUIPokerBet.Aud_ChangeChip = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_ChangeChip"), eAudio.Sound);
+        mAud_Deal = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_Deal"), eAudio.Sound);
+        mAud_TimeUp = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_TimeUp"), eAudio.Sound);
+        mAud_Win = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_Win"), eAudio.Sound);
+        mAud_Lose = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_Lose"), eAudio.Sound);
+        mAud_TimeReciprocal = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_TimeReciprocal"), eAudio.Sound);
         for (byte i = 0; i < 10; i++) {
-            mAud_Point[i] = GameInfo.AudioMgr.Add(afy.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_" + i.ToString() + "Point"), eAudio.Sound);
+            mAud_Point[i] = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_" + i.ToString() + "Point"), eAudio.Sound);
         }
-        mAud_10NiuNiu = GameInfo.AudioMgr.Add(afy.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_10NiuNiu"), eAudio.Sound);
-        mAud_10DNiuNiu = GameInfo.AudioMgr.Add(afy.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_10DNiuNiu"), eAudio.Sound);
-        mAud_NorNiuEffect = GameInfo.AudioMgr.Add(afy.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_NorNiuEffect"), eAudio.Sound);
-        mAud_DiaNiuEffect = GameInfo.AudioMgr.Add(afy.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_DiaNiuEffect"), eAudio.Sound);
+        mAud_10NiuNiu = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_10NiuNiu"), eAudio.Sound);
+        mAud_10DNiuNiu = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_10DNiuNiu"), eAudio.Sound);
+        mAud_NorNiuEffect = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_NorNiuEffect"), eAudio.Sound);
+        mAud_DiaNiuEffect = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Audios/Aud_DiaNiuEffect"), eAudio.Sound);
         StartCoroutine(Init());
     }
 
@@ -162,21 +162,21 @@ public class ONiuNiu : OBaseTableGame {
 
 
         for (byte i = 0; i < MAX_CardNum; i++) {
-            mBankCard.Card_Tex[i] = afy.FindChild("Panel_NiuNiu/InfoContainer/Bank/Card" + (i + 1)).GetComponent<UITexture>();
+            mBankCard.Card_Tex[i] = mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Bank/Card" + (i + 1)).GetComponent<UITexture>();
             mBankCard.Card_Tex[i].depth = (i + 1) * 2 + 2;
             mBankCard.Card_Tex[i].gameObject.SetActive(false);
         }
-        mBankCard.Card_Frame = afy.FindChild("Panel_NiuNiu/InfoContainer/Bank/CardFame/Card_Fame").GetComponent<UISprite>();
+        mBankCard.Card_Frame = mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Bank/CardFame/Card_Fame").GetComponent<UISprite>();
         mBankCard.Card_Frame.enabled = false;
-        mBankCard.Card_Type = afy.FindChild("Panel_NiuNiu/InfoContainer/Bank/CardTypeArt" + GameInfo.RoleMgr.LanguageString).gameObject;
+        mBankCard.Card_Type = mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Bank/CardTypeArt" + GameInfo.RoleMgr.LanguageString).gameObject;
         mBankCard.Card_Type.transform.localScale = Vector3.one;
         mBankCard.Card_Type.transform.Find("DimNiuNiu").gameObject.SetActive(true);
         mBankCard.Card_Type.transform.Find("DimNiuNiu/UIB_ef_02").gameObject.GetComponent<Renderer>().sortingOrder = 1;
         mBankCard.Card_Type.SetActive(false);
-        mBankCard.Card_Kind = afy.FindChild("Panel_NiuNiu/InfoContainer/Bank/DrawWord").GetComponent<UISprite>();
+        mBankCard.Card_Kind = mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Bank/DrawWord").GetComponent<UISprite>();
         mBankCard.Card_Kind.gameObject.SetActive(false);
-        mBankCard.Card_Point[0] = afy.FindChild("Panel_NiuNiu/InfoContainer/Bank/Points/Num").GetComponent<UISprite>();
-        mBankCard.Card_Point[1] = afy.FindChild("Panel_NiuNiu/InfoContainer/Bank/Points/Point").GetComponent<UISprite>();
+        mBankCard.Card_Point[0] = mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Bank/Points/Num").GetComponent<UISprite>();
+        mBankCard.Card_Point[1] = mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Bank/Points/Point").GetComponent<UISprite>();
         mBankCard.Card_Point[0].gameObject.SetActive(false);
         mBankCard.Card_Point[1].gameObject.SetActive(false);
 
@@ -191,14 +191,14 @@ public class ONiuNiu : OBaseTableGame {
         byte PlayerDir = 1;
         for (byte i = 0; i < MAX_PlayerNum; i++) {
             if (NiuNiuUI.RealSeatIndex == i + 1) {
-                mPlayerInfo[i] = afy.FindChild("Panel_NiuNiu/InfoContainer/PlayerInfo/PlayerInfo" + Const_NiuNiu.FIX_PlayerDir).gameObject;
+                mPlayerInfo[i] = mGameUI.FindChild("Panel_NiuNiu/InfoContainer/PlayerInfo/PlayerInfo" + Const_NiuNiu.FIX_PlayerDir).gameObject;
                 mNiuNiuPlayer[i] = mPlayerInfo[i].AddComponent<ONiuNiuPlayer>();
                 mNiuNiuPlayer[i].Direction = Const_NiuNiu.FIX_PlayerDir;
             } else {
                 if (PlayerDir == Const_NiuNiu.FIX_PlayerDir) {
                     PlayerDir += 1;
                 }
-                mPlayerInfo[i] = afy.FindChild("Panel_NiuNiu/InfoContainer/PlayerInfo/PlayerInfo" + PlayerDir).gameObject;
+                mPlayerInfo[i] = mGameUI.FindChild("Panel_NiuNiu/InfoContainer/PlayerInfo/PlayerInfo" + PlayerDir).gameObject;
                 mNiuNiuPlayer[i] = mPlayerInfo[i].AddComponent<ONiuNiuPlayer>();
                 mNiuNiuPlayer[i].Direction = PlayerDir;
                 PlayerDir += 1;
@@ -206,44 +206,44 @@ public class ONiuNiu : OBaseTableGame {
             mPlayerInfo[i].SetActive(false);
         }
         // foreground
-        afy.FindChild("Panel_NiuNiu/InfoContainer/Foreground/StageKind" + GameInfo.RoleMgr.LanguageString).transform.localScale = new Vector3(1.4f, 1.4f, 1.4f);
-        mWaitMask_SPR = afy.FindChild("Panel_NiuNiu/InfoContainer/Foreground/WaitBackground").GetComponent<UISprite>();
-        StageKind_Sprite = afy.FindChild("Panel_NiuNiu/InfoContainer/Foreground/StageKind" + GameInfo.RoleMgr.LanguageString).GetComponent<UISprite>();
-        StageKindBg_Sprite = afy.FindChild("Panel_NiuNiu/InfoContainer/Foreground/StageKind/StageBackground").GetComponent<UISprite>();
+        mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Foreground/StageKind" + GameInfo.RoleMgr.LanguageString).transform.localScale = new Vector3(1.4f, 1.4f, 1.4f);
+        mWaitMask_SPR = mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Foreground/WaitBackground").GetComponent<UISprite>();
+        StageKind_Sprite = mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Foreground/StageKind" + GameInfo.RoleMgr.LanguageString).GetComponent<UISprite>();
+        StageKindBg_Sprite = mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Foreground/StageKind/StageBackground").GetComponent<UISprite>();
         for (byte i = 0; i < 3; i++) {
-            StagePoint[i] = afy.FindChild("Panel_NiuNiu/InfoContainer/Foreground/StageKind/StagePoint" + (i + 1));
+            StagePoint[i] = mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Foreground/StageKind/StagePoint" + (i + 1));
             StagePoint[i].SetActive(false);
         }
 
         // table info
-        mStageKind = afy.FindChild("Panel_NiuNiu/InfoContainer/Table/StageTitle");
-        StageTitle_Sprite = afy.FindChild("Panel_NiuNiu/InfoContainer/Table/StageTitle/StageKind").GetComponent<UISprite>();
-        StageTitleBg_Sprite = afy.FindChild("Panel_NiuNiu/InfoContainer/Table/StageTitle/StageBackground").GetComponent<UISprite>();
+        mStageKind = mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Table/StageTitle");
+        StageTitle_Sprite = mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Table/StageTitle/StageKind").GetComponent<UISprite>();
+        StageTitleBg_Sprite = mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Table/StageTitle/StageBackground").GetComponent<UISprite>();
         mStageKind.SetActive(false);
-        mCounter_SPR = afy.FindChild("Panel_NiuNiu/InfoContainer/Table/Time").GetComponent<UISprite>();
+        mCounter_SPR = mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Table/Time").GetComponent<UISprite>();
         mCounter_SPR.enabled = false;
-        mBetArror = afy.FindChild("Panel_NiuNiu/InfoContainer/Table/Arrow");
+        mBetArror = mGameUI.FindChild("Panel_NiuNiu/InfoContainer/Table/Arrow");
         mBetArror.SetActive(false);
 
         mBetCmdBtn = new UIButton[2];
-        mBetCmdBtn[0] = afy.FindChild(Const_NiuNiu.BetContainer + GameInfo.RoleMgr.LanguageString + "/Button_01").GetComponent<UIButton>();
-        mBetCmdBtn[1] = afy.FindChild(Const_NiuNiu.BetContainer + GameInfo.RoleMgr.LanguageString + "/Button_02").GetComponent<UIButton>();
-        afy.OnUIClick(mBetCmdBtn[0].gameObject, new OnUIClickEvent(Button_ContinueBet));
-        afy.OnUIClick(mBetCmdBtn[1].gameObject, new OnUIClickEvent(Button_ClearBet));
+        mBetCmdBtn[0] = mGameUI.FindChild(Const_NiuNiu.BetContainer + GameInfo.RoleMgr.LanguageString + "/Button_01").GetComponent<UIButton>();
+        mBetCmdBtn[1] = mGameUI.FindChild(Const_NiuNiu.BetContainer + GameInfo.RoleMgr.LanguageString + "/Button_02").GetComponent<UIButton>();
+        mGameUI.OnUIClick(mBetCmdBtn[0].gameObject, new OnUIClickEvent(Button_ContinueBet));
+        mGameUI.OnUIClick(mBetCmdBtn[1].gameObject, new OnUIClickEvent(Button_ClearBet));
 
         // bet
         mDoubleBtn = new UIButton[5];
         for (int i = 0; i < 5; i++) {
-            mDoubleBtn[i] = afy.FindChild("Panel_NiuNiu/Container/CommandContainer/Button_0" + (i + 1)).GetComponent<UIButton>();
-            afy.OnUIClick(mDoubleBtn[i].gameObject, new OnUIClickEvent(Button_Double), (byte)(i + 1));
+            mDoubleBtn[i] = mGameUI.FindChild("Panel_NiuNiu/Container/CommandContainer/Button_0" + (i + 1)).GetComponent<UIButton>();
+            mGameUI.OnUIClick(mDoubleBtn[i].gameObject, new OnUIClickEvent(Button_Double), (byte)(i + 1));
             mDoubleBtn[i].gameObject.SetActive(false);
         }
-        mDoubleMsgBox = afy.FindChild("Panel_NiuNiu/Container/DoubleMsgBox" + GameInfo.RoleMgr.LanguageString);
+        mDoubleMsgBox = mGameUI.FindChild("Panel_NiuNiu/Container/DoubleMsgBox" + GameInfo.RoleMgr.LanguageString);
         mDoubleMsgBox.transform.localScale = Vector3.one;
         mDoubleMsgBox.SetActive(false);
-        afy.OnUIClick(Const_NiuNiu.DoubleMsgBox + GameInfo.RoleMgr.LanguageString + "/Button_Yes", new OnUIClickEvent(Button_DoDouble));
-        afy.OnUIClick(Const_NiuNiu.DoubleMsgBox + GameInfo.RoleMgr.LanguageString + "/Button_No", new OnUIClickEvent(Button_NoDouble));
-        afy.OnUIClick("Panel_NiuNiu/InfoContainer/Table/BetClick", new OnUIClickEvent(Button_Chip_Click));
+        mGameUI.OnUIClick(Const_NiuNiu.DoubleMsgBox + GameInfo.RoleMgr.LanguageString + "/Button_Yes", new OnUIClickEvent(Button_DoDouble));
+        mGameUI.OnUIClick(Const_NiuNiu.DoubleMsgBox + GameInfo.RoleMgr.LanguageString + "/Button_No", new OnUIClickEvent(Button_NoDouble));
+        mGameUI.OnUIClick("Panel_NiuNiu/InfoContainer/Table/BetClick", new OnUIClickEvent(Button_Chip_Click));
         SetBetUIActive(false);
 
         // load textures
@@ -1017,7 +1017,7 @@ public class ONiuNiu : OBaseTableGame {
             if (vData.SeatIdx != MineSeatIdx) {
                 OUISymbol vSymbol = mNiuNiuPlayer[vData.SeatIdx - 1].PlayerIcon.GetComponent<OUISymbol>();
                 vSymbol.Reset();
-                vSymbol.UI = afy;
+                vSymbol.UI = mGameUI;
                 vSymbol.LoadHeadPic(vData.PlayerID,false);
                 vSymbol.OnUIClick(Button_PlayerIcon, vData.PlayerID);
             }

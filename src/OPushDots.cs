@@ -87,7 +87,7 @@ public class OPushDots : OBaseTableGame
     protected override void Awake()
     {
         base.Awake();
-        this.afy = GameInfo.UIMgr.GetUI(eUI.PushDots);
+        this.mGameUI = GameInfo.UIMgr.GetUI(eUI.PushDots);
         this.InitAudio();
         this.StartCoroutine(this.Init());
     }
@@ -102,7 +102,7 @@ public class OPushDots : OBaseTableGame
             vGameObjPath = str + this.mAudioPrefab[i];
             // Each sound source is registered before its clip loads; LoadAllAudio later fills in
             // the clip by matching names.
-            this.mAudio[i] = GameInfo.AudioMgr.Add(this.afy.FindChild(vGameObjPath), eAudio.Sound);
+            this.mAudio[i] = GameInfo.AudioMgr.Add(this.mGameUI.FindChild(vGameObjPath), eAudio.Sound);
         }
 
         str = "Panel_PushDots/InfoContainer/Audios02/";
@@ -112,7 +112,7 @@ public class OPushDots : OBaseTableGame
         for (int i = 0; i < this.mAudio_Banker.Length; i++)
         {
             vGameObjPath = str + "Sound" + i.ToString("00");
-            this.mAudio_Banker[i] = GameInfo.AudioMgr.Add(this.afy.FindChild(vGameObjPath), eAudio.Sound);
+            this.mAudio_Banker[i] = GameInfo.AudioMgr.Add(this.mGameUI.FindChild(vGameObjPath), eAudio.Sound);
         }
 
         str = "Panel_PushDots/InfoContainer/Audios03/";
@@ -120,7 +120,7 @@ public class OPushDots : OBaseTableGame
         for (int i = 0; i < this.mAudio_West.Length; i++)
         {
             vGameObjPath = str + "Sound" + i.ToString("00");
-            this.mAudio_West[i] = GameInfo.AudioMgr.Add(this.afy.FindChild(vGameObjPath), eAudio.Sound);
+            this.mAudio_West[i] = GameInfo.AudioMgr.Add(this.mGameUI.FindChild(vGameObjPath), eAudio.Sound);
         }
 
         str = "Panel_PushDots/InfoContainer/Audios04/";
@@ -128,7 +128,7 @@ public class OPushDots : OBaseTableGame
         for (int i = 0; i < this.mAudio_Sounth.Length; i++)
         {
             vGameObjPath = str + "Sound" + i.ToString("00");
-            this.mAudio_Sounth[i] = GameInfo.AudioMgr.Add(this.afy.FindChild(vGameObjPath), eAudio.Sound);
+            this.mAudio_Sounth[i] = GameInfo.AudioMgr.Add(this.mGameUI.FindChild(vGameObjPath), eAudio.Sound);
         }
 
         str = "Panel_PushDots/InfoContainer/Audios05/";
@@ -136,7 +136,7 @@ public class OPushDots : OBaseTableGame
         for (int i = 0; i < this.mAudio_East.Length; i++)
         {
             vGameObjPath = str + "Sound" + i.ToString("00");
-            this.mAudio_East[i] = GameInfo.AudioMgr.Add(this.afy.FindChild(vGameObjPath), eAudio.Sound);
+            this.mAudio_East[i] = GameInfo.AudioMgr.Add(this.mGameUI.FindChild(vGameObjPath), eAudio.Sound);
         }
     }
 
@@ -266,13 +266,13 @@ public class OPushDots : OBaseTableGame
 
     private TUI_PushDots GetUI()
     {
-        return (TUI_PushDots)this.afy;
+        return (TUI_PushDots)this.mGameUI;
     }
 
     protected override IEnumerator Init()
     {
         this.PlayerStirng = "Panel_PushDots/players" + GameInfo.RoleMgr.LanguageString + "/";
-        this.afy.FindChild(this.PlayerStirng).transform.localPosition = Vector3.zero;
+        this.mGameUI.FindChild(this.PlayerStirng).transform.localPosition = Vector3.zero;
         this.mBetDelayTime = new float[] { -1, -1, -1, -1 };
         this.IsBanker = false;
         this.mOwnBet = new int[4];
@@ -282,71 +282,71 @@ public class OPushDots : OBaseTableGame
         this.mMahjong_R_Point = new int[4];
         this.mVictory = new int[4];
         this.mBetRecord = false;
-        this.mPanel_Option = this.afy.FindChild("Panel_PushDots/InfoContainer/ButtonContainer");
+        this.mPanel_Option = this.mGameUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer");
         // Panels are hidden by moving them far off screen rather than turning them off, so their
         // animations keep their references.
         this.mPanel_Option.transform.localPosition = new Vector3(2000f, 15f, 0f);
-        this.mPanel_Cleaner = this.afy.FindChild("Panel_PushDots/EF3" + GameInfo.RoleMgr.LanguageString);
+        this.mPanel_Cleaner = this.mGameUI.FindChild("Panel_PushDots/EF3" + GameInfo.RoleMgr.LanguageString);
         this.mAnim_Cleaner = this.mPanel_Cleaner.GetComponent<Animation>();
         this.mPanel_Cleaner.transform.localPosition = new Vector3(0f, 10000f, 0f);
-        this.mPanel_BigPrize = this.afy.FindChild("Panel_PushDots/EF2");
-        this.mAnim_BigPrize = this.afy.FindChild("Panel_PushDots/EF2").GetComponent<Animation>();
+        this.mPanel_BigPrize = this.mGameUI.FindChild("Panel_PushDots/EF2");
+        this.mAnim_BigPrize = this.mGameUI.FindChild("Panel_PushDots/EF2").GetComponent<Animation>();
         // The big prize panel's layout position is saved before it is moved off screen.
         this.mBigPrizePostion = this.mPanel_BigPrize.transform.localPosition;
         this.mPanel_BigPrize.transform.localPosition = new Vector3(0f, 10000f, 0f);
-        this.mOEffect4 = this.afy.FindChild("Panel_PushDots/EF4").AddComponent<OPushDots_Effect4>();
-        this.mOMahjong = this.afy.FindChild("Panel_PushDots/Mahjong").AddComponent<OPushDots_Mahjong>();
-        this.mOMahjong.UI = this.afy;
-        this.mORecords = this.afy.FindChild("Panel_PushDots/UI_M/01").AddComponent<OPushDots_Records>();
-        this.mOUIMoney = this.afy.FindChild("Panel_PushDots/UI_M/UI_Money").AddComponent<OPushDots_Prepaid>();
-        this.mOTableInfo = this.afy.FindChild("Panel_PushDots/UI_M/03").AddComponent<OPushDots_TableInfo>();
+        this.mOEffect4 = this.mGameUI.FindChild("Panel_PushDots/EF4").AddComponent<OPushDots_Effect4>();
+        this.mOMahjong = this.mGameUI.FindChild("Panel_PushDots/Mahjong").AddComponent<OPushDots_Mahjong>();
+        this.mOMahjong.UI = this.mGameUI;
+        this.mORecords = this.mGameUI.FindChild("Panel_PushDots/UI_M/01").AddComponent<OPushDots_Records>();
+        this.mOUIMoney = this.mGameUI.FindChild("Panel_PushDots/UI_M/UI_Money").AddComponent<OPushDots_Prepaid>();
+        this.mOTableInfo = this.mGameUI.FindChild("Panel_PushDots/UI_M/03").AddComponent<OPushDots_TableInfo>();
         this.mOTableInfo.SetBetInfo(0, 0);
-        this.mOBilling = this.afy.FindChild("Panel_PushDots/UI_M/04" + GameInfo.RoleMgr.LanguageString).AddComponent<OPushDots_Billing>();
-        this.mOSelect = this.afy.FindChild("Panel_PushDots/UI_M/05").AddComponent<OPushDots_MoneySelect>();
-        this.mOSelect.UI = this.afy;
+        this.mOBilling = this.mGameUI.FindChild("Panel_PushDots/UI_M/04" + GameInfo.RoleMgr.LanguageString).AddComponent<OPushDots_Billing>();
+        this.mOSelect = this.mGameUI.FindChild("Panel_PushDots/UI_M/05").AddComponent<OPushDots_MoneySelect>();
+        this.mOSelect.UI = this.mGameUI;
         this.mOPlayers = new OPushDots_Player[4];
         // The seat order here is not the order of the scene objects: seat 0 (banker) is Player-4,
         // and seats 1..3 are Player-1..3. The audio banks in LoadAllAudio follow the seat indices.
-        this.mOPlayers[0] = this.afy.FindChild(this.PlayerStirng + "Player-4").AddComponent<OPushDots_Player>();
-        this.mOPlayers[1] = this.afy.FindChild(this.PlayerStirng + "Player-1").AddComponent<OPushDots_Player>();
-        this.mOPlayers[2] = this.afy.FindChild(this.PlayerStirng + "Player-2").AddComponent<OPushDots_Player>();
-        this.mOPlayers[3] = this.afy.FindChild(this.PlayerStirng + "Player-3").AddComponent<OPushDots_Player>();
-        this.mOBanker = this.afy.FindChild("Panel_PushDots/Banker").AddComponent<OPushDots_Banker>();
+        this.mOPlayers[0] = this.mGameUI.FindChild(this.PlayerStirng + "Player-4").AddComponent<OPushDots_Player>();
+        this.mOPlayers[1] = this.mGameUI.FindChild(this.PlayerStirng + "Player-1").AddComponent<OPushDots_Player>();
+        this.mOPlayers[2] = this.mGameUI.FindChild(this.PlayerStirng + "Player-2").AddComponent<OPushDots_Player>();
+        this.mOPlayers[3] = this.mGameUI.FindChild(this.PlayerStirng + "Player-3").AddComponent<OPushDots_Player>();
+        this.mOBanker = this.mGameUI.FindChild("Panel_PushDots/Banker").AddComponent<OPushDots_Banker>();
         this.mOBanker.SetSystemBanker(Const_Common.GetDataString("50951"));
-        this.mOHand = this.afy.FindChild("Panel_PushDots/Hand").AddComponent<OPushDots_HandEff>();
-        this.mBtn_ContinueBet = this.afy.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button1").GetComponent<UIButton>();
+        this.mOHand = this.mGameUI.FindChild("Panel_PushDots/Hand").AddComponent<OPushDots_HandEff>();
+        this.mBtn_ContinueBet = this.mGameUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button1").GetComponent<UIButton>();
         this.mBtn_ContinueBet.normalSprite = "08_01_normal_90" + GameInfo.RoleMgr.LanguageString;
-        (this.afy.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button1/Background").GetComponent<UISprite>()).spriteName = "08_01_normal_90" + GameInfo.RoleMgr.LanguageString;
+        (this.mGameUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button1/Background").GetComponent<UISprite>()).spriteName = "08_01_normal_90" + GameInfo.RoleMgr.LanguageString;
         this.mBtn_ContinueBet.isEnabled = false;
-        this.mBtn_ClearBet = this.afy.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button2").GetComponent<UIButton>();
+        this.mBtn_ClearBet = this.mGameUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button2").GetComponent<UIButton>();
         this.mBtn_ClearBet.normalSprite = "09_01_normal" + GameInfo.RoleMgr.LanguageString;
-        (this.afy.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button2/Background").GetComponent<UISprite>()).spriteName = "09_01_normal" + GameInfo.RoleMgr.LanguageString;
+        (this.mGameUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button2/Background").GetComponent<UISprite>()).spriteName = "09_01_normal" + GameInfo.RoleMgr.LanguageString;
         this.mBtn_ClearBet.isEnabled = false;
-        this.mBtn_Banker = this.afy.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button3").GetComponent<UIButton>();
+        this.mBtn_Banker = this.mGameUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button3").GetComponent<UIButton>();
         this.mBtn_Banker.normalSprite = "Butten" + GameInfo.RoleMgr.LanguageString;
-        (this.afy.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button3/Background").GetComponent<UISprite>()).spriteName = "Butten" + GameInfo.RoleMgr.LanguageString;
+        (this.mGameUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button3/Background").GetComponent<UISprite>()).spriteName = "Butten" + GameInfo.RoleMgr.LanguageString;
         this.mBtn_Banker.isEnabled = true;
-        this.mBtn_Auto = this.afy.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button4").GetComponent<UIButton>();
+        this.mBtn_Auto = this.mGameUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button4").GetComponent<UIButton>();
         this.mBtn_Auto.normalSprite = "Stop_01" + GameInfo.RoleMgr.LanguageString;
-        (this.afy.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button4/Background").GetComponent<UISprite>()).spriteName = "Stop_01" + GameInfo.RoleMgr.LanguageString;
+        (this.mGameUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button4/Background").GetComponent<UISprite>()).spriteName = "Stop_01" + GameInfo.RoleMgr.LanguageString;
         this.mBtn_Auto.isEnabled = false;
-        this.mAutoTimeLable = this.afy.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button4/Count").GetComponent<UILabel>();
-        this.mHistory = this.afy.FindChild("Panel_PushDots/InfoContainer/Button_History");
+        this.mAutoTimeLable = this.mGameUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button4/Count").GetComponent<UILabel>();
+        this.mHistory = this.mGameUI.FindChild("Panel_PushDots/InfoContainer/Button_History");
         // Slot 0 is the banker and stays null; every loop over bet areas starts at 1.
         this.mOBetArea = new OPushDots_BetArea[4];
-        this.mOBetArea[1] = this.afy.FindChild(this.PlayerStirng + "BetArea/D_South").AddComponent<OPushDots_BetArea>();
-        this.mOBetArea[2] = this.afy.FindChild(this.PlayerStirng + "BetArea/D_Westerm").AddComponent<OPushDots_BetArea>();
-        this.mOBetArea[3] = this.afy.FindChild(this.PlayerStirng + "BetArea/D_North").AddComponent<OPushDots_BetArea>();
-        this.mBankerOrder = this.afy.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Label_Order").GetComponent<UILabel>();
+        this.mOBetArea[1] = this.mGameUI.FindChild(this.PlayerStirng + "BetArea/D_South").AddComponent<OPushDots_BetArea>();
+        this.mOBetArea[2] = this.mGameUI.FindChild(this.PlayerStirng + "BetArea/D_Westerm").AddComponent<OPushDots_BetArea>();
+        this.mOBetArea[3] = this.mGameUI.FindChild(this.PlayerStirng + "BetArea/D_North").AddComponent<OPushDots_BetArea>();
+        this.mBankerOrder = this.mGameUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Label_Order").GetComponent<UILabel>();
         this.mBankerOrder.text = string.Empty;
-        this.afy.OnUIClick(this.PlayerStirng + "BetArea/D_North", Send_Bet, (byte)3);
-        this.afy.OnUIClick(this.PlayerStirng + "BetArea/D_Westerm", Send_Bet, (byte)2);
-        this.afy.OnUIClick(this.PlayerStirng + "BetArea/D_South", Send_Bet, (byte)1);
-        this.afy.OnUIClick("Panel_PushDots/InfoContainer/ButtonContainer/Button1", Button_Continue);
-        this.afy.OnUIClick("Panel_PushDots/InfoContainer/ButtonContainer/Button2", Button_ClearBet);
-        this.afy.OnUIClick("Panel_PushDots/InfoContainer/ButtonContainer/Button3", Button_Banker);
-        this.afy.OnUIClick("Panel_PushDots/InfoContainer/ButtonContainer/Button4", Button_Auto);
-        this.afy.OnUIClick("Panel_PushDots/InfoContainer/Button_History", Button_History);
+        this.mGameUI.OnUIClick(this.PlayerStirng + "BetArea/D_North", Send_Bet, (byte)3);
+        this.mGameUI.OnUIClick(this.PlayerStirng + "BetArea/D_Westerm", Send_Bet, (byte)2);
+        this.mGameUI.OnUIClick(this.PlayerStirng + "BetArea/D_South", Send_Bet, (byte)1);
+        this.mGameUI.OnUIClick("Panel_PushDots/InfoContainer/ButtonContainer/Button1", Button_Continue);
+        this.mGameUI.OnUIClick("Panel_PushDots/InfoContainer/ButtonContainer/Button2", Button_ClearBet);
+        this.mGameUI.OnUIClick("Panel_PushDots/InfoContainer/ButtonContainer/Button3", Button_Banker);
+        this.mGameUI.OnUIClick("Panel_PushDots/InfoContainer/ButtonContainer/Button4", Button_Auto);
+        this.mGameUI.OnUIClick("Panel_PushDots/InfoContainer/Button_History", Button_History);
         // Audio is loaded one bank at a time, and the exit button and the init flag are set only
         // after the last bank, so Update does nothing until all sound has been bound.
         yield return GameInfo.CoroutineMgr.StartCoroutine(this.LoadAllAudio("Audios"));
@@ -354,7 +354,7 @@ public class OPushDots : OBaseTableGame
         yield return GameInfo.CoroutineMgr.StartCoroutine(this.LoadAllAudio("West"));
         yield return GameInfo.CoroutineMgr.StartCoroutine(this.LoadAllAudio("South"));
         yield return GameInfo.CoroutineMgr.StartCoroutine(this.LoadAllAudio("East"));
-        this.afy.OnUIClick("Panel_PushDots/InfoContainer/Button_Features", Button_Exit);
+        this.mGameUI.OnUIClick("Panel_PushDots/InfoContainer/Button_Features", Button_Exit);
         this.IsInitFinish = true;
     }
 

@@ -246,7 +246,7 @@ public class ORedDog : OBaseTableGame
 	protected override void Awake()
 	{
 		base.Awake();
-		afy = GameInfo.UIMgr.GetUI(eUI.RedDog);
+		mGameUI = GameInfo.UIMgr.GetUI(eUI.RedDog);
 		AudioInit();
 		StartCoroutine(Init());
 	}
@@ -566,22 +566,22 @@ public class ORedDog : OBaseTableGame
 
 	private void AudioInit()
 	{
-		mAud_Wait = GameInfo.AudioMgr.Add(afy.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWait"), eAudio.Sound);
-		mAud_Start = GameInfo.AudioMgr.Add(afy.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDStart"), eAudio.Sound);
-		mAud_Chip = GameInfo.AudioMgr.Add(afy.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDChip"), eAudio.Sound);
-		mAud_Clean = GameInfo.AudioMgr.Add(afy.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDClean"), eAudio.Sound);
-		mAud_Back = GameInfo.AudioMgr.Add(afy.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDBack"), eAudio.Sound);
-		mAud_Even = GameInfo.AudioMgr.Add(afy.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDEven"), eAudio.Sound);
-		mAud_21 = GameInfo.AudioMgr.Add(afy.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RD21"), eAudio.Sound);
-		mAud_41 = GameInfo.AudioMgr.Add(afy.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RD41"), eAudio.Sound);
-		mAud_51 = GameInfo.AudioMgr.Add(afy.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RD51"), eAudio.Sound);
-		mAud_WheelShow = GameInfo.AudioMgr.Add(afy.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWheelShow"), eAudio.Sound);
-		mAud_WheelStart = GameInfo.AudioMgr.Add(afy.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWheelStart"), eAudio.Sound);
-		mAud_WheelMove = GameInfo.AudioMgr.Add(afy.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWheelMove"), eAudio.Sound);
-		mAud_Coin = GameInfo.AudioMgr.Add(afy.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDCoin"), eAudio.Sound);
-		mAud_Win = GameInfo.AudioMgr.Add(afy.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWin"), eAudio.Sound);
-		mAud_Tie = GameInfo.AudioMgr.Add(afy.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDTie"), eAudio.Sound);
-		mAud_Lose = GameInfo.AudioMgr.Add(afy.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDLose"), eAudio.Sound);
+		mAud_Wait = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWait"), eAudio.Sound);
+		mAud_Start = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDStart"), eAudio.Sound);
+		mAud_Chip = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDChip"), eAudio.Sound);
+		mAud_Clean = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDClean"), eAudio.Sound);
+		mAud_Back = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDBack"), eAudio.Sound);
+		mAud_Even = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDEven"), eAudio.Sound);
+		mAud_21 = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RD21"), eAudio.Sound);
+		mAud_41 = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RD41"), eAudio.Sound);
+		mAud_51 = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RD51"), eAudio.Sound);
+		mAud_WheelShow = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWheelShow"), eAudio.Sound);
+		mAud_WheelStart = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWheelStart"), eAudio.Sound);
+		mAud_WheelMove = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWheelMove"), eAudio.Sound);
+		mAud_Coin = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDCoin"), eAudio.Sound);
+		mAud_Win = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWin"), eAudio.Sound);
+		mAud_Tie = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDTie"), eAudio.Sound);
+		mAud_Lose = GameInfo.AudioMgr.Add(mGameUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDLose"), eAudio.Sound);
 
 	}
 
@@ -1646,7 +1646,7 @@ public class ORedDog : OBaseTableGame
 
 		private TUI_RedDog GetUI()
 		{
-			return (TUI_RedDog)afy;
+			return (TUI_RedDog)mGameUI;
 		}
 
 		#region 初始化
@@ -3519,7 +3519,7 @@ public class ORedDog : OBaseTableGame
 				Vector3 localPos = mCoinEffect.transform.localPosition;
 				Vector3 localAngle = mCoinEffect.transform.localEulerAngles;
 				Vector3 localScale = mCoinEffect.transform.localScale;
-				mCoinEffect.transform.parent = afy.Shell.Transform;
+				mCoinEffect.transform.parent = mGameUI.Shell.Transform;
 				mCoinEffect.transform.localPosition = localPos;
 				mCoinEffect.transform.localEulerAngles = localAngle;
 				mCoinEffect.transform.localScale = localScale;

@@ -282,7 +282,7 @@ public class OUICowCowTable : OBaseTableGame
     /// </summary>
     private void Awake()
     {
-        afy = GameInfo.UIMgr.GetUI(eUI.CowCowTable);
+        mGameUI = GameInfo.UIMgr.GetUI(eUI.CowCowTable);
         StartCoroutine(Init());
         SymPIcID = new List<byte>();
     }
@@ -313,60 +313,60 @@ public class OUICowCowTable : OBaseTableGame
         for (int i = 0; i < mPlayerInfo.Length; i++)
         {
             mPlayerInfo[i] = new rCowCowTableTopRankPlayer();
-            mPlayerInfo[i].Player = afy.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/PlayerContainer/Player", i.ToString())).gameObject;
+            mPlayerInfo[i].Player = mGameUI.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/PlayerContainer/Player", i.ToString())).gameObject;
             mPlayerInfo[i].Player.transform.localPosition = Const_CowCowTable.TopPlayerPos[i];
 
-            mPlayerInfo[i].PlayerMoney = afy.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/PlayerContainer/Player", i.ToString(), "/Money")).GetComponent<UILabel>();
+            mPlayerInfo[i].PlayerMoney = mGameUI.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/PlayerContainer/Player", i.ToString(), "/Money")).GetComponent<UILabel>();
             mPlayerInfo[i].PlayerMoney.text = "";
 
-            mPlayerInfo[i].PlayerNickName = afy.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/PlayerContainer/Player", i.ToString(), "/Name")).GetComponent<UILabel>();
+            mPlayerInfo[i].PlayerNickName = mGameUI.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/PlayerContainer/Player", i.ToString(), "/Name")).GetComponent<UILabel>();
             mPlayerInfo[i].PlayerNickName.text = "";
 
 
-            mPlayerInfo[i].WinLoseMoney = afy.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/PlayerContainer/Player", i.ToString(), "/WinLoseMoney")).GetComponent<UILabel>();
+            mPlayerInfo[i].WinLoseMoney = mGameUI.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/PlayerContainer/Player", i.ToString(), "/WinLoseMoney")).GetComponent<UILabel>();
             mPlayerInfo[i].WinLoseMoney.text = "";
-            mPlayerInfo[i].WinLoseBack = afy.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/PlayerContainer/Player", i.ToString(), "/WinLoseMoney/Background")).GetComponent<UISprite>();
+            mPlayerInfo[i].WinLoseBack = mGameUI.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/PlayerContainer/Player", i.ToString(), "/WinLoseMoney/Background")).GetComponent<UISprite>();
             mPlayerInfo[i].WinLoseBack.enabled = false;
-            mPlayerInfo[i].Light = afy.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/PlayerContainer/Player", i.ToString(), "/Light")).gameObject;
+            mPlayerInfo[i].Light = mGameUI.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/PlayerContainer/Player", i.ToString(), "/Light")).gameObject;
             mPlayerInfo[i].Light.SetActive(false);
 
-            mTopPlayerSymbol[i] = afy.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/PlayerContainer/Player", i.ToString(), "/Symbol")).AddComponent<OUISymbol>();
-            mTopPlayerSymbol[i].UI = afy;
+            mTopPlayerSymbol[i] = mGameUI.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/PlayerContainer/Player", i.ToString(), "/Symbol")).AddComponent<OUISymbol>();
+            mTopPlayerSymbol[i].UI = mGameUI;
             mTopPlayerSymbol[i].GameType = 21;
 
             
             // Only seats 0 and 1 show a money label.
             if (i > 1)
             {
-                afy.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/PlayerContainer/Player", i.ToString(), "/Money")).gameObject.SetActive(false);
+                mGameUI.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/PlayerContainer/Player", i.ToString(), "/Money")).gameObject.SetActive(false);
             }
 
         }
 
-        mBankerSymbol = afy.FindChild("Panel_CowCowTable/InfoContainer/BankerInfo/PlayerInfo/Symbol").AddComponent<OUISymbol>();
-        mBankerSymbol.UI = afy;
+        mBankerSymbol = mGameUI.FindChild("Panel_CowCowTable/InfoContainer/BankerInfo/PlayerInfo/Symbol").AddComponent<OUISymbol>();
+        mBankerSymbol.UI = mGameUI;
         mBankerSymbol.GameType = 21;
 
 
-        mTotalBetValue = afy.FindChild("Panel_CowCowTable/InfoContainer/BetInfo/TotalBet/Value").GetComponent<UILabel>();
+        mTotalBetValue = mGameUI.FindChild("Panel_CowCowTable/InfoContainer/BetInfo/TotalBet/Value").GetComponent<UILabel>();
         TotalBetValue = 0;
 
-        mBankerName = afy.FindChild("Panel_CowCowTable/InfoContainer/BankerInfo/PlayerInfo/Name").GetComponent<UILabel>();
+        mBankerName = mGameUI.FindChild("Panel_CowCowTable/InfoContainer/BankerInfo/PlayerInfo/Name").GetComponent<UILabel>();
         mBankerName.text = "";
 
-        mLastBet = afy.FindChild("Panel_CowCowTable/InfoContainer/BetInfo/LastBetValue/Value").GetComponent<UILabel>();
+        mLastBet = mGameUI.FindChild("Panel_CowCowTable/InfoContainer/BetInfo/LastBetValue/Value").GetComponent<UILabel>();
         mLastBet.text = "0";
 
-        mLastBetValueObj = afy.FindChild("Panel_CowCowTable/InfoContainer/BetInfo/LastBetValue").gameObject;
+        mLastBetValueObj = mGameUI.FindChild("Panel_CowCowTable/InfoContainer/BetInfo/LastBetValue").gameObject;
 
         for (int i = 0; i < mBetContainer.Length; i++)
         {
-            mBetContainer[i] = afy.FindChild(String.Concat("Panel_CowCowTable/CowCowContainer/BetContainer/BetContainer", i.ToString())).gameObject;
+            mBetContainer[i] = mGameUI.FindChild(String.Concat("Panel_CowCowTable/CowCowContainer/BetContainer/BetContainer", i.ToString())).gameObject;
         }
 
         for (int i = 0; i < mLuckyStar.Length; i++)
         {
-            mLuckyStar[i] = afy.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/AreaBetValue/LuckyStar/", i.ToString())).gameObject;
+            mLuckyStar[i] = mGameUI.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/AreaBetValue/LuckyStar/", i.ToString())).gameObject;
             mLuckyStar[i].SetActive(false);
         }
 
@@ -388,54 +388,54 @@ public class OUICowCowTable : OBaseTableGame
 
         for (int i = 0; i < mAreaBetValue.Length; i++)
         {
-            mAreaBetValue[i] = afy.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/AreaBetValue/Other/", i.ToString())).GetComponent<UILabel>();
-            mPlayerBetValue[i] = afy.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/AreaBetValue/Player/", i.ToString())).GetComponent<UILabel>();
+            mAreaBetValue[i] = mGameUI.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/AreaBetValue/Other/", i.ToString())).GetComponent<UILabel>();
+            mPlayerBetValue[i] = mGameUI.FindChild(String.Concat("Panel_CowCowTable/InfoContainer/AreaBetValue/Player/", i.ToString())).GetComponent<UILabel>();
 
             mBetValue[i] = 0;
             mAreaBetValue[i].text = "0";
             mPlayerBetValue[i].text = "0";
         }
-        mClock.Clock = afy.FindChild("Panel_CowCowTable/InfoContainer/Clock").gameObject;
-        mClock.Time0 = afy.FindChild("Panel_CowCowTable/InfoContainer/Clock/Time0").GetComponent<UISprite>();
-        mClock.Time1 = afy.FindChild("Panel_CowCowTable/InfoContainer/Clock/Time1").GetComponent<UISprite>();
+        mClock.Clock = mGameUI.FindChild("Panel_CowCowTable/InfoContainer/Clock").gameObject;
+        mClock.Time0 = mGameUI.FindChild("Panel_CowCowTable/InfoContainer/Clock/Time0").GetComponent<UISprite>();
+        mClock.Time1 = mGameUI.FindChild("Panel_CowCowTable/InfoContainer/Clock/Time1").GetComponent<UISprite>();
         mClock.Clock.SetActive(false);
 
 
 
 
 
-        mCardInfo = afy.FindChild("Panel_CowCowTable/CowCowContainer/CardContainer").gameObject.AddComponent<OUICowCowCardInfo>(); ;
-        mFlyCoin = afy.FindChild("Panel_CowCowTable/CowCowContainer/BetContainer").AddComponent<OUIFlyCoin>();
-        mItem_Bet = afy.FindChild("Panel_CowCowTable/CowCowContainer/Item_Bet").gameObject;
-        mWinLoseTable = afy.FindChild("Panel_CowCowTable/CowCowContainer/TopInfoContainer/WinLoseTable").AddComponent<OUICowCowWinLoseTable>();
+        mCardInfo = mGameUI.FindChild("Panel_CowCowTable/CowCowContainer/CardContainer").gameObject.AddComponent<OUICowCowCardInfo>(); ;
+        mFlyCoin = mGameUI.FindChild("Panel_CowCowTable/CowCowContainer/BetContainer").AddComponent<OUIFlyCoin>();
+        mItem_Bet = mGameUI.FindChild("Panel_CowCowTable/CowCowContainer/Item_Bet").gameObject;
+        mWinLoseTable = mGameUI.FindChild("Panel_CowCowTable/CowCowContainer/TopInfoContainer/WinLoseTable").AddComponent<OUICowCowWinLoseTable>();
 
 
 
 
-        mFlyCoin.TempContainer = afy.FindChild("Panel_CowCowTable/CowCowContainer/BetContainer/TempContainer").gameObject;
+        mFlyCoin.TempContainer = mGameUI.FindChild("Panel_CowCowTable/CowCowContainer/BetContainer/TempContainer").gameObject;
 
-        mBeBankerCount = afy.FindChild("Panel_CowCowTable/InfoContainer/BankerInfo/PlayerInfo/BeBankerCount").GetComponent<UILabel>();
-
-
+        mBeBankerCount = mGameUI.FindChild("Panel_CowCowTable/InfoContainer/BankerInfo/PlayerInfo/BeBankerCount").GetComponent<UILabel>();
 
 
-        mTimer = afy.FindChild("Panel_CowCowTable/InfoContainer/Timer").GetComponent<UILabel>();
 
 
-        mTableStatus = afy.FindChild("Panel_CowCowTable/InfoContainer/TableStatus").GetComponent<UISprite>();
-        mBankerStatus = afy.FindChild("Panel_CowCowTable/InfoContainer/BankerStatus").GetComponent<UISprite>();
-        mBankerStatusWinCount0 = afy.FindChild("Panel_CowCowTable/InfoContainer/BankerStatus/WinCount0").GetComponent<UISprite>();
-        mBankerStatusWinCount1 = afy.FindChild("Panel_CowCowTable/InfoContainer/BankerStatus/WinCount1").GetComponent<UISprite>();
+        mTimer = mGameUI.FindChild("Panel_CowCowTable/InfoContainer/Timer").GetComponent<UILabel>();
+
+
+        mTableStatus = mGameUI.FindChild("Panel_CowCowTable/InfoContainer/TableStatus").GetComponent<UISprite>();
+        mBankerStatus = mGameUI.FindChild("Panel_CowCowTable/InfoContainer/BankerStatus").GetComponent<UISprite>();
+        mBankerStatusWinCount0 = mGameUI.FindChild("Panel_CowCowTable/InfoContainer/BankerStatus/WinCount0").GetComponent<UISprite>();
+        mBankerStatusWinCount1 = mGameUI.FindChild("Panel_CowCowTable/InfoContainer/BankerStatus/WinCount1").GetComponent<UISprite>();
         mBankerStatus.transform.localPosition = Const_CowCowTable.CowCowMarqueeTopPos;
 
         for (int i = 0; i < mBetContainer.Length; i++)
         {
-            afy.OnUIClick(String.Concat("Panel_CowCowTable/CowCowContainer/BetContainer/BetContainer", i.ToString()), Button_DoBet, i);
+            mGameUI.OnUIClick(String.Concat("Panel_CowCowTable/CowCowContainer/BetContainer/BetContainer", i.ToString()), Button_DoBet, i);
         }
-        afy.OnUIClick("Panel_CowCowTable/InfoContainer/Button_Online", Button_OnlinePlayer);
-        afy.OnUIClick("Panel_CowCowTable/InfoContainer/Button_Features", Button_Features);
+        mGameUI.OnUIClick("Panel_CowCowTable/InfoContainer/Button_Online", Button_OnlinePlayer);
+        mGameUI.OnUIClick("Panel_CowCowTable/InfoContainer/Button_Features", Button_Features);
 
-        mOEffect4 = afy.FindChild("Panel_CowCowTable/InfoContainer/EF").AddComponent<OPushDots_Effect4>();
+        mOEffect4 = mGameUI.FindChild("Panel_CowCowTable/InfoContainer/EF").AddComponent<OPushDots_Effect4>();
         mOEffect4.ShowWaitStart();
 
         FlyCoinInit();
@@ -466,7 +466,7 @@ public class OUICowCowTable : OBaseTableGame
     /// </summary>
     private TUI_CowCowTable GetUI()
     {
-        return (TUI_CowCowTable)afy;
+        return (TUI_CowCowTable)mGameUI;
     }
 
     #endregion

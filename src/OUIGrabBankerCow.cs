@@ -111,7 +111,7 @@ public class OUIGrabBankerCow : OBaseTableGame
         // Base setup must run before the UI lookup so the base class is ready when the handle is
         // assigned.
         base.Awake();
-        this.afy = GameInfo.UIMgr.GetUI(eUI.GrabBankerCow);
+        this.mGameUI = GameInfo.UIMgr.GetUI(eUI.GrabBankerCow);
         // Init runs as a coroutine but finishes in one frame; IsInitFinish marks that every child
         // reference is bound.
         StartCoroutine(Init());
@@ -131,50 +131,50 @@ public class OUIGrabBankerCow : OBaseTableGame
         mButtonRateList = new List<byte>();
         mGBPlayerID = new List<byte>();
         mSystemStr = new List<string>();
-        mWinner = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/Winner").gameObject;
-        mWinnerAnimation = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/Winner").GetComponent<UISpriteAnimation>();
-        mButton_Again = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/Button_Again").gameObject;
-        mButton_HaveCow = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/CardContainer/SelectCard/Button_HaveCow").gameObject;
-        mButton_NoCow = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/CardContainer/SelectCard/Button_NoCow").gameObject;
-        mSelfCardInfo.CardObj = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/CardContainer/SelectCard/Card").gameObject;
+        mWinner = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/Winner").gameObject;
+        mWinnerAnimation = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/Winner").GetComponent<UISpriteAnimation>();
+        mButton_Again = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/Button_Again").gameObject;
+        mButton_HaveCow = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/CardContainer/SelectCard/Button_HaveCow").gameObject;
+        mButton_NoCow = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/CardContainer/SelectCard/Button_NoCow").gameObject;
+        mSelfCardInfo.CardObj = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/CardContainer/SelectCard/Card").gameObject;
         // Each card click passes its index as the payload, which Button_SelectCard casts back to
         // int.
         for (int i = 0; i < mSelfCardInfo.Card.Length; i++)
         {
             //卡牌本身
-            mSelfCardInfo.Card[i] = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/CardContainer/SelectCard/Card/" + i).GetComponent<UISprite>();
+            mSelfCardInfo.Card[i] = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/CardContainer/SelectCard/Card/" + i).GetComponent<UISprite>();
 
             //卡牌選擇事件
-            afy.OnUIClick(mSelfCardInfo.Card[i].gameObject, Button_SelectCard, i);
+            mGameUI.OnUIClick(mSelfCardInfo.Card[i].gameObject, Button_SelectCard, i);
         }
-        mSelfCardInfo.SelectObj = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/CardContainer/SelectCard/SelectBack").gameObject;
+        mSelfCardInfo.SelectObj = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/CardContainer/SelectCard/SelectBack").gameObject;
         for (int i = 0; i < mSelfCardInfo.CalFrame.Length; i++)
         {
             //卡牌計算框
-            mSelfCardInfo.CalFrame[i] = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/CardContainer/SelectCard/SelectBack/" + i).GetComponent<UILabel>();
+            mSelfCardInfo.CalFrame[i] = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/CardContainer/SelectCard/SelectBack/" + i).GetComponent<UILabel>();
         }
         //Grab框與事件初始
-        mGrabBankerButton.ButtonObj = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/GrabBankerContainer").gameObject;
+        mGrabBankerButton.ButtonObj = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/GrabBankerContainer").gameObject;
         // Four grab buttons: index 0 is the "no grab" choice, 1-3 the grab rates, matching the
         // byte sent in Button_GrabBankerRate.
         for (int i = 0; i < 4; i++)
         {
-            mGrabBankerButton.ButtonPic[i] = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/GrabBankerContainer/" + i).GetComponent<UISprite>();
-            afy.OnUIClick(mGrabBankerButton.ButtonPic[i].gameObject, Button_GrabBankerRate, i);
+            mGrabBankerButton.ButtonPic[i] = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/GrabBankerContainer/" + i).GetComponent<UISprite>();
+            mGameUI.OnUIClick(mGrabBankerButton.ButtonPic[i].gameObject, Button_GrabBankerRate, i);
         }
         //下注框與事件初始
-        mBetRate.ButtonObj = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/BetRateContainer").gameObject;
+        mBetRate.ButtonObj = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/BetRateContainer").gameObject;
         for (int i = 0; i < mBetRate.Button_Rate.Length; i++)
         {
-            mBetRate.Button_Rate[i] = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/BetRateContainer/" + i).gameObject;
-            mBetRate.Number0[i] = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/BetRateContainer/" + i + "/Number0").GetComponent<UISprite>();
-            mBetRate.Number1[i] = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/BetRateContainer/" + i + "/Number1").GetComponent<UISprite>();
-            afy.OnUIClick(mBetRate.Button_Rate[i], Button_SelectBetRate, i);
+            mBetRate.Button_Rate[i] = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/BetRateContainer/" + i).gameObject;
+            mBetRate.Number0[i] = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/BetRateContainer/" + i + "/Number0").GetComponent<UISprite>();
+            mBetRate.Number1[i] = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/BetRateContainer/" + i + "/Number1").GetComponent<UISprite>();
+            mGameUI.OnUIClick(mBetRate.Button_Rate[i], Button_SelectBetRate, i);
         }
         //闆導玩家們設定
         for (int i = 0; i < mPlayerInfo.Length; i++)
         {
-            mPlayerInfo[i] = afy.FindChild("Panel_GrabBankerCow/InfoContainer/PlayerContainer/Player" + i).AddComponent<OUIGrabBankerPlayerInfo>();
+            mPlayerInfo[i] = mGameUI.FindChild("Panel_GrabBankerCow/InfoContainer/PlayerContainer/Player" + i).AddComponent<OUIGrabBankerPlayerInfo>();
             mPlayerInfo[i].ID = i;
             // Only the local seat starts visible; other seats are shown as the new-game message
             // assigns them.
@@ -183,23 +183,23 @@ public class OUIGrabBankerCow : OBaseTableGame
                 mPlayerInfo[i].gameObject.SetActive(false);
             }
         }
-        mCompareTable.Panel_Compare= afy.FindChild("Panel_GrabBankerCow/InfoContainer/Panel_Compare").gameObject;
-        mCompareTable.Message = afy.FindChild("Panel_GrabBankerCow/InfoContainer/Panel_Compare/Message").GetComponent<UILabel>();
-        mReady = afy.FindChild("Panel_GrabBankerCow/InfoContainer/Panel_Waiting").GetComponent<UILabel>();
-        mItem_Coin = afy.FindChild("Panel_GrabBankerCow/InfoContainer/Item_Coin").gameObject;
+        mCompareTable.Panel_Compare= mGameUI.FindChild("Panel_GrabBankerCow/InfoContainer/Panel_Compare").gameObject;
+        mCompareTable.Message = mGameUI.FindChild("Panel_GrabBankerCow/InfoContainer/Panel_Compare/Message").GetComponent<UILabel>();
+        mReady = mGameUI.FindChild("Panel_GrabBankerCow/InfoContainer/Panel_Waiting").GetComponent<UILabel>();
+        mItem_Coin = mGameUI.FindChild("Panel_GrabBankerCow/InfoContainer/Item_Coin").gameObject;
         //初始設定
-        mBaseBet = afy.FindChild("Panel_GrabBankerCow/InfoContainer/BaseBet/Value").AddComponent<OUINum>();
+        mBaseBet = mGameUI.FindChild("Panel_GrabBankerCow/InfoContainer/BaseBet/Value").AddComponent<OUINum>();
         mBaseBet.Init("Base", eNumKind.HIDE, 0, 0);
         mPlayerInfo[0].PlayerName = GameInfo.RoleMgr.NickName;
         mPlayerInfo[0].MoneyValue = GameInfo.RoleMgr.GMoney;
         mPlayerInfo[0].SetPicID(GameInfo.RoleMgr.PlayerID);
-        mClock.Clock = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/Clock").gameObject;
-        mClock.Number0 = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/Clock/Number0").GetComponent<UISprite>();
-        mClock.Number1 = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/Clock/Number1").GetComponent<UISprite>();
-        mSpecial = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/BonusKind").GetComponent<UISprite>();
-        mSpecialAnimation = afy.FindChild("Panel_GrabBankerCow/GrabBankerContainer/BonusKind/Background").GetComponent<UISpriteAnimation>();
-        mBankerAllWin = afy.FindChild("Panel_GrabBankerCow/InfoContainer/BankerWinLose/Win").gameObject;
-        mBankerAllLose = afy.FindChild("Panel_GrabBankerCow/InfoContainer/BankerWinLose/Lose").gameObject;
+        mClock.Clock = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/Clock").gameObject;
+        mClock.Number0 = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/Clock/Number0").GetComponent<UISprite>();
+        mClock.Number1 = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/Clock/Number1").GetComponent<UISprite>();
+        mSpecial = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/BonusKind").GetComponent<UISprite>();
+        mSpecialAnimation = mGameUI.FindChild("Panel_GrabBankerCow/GrabBankerContainer/BonusKind/Background").GetComponent<UISpriteAnimation>();
+        mBankerAllWin = mGameUI.FindChild("Panel_GrabBankerCow/InfoContainer/BankerWinLose/Win").gameObject;
+        mBankerAllLose = mGameUI.FindChild("Panel_GrabBankerCow/InfoContainer/BankerWinLose/Lose").gameObject;
         //關閉物件
         mWinner.SetActive(false);
         mGrabBankerButton.ButtonObj.SetActive(false);
@@ -218,11 +218,11 @@ public class OUIGrabBankerCow : OBaseTableGame
         mBankerAllWin.transform.localPosition = new Vector3(-2000, 0, 0);
         mBankerAllLose.transform.localPosition = new Vector3(-2000, 0, 0);
         //監聽事件
-        afy.OnUIClick(mButton_Again, Button_Again);
-        afy.OnUIClick(mButton_HaveCow, Button_HaveCow);
-        afy.OnUIClick(mButton_NoCow, Button_NoCow);
-        afy.OnUIClick("Panel_GrabBankerCow/InfoContainer/Button_Features", Button_Exit);
-        afy.OnUIClick("Panel_GrabBankerCow/InfoContainer/Panel_Compare/Cancel", Button_CancelCompare);
+        mGameUI.OnUIClick(mButton_Again, Button_Again);
+        mGameUI.OnUIClick(mButton_HaveCow, Button_HaveCow);
+        mGameUI.OnUIClick(mButton_NoCow, Button_NoCow);
+        mGameUI.OnUIClick("Panel_GrabBankerCow/InfoContainer/Button_Features", Button_Exit);
+        mGameUI.OnUIClick("Panel_GrabBankerCow/InfoContainer/Panel_Compare/Cancel", Button_CancelCompare);
         //設定数據結束
         IsInitFinish = true;
         yield break;
@@ -234,7 +234,7 @@ public class OUIGrabBankerCow : OBaseTableGame
     /// <param name="vObject"></param>
     private void Button_Again(object vObject)
     {
-        if (afy == null)
+        if (mGameUI == null)
         {
             return;
         }
@@ -292,7 +292,7 @@ public class OUIGrabBankerCow : OBaseTableGame
     /// <returns></returns>
     TUI_GrabBankerCow GetUI()
     {
-        return (TUI_GrabBankerCow)afy;
+        return (TUI_GrabBankerCow)mGameUI;
     }
     private void Update()
     {
