@@ -170,7 +170,7 @@ public class TUI_Register : TUI_Base
         string Account = GameInfo.RoleMgr.Base.Account;
         string Hash = string.Format("{0}{1}{2}{3}", GameInfo.RoleMgr.Base.PlayerID,vPhoneNum,vAction, "HASH_SALT_PLACEHOLDER");
         string zPath = string.Format("http://{0}/CAdmin/slotapi/PhoneCheck.aspx?PlayerID={1}&PhoneNum={2}&Action={3}&AuthCode={4}&Hash={5}&Password={6}&RefferID={7}",
-                               GameInfo.GameMgr.GetWebServerIP(), GameInfo.RoleMgr.Base.PlayerID, System.Uri.EscapeDataString(vPhoneNum), vAction, System.Uri.EscapeDataString(vAuthCode), Hash.ToMD5(), vPassword, vRefferID);
+                               GameInfo.GameMgr.GetWebServerIP(), GameInfo.RoleMgr.Base.PlayerID, System.Uri.EscapeDataString(vPhoneNum), vAction, System.Uri.EscapeDataString(vAuthCode), Hash.ToMD5(), System.Uri.EscapeDataString(vPassword), System.Uri.EscapeDataString(vRefferID));
 
         yield return GameInfo.CoroutineMgr.StartCoroutine(Tools.Poster(zPath, vObject));
 
