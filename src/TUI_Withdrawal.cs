@@ -357,9 +357,9 @@ public class TUI_Withdrawal : TUI_Base
 			"",
 			"",
 			"GetData" ,
-			mBanker2.value,
-			mAddress.value,
-			mAddress2.value
+			System.Uri.EscapeDataString( mBanker2.value ),
+			System.Uri.EscapeDataString( mAddress.value ),
+			System.Uri.EscapeDataString( mAddress2.value )
 			);
 
 		yield return GameInfo.CoroutineMgr.StartCoroutine( Tools.Poster( lStr, lResObject ) );
@@ -408,14 +408,14 @@ public class TUI_Withdrawal : TUI_Base
 			"&Address2={9}",
 			GameInfo.GameMgr.GetWebServerIP(),
 			lPlayerID,
-			lNickName,
-			lBanker2,
-			lName,
-			lBankerNum,
+			System.Uri.EscapeDataString( lNickName ),
+			System.Uri.EscapeDataString( lBanker2 ),
+			System.Uri.EscapeDataString( lName ),
+			System.Uri.EscapeDataString( lBankerNum ),
 			"ADD",
-			mBanker2.value,
-			mAddress.value,
-			mAddress2.value
+			System.Uri.EscapeDataString( mBanker2.value ),
+			System.Uri.EscapeDataString( mAddress.value ),
+			System.Uri.EscapeDataString( mAddress2.value )
 			);
 
 		yield return GameInfo.CoroutineMgr.StartCoroutine( Tools.Poster( lStr, lResObject ) );
