@@ -114,17 +114,18 @@ public class LobbyAccountTests
             run.WaitFor(Register + "PhoneNumber/input/Label", "label=\"请输入电话号码\"");
             run.Do("type " + Register + "PhoneNumber/input 13800138000");
             run.Do("type " + Register + "Verification_Code/input 1234");
-            run.Do("type " + Register + "New_Password/input secret12");
+            // A password may hold a query's delimiters: it is sent escaped.
+            run.Do("type " + Register + "New_Password/input secret&12");
             run.Do("type " + Register + "Confirm_Password/input secret21");
             // Passwords that differ are refused before anything is sent.
             run.Click(Register + "Confirm_Btn");
             run.WaitFor(Box + "UI_Msg", "Msg");
             Assert.DoesNotContain("PhoneCheck.aspx", run.ServerLog);
 
-            run.Do("type " + Register + "Confirm_Password/input secret12");
+            run.Do("type " + Register + "Confirm_Password/input secret&12");
             run.Click(Register + "Confirm_Btn");
             run.WaitForLog("GET /CAdmin/slotapi/PhoneCheck.aspx?PlayerID=1001&PhoneNum=13800138000&Action=BindAccount&AuthCode=1234&");
-            Assert.Contains("&Password=secret12&RefferID=0 -> 200", run.ServerLog);
+            Assert.Contains("&Password=secret%2612&RefferID=0 -> 200", run.ServerLog);
             run.WaitFor(Box + "UI_OneBtnMsg/Panel_MessageBox/Text", "恭喜！您已经成功完善个人资讯");
             // Its button saves the phone and password as a login and logs out.
             run.Click(Box + "UI_OneBtnMsg/Panel_MessageBox/Button_Confirm");
