@@ -90,6 +90,29 @@ public class BankTests
         }
     }
 
+    // Binding a card sends what the player typed escaped, delimiters and all.
+    [Fact]
+    public void BindingACardSendsTheTypedFieldsWhole()
+    {
+        using (var run = new GameRun("tests/Game.Tests/Shop/withdraw.txt"))
+        {
+            run.LoginToLobby();
+            run.Do("click " + Bottom + "Bank");
+            const string Bind = GameRun.Box + "UI_WithDrawal/Panel_Withdrawal/Panel_BindBanker/";
+            run.WaitFor(GameRun.Box + "UI_WithDrawal/Panel_Withdrawal/BankData/Input", "input=\"6222000011112222\"");
+            run.Do("click " + GameRun.Box + "UI_WithDrawal/Panel_Withdrawal/Button_Bind");
+            run.WaitFor(Bind + "BankerCardName/NameInput", "input=\"Tester\"");
+            run.Do("type " + Bind + "Banker/BankerInput Test&Trust");
+            run.Do("type " + Bind + "Banker/BankerInput2 East");
+            run.Do("type " + Bind + "Address/AddressInput No.5&6");
+            run.Do("type " + Bind + "Address/AddressInput2 Lane#2");
+            run.Do("type " + Bind + "BankerNum/BankerNumInput 6222000033334444");
+            run.Do("click " + Bind + "Button_Submit");
+            run.WaitForLog("&Action=ADD&");
+            Assert.Contains("&Banker=Test%26TrustEast&BankerName=Tester&BankerNum=6222000033334444&Action=ADD&Banker2=East&Address=No.5%266&Address2=Lane%232 -> 200", run.ServerLog);
+        }
+    }
+
     // The box's password rules: 6 to 12 characters, typed the same twice; a refused one is not sent.
     [Fact]
     public void TheInsuranceBoxRefusesAShortOrMismatchedPasswordWithoutSendingIt()
