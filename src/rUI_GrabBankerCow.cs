@@ -95,7 +95,7 @@ public class rGrabBankerCowBetRate
     /// <summary>
     /// Rates in button order; Button_SelectBetRate indexes this list.
     /// </summary>
-    public List<byte> RateValue = new List<byte>();                     //準备计算的倍率数
+    public List<byte> RateValue = new List<byte>(new byte[Const_GrabBankerCow.MaxBetRate]);                     //準备计算的倍率数
     public void Init()
     {
         for (int i = 0; i < Const_GrabBankerCow.MaxBetRate; i++)
@@ -126,6 +126,7 @@ public class rGrabBankerCowBetRate
     public void Reset()
     {
         ButtonObj.SetActive(false);
+        RateValue = new List<byte>(new byte[Const_GrabBankerCow.MaxBetRate]);
         Init();
         for (int i = 0; i < 4; i++)
         {
@@ -157,7 +158,7 @@ public class rGrabBankerCowBetRate
                     int mTemp1 = vResult - mTemp * 10;
                     Number0[i].spriteName = Const_GrabBankerCow.DefaultNumber+mTemp;
                     Number1[i].spriteName = Const_GrabBankerCow.DefaultNumber + mTemp1;
-                    RateValue.Add(vResult);
+                    RateValue[i] = vResult;
                 }
                 else if(vResult!=RateValue[i-1])
                 {
@@ -206,9 +207,9 @@ public class rGrabBankerCowClock
         {
             return;
         }
-        // Counts down once per ClockSubtractTime, using a ±0.01 s window on level time; a frame
-        // that skips the window misses that tick.
-        if (Time.timeSinceLevelLoad % Const_GrabBankerCow.ClockSubtractTime >= Const_GrabBankerCow.ClockSubtractTime - 0.01f)
+        // Counts down once per ClockSubtractTime: on the frame whose level time crosses into a new
+        // period.
+        if ((int)(Time.timeSinceLevelLoad / Const_GrabBankerCow.ClockSubtractTime) != (int)((Time.timeSinceLevelLoad - Time.deltaTime) / Const_GrabBankerCow.ClockSubtractTime))
         {
             if (Time.timeSinceLevelLoad % Const_GrabBankerCow.ClockSubtractTime<=Const_GrabBankerCow.ClockSubtractTime+0.01f)
             {
