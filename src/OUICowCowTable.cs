@@ -1240,11 +1240,11 @@ public class OUICowCowTable : OBaseTableGame
             }
 
             mAreaBetValue[i].text = GetAreaTotalValue(i).ToString();
-            UpdateLastBetValue();
         }
 
 
         TotalBetValue = GetTotalBet(tTempList);
+        UpdateLastBetValue();
 
     }
 
