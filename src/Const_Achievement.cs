@@ -50,10 +50,10 @@ public static class Const_Achievement
     public const int MARK_GAME_NIUNIU = 211;
 
     /// <summary>
-    /// This array has a fixed length of 9, so only indices 0 to 8 are valid. A larger index throws
+    /// This array has a fixed length of 10, so only indices 0 to 9 are valid. A larger index throws
     /// IndexOutOfRangeException.
     /// </summary>
-    public static string[] EffortName = new string[9] { ""
+    public static string[] EffortName = new string[10] { ""
                                                        ,"鑽石成就"
                                                        ,"中華成就"
                                                        ,"激爆成就"
@@ -61,5 +61,6 @@ public static class Const_Achievement
                                                        ,"21點成就"
                                                        ,"百家成就"
                                                        ,"骰寶成就"
+                                                       ,"海洋成就"
                                                        ,"妞妞成就" };
 }
