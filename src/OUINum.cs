@@ -163,8 +163,8 @@ public class OUINum : MonoBehaviour
 		}
 		else
 		{
-			endCount = mCount;
-			mStrV    = GetValueStr( vValue, mCount );
+			endCount = mShowSigns ? mCount - 1 : mCount;
+			mStrV    = GetValueStr( vValue, endCount );
 		}
 		if ( mStrV.Length > endCount )
 		{
