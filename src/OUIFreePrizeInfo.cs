@@ -149,9 +149,8 @@ public class OUIFreePrizeInfo : OUIBaseInfo
 		if (mRemainNumObj != null)
 		{
 			mNum_RemainNum = mRemainNumObj.AddComponent<OUINum>();
+			mNum_RemainNum.Init("Diamond", eNumKind.HIDE, 0, 0);
 		}
-
-		mNum_RemainNum.Init("Diamond", eNumKind.HIDE, 0, 0);
 
 		if (transform.Find("RemainLabel") != null)
 		{
@@ -283,8 +282,8 @@ public class OUIFreePrizeInfo : OUIBaseInfo
                 if (mRemainNumObj != null)
                 {
 					mRemainNumObj.SetActive(true);
+					mNum_RemainNum.Value = mRemainNum;
                 }
-				mNum_RemainNum.Value = mRemainNum;
 
 				if (mRemainLabelObj != null)
 				{
