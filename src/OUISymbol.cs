@@ -639,8 +639,8 @@ public class OUISymbol : MonoBehaviour
         yield return GameInfo.CoroutineMgr.StartCoroutine(GameInfo.HeadPicMgr.LoadAll_Outline_Background());
         #endregion
 
-        // Uses the logged-in role's picture ID, not vPlayerID, for the avatar.
-        Texture2D vPNG = GameInfo.HeadPicMgr.GetPlayerAvatarPic(GameInfo.RoleMgr.mPicID) as Texture2D;
+        // The logged-in role's picture ID for its own avatar; another player's cached head picture.
+        Texture2D vPNG = (vPlayerID == GameInfo.RoleMgr.PlayerID ? GameInfo.HeadPicMgr.GetPlayerAvatarPic(GameInfo.RoleMgr.mPicID) : GameInfo.HeadPicMgr.GetPlayerHeadPic(vPlayerID)) as Texture2D;
         if (vPNG != null)
         {
             SetIcon(vPNG);
