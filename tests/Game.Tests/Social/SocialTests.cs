@@ -66,6 +66,21 @@ public class SocialTests
     }
 
     [Fact]
+    public void AChatPartnersProfileDoesNotShowTheLoggedInPlayersAvatar()
+    {
+        using (var run = SocialLobby.Start())
+        {
+            SayHiAll(run);
+            run.WaitFor(Chat + "Panel_Common1/ChatWindow/Table/0/Chat/name", "label=\"[Anna]：\"");
+            run.Do("click " + Chat + "Panel_Common1/ChatWindow/Table/0/Chat/name");
+            // OUISymbol.LoadListPic for player 2002: no picture of theirs is cached, so the no-head picture, not
+            // the logged-in player's own (PicID 1, avatar09); the outline is set after the picture
+            string model = run.WaitFor(GameRun.Box + "UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/Model", "Outline  texture=outline");
+            Assert.Contains("Model/Texture  texture=NoHead", model);
+        }
+    }
+
+    [Fact]
     public void ChatIsRefusedToAnAccountWithoutAPhoneAndOffersTheRegistration()
     {
         using (var run = SocialLobby.Start("noauth.txt"))
