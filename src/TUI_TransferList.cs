@@ -58,13 +58,14 @@ public class TUI_TransferList : TUI_Base
 
     private void Button_Submit(object vObject)
     {
-        // Submit is refused with a notice until an entry is selected; the screen then closes.
+        // Submit is refused with a notice until an entry is selected; the selected name then goes
+        // to the user info's transfer recipient (as picking it in its popup does) and the screen closes.
         if (this.mTransferItemList.Selected == null)
         {
             GameInfo.BubbleMsgMgr.AddMsg("尚未選取轉帳對象", "[FFFF00]", 1f);
             return;
         }
-        GameInfo.UIMgr.GetUI(eUI.UserInfo);
+        ((TUI_UserInfo)GameInfo.UIMgr.GetUI(eUI.UserInfo)).Panel_UserInfo.GetComponentInChildren<OUITransfer>(true).PopupList.value = this.mTransferItemList.Selected.PlayerName;
         this.mUIMgr.CloseUI(this.mUI);
     }
 }
