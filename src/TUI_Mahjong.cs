@@ -140,13 +140,12 @@ public class TUI_Mahjong : TUI_Base
             this.mMahjong.DoInto((rUI_MahjongData)zValue);
             this.FindChild("Panel_Mahjong/InfoContainer/TableInfo/TableID").GetComponent<UILabel>().text = "????";
 
-            // Rate1 shows the minimum bet and Rate0 the maximum. Note that MaxCoin is given the
-            // minimum bet and MinCoin the maximum.
+            // Rate1 shows the minimum bet and Rate0 the maximum.
             this.mLbl_Rate1.text = ((rUI_MahjongData)zValue).MinBetCoin.ToString();
             this.mLbl_Rate0.text = ((rUI_MahjongData)zValue).MaxBetCoin.ToString();
 
-            this.mMaxCoin = ((rUI_MahjongData)zValue).MinBetCoin;
-            this.mMinCoin = ((rUI_MahjongData)zValue).MaxBetCoin;
+            this.mMaxCoin = ((rUI_MahjongData)zValue).MaxBetCoin;
+            this.mMinCoin = ((rUI_MahjongData)zValue).MinBetCoin;
 
             this.mSp_GameType.spriteName = ((rUI_MahjongData)zValue).GameTypeName;
 
