@@ -32,4 +32,22 @@ public class TablesMahjongTests
             Assert.StartsWith("no such object", run.Player.Run("screen " + GameRun.Main + "UI_Mahjong"));
         }
     }
+
+    [Fact]
+    public void TheCallForPlayersNamesTheTablesBetsFromMinToMax()
+    {
+        using (var run = new GameRun("tests/Game.Tests/Tables1/mahjong_callman.txt"))
+        {
+            run.LoginToLobby();
+            Tables1Steps.TapTileUntilSent(run, Tile, "<- 34-18");
+            run.WaitFor(Rooms + "Slot01/Rate0", "label=\"100\"");
+            run.Do("click " + Rooms + "Slot01");
+            run.WaitFor(MJ + "PlayerInfo/Player0/Info/Money", "label=\"5000\"");
+
+            // 3 players: the public chat (6-1) asks for 1 more, with the bets of 34-1 (8 and 100), UTF-16.
+            run.Do("click " + MJ + "StageKind/Button_CallMan");
+            run.Do("wait 1");
+            Assert.Contains("b.e.t.s. .8. .t.o. .1.0.0.", run.ServerLog);
+        }
+    }
 }
