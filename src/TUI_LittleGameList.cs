@@ -77,16 +77,17 @@ public class TUI_LittleGameList : TUI_Base
             GameInfo.CoroutineMgr.StartCoroutine(Rcv_TableInfo(lTableInfo), null);
         }        
 
-        // Reads mGameList outside the null check above, so a missing panel bundle throws here.
-        Vector4 lBounds = mGameList.Bounds;
+        // A missing panel bundle leaves mGameList null: there is no list to measure or wait for.
+        Vector4 lBounds = mGameList != null ? mGameList.Bounds : Vector4.zero;
 		SetDepth(mShell);
         // Waits until LoadTex, started from Rcv_TableInfo, sets mLoadTexEnd; if the panel failed
-        // to load, Rcv_TableInfo never starts and this loop never ends.
-        while (mLoadTexEnd != true)
+        // to load, Rcv_TableInfo never starts and this loop is skipped.
+        while (mGameList != null && mLoadTexEnd != true)
         {
             yield return new WaitForEndOfFrame();
         }
-        SetEventMask(mPanel_LittleGameList);
+        if (mPanel_LittleGameList != null)
+            SetEventMask(mPanel_LittleGameList);
         mUIMgr.HideLoading(mShell);
         lRO.Dispose();
 
