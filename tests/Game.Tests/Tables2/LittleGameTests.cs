@@ -81,4 +81,24 @@ public class LittleGameTests
             run.WaitFor(Ball + "PlayerMoney/MoneyValue", "label=\"4500\"");
         }
     }
+
+    [Fact]
+    public void AListWhosePanelFailsToLoadStillHidesTheLoading()
+    {
+        using (var run = new Tables2Run())
+        {
+            run.Login();
+            run.Enter(Tables2Run.GameList + "/0000", "LittleGameList/Mats/mat_game2.unity3d", List + "0000", "Start  sprite=");
+            run.Click(Tables2Run.Box + "UI_LittleGame/Panel_LittleGameList/InfoContainer/Button_Exit");
+            run.WaitGone(Tables2Run.Box, "UI_LittleGame");
+            // The list's panel bundle is gone: the next open builds without it and takes the loading down.
+            System.IO.File.Delete(UnityEngine.Application.persistentDataPath + "/Resources/" + GameInfo.LangPath
+                + "Games/LittleGameList/UIs/Panels/panel_littlegamelist.unity3d");
+            run.Run.Do("wait 1.5");
+            run.Click(Tables2Run.GameList + "/0000");
+            run.WaitFor(Tables2Run.Box, "UI_LittleGame");
+            run.WaitGone(Tables2Run.Box, "UI_Loading");
+        }
+    }
+
 }
