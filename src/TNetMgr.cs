@@ -687,8 +687,11 @@ public class TNetMgr
         {
             ByteArrayBuffer tmpMsg = new ByteArrayBuffer();
             tmpMsg.WriteUShort(vItemID);
+            // 7-1 is not recorded for the resend (main 7 is exempt), so one made while the line is
+            // down is lost and no answer would reset the check: it is set only when the request goes out.
+            bool tmpIsSent = this.mSocket.Connected;
             SendMessage(7, 1, tmpMsg);
-            mRouleSendCheck = true;
+            mRouleSendCheck = tmpIsSent;
         }
     }
 }
