@@ -144,7 +144,7 @@ public class TUI_LittleGameList : TUI_Base
         mLoadTexEnd = true;
     }
 
-    IEnumerator Rcv_TableInfo(ByteArrayBuffer vMsg)
+    public IEnumerator Rcv_TableInfo(ByteArrayBuffer vMsg)
     {
         rLittleGameTableInfo lInfo = new rLittleGameTableInfo();
         lInfo.StartTime = vMsg.ReadDateTime();
@@ -155,6 +155,9 @@ public class TUI_LittleGameList : TUI_Base
         // The textures must finish loading before the entry loop, because GetTex reads mTexList
         // for each entry.
         yield return GameInfo.CoroutineMgr.StartCoroutine(LoadTex(), null);
+
+        // A table sent to the open list replaces the entries it shows.
+        mGameList.Clear();
 
         // Entries are read in this fixed order after the two times and the count: kind byte, state
         // ushort, then five ints for low, high, buy-in and minimum limit.
