@@ -161,6 +161,9 @@ public partial class TProtocolMgr
 					yield return new WaitForEndOfFrame();
 				}
 			}
+			// The open list takes the new table once it shows its first one.
+			else if (UIListLogic.LoadTexEnd)
+				yield return GameInfo.CoroutineMgr.StartCoroutine(UIListLogic.Rcv_TableInfo(vMsg), null);
 		}
 	}
 
