@@ -101,4 +101,17 @@ public class LittleGameTests
         }
     }
 
+    [Fact]
+    public void AnOpenListTakesTheServersNewTable()
+    {
+        using (var run = new Tables2Run("littlegame_update.txt"))
+        {
+            run.Login();
+            run.Enter(Tables2Run.GameList + "/0000", "LittleGameList/Mats/mat_game2.unity3d",
+                List + "0000", "Time  label=\"12/31 18:00\\n▼\\n01/02 20:30\"");
+            // The same two games again, with new times: they replace the shown ones.
+            string list = run.WaitFor(List, "Time  label=\"01/03 09:00\\n▼\\n01/03 21:00\"");
+            Assert.DoesNotContain("0002", list);
+        }
+    }
 }
