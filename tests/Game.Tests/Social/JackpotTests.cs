@@ -25,6 +25,8 @@ public class JackpotTests
 
             run.Do("click " + GameRun.Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm");
             run.WaitFor(Slot + "InfoContainer/DiamondPrize", "Num/2  sprite=5");
+            // The counter rolls up to the jackpot over 1 s (NumJumper): read it when it has stopped
+            run.Do("wait 1.5");
             Assert.Equal("0052800", Slots2Steps.Digits(run, Slot + "InfoContainer/DiamondPrize/Num"));
             Assert.Contains("-> 5-14: byte 1, ulong 52800", run.ServerLog);
         }
