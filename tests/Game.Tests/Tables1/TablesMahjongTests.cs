@@ -46,8 +46,7 @@ public class TablesMahjongTests
 
             // 3 players: the public chat (6-1) asks for 1 more, with the bets of 34-1 (8 and 100), UTF-16.
             run.Do("click " + MJ + "StageKind/Button_CallMan");
-            run.Do("wait 1");
-            Assert.Contains("b.e.t.s. .8. .t.o. .1.0.0.", run.ServerLog);
+            run.WaitForLog("b.e.t.s. .8. .t.o. .1.0.0.");
         }
     }
 }
